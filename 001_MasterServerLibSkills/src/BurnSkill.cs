@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using Util;
+using DataProperty;
+using MasterServerLib.Interface;
+
+namespace MasterServerLib.Skills
+{
+    /// <summary>
+    /// Burns the target with a ZhuoShao buff as well as dealing a direct hit scaled from
+    /// atkCAL_DAMAGE.
+    /// </summary>
+    public class BurnSkill : DefaultSkill, ISkillWrapper
+    {
+        public Dictionary<string, object> Damage(IFieldObject attacker, IFieldObject target, ISkill skill, int levelFirst, int levelLast, double ratio)
+        {
+            target.AddBuff("ZhuoShao", attacker, target, skill, levelFirst, levelLast, ratio);
+            Dictionary<string, object> _damage = new Dictionary<string, object>();
+
+            _damage = PenHuo_Damage_Value(attacker, target, skill, levelLast);
+
+            return _damage;
+        }
+
+        public Dictionary<string, object> PenHuo_Damage_Value(IFieldObject attacker, IFieldObject target, ISkill skill, int level)
+        {
+            Dictionary<string, object> _dam_result = new Dictionary<string, object>();
+
+            /* is Critical */
+            _dam_result = IntegrationManager.SCP_BATTLE_DAMAGE(attacker, target, true, true);
+
+            // Cast throws if atkCAL_DAMAGE is missing or not a boxed int.
+            int _attacker_atk = (int)_dam_result["atkCAL_DAMAGE"];
+            // e.g. Param1 12000, Param2 2000, level 2 gives 1.4, so 500 becomes 700.
+            double _damage = (skill.SkillParam1 + (skill.SkillParam2 * (level - 1))) / 10000f;
+            double _damage2 = _attacker_atk * _damage;
+
+            // 700*(1-0.1)-10 = 620.
+            _damage2 = _damage2 * (1 - (target.Nature.EFF_DDAMAGE_RATIO / 10000d)) - target.Nature.EFF_DDAMAGE_VALUE;
+            _damage2 = Math.Floor(_damage2);
+
+            /* is Dodge */
+            _dam_result["is_dodge"] = false;
+
+            /* final */
+            if ((bool)_dam_result["is_dodge"])
+            {
+                _dam_result["damage"] = 0;
+            }
+            else if ((bool)_dam_result["is_critical"])
+            {
+                _dam_result["damage"] =
+                    (int)Math.Floor(_damage2 * attacker.Nature.REG_CRIT_MULTIPLE / 1000d);
+            }
+            else
+            {
+                _dam_result["damage"] = (int)_damage2;
+            }
+
+            return _dam_result;
+        }
+        /* function field - init buff class data (adit-data) */
+        public void MakeBuff(IBuff buff)
+        {
+            if (buff.Key == "ZhuoShao")
+            {
+                buff.DurationTime = 5.0f;
+                // The burn buff stores the same level-scaled multiplier as the hit, in
+                // ten-thousandths, e.g. 1.4, not a flat damage number.
+                buff.Damage = ((buff.Skill.SkillParam1 + (buff.Skill.SkillParam2 * (buff.LevelFirst - 1))) / 10000f);
+                buff.BuffCastSkillInput = buff.Caster.GetInput(buff.Skill);
+                buff.BuffCastSkillTargetID = 0;
+                buff.Memory.TargetType = -1;
+            }
+        }
+    }
+}

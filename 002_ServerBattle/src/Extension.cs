@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+public static class Extension {
+    /// <summary>
+    /// Evaluates the filter at once into a list, unlike lazy Where, so later changes to the source
+    /// do not affect the result.
+    /// </summary>
+    public static IEnumerable<T> IOSWhere<T>(this IEnumerable<T> _collection, Func<T, bool> _func) {
+        List<T> rst = new List<T>();
+        foreach(var item in _collection) {
+            if (_func(item)) {
+                rst.Add(item);
+            }
+        }
+        return rst;
+    }
+}

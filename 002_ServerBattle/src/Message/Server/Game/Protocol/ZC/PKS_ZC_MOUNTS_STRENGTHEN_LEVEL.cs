@@ -1,0 +1,59 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+/// <summary>
+/// Server reply to a mount level strengthen. Info carries the resulting state.
+/// </summary>
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_MOUNTS_STRENGTHEN_LEVEL")]
+public class PKS_ZC_MOUNTS_STRENGTHEN_LEVEL : ProtoBuf.IExtensible
+{
+	#region Define
+        private PKS_ZC_MOUNTS_STRENGTHEN_LEVEL.RESULT _Result;
+		private PKS_ZC_PET_MOUNTS_STRENGTHEN _Info;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_MOUNTS_STRENGTHEN_LEVEL.RESULT Result 
+		{
+			get { return _Result;}
+			set { _Result = value;}
+		}
+			
+		/// <summary>
+		/// Info is a reference and stays null until it is decoded or assigned.
+		/// </summary>
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Info", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PKS_ZC_PET_MOUNTS_STRENGTHEN Info 
+		{
+			get { return _Info;}
+			set { _Info = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0,
+			
+			[ProtoBuf.ProtoEnum(Name=@"ERROR", Value=1)]
+			ERROR = 1
+			}
+	
+	#endregion
+}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/* 用于创建人物 */
+public class Panel_CreateCharacter : IPanel
+{
+}

@@ -1,0 +1,7 @@
+namespace ProtoBuf.Meta
+{
+    /// <summary>
+    /// Event signature for the BeforeSerialize and similar events, providing the object being processed.
+    /// </summary>
+    public delegate void TypeFormatEventHandler(object sender, TypeFormatEventArgs args);
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// DIFFUSE is 0 and is the default value.
+/// </summary>
+public enum SHADER_TYPE
+{
+    DIFFUSE,
+    GRADIENT
+}
