@@ -6,12 +6,9 @@ using System.Collections.Generic;
 using DataProperty;
 using Message.Server.Game.Protocol.ZC;
 using Message.Server.Game.Protocol.CZ;
-using MS.Utils;
 using Util;
 using Share;
-using NET;
-using zoo;
-using Define;
+using static NET;
 
 public class Actor : MonoBehaviour,Conditions
 {

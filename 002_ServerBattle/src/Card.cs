@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DataProperty;
 using Share;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 
 public static partial class PLAYER
 {
@@ -741,7 +741,8 @@ public enum QuickEquipMode
 	OnUpgrade = 0,
 	OnNewEquip,
 	OnLine,
-	UnEquip
+	UnEquip,
+	NewItem
 }
 
 // get FastEquip List

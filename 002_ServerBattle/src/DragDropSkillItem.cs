@@ -1,5 +1,4 @@
 using DataProperty;
-using Theme;
 using UnityEngine;
 using Util;
 

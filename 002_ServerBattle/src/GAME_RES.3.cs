@@ -12,10 +12,8 @@ using Message.Server.Game.Protocol.CZ;
 using Message.Share.Protocol;
 using Share;
 using DataProperty;
-using DataTable;
 using MasterServerLib;
 using LitJson;
-using LitJson_UI;
 
 public static partial class NET
 {

@@ -7,7 +7,6 @@ using System.Threading;
 using CustomEventSystem;
 using DataProperty;
 using Logger;
-using NetLib;
 using Util;
 using UnityEngine;
 using YunvaIM;

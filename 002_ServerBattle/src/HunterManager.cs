@@ -1,10 +1,8 @@
-using EventMessage;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Message.Server.Game.Protocol.ZC;
 using DataProperty;
-using Framework;
 public class HunterManager : Singleton<HunterManager>
 {
     public int restTradeCnt;

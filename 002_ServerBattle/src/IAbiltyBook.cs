@@ -1,6 +1,6 @@
 using Message.Server.Game.Protocol;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 
 using System.Collections.Generic;
 using UnityEngine;

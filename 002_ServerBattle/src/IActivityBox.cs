@@ -2,7 +2,7 @@ using Message.Server.Game.Protocol;
 using Message.Server.Game.Protocol.ZC;
 using System.Collections.Generic;
 using Share;
-using NET;
+using static NET;
 
 /// <summary>
 /// One activity reward tier. GetRewardResult takes the PKS_ZC_GET_ACTIVITY_REWARD reply to

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using NET;
+using static NET;
 /// <summary>
 /// Each request is paired with a Result method taking the packet its callback names: GetDetail with
 /// DetailResult, Receive with ReceiveResult, and Get with GetResult. Both reward dictionaries map

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Message.Server.Game.Protocol;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 
 /// <summary>
 /// A player in the friend list. AddFriend, Remove, SendHeart and ReceiveHeart each pair with a

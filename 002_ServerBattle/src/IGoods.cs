@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DataProperty;
-using NET;
+using static NET;
 using Message.Server.Game.Protocol;
 using Message.Server.Game.Protocol.ZC;
 using UnityEngine;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Message.Server.Game.Protocol;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 
 /// <summary>
 /// Extends DropInfo, so every item also exposes its icon and drop positions.

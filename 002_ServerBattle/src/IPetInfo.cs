@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using NET;
+using static NET;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 using DataProperty;
 using UnityEngine;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using DataProperty;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 
 /// <summary>
 /// Refresh returns an Ask, while Open takes a plain Action. ResRefresh takes PKS_ZC_OPEN_SHOP.

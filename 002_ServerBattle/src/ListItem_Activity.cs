@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Properties;
-using NetLib;
 using Util;
 using System;
 

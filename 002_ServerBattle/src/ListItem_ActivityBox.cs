@@ -1,5 +1,4 @@
 using UnityEngine;
-using NetLib;
 
 /// <summary>
 /// Reward-chest icon. Only the Active state shows the highlight.

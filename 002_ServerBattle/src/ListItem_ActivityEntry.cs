@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NetLib;
-using Properties;
 using Util;
 using System.Linq;
 using System;

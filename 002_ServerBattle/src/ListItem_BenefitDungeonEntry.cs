@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GEngine.Binding;
 
 /// <summary>
 /// One entry on the benefit-dungeon menu; Mode picks which unlock check and click action it uses,

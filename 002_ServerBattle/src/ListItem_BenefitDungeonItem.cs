@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Widget.Tween;
-using GEngine.Binding;
-using GameFramework;
 
 /// <summary>
 /// One stage inside a benefit dungeon; it is shown locked or enterable based on

@@ -1,12 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GEngine.Binding;
-using Datas.Util;
-using ZalvalioSDK;
 using Util;
-using Util.Common;
-using GameFramework;
-using Util.MouseGesture;
 
 /// <summary>
 /// One entry on the battle menu; Mode picks which unlock check and click action it uses and must be

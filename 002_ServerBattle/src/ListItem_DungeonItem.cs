@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GEngine.Binding;
 using DataProperty;
-using Widget.Tween;
-using SceneMgr;
 
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DataProperty;
-using GEngine.Binding;
 
 /// <summary>
 /// Detail row for the resource given by ResourceID; OnAvalidate calls the steps in the order fetch

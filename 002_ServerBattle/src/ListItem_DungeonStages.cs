@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GEngine.Binding;
 
 /// <summary>
 /// One stage tab in the stage list; mode selects which star and event data is read from the map.

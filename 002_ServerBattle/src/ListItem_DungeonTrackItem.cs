@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GEngine.Binding;
 
 /// <summary>
 /// Live counter for one star goal during a run; StarConType picks the goal, and that type must be

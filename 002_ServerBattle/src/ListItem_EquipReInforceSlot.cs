@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DataProperty;
 using Share;
 using UnityEngine;
-using Theme;
 
 /// <summary>
 /// One strengthening slot of an equipment piece, showing its material, bonus value and unlock

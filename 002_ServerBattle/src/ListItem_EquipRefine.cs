@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using DataProperty;
 using Share;
-using NET;
+using static NET;
 
 /// <summary>
 /// One row of the equipment refine screen: current stats on the left, next-level stats on the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NGUI_InfiniteList;
 
 /// <summary>
 /// One row of the guild leaderboard; Rank here is 1-based, so ranks 1 to 3 get the badge, tinted

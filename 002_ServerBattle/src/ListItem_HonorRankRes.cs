@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DataProperty;
-using NGUI_InfiniteList;
 
 /// <summary>
 /// One row of the honor-battle ranking; Rank is 1-based.

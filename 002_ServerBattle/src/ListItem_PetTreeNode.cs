@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using DataProperty;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 using DataProperty;
 using Message.Server.Game.Protocol.CZ;
 

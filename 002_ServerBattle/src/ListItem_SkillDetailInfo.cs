@@ -1,5 +1,3 @@
-using Codebase;
-using Theme;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Carddata;
 using Share;
-using com.game.Public.Message;
 
 /// <summary>
 /// 装备攻略条目

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DataProperty;
-using UnrealSocket;
 
 /// <summary>
 /// Shows the prayer rewards of three consecutive maps around the player's current pray map, filling

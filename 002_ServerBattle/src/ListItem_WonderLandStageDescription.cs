@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DataProperty;
-using UnrealSocket;
 
 public class ListItem_WonderLandStageDescription : MonoBehaviour
 {

@@ -1,7 +1,3 @@
-using Game;
-using J2ME;
-using J2ME.Config;
-using J2ME.Garnet;
 using Message.Server.Game.Protocol;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;

@@ -10,7 +10,6 @@ using UnityEngine;
 using Message.Server.Chat.Protocol.ZC;
 using Message.Server.Common.Data;
 using Message.ChatClient.Chat.Social.Data;
-using logGame;
 using LitJson;
 using Share;
 

@@ -2,24 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Message.Client.Protocol.CZ;
-using Protocol;
+using static Protocol;
 using Protocol.Constant;
 using Protocol.Game;
 using UnityEngine;
 using Share;
-using Cs;
 using Util;
 using Message.Client.Protocol.ZC;
 using Message.Server.Game.Protocol.ZC;
 using Message.Server.Game.Protocol.CZ;
-using DataTable;
 using Message.DataTableProcess;
 using LitJson;
 
 
 public static partial class NET
 {
-	internal static class GAME_RES
+	internal static partial class GAME_RES
 	{
 		#region map
 

@@ -3,8 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using System.IO;
-using MasterServer;
-using Protocol;
+using static Protocol;
 using Legacy_Util = Util;
 
 

@@ -11,7 +11,7 @@ using System.IO;
 /// </summary>
 public static partial class NET
 { 
-    internal static class GAME_RES
+    internal static partial class GAME_RES
     {
         /// <summary>
         /// Handles the reply to a refine (star raise) request. It releases the wait lock first,

@@ -2,18 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net.Sockets;
-using token;
-using Common;
 using Message.Gate.Protocol.GateC;
 using Message.Protocol;
 using Message.Public;
 using Message.Server.Game.Protocol.CZ;
-using Network;
-using Network.Config;
-using Network.Contract;
-using Network.Extensions;
-using Network.Protocol;
-using Network.Servers;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Global;
-using LOGIN;
-using DATA;
-using SERVER_LIST;
-using GAME_ITEM;
 using Message.Server.Game.WebConn;
 using Message.Server.Region.Param;
 using Message.Server.Game.Protocol.CZ;
@@ -17,7 +12,6 @@ using Message.Client.Protocol.Chat;
 using Message.Client.PROTO_DEF;
 using Message.Client.Protocol.AC;
 using Message.IdCard;
-using SOCKET_MESSAGE;
 using Message.Client.Protocol.CS;
 
 public static partial class NET
@@ -27,7 +21,7 @@ public static partial class NET
     /// to m_protocol.Send, then returns. Nothing here waits for or reads a reply. No argument is
     /// range-checked, so zero, negative, null or empty values are sent as given.
     /// </summary>
-    internal static class GAME_REQ
+    internal static partial class GAME_REQ
     {
         //请求战神信息
         public static void Request_CampOpenWorship()

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DataProperty;
-using ZALVERO.ZALVEROGame;
 using Util;
 using LitJson;
 using UnityEngine;

@@ -3,15 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Util;
-using Boomlagoon.JSON;
 using Share;
-using Map;
 using DataProperty;
-using MeltaVan.UI;
-using NET;
-using Mecanim;
-using SKILL;
-using Module;
+using static NET;
 using Message.Server.Game.Protocol.ZC;
 
 public static partial class PLAYER

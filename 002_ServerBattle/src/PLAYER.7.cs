@@ -151,12 +151,6 @@ public static partial class PLAYER
 
     public delegate void LevelUpCB();
 
-    public enum QuickEquipMode
-    {
-        NewItem,
-        OnLine,
-        UnEquip
-    }
 
     public enum DungeonMode
     {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DataProperty;
-using Common;
 public class Panel_Announcement : IPanel {
 
     Dictionary<string, UILabel> mLabels;

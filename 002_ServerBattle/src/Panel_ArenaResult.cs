@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Share;
-using NET;
+using static NET;
 using Message.Gate.Protocol.GateC;
 
 /// <summary>

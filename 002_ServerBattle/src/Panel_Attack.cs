@@ -1,6 +1,6 @@
 using System;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 using UnityEngine;
 using DataProperty;
 using Share;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NET;
+using static NET;
 using Message.Server.Game.Protocol.ZC;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Share;
-using EXT.ULBP;
 
 public class Panel_BaseSkillDetail : IPanel 
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Share;
-using EXT.ULBP;
-using NET;
+using static NET;
 public class Panel_BasicSkillDetail : Panel_BaseSkillDetail 
 {
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using NET;
+using static NET;
 using Util;
 using Message.Server.Game.Protocol.ZC;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DataProperty;
-using NET;
+using static NET;
 using System;
 
 /// <summary>

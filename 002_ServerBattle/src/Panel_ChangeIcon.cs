@@ -3,8 +3,7 @@ using LitJson;
 using CustomEventSystem;
 using UnityEngine;
 using DataProperty;
-using NET;
-using Framework;
+using static NET;
 
 
 /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using NET;
+using static NET;
 using DataProperty;
 
 /// <summary>

@@ -5,7 +5,6 @@ using YunvaIM;
 using Message.Auction.Protocol.AC;
 using System.Collections.Generic;
 using Message.Server.Game.Protocol.ZC;
-using Game.Logic;
 
 public class Panel_ChatPerson : IPanel
 {

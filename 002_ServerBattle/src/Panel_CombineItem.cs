@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Util;
 using UnityEngine;
-using NET;
+using static NET;
 
 
 public class Panel_CombineItem : IPanel

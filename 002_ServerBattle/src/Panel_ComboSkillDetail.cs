@@ -1,6 +1,6 @@
 using Util;
 using UnityEngine;
-using NET;
+using static NET;
 using Share;
 
 public class Panel_ComboSkillDetail : Panel_BaseSkillDetail

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NET;
+using static NET;
 
 public class Panel_Communicate : IPanel
 {

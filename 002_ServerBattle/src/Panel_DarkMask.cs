@@ -1,6 +1,6 @@
 using Util;
 using UnityEngine;
-using NET;
+using static NET;
 
 public class Panel_DarkMask : IPanel
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 using System;
 using Share;
-using NET;
+using static NET;
 using Message.Server.Game.Protocol.ZC;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using NET;
+using static NET;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Share;
-using NET;
+using static NET;
 using Message.Server.Game.Protocol.ZC;
 
 /// <summary>

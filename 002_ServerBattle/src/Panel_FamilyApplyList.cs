@@ -2,7 +2,7 @@ using UnityEngine;
 using Message.Gate.Protocol.GateC;
 using Message.Client.Protocol.CC;
 using Message.Zone.Protocol.ZM;
-using Protocol;
+using static Protocol;
 using System.Collections.Generic;
 
 /// <summary>

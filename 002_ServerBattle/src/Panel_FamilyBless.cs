@@ -4,7 +4,7 @@ using Message.Client.Protocol.CC;
 using Message.Zone.Protocol.ZM;
 using Message.Public;
 using System.Collections.Generic;
-using Protocol;
+using static Protocol;
 using DataProperty;
 
 /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 using System.Linq;
 
 /// <summary>

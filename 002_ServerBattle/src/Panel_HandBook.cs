@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// Card book with 8 cards to a page, placed by each card's 1-based BookPosition.

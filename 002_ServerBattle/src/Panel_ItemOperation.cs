@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Share;
 using Message.Server.Game.Protocol.ZC;
-using Pelnevio;
 using System.Linq;
 
 // 材料合成/材料分解/装备锻造/装备出售 面板

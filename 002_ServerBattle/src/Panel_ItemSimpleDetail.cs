@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Share;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 
 /// <summary>
 /// 装备道具的细节信息

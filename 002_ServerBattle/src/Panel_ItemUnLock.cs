@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Share;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 
 public class Panel_ItemUnlock : IPanel
 {

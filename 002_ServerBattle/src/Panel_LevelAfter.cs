@@ -1,4 +1,3 @@
-using uLink;
 using System.Collections.Generic;
 
 using UnityEngine;

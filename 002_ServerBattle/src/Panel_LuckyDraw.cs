@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Welrovo.Utils;
-using Welrovo.Util;
 using DataProperty;
 using UnityEngine;
-using LTable;
 
 
 /// <summary>

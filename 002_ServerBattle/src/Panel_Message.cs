@@ -1,4 +1,3 @@
-using Welrovo.Util;
 using DataProperty;
 using UnityEngine;
 

@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public delegate void MessageCallback();
-public delegate void MessageCallback_YesNo(bool bYes);
-public delegate void MessageCallback_YesNoParam(bool bYes, int param);
-public delegate void MessageCallback_YesNoCheckbox(bool bYes, bool isChecked);
-public delegate void MessageCallback_Toggle(bool isChecked);
 
 /// <summary>
 /// Message box with three layouts chosen by MESSAGETYPE; every button path ends by destroying the

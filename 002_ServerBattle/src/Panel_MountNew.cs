@@ -1,7 +1,7 @@
 using DataProperty;
 using Share;
 using System.Collections.Generic;
-using UI;
+using static UI;
 using UnityEngine;
 using Util;
 

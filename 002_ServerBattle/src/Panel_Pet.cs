@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using DataProperty;
-using Prefab;
 using UnityEngine;
 
 public class Panel_Pet : IPanel {

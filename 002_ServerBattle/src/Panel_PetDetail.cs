@@ -1,6 +1,6 @@
 using UnityEngine;
 using DataProperty;
-using NET;
+using static NET;
 using Util;
 using Message.Server.Game.Protocol.ZC;
 using System.Collections;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Message.Server.Game.Protocol.ZC;
-using ProtocolShared;
 using Share;
 using UnityEngine;
 

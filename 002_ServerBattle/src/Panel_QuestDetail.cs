@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UI;
+using static UI;
 using Share;
 
 /// <summary>

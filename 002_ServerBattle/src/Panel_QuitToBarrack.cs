@@ -1,5 +1,5 @@
 using UnityEngine;
-using UI;
+using static UI;
 using Share;
 
 public class Panel_QuitToBarrack : IPanel

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Share;
-using UI;
+using static UI;
 
 public class Panel_RandomCombineTips : IPanel
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Share;
-using UI;
+using static UI;
 
 public class Panel_RankList : IPanel
 {

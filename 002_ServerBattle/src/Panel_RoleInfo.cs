@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DataProperty;
-using Foundation.Tasks;
 using Holoville.HOTween;
 using UnityEngine;
 

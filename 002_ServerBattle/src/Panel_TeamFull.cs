@@ -6,7 +6,7 @@ using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
 using Share;
 using DataProperty;
-using NET;
+using static NET;
 
 /// <summary>
 /// Panel/保底组队人满提示

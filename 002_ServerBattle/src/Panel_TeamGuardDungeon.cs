@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using DataProperty;
-using NET;
+using static NET;
 
 /// <summary>
 /// Panel/保底副本界面

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DataProperty;
 using Share;
-using NET;
+using static NET;
 
 using Message.Server.Game.Protocol.ZC;
 using Message.Server.Game.Protocol.CZ;

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HOLib;
 using DataProperty;
-using luaJsonHandler;
-using NET;
-using UI_Battle_Panel;
-using WindowSetting;
+using static NET;
 
 /// <summary>
 /// Pray screen for the last reachable event map: pray, redeem monster slots, claim the rewards, or

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HOLib;
 using DataProperty;
-using luaJsonHandler;
-using NET;
-using UI_Battle_Panel;
-using WindowSetting;
+using static NET;
 
 /// <summary>
 /// Rules popup. Three list items are stacked in a scroll view, and clicking the mask closes it.

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HOLib;
 using DataProperty;
-using luaJsonHandler;
-using NET;
-using UI_Battle_Panel;
-using WindowSetting;
+using static NET;
 
 /// <summary>
 /// Popup that shows how to get more prayers for the current pray map.

@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using HOLib;
 using DataProperty;
-using luaJsonHandler;
-using NET;
-using UI_Battle_Panel;
-using WindowSetting;
+using static NET;
 using Message.Server.Game.Protocol.ZC;
 /// <summary>
 /// Stage result screen. It slides in, plays up to three star animations, and lists the summed gold,

@@ -2,7 +2,7 @@ using DataProperty;
 using MasterServerLib;
 using MasterServerLibUtil;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 using UnityEngine;
 
 public class PetInfoNew : PetBoxReward, IGoods

@@ -7,9 +7,8 @@ using Share;
 using Message.Gateway.Protocol.GW;
 
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 using Message.Server.Game.Protocol.ZGC;
-using SystemHelper;
 using DataProperty;
 using Util;
 

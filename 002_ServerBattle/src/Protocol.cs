@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Net.Sockets;
 using System;
-using NET;
+using static NET;
 using Engine.Foundation;
 using ProtoBuf;
 using SocketShared;

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using DataProperty;
 using LitJson;
 using Logger;
-using MasterServer;
-using NET;
-using Payment;
-using Poker;
+using static NET;
 using SimpleJSON;
 using UnityEngine;
-using game;
 
 public class SDKUtil : Singleton<SDKUtil>
 {

@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 
 using UnityEngine;
 
-using NET;
+using static NET;
 using SocketShared;
 // 
 // 기능

@@ -8,7 +8,6 @@ using System.Text.RegularExpressions;
 using System.Text;
 using System.Linq;
 using DataProperty;
-using Boomlagoon.JSON;
 using Message;
 using Message.Client;
 using Message.Client.Protocol.CZ;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Holoville.HOTween;
 using Util;
 using Share;
-using ShareBiology;
 
 public class Widget_Action_new : MonoBehaviour
 {

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using Util;
-using NET;
+using static NET;
 using Share;
 
 public class Widget_Function : MonoBehaviour

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Share;
-using NET;
+using static NET;
 using Message.Server.Game.Protocol.ZC;
 
 public class Widget_Hud_Target : MonoBehaviour

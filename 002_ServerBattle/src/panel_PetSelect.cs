@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Message.Server.Game.Protocol.ZC;
-using NET;
+using static NET;
 using Util;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Runtime.Remoting.Channels;
 
 public class photogenicAngle : MonoBehaviour
 {

@@ -5,7 +5,6 @@ using Engine.Foundation;
 using Util;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
-using Database;
 using ServerBattle;
 using System.Collections.Generic;
 

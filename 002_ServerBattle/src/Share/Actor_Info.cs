@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Util;
-using Common;
 using Message.Server.Zone.Protocol.ZC;
 using Message.Server.Zone.Protocol.Model;
 using Message.Server.Game.Protocol.Model;

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using DataProperty;
 using Message.Server.Game.Protocol.ZC;
-using HLib;
 
 namespace Share
 {

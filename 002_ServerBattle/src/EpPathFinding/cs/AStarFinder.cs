@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-using Priority_Queue;
 using C5;
 
 namespace EpPathFinding.cs
