@@ -133,7 +133,7 @@ public class ListItem_Activity : MonoBehaviour
                 tmp = string.Format(TEXT.MESSAGE("Condition1"), myInfo.OpenLevel);
             else if (QuestManager.curMainQuest.ID <= myInfo.OpenTaskId)
             {
-                string questName = DataListManager.inst.GetData("Quest", myInfo.OpenTaskId).GetString("caption_title");
+                string questName = DataProperty.DataListManager.inst.GetData("Quest", myInfo.OpenTaskId).GetString("caption_title");
                 tmp = string.Format(TEXT.MESSAGE("Condition2"), questName);
             }
             else

@@ -126,7 +126,7 @@ public class ListItem_PetNodeBook : MonoBehaviour
                     count++;
                 }
                 spt.spriteName = "IconBg" + count;
-                DataProperty.Data book = DataListManager.inst.GetData("Card", myBook.SlotData.GetInt("BookID"));
+                DataProperty.Data book = DataProperty.DataListManager.inst.GetData("Card", myBook.SlotData.GetInt("BookID"));
                 UI.UpdateItemIconSprite(ico, book.GetString("AtlasName"), book.GetString("icon"));
                 line.spriteName = "Line";
                 line.type = UISprite.Type.Simple;

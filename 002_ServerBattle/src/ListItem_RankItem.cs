@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HighlightingSystem;
 
 /// <summary>
 /// 用于处理左侧Rank的相应轮功能

@@ -41,7 +41,7 @@ public class ListItem_RankRec : MonoBehaviour
         InitWidgets();
 
         //根据头像ID确定头像
-        string tmpFaceUrl = DataListManager.inst.GetData("Job", job).GetString("face_Icon");
+        string tmpFaceUrl = DataProperty.DataListManager.inst.GetData("Job", job).GetString("face_Icon");
         if (string.IsNullOrEmpty(faceUrl))
         {
             myTexture.transform.localPosition = defaultIconPos;

@@ -707,7 +707,7 @@ public static partial class NET
 			panel.UpdateArea();
 
 			panel.SetVisible(true);
-			panel.Init(CampBattle_Message.AreaChange);
+			panel.Init((int)CampBattle_Message.AreaChange);
 			return true;
 		}
 
@@ -762,7 +762,7 @@ public static partial class NET
 				
 				Panel_CampBattleEntry panel = UI.GetPanel<Panel_CampBattleEntry>();
 
-				panel.Init((CampBattle_Message)recv.step);
+				panel.Init((int)(CampBattle_Message)recv.step);
 				panel.SetVisible(true);
 			}
 			return true;
@@ -860,7 +860,7 @@ public static partial class NET
 
 			var panel = UI.GetPanel<Panel_CampBattle>();
 
-			panel.Init(CampBattle_Message.Equal);
+			panel.Init((int)CampBattle_Message.Equal);
 
 			if (UI.IsPanelVisible<Panel_PlayerInfoSimple>())
 			{

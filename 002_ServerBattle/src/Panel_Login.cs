@@ -405,7 +405,7 @@ public class Panel_Login : IPanel
             message.SetVisible(true, false, false);
             return;
         }
-        if (ServerManager.Instance.CurServer.StateInfo == ServerState.OFFLINE && !SkipLogin.canSkip)
+        if (ServerManager.Instance.CurServer.StateInfo == ServerItem.State.Maintenance && !SkipLogin.canSkip)
 		{		
 		UI.FloatingBox( TEXT.MESSAGE("ServerStop"), 100, default(Color), 400, "UI", "Sound/system/button_click_2");
 		

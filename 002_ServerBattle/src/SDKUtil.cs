@@ -6,6 +6,7 @@ using Logger;
 using static NET;
 using SimpleJSON;
 using UnityEngine;
+using game;
 
 public class SDKUtil : Singleton<SDKUtil>
 {

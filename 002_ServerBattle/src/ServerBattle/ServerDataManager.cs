@@ -1,6 +1,7 @@
 namespace ServerBattle
 {
     using DataProperty;
+    using Message.Server.Master.Db.Model;
     using System;
     using System.Collections.Generic;
 

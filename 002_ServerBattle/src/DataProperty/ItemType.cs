@@ -1,0 +1,20 @@
+namespace DataProperty
+{
+    /// <summary>
+    /// Which table DataListManager.QueryName reads a reward's name from. The callers spell the
+    /// same three kinds three ways (NET.4.cs: Card/Pet/Item, NET.6.cs: item/pet/pet00,
+    /// GAME_RES.3.cs: CARD/PET/GOLD).
+    /// </summary>
+    public enum ItemType
+    {
+        CARD,
+        PET,
+        GOLD,
+        item = CARD,
+        pet = PET,
+        pet00 = GOLD,
+        Card = CARD,
+        Pet = PET,
+        Item = GOLD
+    }
+}

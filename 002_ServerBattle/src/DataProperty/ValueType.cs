@@ -1,0 +1,9 @@
+namespace DataProperty
+{
+    public enum ValueType
+    {
+        INT,
+        FLOAT,
+        STRING
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+namespace Message.Server.Game.Protocol.CZ{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_CZ_ADD_OPEN_RECHARGE_TASK")]
+public class PKS_CZ_ADD_OPEN_RECHARGE_TASK : ProtoBuf.IExtensible
+{
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,40 @@
+using System;
+namespace Message.Server.Game.Protocol.CZ{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_CZ_CAMP_HONOR_BATTLE_RANK")]
+public class PKS_CZ_CAMP_HONOR_BATTLE_RANK : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _camp;
+		private int _page;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"camp", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int camp 
+		{
+			get { return _camp;}
+			set { _camp = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"page", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int page 
+		{
+			get { return _page;}
+			set { _page = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,40 @@
+using System;
+namespace Message.Server.Game.Protocol.CZ{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_CZ_ITEM_COMBIN")]
+public class PKS_CZ_ITEM_COMBIN : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _Number;
+		private int _TypeId;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Number", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int Number 
+		{
+			get { return _Number;}
+			set { _Number = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"TypeId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int TypeId 
+		{
+			get { return _TypeId;}
+			set { _TypeId = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,40 @@
+using System;
+namespace Message.Server.Game.Protocol.CZ{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_CZ_LEAVE_DUNGEON")]
+public class PKS_CZ_LEAVE_DUNGEON : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _DungeonId;
+		private int _DungeonUid;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"DungeonId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int DungeonId 
+		{
+			get { return _DungeonId;}
+			set { _DungeonId = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"DungeonUid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int DungeonUid 
+		{
+			get { return _DungeonUid;}
+			set { _DungeonUid = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

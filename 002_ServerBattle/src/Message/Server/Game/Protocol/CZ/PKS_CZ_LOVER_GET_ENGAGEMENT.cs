@@ -1,0 +1,32 @@
+using System;
+namespace Message.Server.Game.Protocol.CZ{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_CZ_LOVER_GET_ENGAGEMENT")]
+public class PKS_CZ_LOVER_GET_ENGAGEMENT : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _type;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int type 
+		{
+			get { return _type;}
+			set { _type = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

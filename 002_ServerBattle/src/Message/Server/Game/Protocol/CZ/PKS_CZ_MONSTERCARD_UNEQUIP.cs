@@ -1,0 +1,32 @@
+using System;
+namespace Message.Server.Game.Protocol.CZ{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_CZ_MONSTERCARD_UNEQUIP")]
+public class PKS_CZ_MONSTERCARD_UNEQUIP : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _CardUid;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"CardUid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int CardUid 
+		{
+			get { return _CardUid;}
+			set { _CardUid = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

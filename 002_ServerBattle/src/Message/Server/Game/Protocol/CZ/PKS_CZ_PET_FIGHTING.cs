@@ -1,0 +1,40 @@
+using System;
+namespace Message.Server.Game.Protocol.CZ{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_CZ_PET_FIGHTING")]
+public class PKS_CZ_PET_FIGHTING : ProtoBuf.IExtensible
+{
+	#region Define
+        private bool _IsFighting;
+		private ulong _Uid;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"IsFighting", DataFormat = ProtoBuf.DataFormat.Default)]
+		public bool IsFighting 
+		{
+			get { return _IsFighting;}
+			set { _IsFighting = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public ulong Uid 
+		{
+			get { return _Uid;}
+			set { _Uid = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

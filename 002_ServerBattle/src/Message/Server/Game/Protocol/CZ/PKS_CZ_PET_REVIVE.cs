@@ -1,0 +1,40 @@
+using System;
+namespace Message.Server.Game.Protocol.CZ{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_CZ_PET_REVIVE")]
+public class PKS_CZ_PET_REVIVE : ProtoBuf.IExtensible
+{
+	#region Define
+        private bool _IsDiamond;
+		private ulong _Uid;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"IsDiamond", DataFormat = ProtoBuf.DataFormat.Default)]
+		public bool IsDiamond 
+		{
+			get { return _IsDiamond;}
+			set { _IsDiamond = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public ulong Uid 
+		{
+			get { return _Uid;}
+			set { _Uid = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,32 @@
+using System;
+namespace Message.Server.Game.Protocol.CZ{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_CZ_TOTEM_CHARGED")]
+public class PKS_CZ_TOTEM_CHARGED : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _TotemId;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"TotemId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int TotemId 
+		{
+			get { return _TotemId;}
+			set { _TotemId = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,40 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"FRIEND_SIMPLE_INFO")]
+public class FRIEND_SIMPLE_INFO : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _level;
+		private int _uid;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"level", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int level 
+		{
+			get { return _level;}
+			set { _level = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int uid 
+		{
+			get { return _uid;}
+			set { _uid = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,17 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"MSG_TRANSFORM_PROP_CUR_TASK")]
+public class MSG_TRANSFORM_PROP_CUR_TASK : ProtoBuf.IExtensible
+{
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,50 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_BUY_FAMILY_DUNGEON_COUNT")]
+public class PKS_ZC_BUY_FAMILY_DUNGEON_COUNT : ProtoBuf.IExtensible
+{
+	#region Define
+        private PKS_ZC_BUY_FAMILY_DUNGEON_COUNT.RESULT _result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_BUY_FAMILY_DUNGEON_COUNT.RESULT result 
+		{
+			get { return _result;}
+			set { _result = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"DIAMOND", Value=1)]
+			DIAMOND = 1,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"COUNT", Value=2)]
+			COUNT = 2
+			}
+	
+	#endregion
+}
+}

@@ -1,0 +1,46 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_CAMP_VOTE")]
+public class PKS_ZC_CAMP_VOTE : ProtoBuf.IExtensible
+{
+	#region Define
+        private PKS_ZC_CAMP_VOTE.RESULT _Result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_CAMP_VOTE.RESULT Result 
+		{
+			get { return _Result;}
+			set { _Result = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"NO_TIMES", Value=1)]
+			NO_TIMES = 1
+			}
+	
+	#endregion
+}
+}

@@ -1,0 +1,31 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_CARD_ADD")]
+public class PKS_ZC_CARD_ADD : ProtoBuf.IExtensible
+{
+	#region Define
+        private readonly System.Collections.Generic.List<int> _card_list = new System.Collections.Generic.List<int>();
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, Name=@"card_list", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> card_list
+		{
+			get { return _card_list; }
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

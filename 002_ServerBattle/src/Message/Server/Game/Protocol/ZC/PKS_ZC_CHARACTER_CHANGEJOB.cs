@@ -1,0 +1,40 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_CHARACTER_CHANGEJOB")]
+public class PKS_ZC_CHARACTER_CHANGEJOB : ProtoBuf.IExtensible
+{
+	#region Define
+        private PKS_ZC_CHARACTER_INFO _info;
+		private PKS_ZC_NATURELIST _nature;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"info", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PKS_ZC_CHARACTER_INFO info 
+		{
+			get { return _info;}
+			set { _info = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"nature", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PKS_ZC_NATURELIST nature 
+		{
+			get { return _nature;}
+			set { _nature = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,31 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_DERIVE_INFOList")]
+public class PKS_ZC_DERIVE_INFOList : ProtoBuf.IExtensible
+{
+	#region Define
+        private readonly System.Collections.Generic.List<PKS_ZC_DERIVE_INFO> _derive_list = new System.Collections.Generic.List<PKS_ZC_DERIVE_INFO>();
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, Name=@"derive_list", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<PKS_ZC_DERIVE_INFO> derive_list
+		{
+			get { return _derive_list; }
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,66 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_DUNGEON_AREA_REWARD")]
+public class PKS_ZC_DUNGEON_AREA_REWARD : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _areaId;
+		private int _dungeonType;
+		private PKS_ZC_DUNGEON_AREA_REWARD.RESULT _result;
+		private int _step;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"areaId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int areaId 
+		{
+			get { return _areaId;}
+			set { _areaId = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"dungeonType", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int dungeonType 
+		{
+			get { return _dungeonType;}
+			set { _dungeonType = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_DUNGEON_AREA_REWARD.RESULT result 
+		{
+			get { return _result;}
+			set { _result = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"step", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int step 
+		{
+			get { return _step;}
+			set { _step = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0
+			}
+	
+	#endregion
+}
+}

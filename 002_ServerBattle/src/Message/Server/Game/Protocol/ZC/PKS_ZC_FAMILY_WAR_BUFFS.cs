@@ -1,0 +1,70 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_FAMILY_WAR_BUFFS")]
+public class PKS_ZC_FAMILY_WAR_BUFFS : ProtoBuf.IExtensible
+{
+	#region Define
+        private readonly System.Collections.Generic.List<BuffsItem> _Buffs = new System.Collections.Generic.List<BuffsItem>();
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, Name=@"Buffs", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<BuffsItem> Buffs
+		{
+			get { return _Buffs; }
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"BuffsItem")]
+		public class BuffsItem : ProtoBuf.IExtensible
+		{
+			#region Define
+		        private int _sort;
+				private string _time;
+			#endregion
+				
+
+			#region Property
+					
+				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"sort", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+				public int sort 
+				{
+					get { return _sort;}
+					set { _sort = value;}
+				}
+					
+				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"time", DataFormat = ProtoBuf.DataFormat.Default)]
+				public string time 
+				{
+					get { return _time;}
+					set { _time = value;}
+				}
+			#endregion
+			
+			#region ExtensionObject Members
+
+				private ProtoBuf.IExtension extensionObject;
+				
+				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+			#endregion
+				
+		}
+	
+	#endregion
+}
+}

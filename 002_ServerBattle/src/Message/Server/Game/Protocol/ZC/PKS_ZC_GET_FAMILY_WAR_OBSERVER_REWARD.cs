@@ -1,0 +1,50 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_GET_FAMILY_WAR_OBSERVER_REWARD")]
+public class PKS_ZC_GET_FAMILY_WAR_OBSERVER_REWARD : ProtoBuf.IExtensible
+{
+	#region Define
+        private string _FamilyWar;
+		private PKS_ZC_GET_FAMILY_WAR_OBSERVER_REWARD.RESULT _Result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"FamilyWar", DataFormat = ProtoBuf.DataFormat.Default)]
+		public string FamilyWar 
+		{
+			get { return _FamilyWar;}
+			set { _FamilyWar = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_GET_FAMILY_WAR_OBSERVER_REWARD.RESULT Result 
+		{
+			get { return _Result;}
+			set { _Result = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"ERROR", Value=0)]
+			ERROR = 0
+			}
+	
+	#endregion
+}
+}

@@ -1,0 +1,50 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_GET_TAVERN_BOX")]
+public class PKS_ZC_GET_TAVERN_BOX : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _CardId;
+		private PKS_ZC_GET_TAVERN_BOX.RESULT _Result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"CardId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int CardId 
+		{
+			get { return _CardId;}
+			set { _CardId = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_GET_TAVERN_BOX.RESULT Result 
+		{
+			get { return _Result;}
+			set { _Result = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0
+			}
+	
+	#endregion
+}
+}

@@ -1,0 +1,46 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_ITEM_SELL")]
+public class PKS_ZC_ITEM_SELL : ProtoBuf.IExtensible
+{
+	#region Define
+        private PKS_ZC_ITEM_SELL.RESULT _Result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_ITEM_SELL.RESULT Result 
+		{
+			get { return _Result;}
+			set { _Result = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=0)]
+			RESULT_OK = 0,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"FAILED_EQUIPED_ITEM", Value=1)]
+			FAILED_EQUIPED_ITEM = 1
+			}
+	
+	#endregion
+}
+}

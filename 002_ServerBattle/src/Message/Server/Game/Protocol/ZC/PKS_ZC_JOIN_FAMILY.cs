@@ -1,0 +1,40 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_JOIN_FAMILY")]
+public class PKS_ZC_JOIN_FAMILY : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _list;
+		private int _result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"list", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int list 
+		{
+			get { return _list;}
+			set { _list = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int result 
+		{
+			get { return _result;}
+			set { _result = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

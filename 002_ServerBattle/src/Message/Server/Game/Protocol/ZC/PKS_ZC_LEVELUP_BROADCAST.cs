@@ -1,0 +1,32 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_LEVELUP_BROADCAST")]
+public class PKS_ZC_LEVELUP_BROADCAST : ProtoBuf.IExtensible
+{
+	#region Define
+        private PKS_ZC_CHAR_SIMPLE_INFO _info;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"info", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PKS_ZC_CHAR_SIMPLE_INFO info 
+		{
+			get { return _info;}
+			set { _info = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

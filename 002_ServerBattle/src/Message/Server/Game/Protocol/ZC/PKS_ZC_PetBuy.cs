@@ -1,0 +1,99 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_PetBuy")]
+public class PKS_ZC_PetBuy : ProtoBuf.IExtensible
+{
+	#region Define
+        private Pet_infoInfo _pet_info;
+		private PKS_ZC_PetBuy.RESULT _result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"pet_info", DataFormat = ProtoBuf.DataFormat.Default)]
+		public Pet_infoInfo pet_info 
+		{
+			get { return _pet_info;}
+			set { _pet_info = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_PetBuy.RESULT result 
+		{
+			get { return _result;}
+			set { _result = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"Pet_infoInfo")]
+		public class Pet_infoInfo : ProtoBuf.IExtensible
+		{
+			#region Define
+		        private int _type_id;
+			#endregion
+				
+
+			#region Property
+					
+				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type_id", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+				public int type_id 
+				{
+					get { return _type_id;}
+					set { _type_id = value;}
+				}
+			#endregion
+			
+			#region ExtensionObject Members
+
+				private ProtoBuf.IExtension extensionObject;
+				
+				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+			#endregion
+				
+		}
+	
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"FAIL_UNKNOWN", Value=1)]
+			FAIL_UNKNOWN = 1,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"NOT_ENOUGH_GOLD", Value=2)]
+			NOT_ENOUGH_GOLD = 2,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"NOT_ENOUGH_MATERIAL", Value=3)]
+			NOT_ENOUGH_MATERIAL = 3,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"NOT_ENOUGH_ROLE_LV", Value=4)]
+			NOT_ENOUGH_ROLE_LV = 4,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"NOT_ENOUGH_VIRTUE", Value=5)]
+			NOT_ENOUGH_VIRTUE = 5
+			}
+	
+	#endregion
+}
+}

@@ -1,0 +1,50 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_RESET_DUNGEON_STAMINA")]
+public class PKS_ZC_RESET_DUNGEON_STAMINA : ProtoBuf.IExtensible
+{
+	#region Define
+        private PKS_ZC_RESET_DUNGEON_STAMINA.RESULT _Result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_RESET_DUNGEON_STAMINA.RESULT Result 
+		{
+			get { return _Result;}
+			set { _Result = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"FAIL_NO_DIAMOND", Value=1)]
+			FAIL_NO_DIAMOND = 1,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"FAIL_REST_COUNT_MAX", Value=2)]
+			FAIL_REST_COUNT_MAX = 2
+			}
+	
+	#endregion
+}
+}

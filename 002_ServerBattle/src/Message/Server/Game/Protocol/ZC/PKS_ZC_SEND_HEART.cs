@@ -1,0 +1,50 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_SEND_HEART")]
+public class PKS_ZC_SEND_HEART : ProtoBuf.IExtensible
+{
+	#region Define
+        private PKS_ZC_SEND_HEART.RESULT _result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_SEND_HEART.RESULT result 
+		{
+			get { return _result;}
+			set { _result = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"DELETED", Value=1)]
+			DELETED = 1,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"FAILED", Value=2)]
+			FAILED = 2
+			}
+	
+	#endregion
+}
+}

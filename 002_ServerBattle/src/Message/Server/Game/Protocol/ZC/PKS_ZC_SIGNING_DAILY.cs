@@ -1,0 +1,56 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_SIGNING_DAILY")]
+public class PKS_ZC_SIGNING_DAILY : ProtoBuf.IExtensible
+{
+	#region Define
+        private int _MaxDay;
+		private int _Month;
+		private int _ReceiveDay;
+		private int _ReparationDay;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MaxDay", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int MaxDay 
+		{
+			get { return _MaxDay;}
+			set { _MaxDay = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Month", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int Month 
+		{
+			get { return _Month;}
+			set { _Month = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"ReceiveDay", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int ReceiveDay 
+		{
+			get { return _ReceiveDay;}
+			set { _ReceiveDay = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"ReparationDay", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int ReparationDay 
+		{
+			get { return _ReparationDay;}
+			set { _ReparationDay = value;}
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+}
+}

@@ -1,0 +1,78 @@
+using System;
+namespace Message.Server.Game.Protocol.ZC{ 
+[System.Serializable] 
+[ProtoBuf.ProtoContract(Name=@"PKS_ZC_STREANGER_LIST")]
+public class PKS_ZC_STREANGER_LIST : ProtoBuf.IExtensible
+{
+	#region Define
+        private readonly System.Collections.Generic.List<StrangerListItem> _strangerList = new System.Collections.Generic.List<StrangerListItem>();
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, Name=@"strangerList", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<StrangerListItem> strangerList
+		{
+			get { return _strangerList; }
+		}
+	#endregion
+	
+	#region ExtensionObject Members
+
+		private ProtoBuf.IExtension extensionObject;
+		
+		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+	#endregion
+		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"StrangerListItem")]
+		public class StrangerListItem : ProtoBuf.IExtensible
+		{
+			#region Define
+		        private int _level;
+				private int _online;
+				private int _uid;
+			#endregion
+				
+
+			#region Property
+					
+				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"level", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+				public int level 
+				{
+					get { return _level;}
+					set { _level = value;}
+				}
+					
+				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"online", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+				public int online 
+				{
+					get { return _online;}
+					set { _online = value;}
+				}
+					
+				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+				public int uid 
+				{
+					get { return _uid;}
+					set { _uid = value;}
+				}
+			#endregion
+			
+			#region ExtensionObject Members
+
+				private ProtoBuf.IExtension extensionObject;
+				
+				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+			#endregion
+				
+		}
+	
+	#endregion
+}
+}

@@ -1,0 +1,6 @@
+namespace ServerBattle
+{
+    public class ServerFieldMap
+    {
+    }
+}

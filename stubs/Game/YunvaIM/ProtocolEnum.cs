@@ -1,0 +1,48 @@
+// Stands for the voice-chat SDK's command ids (YunvaIM): the ids its native side reports
+// responses and notifications under, and the event types its listeners are keyed by.
+namespace YunvaIM
+{
+    public enum ProtocolEnum : uint
+    {
+        IM_FRIEND_ADD_RESP,
+        IM_FRIEND_ADD_REQUEST_NOTIFY,
+        IM_FRIEND_ACCEPT_RESP,
+        IM_FRIEND_DEL_RESP,
+        IM_FRIEND_RECOMMAND_RESP,
+        IM_FRIEND_SEARCH_RESP,
+        IM_FRIEND_OPER_RESP,
+        IM_FRIEND_DEL_NOTIFY,
+        IM_FRIEND_LIST_NOTIFY,
+        IM_FRIEND_BLACK_LIST_NOTIFY,
+        IM_CHANNEL_MESSAGE_NOTIFY,
+        IM_CHANNEL_GET_INFO_RESP,
+        IM_CHANNEL_SEND_MSG_RESP,
+        IM_CHANNEL_HISTORY_MSG_RESP,
+        IM_RECORD_VOLUME_NOTIFY,
+        IM_UPLOAD_FILE_RESP,
+        IM_DOWNLOAD_FILE_RESP,
+        IM_FRIEND_NEAR_LIST_NOTIFY,
+        IM_PLAY_PERCENT_NOTIFY,
+        IM_CHANNEL_MOTIFY_RESP,
+        IM_CHANNEL_PUSH_MSG_NOTIFY,
+        IM_CHANNEL_GETPARAM_RESP,
+        IM_CHANNEL_LOGIN_RESP,
+        IM_CLOUD_MSG_NOTIFY,
+        IM_CLOUD_MSG_LIMIT_NOTIFY,
+        IM_CLOUD_MSG_LIMIT_MODIFY_NOTIFY,
+        IM_FRIEND_NET_NOTIFY,
+        IM_RE_LOGIN_NOTIFY,
+        IM_GET_THIRD_BIND_INFO,
+        IM_RECORD_STOP_RESP,
+        IM_RECORD_FINISH_PLAY_RESP,
+        IM_REMOVE_CONTACTES_RESP,
+        IM_FRIEND_ADD_REQUEST_RESP_NOTIFY,
+        IM_CHAT_FRIEND_NOTIFY,
+        IM_CHAT_FRIEND_RESP,
+        IM_THIRD_LOGIN_RESP,
+        IM_USER_GET_INFO_RESP,
+        IM_SPEECH_STOP_RESP,
+        IM_SET_USER_INFO_RESP,
+        IM_RECONNECTION_NOTIFY
+    }
+}

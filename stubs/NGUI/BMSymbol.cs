@@ -1,0 +1,6 @@
+// Stands for NGUI's BMSymbol.
+using UnityEngine;
+
+public class BMSymbol
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's BetterList<T>.
+using UnityEngine;
+
+public class BetterList<T>
+{
+}

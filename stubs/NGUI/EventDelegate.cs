@@ -1,0 +1,6 @@
+// Stands for NGUI's EventDelegate.
+using UnityEngine;
+
+public class EventDelegate
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's NGUIMath.
+using UnityEngine;
+
+public static class NGUIMath
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's NGUIText.
+using UnityEngine;
+
+public static class NGUIText
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's NGUITools.
+using UnityEngine;
+
+public static class NGUITools
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's SpringPanel.
+using UnityEngine;
+
+public class SpringPanel : MonoBehaviour
+{
+}

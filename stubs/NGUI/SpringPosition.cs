@@ -1,0 +1,6 @@
+// Stands for NGUI's SpringPosition.
+using UnityEngine;
+
+public class SpringPosition : MonoBehaviour
+{
+}

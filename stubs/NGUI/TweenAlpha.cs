@@ -1,0 +1,6 @@
+// Stands for NGUI's TweenAlpha.
+using UnityEngine;
+
+public class TweenAlpha : UITweener
+{
+}

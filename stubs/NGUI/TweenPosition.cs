@@ -1,0 +1,6 @@
+// Stands for NGUI's TweenPosition.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+}

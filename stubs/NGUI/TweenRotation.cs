@@ -1,0 +1,6 @@
+// Stands for NGUI's TweenRotation.
+using UnityEngine;
+
+public class TweenRotation : UITweener
+{
+}

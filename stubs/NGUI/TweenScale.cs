@@ -1,0 +1,6 @@
+// Stands for NGUI's TweenScale.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+}

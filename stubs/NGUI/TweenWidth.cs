@@ -1,0 +1,6 @@
+// Stands for NGUI's TweenWidth.
+using UnityEngine;
+
+public class TweenWidth : UITweener
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIAnchor.
+using UnityEngine;
+
+public class UIAnchor : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIAtlas.
+using UnityEngine;
+
+public class UIAtlas : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIButton.
+using UnityEngine;
+
+public class UIButton : UIWidgetContainer
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UICamera.
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+}

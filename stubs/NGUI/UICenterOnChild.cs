@@ -1,0 +1,6 @@
+// Stands for NGUI's UICenterOnChild.
+using UnityEngine;
+
+public class UICenterOnChild : MonoBehaviour
+{
+}

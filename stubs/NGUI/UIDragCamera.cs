@@ -1,0 +1,6 @@
+// Stands for NGUI's UIDragCamera.
+using UnityEngine;
+
+public class UIDragCamera : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIDragDropItem.
+using UnityEngine;
+
+public class UIDragDropItem : MonoBehaviour
+{
+}

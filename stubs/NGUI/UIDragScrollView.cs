@@ -1,0 +1,6 @@
+// Stands for NGUI's UIDragScrollView.
+using UnityEngine;
+
+public class UIDragScrollView : MonoBehaviour
+{
+}

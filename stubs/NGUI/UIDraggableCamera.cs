@@ -1,0 +1,6 @@
+// Stands for NGUI's UIDraggableCamera.
+using UnityEngine;
+
+public class UIDraggableCamera : MonoBehaviour
+{
+}

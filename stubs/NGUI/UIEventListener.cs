@@ -1,0 +1,6 @@
+// Stands for NGUI's UIEventListener.
+using UnityEngine;
+
+public class UIEventListener : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIGrid.
+using UnityEngine;
+
+public class UIGrid : UIWidgetContainer
+{
+}

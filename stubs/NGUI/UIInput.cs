@@ -1,0 +1,6 @@
+// Stands for NGUI's UIInput.
+using UnityEngine;
+
+public class UIInput : MonoBehaviour
+{
+}

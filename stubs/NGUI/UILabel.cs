@@ -1,0 +1,6 @@
+// Stands for NGUI's UILabel.
+using UnityEngine;
+
+public class UILabel : UIWidget
+{
+}

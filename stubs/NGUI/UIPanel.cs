@@ -1,0 +1,6 @@
+// Stands for NGUI's UIPanel.
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIPopupList.
+using UnityEngine;
+
+public class UIPopupList : UIWidgetContainer
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIProgressBar.
+using UnityEngine;
+
+public class UIProgressBar : UIWidgetContainer
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIRect.
+using UnityEngine;
+
+public class UIRect : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIRoot.
+using UnityEngine;
+
+public class UIRoot : MonoBehaviour
+{
+}

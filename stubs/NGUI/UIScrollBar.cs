@@ -1,0 +1,6 @@
+// Stands for NGUI's UIScrollBar.
+using UnityEngine;
+
+public class UIScrollBar : UIProgressBar
+{
+}

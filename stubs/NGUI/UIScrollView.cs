@@ -1,0 +1,6 @@
+// Stands for NGUI's UIScrollView.
+using UnityEngine;
+
+public class UIScrollView : MonoBehaviour
+{
+}

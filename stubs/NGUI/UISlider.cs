@@ -1,0 +1,6 @@
+// Stands for NGUI's UISlider.
+using UnityEngine;
+
+public class UISlider : UIProgressBar
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UISprite.
+using UnityEngine;
+
+public class UISprite : UIWidget
+{
+}

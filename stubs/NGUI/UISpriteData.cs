@@ -1,0 +1,6 @@
+// Stands for NGUI's UISpriteData.
+using UnityEngine;
+
+public class UISpriteData
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UITable.
+using UnityEngine;
+
+public class UITable : UIWidgetContainer
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UITexture.
+using UnityEngine;
+
+public class UITexture : UIWidget
+{
+}

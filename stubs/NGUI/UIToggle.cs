@@ -1,0 +1,6 @@
+// Stands for NGUI's UIToggle.
+using UnityEngine;
+
+public class UIToggle : UIWidgetContainer
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UITweener.
+using UnityEngine;
+
+public class UITweener : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIViewport.
+using UnityEngine;
+
+public class UIViewport : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIWidget.
+using UnityEngine;
+
+public class UIWidget : UIRect
+{
+}

@@ -1,0 +1,6 @@
+// Stands for NGUI's UIWidgetContainer.
+using UnityEngine;
+
+public class UIWidgetContainer : MonoBehaviour
+{
+}

@@ -1,0 +1,112 @@
+// Stand-in for the Unity engine: the copy that Object.Instantiate makes of a GameObject tree and its components.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class Cloner
+    {
+        const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        internal static GameObject CloneHierarchy(GameObject original, Transform parent, bool worldPositionStays)
+        {
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+            List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
+            GameObject clone = Build(original, map, pairs);
+            clone.name = original.name + "(Clone)";
+            foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map);
+            Transform src = original.transform, dst = clone.transform;
+            dst.position = src.position;
+            dst.rotation = src.rotation;
+            dst.localScale = src.localScale;
+            if (parent != null)
+            {
+                dst.SetParent(parent, worldPositionStays);
+                if (!worldPositionStays)
+                {
+                    dst.localPosition = src.localPosition;
+                    dst.localRotation = src.localRotation;
+                    dst.localScale = src.localScale;
+                }
+            }
+            if (clone.placeholderComponent != null && clone.GetComponents(clone.placeholderComponent).Length == 0)
+                clone.Attach((Component)Activator.CreateInstance(clone.placeholderComponent, true));
+            Host.WakeTree(clone);
+            return clone;
+        }
+
+        static GameObject Build(GameObject src, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
+        {
+            GameObject go = new GameObject(src.name, false);
+            go.activeSelfFlag = src.activeSelfFlag;
+            go.tag = src.tag;
+            go.layer = src.layer;
+            go.placeholder = src.placeholder;
+            go.placeholderComponent = src.placeholderComponent;
+            map[src] = go;
+            map[src.transform] = go.transform;
+            foreach (Component c in src.components)
+            {
+                if (c is Transform) continue;
+                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                go.Attach(copy);
+                map[c] = copy;
+                pairs.Add(new KeyValuePair<Component, Component>(c, copy));
+            }
+            foreach (Transform child in src.transform.children)
+            {
+                GameObject childCopy = Build(child.gameObject, map, pairs);
+                childCopy.transform.SetParent(go.transform, false);
+                childCopy.transform.localPosition = child.localPosition;
+                childCopy.transform.localRotation = child.localRotation;
+                childCopy.transform.localScale = child.localScale;
+            }
+            return go;
+        }
+
+        // Copies what the engine would serialize: public or [SerializeField] fields of scripts, every field of the stand-ins of engine parts.
+        static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
+        {
+            Behaviour b = src as Behaviour;
+            if (b != null) ((Behaviour)dst).enabledFlag = b.enabledFlag;
+            Assembly stubs = typeof(Object).Assembly;
+            for (Type t = src.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                bool all = t.Assembly == stubs;
+                foreach (FieldInfo f in t.GetFields(Flags))
+                {
+                    if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) continue;
+                    if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if (!all && !f.IsPublic && !f.IsDefined(typeof(SerializeFieldAttribute), true)) continue;
+                    f.SetValue(dst, Remap(f.GetValue(src), map));
+                }
+            }
+        }
+
+        static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            Object o = value as Object;
+            if (!ReferenceEquals(o, null))
+            {
+                Object mapped;
+                return map.TryGetValue(o, out mapped) ? mapped : value;
+            }
+            Array array = value as Array;
+            if (array != null)
+            {
+                Array copy = (Array)array.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            if (value != null && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList list = (IList)Activator.CreateInstance(value.GetType());
+                foreach (object item in (IList)value) list.Add(Remap(item, map));
+                return list;
+            }
+            return value;
+        }
+    }
+}

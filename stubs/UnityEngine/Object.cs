@@ -1,0 +1,173 @@
+// Stand-in for the Unity engine: UnityEngine.Object, the base of every engine object (null semantics of destroyed objects, Destroy, Instantiate).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextId;
+        readonly int instanceId = ++nextId;
+        string objName;
+        internal bool destroyed;
+
+        public virtual string name { get { return objName; } set { objName = value; } }
+        public HideFlags hideFlags { get; set; }
+
+        public int GetInstanceID() { return instanceId; }
+
+        public override string ToString()
+        {
+            return (name ?? "") + " (" + GetType().FullName + ")";
+        }
+
+        public override bool Equals(object other)
+        {
+            Object o = other as Object;
+            if (other != null && o == null) return false;
+            return this == o;
+        }
+
+        public override int GetHashCode() { return instanceId; }
+
+        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            if (an || bn) return an && bn;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+
+        public static implicit operator bool(Object o) { return !IsNull(o); }
+
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            Host.ScheduleDestroy(obj, t);
+        }
+
+        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
+
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        {
+            if (IsNull(obj)) return;
+            obj.DestroyNow();
+        }
+
+        public static void DestroyObject(Object obj) { Destroy(obj); }
+
+        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
+
+        internal virtual void DestroyNow() { destroyed = true; }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject;
+            if (go == null && target is Component) go = ((Component)target).gameObject;
+            if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Clone(original, null, false, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Clone(original, parent, false, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+        {
+            return (T)Clone(original, parent, worldPositionStays, null);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            Object o = Clone(original, null, false, null);
+            Transform t = TransformOf(o);
+            if (t != null) { t.position = position; t.rotation = rotation; }
+            return (T)o;
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            Object o = Clone(original, parent, false, null);
+            Transform t = TransformOf(o);
+            if (t != null) { t.position = position; t.rotation = rotation; }
+            return (T)o;
+        }
+
+        public static Object Instantiate(Object original) { return Clone(original, null, false, null); }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            return Instantiate<Object>(original, position, rotation);
+        }
+
+        static Transform TransformOf(Object o)
+        {
+            if (o is GameObject) return ((GameObject)o).transform;
+            if (o is Component) return ((Component)o).transform;
+            return null;
+        }
+
+        static Object Clone(Object original, Transform parent, bool worldPositionStays, object unused)
+        {
+            if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject go = original as GameObject;
+            Component comp = original as Component;
+            if (go == null && comp != null) go = comp.gameObject;
+            if (go == null)
+            {
+                Object copy = (Object)original.MemberwiseClone();
+                copy.destroyed = false;
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            GameObject clone = Cloner.CloneHierarchy(go, parent, worldPositionStays);
+            if (comp == null) return clone;
+            int index = go.components.IndexOf(comp);
+            return clone.components[index];
+        }
+
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            Object[] all = FindObjectsOfType(type);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            Object[] all = FindObjectsOfType(typeof(T));
+            T[] result = new T[all.Length];
+            for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
+            return result;
+        }
+
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> result = new List<Object>();
+            foreach (GameObject go in Host.SceneObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                if (type.IsInstanceOfType(go)) { result.Add(go); continue; }
+                foreach (Component c in go.components)
+                {
+                    if (!type.IsInstanceOfType(c)) continue;
+                    Behaviour b = c as Behaviour;
+                    if (b != null && !b.enabled) continue;
+                    result.Add(c);
+                }
+            }
+            return result.ToArray();
+        }
+    }
+}

@@ -1,0 +1,122 @@
+// Stand-in for the Unity engine: Resources. Files under <AppContext.BaseDirectory>/Resources/ load as TextAsset;
+// a path with no file (art, prefabs) loads as a blank placeholder asset that carries the script its last path segment names.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+
+        static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (path == null) return null;
+            path = path.Replace('\\', '/').Trim('/');
+            string key = path + "|" + systemTypeInstance.FullName;
+            Object found;
+            if (cache.TryGetValue(key, out found) && found != null) return found;
+            found = Create(path, systemTypeInstance);
+            cache[key] = found;
+            return found;
+        }
+
+        static Object Create(string path, Type type)
+        {
+            string file = FindFile(path);
+            if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
+                return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file));
+            if (type == typeof(TextAsset)) return null;
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go = Placeholder(name);
+                if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+                return go;
+            }
+            if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
+            Object asset = (Object)Activator.CreateInstance(type);
+            asset.name = name;
+            return asset;
+        }
+
+        // A blank prefab asset: it answers Find and GetComponent with blank parts, and its instances carry the script named by its name.
+        internal static GameObject Placeholder(string name)
+        {
+            GameObject go = new GameObject(name, true);
+            go.placeholder = true;
+            Type t = Host.FindComponentType(name);
+            if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t)) go.placeholderComponent = t;
+            return go;
+        }
+
+        static string FindFile(string path)
+        {
+            string dir = Path.GetDirectoryName(Path.Combine(Root, path));
+            string name = Path.GetFileName(path);
+            if (!Directory.Exists(dir)) return null;
+            foreach (string f in Directory.GetFiles(dir))
+                if (Path.GetFileNameWithoutExtension(f) == name) return f;
+            return null;
+        }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            List<T> list = new List<T>();
+            foreach (Object o in LoadAll(path, typeof(T)))
+                if (o is T) list.Add((T)o);
+            return list.ToArray();
+        }
+
+        // Every file of the folder (and its subfolders) at path, or the one file at path; nothing if neither is there.
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            List<Object> list = new List<Object>();
+            if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return list.ToArray();
+            path = (path ?? string.Empty).Replace('\\', '/').Trim('/');
+            string dir = Path.Combine(Root, path);
+            if (Directory.Exists(dir))
+            {
+                string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
+                Array.Sort(files, StringComparer.Ordinal);
+                foreach (string f in files)
+                {
+                    string rel = Path.GetRelativePath(Root, f).Replace('\\', '/');
+                    rel = rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
+                    list.Add(Load(rel, typeof(TextAsset)));
+                }
+            }
+            else
+            {
+                Object one = Load(path, typeof(TextAsset));
+                if (one != null) list.Add(one);
+            }
+            return list.ToArray();
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            ClearCache();
+            AsyncOperation op = new AsyncOperation();
+            op.Complete();
+            return op;
+        }
+
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            foreach (KeyValuePair<string, Object> p in new List<KeyValuePair<string, Object>>(cache))
+                if (ReferenceEquals(p.Value, assetToUnload)) cache.Remove(p.Key);
+        }
+
+        internal static void ClearCache() { cache.Clear(); }
+    }
+}
