@@ -189,7 +189,7 @@ namespace MasterServerLib
             n.PRO_DODGE = monster.GetDataInt("PRO_DODGE");
             n.PRO_CRIT = monster.GetDataInt("PRO_CRIT");
             n.PRO_TENACITY = monster.GetDataInt("PRO_TENACITY");
-            BindDerived(n, monster.GetDataInt("BasicSPD"), monster.GetDataInt("BasicASPD"), monster.GetDataInt("BasicRange"));
+            BindDerived(n, monster.GetDataInt("BasicSPD"), monster.GetDataInt("BasicASPD"), monster.GetDataInt("AttackRange"));
             n.CAL_HP = n.PRO_MAX_HP;
         }
 
@@ -205,7 +205,7 @@ namespace MasterServerLib
             {
                 n.SetValue(pair.Key, pair.Value);
             }
-            BindDerived(n, pc.GetDataInt("BasicSPD"), pc.GetDataInt("BasicASPD"), pc.GetDataInt("BasicRange"));
+            BindDerived(n, pc.GetDataInt("BasicSPD"), pc.GetDataInt("BasicASPD"), pc.GetDataInt("AttackRange"));
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace MasterServerLib
             n.PRO_DEF = n.PRO_SURVIVAL;
             n.PRO_TENACITY = n.PRO_SURVIVAL;
             n.EFF_MOVING_SPEED_RATIO = petData.GetInt("EFF_MOVING_SPEED_RATIO");
-            BindDerived(n, petData.GetInt("BasicSPD"), petData.GetInt("BasicASPD"), petData.GetInt("BasicRange"));
+            BindDerived(n, petData.GetInt("BasicSPD"), petData.GetInt("BasicASPD"), petData.GetInt("AttackRange"));
             n.CAL_HP = n.PRO_MAX_HP;
             return n;
         }

@@ -4,16 +4,7 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using Message.Server.Game.Protocol;
-using Message.Server.Game.Protocol.Types;
 using Message.Server.Game.Protocol.ZC;
-using Message.ZControl.Protocol.CM;
-using Message.ZControl.Protocol.SM;
-using Message.ZControl.Protocol.Types;
-using Message.Monitor.Protocol.CM;
-using Message.Monitor.Protocol.MC;
-using Message.Monitor.Protocol.ZM;
-using Message.Monitor.Protocol.UN;
-using MessageID = Message.MessageID_IG;
 
 
 /// <summary>

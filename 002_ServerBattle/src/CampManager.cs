@@ -46,7 +46,7 @@ public static class CampManager
     public static int EXPMaxCnt { get { return Config.GetInt("TotemSlotCnt"); } }
 
     /// <summary>Diamonds that a change of camp costs.</summary>
-    public static int ChangeCost { get { return Config.GetInt("ChangeCost"); } }
+    public static int ChangeCost { get { return Config.GetInt("ReplaceCost"); } }
 
     /// <summary>Reward for joining a camp chosen at random.</summary>
     public static int RandomReward { get { return Config.GetInt("RandomReward"); } }

@@ -5,8 +5,9 @@ using static NET;
 
 /// <summary>
 /// One of a camp's four totems. A totem is charged up to four slots of CampManager.EXPMaxCnt
-/// charges each; every full slot adds its stat once more. Its row in the CampTotem table is
-/// campId * 10 + index.
+/// charges each; every full slot adds its stats. Its row of the CampTotemCharged table (by totem
+/// index) gives, for each slot i, the stats "Nature{i}" ("natureId:value|...") and the materials
+/// of one charge: "Id{i}1".."Id{i}4", "Num" of each.
 /// </summary>
 public class CampTotem
 {
@@ -28,7 +29,7 @@ public class CampTotem
         mCampId = campId;
         mIndex = index;
         mEnergyCnt = energyCnt;
-        mData = DataListManager.inst.GetData("CampTotem", campId * 10 + index);
+        mData = DataListManager.inst.GetData("CampTotemCharged", index);
         Update();
     }
 
@@ -61,19 +62,40 @@ public class CampTotem
             rest -= fill;
         }
 
-        string propName = DataListManager.inst.QureyPropCNNameById(mData.GetInt("Prop"));
-        int propValue = mData.GetInt("PropValue");
         int fullSlots = mEnergyCnt / CampManager.EXPMaxCnt;
         PropDic.Clear();
-        PropDic[propName] = propValue * fullSlots;
+        for (int slot = 1; slot <= fullSlots && slot <= SlotCnt; slot++)
+            AddNatures(PropDic, slot);
         PropAddiDic.Clear();
-        if (!EnergyOver)
-            PropAddiDic[propName] = propValue;
-
         NeedMaterial.Clear();
-        Share.CardInfo material = new Share.CardInfo(DataListManager.inst.GetData("Card", mData.GetInt("Material")));
-        material.CombineNeedCnt = mData.GetInt("MaterialCnt");
-        NeedMaterial.Add(material);
+        if (EnergyOver)
+            return;
+        int curSlot = fullSlots + 1;
+        AddNatures(PropAddiDic, curSlot);
+        for (int j = 1; j <= 4; j++)
+        {
+            int itemId = mData.GetInt("Id" + curSlot + j);
+            if (itemId == 0)
+                continue;
+            Share.CardInfo material = new Share.CardInfo(DataListManager.inst.GetData("Card", itemId));
+            material.CombineNeedCnt = mData.GetInt("Num");
+            NeedMaterial.Add(material);
+        }
+    }
+
+    private void AddNatures(Dictionary<string, int> dic, int slot)
+    {
+        string natures = mData.GetString("Nature" + slot);
+        if (string.IsNullOrEmpty(natures))
+            return;
+        foreach (string nature in natures.Split('|'))
+        {
+            string[] pair = nature.Split(':');
+            string name = DataListManager.inst.QureyPropCNNameById(int.Parse(pair[0]));
+            int value;
+            dic.TryGetValue(name, out value);
+            dic[name] = value + int.Parse(pair[1]);
+        }
     }
 
     public void Charge(Callback_Request<PKS_ZC_TOTEM_CHARGED> callback)

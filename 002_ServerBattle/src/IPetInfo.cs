@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using static NET;
 using UnityEngine;
+using Util;
 
 /// <summary>
 /// Instance_id identifies the card, Pet_uid the hatched pet and Type_id the card kind. IsEquip and

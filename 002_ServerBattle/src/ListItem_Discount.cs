@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using DataProperty;
-using Message.ClientMessage.Net.Protocol.Operation.ConsumptionActivity;
 
 /// <summary>
 /// List entry for a discount gift pack; its button closes the discount panel and opens the welfare

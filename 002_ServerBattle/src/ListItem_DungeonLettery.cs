@@ -1,6 +1,5 @@
 using UnityEngine;
 using DataProperty;
-using Message.ClientMessage.Net.Protocol.Client;
 
 /// <summary>
 /// Holds a card and a turned flag. Reset clears only the flag, not the card.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Message.Client.Net.Protocol.Server;
 using Message.Server.Game.Protocol.ZC;
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Share;
 using Message.Server.Game.Protocol.ZC;
 using Message.Server.Game.Protocol.CZ;
-using Message.Server.Master.Protocol.ZC;
 
 /// <summary>
 /// Slot widget that shows one card item, pet or currency resource. Whichever Init overload ran last

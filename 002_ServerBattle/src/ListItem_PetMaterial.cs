@@ -1,6 +1,5 @@
 using UnityEngine;
 using DataProperty;
-using Message.Server.Game.Protocol.GZ;
 using Message.Server.Game.Protocol.ZC;
 
 /// <summary>

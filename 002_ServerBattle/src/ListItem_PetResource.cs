@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Message.Server.Game.Protocol.GZ;
 using DataProperty;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using DataProperty;
-using Message.Server.Game.Protocol.Structure;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using Message.Server.Game.Protocol;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
-using Message.Server.Game.Protocol.ZC.Element;
-using Message.Server.Struct;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

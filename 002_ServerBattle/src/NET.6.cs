@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Message.Client.Protocol.CZ;
 using System.IO;
-using Message.Client;
 using Util;
 using DataProperty;
 using Message.Server.Game.Protocol.ZC;
 using UnityEngine;
-using Message.Server.Chat.Protocol.ZC;
-using Message.Server.Common.Data;
-using Message.ChatClient.Chat.Social.Data;
 using LitJson;
 using Share;
 

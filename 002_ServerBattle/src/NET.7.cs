@@ -9,7 +9,6 @@ using Message.Server.Game.Protocol.CZ;
 using DataProperty;
 using Share;
 using Shop_Const = Share.Shop_Const;
-using enchant_gem = Message.Server.Game.Protocol.TC.enchant_gem;
 
 public static partial class NET
 {

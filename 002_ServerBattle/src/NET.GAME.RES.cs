@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Message.Client.Protocol.CZ;
 using static Protocol;
-using Protocol.Constant;
-using Protocol.Game;
 using UnityEngine;
 using Share;
 using Util;
-using Message.Client.Protocol.ZC;
 using Message.Server.Game.Protocol.ZC;
 using Message.Server.Game.Protocol.CZ;
-using Message.DataTableProcess;
 using LitJson;
 
 

@@ -7,11 +7,9 @@ using Message.Server.Game;
 using Message.Server.Game.Protocol.ZC;
 using Message.Server.Game.Protocol.CZ;
 
-using Callback = Message.Server.Game.Callback;
 using DataProperty;
 using Share;
 using Shop_Const = Share.Shop_Const;
-using enchant_gem = Message.Server.Game.Protocol.TC.enchant_gem;
 
 
 public static partial class NET

@@ -29,6 +29,7 @@ static public partial class NET
 		m_protocol = new Protocol();
 		m_protocol.Initialize();
 
+		Server.Game.Protocol.ZC.GenerateId();
 		NET.BARRACK_RES.Bind();
 		NET.GAME_RES.Bind();
 	}

@@ -1,14 +1,8 @@
 using Engine.Foundation;
-using Engine.DataCenter;
-using Engine.Network;
-using Engine.Logic;
-using Engine.Utility;
 using UnityEngine;
 using LitJson;
-using Message.Server.Game.Data;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
-using Engine.Collections;
 
 public static partial class NET
 {

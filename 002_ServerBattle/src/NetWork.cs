@@ -1,18 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Message.Server.Game.WebConn;
-using Message.Server.Region.Param;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
-using Message.Server.Game.Protocol.SX;
-using Message.Client.Login;
-using Message.Client.Protocol;
-using Message.Client.Protocol.Chat;
-using Message.Client.PROTO_DEF;
-using Message.Client.Protocol.AC;
-using Message.IdCard;
-using Message.Client.Protocol.CS;
 
 public static partial class NET
 {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Util;
 
 /// <summary>
@@ -10,4 +11,10 @@ public static partial class PLAYER
     {
         get { return CurrentActorInfo == null ? CampType.NONE : CurrentActorInfo.Camp; }
     }
+
+    /// <summary>The team boss dungeons by the lowest level they take.</summary>
+    public static Dictionary<int, List<TeamBossDungeon>> teamBossDungeonDic = new Dictionary<int, List<TeamBossDungeon>>();
+
+    /// <summary>The team boss dungeon chosen or entered.</summary>
+    public static TeamBossDungeon curTBDInfo;
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Share;
 using static NET;
-using Message.Gate.Protocol.GateC;
 
 /// <summary>
 /// Win or loss screen for an arena fight. Tapping the mask, or the DelayClose timer, leaves the

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using YunvaIM;
-using Message.Auction.Protocol.AC;
 using System.Collections.Generic;
 using Message.Server.Game.Protocol.ZC;
 

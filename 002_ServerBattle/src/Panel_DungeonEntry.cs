@@ -7,7 +7,6 @@ using DataProperty;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
 using Share;
-using Message.Server.Casher.Protocol.CZ;
 
 
 public class Panel_DungeonEntry : IPanel

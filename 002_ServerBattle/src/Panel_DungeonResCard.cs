@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Message.Server.Game.Protocol.ZC;
-using Message.Client.Game.Protocol.CZ;
 using System;
 using DataProperty;
 using Share;

@@ -1,4 +1,4 @@
-using MessageID.Client.Game.Protocol.CZ;using MessageID.Server.Game.Protocol.ZC;using Protocol.CZ;using Protocol.ZC;using System;using System.Collections;using System.Collections.Generic;using System.Text;using UnityEngine;
+using System;using System.Collections;using System.Collections.Generic;using System.Text;using UnityEngine;
 public class Panel_DungeonToast:IPanel{Dictionary<string,UILabel> mLabels;Dictionary<string,UISprite> mSprites;
 public int ResourceID;
 private float mFadeStart;

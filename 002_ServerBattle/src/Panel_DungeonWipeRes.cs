@@ -1,4 +1,4 @@
-using MessageID.Server.Game.Protocol.ZC;using Protocol.ZC;using Message.Server.Game.Protocol.ZC;using System.Collections;using System.Collections.Generic;using UnityEngine;
+using Message.Server.Game.Protocol.ZC;using System.Collections;using System.Collections.Generic;using UnityEngine;
 public class Panel_DungeonWipeRes:IPanel{const int mItemHeight=350;const int mStartOffset=120;const int MaxShowCnt=1;
 Dictionary<string,UILabel>mLabels;Dictionary<string,UISprite>mSprites;
 PKS_ZC_DUNGEON_RAIDS mRewardList;UIScrollView mItemRoot;Transform mGrid;Transform mTouchMask;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Message.Gate.Protocol.GateC;
-using Message.Client.Protocol.CC;
-using Message.Zone.Protocol.ZM;
 using static Protocol;
 using System.Collections.Generic;
 

@@ -1,8 +1,4 @@
 using UnityEngine;
-using Message.Gate.Protocol.GateC;
-using Message.Client.Protocol.CC;
-using Message.Zone.Protocol.ZM;
-using Message.Public;
 using System.Collections.Generic;
 using static Protocol;
 using DataProperty;

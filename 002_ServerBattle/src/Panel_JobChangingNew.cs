@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Message.Data.WZ_SJobInfo.Tag;
-using Message.Data.WZ_SMsgInfo.Tag;
-using Message.Data.WZ_SSkillInfo.Tag;
-using Message.Data.WZ_SWorldMapInfo.Tag;
 using Message.Server.Game.Protocol.ZC;
 
 /// <summary>

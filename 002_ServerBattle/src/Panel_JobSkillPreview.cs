@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Message.Data.WZ_SJobInfo.Tag;
-using Message.Data.WZ_SMsgInfo.Tag;
-using Message.Data.WZ_SSkillInfo.Tag;
-using Message.Data.WZ_SWorldMapInfo.Tag;
 
 /// <summary>
 /// Preview of the job tree: a basic job at the root splitting into a left and a right branch, each

@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Message.Server.Game.Protocol.ZC;
-using Message.Server.Game.Protocol.ZA;
-using Message.Server.Game.Protocol.ZL;
 using Message.Server.Game.Protocol;
 using Message.Server.Game.Protocol.CZ;
 using Share;

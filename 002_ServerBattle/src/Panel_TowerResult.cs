@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Message.Relay.NetProtocol;
 using System.Collections.Generic;
 
 /// <summary>

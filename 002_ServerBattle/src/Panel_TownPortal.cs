@@ -1,5 +1,4 @@
 using UnityEngine;
-using Message.Relay.NetProtocol;
 
 public class Panel_TownPortal : IPanel
 {

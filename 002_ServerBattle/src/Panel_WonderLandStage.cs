@@ -176,7 +176,7 @@ public class Panel_WonderLandStage : IPanel
     {
         // Locked dungeons cannot be entered; the dungeon is stored on PLAYER before the request so
         // the reply can tell which one was entered.
-        if (mCurDungeon.LockStatus == WLDungeonInfo.LOCK_STATUS.LOCK)
+        if (mCurDungeon.LockStatus == WLDungeonInfo.Status.Lock)
         {
             UI.FloatingBox("Can't Enter", GetComponent<UIPanel>().depth + 2);
             return;
@@ -328,7 +328,7 @@ public class Panel_WonderLandStage : IPanel
     {
         ScrollViewItem_WonderLandMonster item = go.GetComponent<ScrollViewItem_WonderLandMonster>();
         // Locked dungeons ignore clicks, leaving the current selection unchanged.
-        if (item.Info.LockStatus != WLDungeonInfo.LOCK_STATUS.LOCK)
+        if (item.Info.LockStatus != WLDungeonInfo.Status.Lock)
         {
             SelectItem(item);
             CurDungeon = item.Info;

@@ -4,11 +4,9 @@ using System;
 using System.Collections.Generic;
 
 using Share;
-using Message.Gateway.Protocol.GW;
 
 using Message.Server.Game.Protocol.ZC;
 using static NET;
-using Message.Server.Game.Protocol.ZGC;
 using DataProperty;
 using Util;
 

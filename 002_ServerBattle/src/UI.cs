@@ -9,15 +9,8 @@ using System.Text;
 using System.Linq;
 using DataProperty;
 using Message;
-using Message.Client;
-using Message.Client.Protocol.CZ;
-using Message.GameServer;
-using Message.GameServer.ServerToClient;
-using Message.Server.Chat.Protocol.ZONECHAT;
-using Message.Server.Core.Define;
 using Message.Server.Game.Protocol.ZC;
 using Message.Server.Game.Protocol.CZ;
-using Message.Zone.Protocol.ZC;
 
 public static class UI
 {

@@ -484,7 +484,7 @@ public class Widget_Function : MonoBehaviour
             mSprites["Mount"].spriteName = string.Empty;
             mSprites["Mount"].transform.FindChild("tip").GetComponent<UISprite>().spriteName = "main_img_xyzq";       
         }
-		else if (PLAYER.GiftMountGot == PLAYER.GiftMountMode.Nomore)		//领取重新刷新
+		else if (PLAYER.GiftMountGot == PLAYER.GiftMountMode.Unlock)		//领取重新刷新
         {
 			mSprites["Mount"].gameObject.SetActive(true);
             mSprites["Mount"].spriteName = string.Empty;
@@ -496,7 +496,7 @@ public class Widget_Function : MonoBehaviour
             mSprites["Mount"].spriteName = string.Empty;
             mSprites["Mount"].transform.FindChild("tip").GetComponent<UISprite>().spriteName = "main_btn_box";
         }
-        else if (PLAYER.GiftPetGot == PLAYER.GiftMountMode.Nomore)          //领取重新刷新
+        else if (PLAYER.GiftPetGot == PLAYER.GiftMountMode.Unlock)          //领取重新刷新
         {
             mSprites["Mount"].gameObject.SetActive(true);
             mSprites["Mount"].spriteName = string.Empty;
@@ -682,7 +682,7 @@ public class Widget_Function : MonoBehaviour
             panelMount.GiftMountMode = 1;
             panelMount.SetVisible(true, true);
         }
-		else if(PLAYER.GiftMountGot == PLAYER.GiftMountMode.Nomore || PLAYER.GiftPetGot == PLAYER.GiftMountMode.Nomore)			//领取重新刷新界面
+		else if(PLAYER.GiftMountGot == PLAYER.GiftMountMode.Unlock || PLAYER.GiftPetGot == PLAYER.GiftMountMode.Unlock)			//领取重新刷新界面
         {
             NET.GAME_REQ.Request_GetMount();
         }

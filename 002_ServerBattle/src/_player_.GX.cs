@@ -4,7 +4,6 @@ using System;
 using Share;
 using Message.Server.Game.Protocol.ZC;
 using DataProperty;
-using Message.Gate.Protocol.GateC;
 
 public static partial class PLAYER
 {

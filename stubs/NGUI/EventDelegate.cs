@@ -1,6 +1,70 @@
-// Stands for NGUI's EventDelegate.
-using UnityEngine;
+// Stands for NGUI's EventDelegate: a callback kept in a list (a toggle's onChange, a tween's
+// onFinished...); Execute calls every callback of a list.
+using System.Collections.Generic;
 
 public class EventDelegate
 {
+    public delegate void Callback();
+
+    private readonly Callback mCallback;
+
+    public EventDelegate()
+    {
+    }
+
+    public EventDelegate(Callback call)
+    {
+        mCallback = call;
+    }
+
+    public bool Execute()
+    {
+        if (mCallback == null)
+        {
+            return false;
+        }
+        mCallback();
+        return true;
+    }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null)
+        {
+            return;
+        }
+        foreach (EventDelegate del in list.ToArray())
+        {
+            if (del != null)
+            {
+                del.Execute();
+            }
+        }
+    }
+
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+    {
+        if (list == null)
+        {
+            return null;
+        }
+        foreach (EventDelegate del in list)
+        {
+            if (del != null && del.mCallback == callback)
+            {
+                return del;
+            }
+        }
+        EventDelegate ed = new EventDelegate(callback);
+        list.Add(ed);
+        return ed;
+    }
+
+    public static void Add(List<EventDelegate> list, EventDelegate ev)
+    {
+        if (list != null && ev != null && !list.Contains(ev))
+        {
+            list.Add(ev);
+        }
+    }
 }

@@ -1,6 +1,5 @@
-// Stands for NGUI's UIScrollBar.
-using UnityEngine;
-
+// Stands for NGUI's UIScrollBar: the bar beside a scroll view; its value (0 to 1) is the scroll
+// position (see UIProgressBar).
 public class UIScrollBar : UIProgressBar
 {
 }

@@ -1,6 +1,4 @@
-// Stands for NGUI's UISlider.
-using UnityEngine;
-
+// Stands for NGUI's UISlider: a progress bar that can be dragged (see UIProgressBar).
 public class UISlider : UIProgressBar
 {
 }

@@ -1,6 +1,7 @@
-// Stands for NGUI's UIWidgetContainer.
+// Stands for NGUI's UIWidgetContainer: the base of the UI controls that are laid out or clicked
+// (grids, tables, toggles, buttons, bars).
 using UnityEngine;
 
-public class UIWidgetContainer : MonoBehaviour
+public abstract class UIWidgetContainer : MonoBehaviour
 {
 }

@@ -13,6 +13,9 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
         internal static readonly List<Action> nextFrame = new List<Action>();
 
+        // Set when the game calls Application.Quit: the program that runs the frames stops.
+        public static bool quitRequested { get; internal set; }
+
         // Runs one frame of deltaTime seconds.
         public static void RunFrame(float deltaTime)
         {

@@ -14,12 +14,10 @@ namespace MasterServerLib.Interface
         string KeyWord { get; }
         IFieldObject Owner { get; }
         IFieldObject Caster { get; }
-        IFieldObject Target { get; set; }
+        IFieldObject Target { get; }
         ISkill Skill { get; }
         int LevelFirst { get; }
         int LevelLast { get; }
-        double Ratio { get; }
-        bool IsDebuff { get; set; }
         float Damage { get; set; }
         float DurationTime { get; set; }
         int Split_Count { get; set; }
@@ -27,8 +25,7 @@ namespace MasterServerLib.Interface
         int BuffCastSkillNum { get; set; }
         Vec2 BuffCastSkillInput { get; set; }
         int BuffCastSkillTargetID { get; set; }
-        int StackCount { get; set; }
-        IBuffMemory Memory { get; set; }
+        IBuffMemory Memory { get; }
 
         int GetDataInt(string key);
     }

@@ -13,12 +13,10 @@ namespace MasterServerLib.Interface
         TYPE type { get; }
         Vec2 Position { get; }
         Nature Nature { get; }
-        IFieldObject Owner { get; }
         bool IsState_Dead { get; }
         bool isInvincible { get; }
         float KnockFlyTime { get; set; }
 
-        int GetLevel();
         int GetDataInt(string key);
 
         int GetInt(string key);

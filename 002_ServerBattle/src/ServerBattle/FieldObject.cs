@@ -6,6 +6,7 @@ using System.Collections;
 
 using DataProperty;
 using MasterServerLib;
+using MasterServerLib.Interface;
 using Message.Server.Game.Protocol.ZC;
 
 using Logger;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using MasterServerLib;
+using MasterServerLib.Interface;
 
 using Util;
 using ServerBattle;

@@ -4,6 +4,7 @@ namespace ServerBattle
     using Message.Server.Game.Protocol.ZC;
     using Logger;
     using MasterServerLib;
+    using MasterServerLib.Interface;
     using System;
     using System.Collections.Generic;
     using Util;

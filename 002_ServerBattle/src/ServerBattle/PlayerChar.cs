@@ -7,6 +7,7 @@ using Message.Server.Game.Protocol.ZC;
 using DataProperty;
 using Logger;
 using MasterServerLib;
+using MasterServerLib.Interface;
 using Util;
 
 namespace ServerBattle

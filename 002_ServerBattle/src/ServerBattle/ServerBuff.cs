@@ -3,6 +3,7 @@ namespace ServerBattle
     using DataProperty;
     using Message.Server.Game.Protocol.ZC;
     using MasterServerLib;
+    using MasterServerLib.Interface;
     using System;
     using System.Collections.Generic;
     using System.Text;

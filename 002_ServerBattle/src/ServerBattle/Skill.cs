@@ -4,8 +4,6 @@ using Util;
 using Message.Server.Game.Protocol.ZC;
 
 using MasterServerLib;
-using MasterServerLib.DomainVO;
-using Message.Server.Cooperation.Protocol.CZ;
 
 namespace ServerBattle
 {

@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Util;
-using Message.Server.Zone.Protocol.ZC;
-using Message.Server.Zone.Protocol.Model;
-using Message.Server.Game.Protocol.Model;
 using Message.Server.Game.Protocol.ZC;
-using Message.Server.Instance.Protocol.ZC;
-using Message.Server.Login.Protocol.ZC;
 using DataProperty;
-using Message.Client.Protocol.PK;
 
 namespace Share
 {

@@ -1,4 +1,3 @@
-using Engine.Connections;
 using Engine.Foundation;
 
 namespace Server.Game.Protocol

@@ -38,7 +38,15 @@ public class PKS_CZ_GET_ACTIVITY_REWARD : ProtoBuf.IExtensible
 
 			
 			[ProtoBuf.ProtoEnum(Name=@"DiamondWeek", Value=1)]
-			DiamondWeek = 1
+			DiamondWeek = 1,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"Box", Value=2)]
+			Box = 2,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"Physical", Value=3)]
+			Physical = 3
 			}
 	
 	#endregion

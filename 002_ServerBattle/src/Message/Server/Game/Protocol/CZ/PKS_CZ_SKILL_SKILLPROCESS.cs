@@ -5,8 +5,8 @@ namespace Message.Server.Game.Protocol.CZ{
 public class PKS_CZ_SKILL_SKILLPROCESS : ProtoBuf.IExtensible
 {
 	#region Define
-        private float _input_posX;
-		private float _input_posZ;
+        private int _input_posX;
+		private int _input_posZ;
 		private uint _instance_id;
 		private int _posX;
 		private int _posZ;
@@ -15,15 +15,15 @@ public class PKS_CZ_SKILL_SKILLPROCESS : ProtoBuf.IExtensible
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"input_posX", DataFormat = ProtoBuf.DataFormat.FixedSize)]
-		public float input_posX 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"input_posX", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int input_posX 
 		{
 			get { return _input_posX;}
 			set { _input_posX = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"input_posZ", DataFormat = ProtoBuf.DataFormat.FixedSize)]
-		public float input_posZ 
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"input_posZ", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int input_posZ 
 		{
 			get { return _input_posZ;}
 			set { _input_posZ = value;}

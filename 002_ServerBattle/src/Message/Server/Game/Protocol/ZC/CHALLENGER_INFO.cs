@@ -12,9 +12,9 @@ public class CHALLENGER_INFO : ProtoBuf.IExtensible
 		private int _level;
 		private int _mount;
 		private string _name;
-		private PetId1Info _petId1;
-		private PetId2Info _petId2;
-		private PetId3Info _petId3;
+		private PKS_ZC_PET _petId1;
+		private PKS_ZC_PET _petId2;
+		private PKS_ZC_PET _petId3;
 		private int _power;
 		private int _rank;
 		private int _root;
@@ -75,21 +75,21 @@ public class CHALLENGER_INFO : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"petId1", DataFormat = ProtoBuf.DataFormat.Default)]
-		public PetId1Info petId1 
+		public PKS_ZC_PET petId1 
 		{
 			get { return _petId1;}
 			set { _petId1 = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(9, IsRequired = true, Name=@"petId2", DataFormat = ProtoBuf.DataFormat.Default)]
-		public PetId2Info petId2 
+		public PKS_ZC_PET petId2 
 		{
 			get { return _petId2;}
 			set { _petId2 = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(10, IsRequired = true, Name=@"petId3", DataFormat = ProtoBuf.DataFormat.Default)]
-		public PetId3Info petId3 
+		public PKS_ZC_PET petId3 
 		{
 			get { return _petId3;}
 			set { _petId3 = value;}
@@ -140,235 +140,5 @@ public class CHALLENGER_INFO : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"PetId1Info")]
-		public class PetId1Info : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _Level;
-				private StrengthenInfo _Strengthen;
-				private int _TypeId;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Level", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int Level 
-				{
-					get { return _Level;}
-					set { _Level = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Strengthen", DataFormat = ProtoBuf.DataFormat.Default)]
-				public StrengthenInfo Strengthen 
-				{
-					get { return _Strengthen;}
-					set { _Strengthen = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"TypeId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int TypeId 
-				{
-					get { return _TypeId;}
-					set { _TypeId = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-			#region Nested Types
-				[ProtoBuf.ProtoContract(Name=@"StrengthenInfo")]
-				public class StrengthenInfo : ProtoBuf.IExtensible
-				{
-					#region Define
-				        private int _StarLevel;
-					#endregion
-						
-
-					#region Property
-							
-						[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"StarLevel", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-						public int StarLevel 
-						{
-							get { return _StarLevel;}
-							set { _StarLevel = value;}
-						}
-					#endregion
-					
-					#region ExtensionObject Members
-
-						private ProtoBuf.IExtension extensionObject;
-						
-						ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-						{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-					#endregion
-						
-				}
-			
-			#endregion
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"PetId2Info")]
-		public class PetId2Info : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _Level;
-				private StrengthenInfo _Strengthen;
-				private int _TypeId;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Level", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int Level 
-				{
-					get { return _Level;}
-					set { _Level = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Strengthen", DataFormat = ProtoBuf.DataFormat.Default)]
-				public StrengthenInfo Strengthen 
-				{
-					get { return _Strengthen;}
-					set { _Strengthen = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"TypeId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int TypeId 
-				{
-					get { return _TypeId;}
-					set { _TypeId = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-			#region Nested Types
-				[ProtoBuf.ProtoContract(Name=@"StrengthenInfo")]
-				public class StrengthenInfo : ProtoBuf.IExtensible
-				{
-					#region Define
-				        private int _StarLevel;
-					#endregion
-						
-
-					#region Property
-							
-						[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"StarLevel", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-						public int StarLevel 
-						{
-							get { return _StarLevel;}
-							set { _StarLevel = value;}
-						}
-					#endregion
-					
-					#region ExtensionObject Members
-
-						private ProtoBuf.IExtension extensionObject;
-						
-						ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-						{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-					#endregion
-						
-				}
-			
-			#endregion
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"PetId3Info")]
-		public class PetId3Info : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _Level;
-				private StrengthenInfo _Strengthen;
-				private int _TypeId;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Level", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int Level 
-				{
-					get { return _Level;}
-					set { _Level = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Strengthen", DataFormat = ProtoBuf.DataFormat.Default)]
-				public StrengthenInfo Strengthen 
-				{
-					get { return _Strengthen;}
-					set { _Strengthen = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"TypeId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int TypeId 
-				{
-					get { return _TypeId;}
-					set { _TypeId = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-			#region Nested Types
-				[ProtoBuf.ProtoContract(Name=@"StrengthenInfo")]
-				public class StrengthenInfo : ProtoBuf.IExtensible
-				{
-					#region Define
-				        private int _StarLevel;
-					#endregion
-						
-
-					#region Property
-							
-						[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"StarLevel", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-						public int StarLevel 
-						{
-							get { return _StarLevel;}
-							set { _StarLevel = value;}
-						}
-					#endregion
-					
-					#region ExtensionObject Members
-
-						private ProtoBuf.IExtension extensionObject;
-						
-						ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-						{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-					#endregion
-						
-				}
-			
-			#endregion
-		}
-	
-	#endregion
 }
 }

@@ -6,8 +6,8 @@ public class PKS_CC_CARD_BUY : ProtoBuf.IExtensible
 {
 	#region Define
         private int _card_type_id;
-		private readonly System.Collections.Generic.List<int> _itemsadd = new System.Collections.Generic.List<int>();
-		private readonly System.Collections.Generic.List<ItemsupdateItem> _itemsupdate = new System.Collections.Generic.List<ItemsupdateItem>();
+		private readonly System.Collections.Generic.List<PKS_ZC_ITEM> _itemsadd = new System.Collections.Generic.List<PKS_ZC_ITEM>();
+		private readonly System.Collections.Generic.List<PKS_ZC_ITEM> _itemsupdate = new System.Collections.Generic.List<PKS_ZC_ITEM>();
 		private int _num;
 		private PKS_CC_CARD_BUY.RESULT _result;
 		private int _shopid;
@@ -23,14 +23,14 @@ public class PKS_CC_CARD_BUY : ProtoBuf.IExtensible
 			set { _card_type_id = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, Name=@"itemsadd", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public System.Collections.Generic.List<int> itemsadd
+		[ProtoBuf.ProtoMember(2, Name=@"itemsadd", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<PKS_ZC_ITEM> itemsadd
 		{
 			get { return _itemsadd; }
 		}
 			
 		[ProtoBuf.ProtoMember(3, Name=@"itemsupdate", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<ItemsupdateItem> itemsupdate
+		public System.Collections.Generic.List<PKS_ZC_ITEM> itemsupdate
 		{
 			get { return _itemsupdate; }
 		}
@@ -67,35 +67,6 @@ public class PKS_CC_CARD_BUY : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"ItemsupdateItem")]
-		public class ItemsupdateItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _uid;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int uid 
-				{
-					get { return _uid;}
-					set { _uid = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
 		[ProtoBuf.ProtoContract(Name=@"RESULT")]
 		public enum RESULT
 		{

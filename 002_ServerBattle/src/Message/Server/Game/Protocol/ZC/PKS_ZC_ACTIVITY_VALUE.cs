@@ -5,18 +5,17 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_ACTIVITY_VALUE : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _BoxState;
+        private readonly System.Collections.Generic.List<int> _BoxState = new System.Collections.Generic.List<int>();
 		private int _Num;
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"BoxState", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int BoxState 
+		[ProtoBuf.ProtoMember(1, Name=@"BoxState", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> BoxState
 		{
-			get { return _BoxState;}
-			set { _BoxState = value;}
+			get { return _BoxState; }
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Num", DataFormat = ProtoBuf.DataFormat.TwosComplement)]

@@ -4,6 +4,21 @@ namespace Message.Server.Game.Protocol.ZC{
 [ProtoBuf.ProtoContract(Name=@"PKS_ZC_ASK_JOIN_TEAM")]
 public class PKS_ZC_ASK_JOIN_TEAM : ProtoBuf.IExtensible
 {
+	#region Define
+        private int _applyUid;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"applyUid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int applyUid 
+		{
+			get { return _applyUid;}
+			set { _applyUid = value;}
+		}
+	#endregion
+	
 	#region ExtensionObject Members
 
 		private ProtoBuf.IExtension extensionObject;

@@ -5,9 +5,9 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_AbilityBook : ProtoBuf.IExtensible
 {
 	#region Define
-        private A1Info _A1;
-		private A2Info _A2;
-		private A3Info _A3;
+        private PKS_ZC_AbiltyAttribute _A1;
+		private PKS_ZC_AbiltyAttribute _A2;
+		private PKS_ZC_AbiltyAttribute _A3;
 		private int _positionid;
 		private int _recastResultNum;
 		private PKS_ZC_AbilityBook.Result _result;
@@ -17,21 +17,21 @@ public class PKS_ZC_AbilityBook : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"A1", DataFormat = ProtoBuf.DataFormat.Default)]
-		public A1Info A1 
+		public PKS_ZC_AbiltyAttribute A1 
 		{
 			get { return _A1;}
 			set { _A1 = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"A2", DataFormat = ProtoBuf.DataFormat.Default)]
-		public A2Info A2 
+		public PKS_ZC_AbiltyAttribute A2 
 		{
 			get { return _A2;}
 			set { _A2 = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"A3", DataFormat = ProtoBuf.DataFormat.Default)]
-		public A3Info A3 
+		public PKS_ZC_AbiltyAttribute A3 
 		{
 			get { return _A3;}
 			set { _A3 = value;}
@@ -69,234 +69,6 @@ public class PKS_ZC_AbilityBook : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"A1Info")]
-		public class A1Info : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _color;
-				private int _count;
-				private TypeInfo _type;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"color", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int color 
-				{
-					get { return _color;}
-					set { _color = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"count", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int count 
-				{
-					get { return _count;}
-					set { _count = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"type", DataFormat = ProtoBuf.DataFormat.Default)]
-				public TypeInfo type 
-				{
-					get { return _type;}
-					set { _type = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-			#region Nested Types
-				[ProtoBuf.ProtoContract(Name=@"TypeInfo")]
-				public class TypeInfo : ProtoBuf.IExtensible
-				{
-					#region Define
-				        private int _AbilityType;
-					#endregion
-						
-
-					#region Property
-							
-						[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"AbilityType", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-						public int AbilityType 
-						{
-							get { return _AbilityType;}
-							set { _AbilityType = value;}
-						}
-					#endregion
-					
-					#region ExtensionObject Members
-
-						private ProtoBuf.IExtension extensionObject;
-						
-						ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-						{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-					#endregion
-						
-				}
-			
-			#endregion
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"A2Info")]
-		public class A2Info : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _color;
-				private int _count;
-				private TypeInfo _type;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"color", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int color 
-				{
-					get { return _color;}
-					set { _color = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"count", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int count 
-				{
-					get { return _count;}
-					set { _count = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"type", DataFormat = ProtoBuf.DataFormat.Default)]
-				public TypeInfo type 
-				{
-					get { return _type;}
-					set { _type = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-			#region Nested Types
-				[ProtoBuf.ProtoContract(Name=@"TypeInfo")]
-				public class TypeInfo : ProtoBuf.IExtensible
-				{
-					#region Define
-				        private int _AbilityType;
-					#endregion
-						
-
-					#region Property
-							
-						[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"AbilityType", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-						public int AbilityType 
-						{
-							get { return _AbilityType;}
-							set { _AbilityType = value;}
-						}
-					#endregion
-					
-					#region ExtensionObject Members
-
-						private ProtoBuf.IExtension extensionObject;
-						
-						ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-						{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-					#endregion
-						
-				}
-			
-			#endregion
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"A3Info")]
-		public class A3Info : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _color;
-				private int _count;
-				private TypeInfo _type;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"color", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int color 
-				{
-					get { return _color;}
-					set { _color = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"count", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int count 
-				{
-					get { return _count;}
-					set { _count = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"type", DataFormat = ProtoBuf.DataFormat.Default)]
-				public TypeInfo type 
-				{
-					get { return _type;}
-					set { _type = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-			#region Nested Types
-				[ProtoBuf.ProtoContract(Name=@"TypeInfo")]
-				public class TypeInfo : ProtoBuf.IExtensible
-				{
-					#region Define
-				        private int _AbilityType;
-					#endregion
-						
-
-					#region Property
-							
-						[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"AbilityType", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-						public int AbilityType 
-						{
-							get { return _AbilityType;}
-							set { _AbilityType = value;}
-						}
-					#endregion
-					
-					#region ExtensionObject Members
-
-						private ProtoBuf.IExtension extensionObject;
-						
-						ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-						{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-					#endregion
-						
-				}
-			
-			#endregion
-		}
-	
 		[ProtoBuf.ProtoContract(Name=@"Result")]
 		public enum Result
 		{

@@ -8,7 +8,7 @@ public class PKS_ZC_BROADCAST_INFO : ProtoBuf.IExtensible
         private PKS_ZC_CHARACTER_ATTACK _attack;
 		private PKS_ZC_CHARACTER_BUFFDAMAGE _buffDamage;
 		private PKS_ZC_BUFFS _buffs;
-		private CharLeaveInfo _charLeave;
+		private PKS_ZC_CHARACTER_LEAVE _charLeave;
 		private PKS_ZC_CHAR_SIMPLE_INFO _charSimpleInfo;
 		private PKS_ZC_CHARACTER_SKILL _characterSkill;
 		private PKS_ZC_DERIVE_REMOVE _deriveRemove;
@@ -47,7 +47,7 @@ public class PKS_ZC_BROADCAST_INFO : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"charLeave", DataFormat = ProtoBuf.DataFormat.Default)]
-		public CharLeaveInfo charLeave 
+		public PKS_ZC_CHARACTER_LEAVE charLeave 
 		{
 			get { return _charLeave;}
 			set { _charLeave = value;}
@@ -140,35 +140,5 @@ public class PKS_ZC_BROADCAST_INFO : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"CharLeaveInfo")]
-		public class CharLeaveInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private readonly System.Collections.Generic.List<int> _instance_id_list = new System.Collections.Generic.List<int>();
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, Name=@"instance_id_list", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public System.Collections.Generic.List<int> instance_id_list
-				{
-					get { return _instance_id_list; }
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

@@ -9,10 +9,10 @@ public class PKS_ZC_CAMPBATTLE_AREA_RESULT : ProtoBuf.IExtensible
 		private int _area2;
 		private int _area3;
 		private int _freeKill;
-		private readonly System.Collections.Generic.List<FreeTopItem> _freeTop = new System.Collections.Generic.List<FreeTopItem>();
+		private readonly System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo> _freeTop = new System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo>();
 		private string _kill;
 		private int _royalKill;
-		private readonly System.Collections.Generic.List<RoyalTopItem> _royalTop = new System.Collections.Generic.List<RoyalTopItem>();
+		private readonly System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo> _royalTop = new System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo>();
 		private int _winner;
 	#endregion
 		
@@ -48,7 +48,7 @@ public class PKS_ZC_CAMPBATTLE_AREA_RESULT : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(5, Name=@"freeTop", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<FreeTopItem> freeTop
+		public System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo> freeTop
 		{
 			get { return _freeTop; }
 		}
@@ -68,7 +68,7 @@ public class PKS_ZC_CAMPBATTLE_AREA_RESULT : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(8, Name=@"royalTop", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<RoyalTopItem> royalTop
+		public System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo> royalTop
 		{
 			get { return _royalTop; }
 		}
@@ -91,45 +91,8 @@ public class PKS_ZC_CAMPBATTLE_AREA_RESULT : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"FreeTopItem")]
-		public class FreeTopItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _kill;
-				private string _name;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"kill", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int kill 
-				{
-					get { return _kill;}
-					set { _kill = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"name", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string name 
-				{
-					get { return _name;}
-					set { _name = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"RoyalTopItem")]
-		public class RoyalTopItem : ProtoBuf.IExtensible
+		[ProtoBuf.ProtoContract(Name=@"TopInfo")]
+		public class TopInfo : ProtoBuf.IExtensible
 		{
 			#region Define
 		        private int _kill;

@@ -5,9 +5,9 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_CAMP_HONOR_BATTLE_END : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<FreedomRankListItem> _freedomRankList = new System.Collections.Generic.List<FreedomRankListItem>();
+        private readonly System.Collections.Generic.List<PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo> _freedomRankList = new System.Collections.Generic.List<PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo>();
 		private int _freedomScore;
-		private readonly System.Collections.Generic.List<RoyalRankListItem> _royalRankList = new System.Collections.Generic.List<RoyalRankListItem>();
+		private readonly System.Collections.Generic.List<PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo> _royalRankList = new System.Collections.Generic.List<PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo>();
 		private int _royalScore;
 		private int _winnerCamp;
 	#endregion
@@ -16,7 +16,7 @@ public class PKS_ZC_CAMP_HONOR_BATTLE_END : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"freedomRankList", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<FreedomRankListItem> freedomRankList
+		public System.Collections.Generic.List<PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo> freedomRankList
 		{
 			get { return _freedomRankList; }
 		}
@@ -29,7 +29,7 @@ public class PKS_ZC_CAMP_HONOR_BATTLE_END : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(3, Name=@"royalRankList", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<RoyalRankListItem> royalRankList
+		public System.Collections.Generic.List<PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo> royalRankList
 		{
 			get { return _royalRankList; }
 		}
@@ -58,97 +58,5 @@ public class PKS_ZC_CAMP_HONOR_BATTLE_END : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"FreedomRankListItem")]
-		public class FreedomRankListItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private string _name;
-				private int _rank;
-				private int _score;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"name", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string name 
-				{
-					get { return _name;}
-					set { _name = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"rank", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int rank 
-				{
-					get { return _rank;}
-					set { _rank = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"score", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int score 
-				{
-					get { return _score;}
-					set { _score = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"RoyalRankListItem")]
-		public class RoyalRankListItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private string _name;
-				private int _rank;
-				private int _score;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"name", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string name 
-				{
-					get { return _name;}
-					set { _name = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"rank", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int rank 
-				{
-					get { return _rank;}
-					set { _rank = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"score", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int score 
-				{
-					get { return _score;}
-					set { _score = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

@@ -5,14 +5,14 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_CARD_ADD : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<int> _card_list = new System.Collections.Generic.List<int>();
+        private readonly System.Collections.Generic.List<PKS_ZC_ITEM> _card_list = new System.Collections.Generic.List<PKS_ZC_ITEM>();
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, Name=@"card_list", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public System.Collections.Generic.List<int> card_list
+		[ProtoBuf.ProtoMember(1, Name=@"card_list", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<PKS_ZC_ITEM> card_list
 		{
 			get { return _card_list; }
 		}

@@ -6,7 +6,7 @@ public class PKS_ZC_CARD_EQUIP : ProtoBuf.IExtensible
 {
 	#region Define
         private int _card_type_id;
-		private int _card_uid;
+		private ulong _card_uid;
 		private int _character_uid;
 		private int _equip_index;
 		private PKS_ZC_CARD_EQUIP.RESULT _result;
@@ -23,7 +23,7 @@ public class PKS_ZC_CARD_EQUIP : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"card_uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int card_uid 
+		public ulong card_uid 
 		{
 			get { return _card_uid;}
 			set { _card_uid = value;}

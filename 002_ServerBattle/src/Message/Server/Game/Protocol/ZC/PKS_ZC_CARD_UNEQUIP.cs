@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_CARD_UNEQUIP : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _card_uid;
+        private ulong _card_uid;
 		private int _character_uid;
 		private PKS_ZC_CARD_UNEQUIP.RESULT _result;
 		private int _unequip_index;
@@ -15,7 +15,7 @@ public class PKS_ZC_CARD_UNEQUIP : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"card_uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int card_uid 
+		public ulong card_uid 
 		{
 			get { return _card_uid;}
 			set { _card_uid = value;}

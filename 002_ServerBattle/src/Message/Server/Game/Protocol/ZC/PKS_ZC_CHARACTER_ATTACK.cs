@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_CHARACTER_ATTACK : ProtoBuf.IExtensible
 {
 	#region Define
-        private float _attack_speed;
+        private int _attack_speed;
 		private int _attacker_id;
 		private readonly System.Collections.Generic.List<PKS_ZC_DAMAGE> _damage_list = new System.Collections.Generic.List<PKS_ZC_DAMAGE>();
 	#endregion
@@ -13,8 +13,8 @@ public class PKS_ZC_CHARACTER_ATTACK : ProtoBuf.IExtensible
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"attack_speed", DataFormat = ProtoBuf.DataFormat.FixedSize)]
-		public float attack_speed 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"attack_speed", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int attack_speed 
 		{
 			get { return _attack_speed;}
 			set { _attack_speed = value;}

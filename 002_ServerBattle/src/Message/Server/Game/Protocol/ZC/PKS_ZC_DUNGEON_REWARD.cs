@@ -10,7 +10,7 @@ public class PKS_ZC_DUNGEON_REWARD : ProtoBuf.IExtensible
 		private int _StarCount;
 		private string _StarState;
 		private TeamBossRewardInfo _teamBossReward;
-		private readonly System.Collections.Generic.List<TeamDefendRewardItem> _teamDefendReward = new System.Collections.Generic.List<TeamDefendRewardItem>();
+		private TEAM_DEFEND_EXT_REWARD _teamDefendReward;
 	#endregion
 		
 
@@ -50,10 +50,11 @@ public class PKS_ZC_DUNGEON_REWARD : ProtoBuf.IExtensible
 			set { _teamBossReward = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(6, Name=@"teamDefendReward", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<TeamDefendRewardItem> teamDefendReward
+		[ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"teamDefendReward", DataFormat = ProtoBuf.DataFormat.Default)]
+		public TEAM_DEFEND_EXT_REWARD teamDefendReward 
 		{
-			get { return _teamDefendReward; }
+			get { return _teamDefendReward;}
+			set { _teamDefendReward = value;}
 		}
 	#endregion
 	
@@ -71,7 +72,7 @@ public class PKS_ZC_DUNGEON_REWARD : ProtoBuf.IExtensible
 		public class TeamBossRewardInfo : ProtoBuf.IExtensible
 		{
 			#region Define
-		        private readonly System.Collections.Generic.List<RewardsItem> _Rewards = new System.Collections.Generic.List<RewardsItem>();
+		        private readonly System.Collections.Generic.List<PKS_ZC_REWARD_ITEM> _Rewards = new System.Collections.Generic.List<PKS_ZC_REWARD_ITEM>();
 				private string _heroName;
 				private int _rank;
 				private readonly System.Collections.Generic.List<PKS_ZC_DAMAGE_RANK> _rankList = new System.Collections.Generic.List<PKS_ZC_DAMAGE_RANK>();
@@ -81,7 +82,7 @@ public class PKS_ZC_DUNGEON_REWARD : ProtoBuf.IExtensible
 			#region Property
 					
 				[ProtoBuf.ProtoMember(1, Name=@"Rewards", DataFormat = ProtoBuf.DataFormat.Default)]
-				public System.Collections.Generic.List<RewardsItem> Rewards
+				public System.Collections.Generic.List<PKS_ZC_REWARD_ITEM> Rewards
 				{
 					get { return _Rewards; }
 				}
@@ -155,20 +156,6 @@ public class PKS_ZC_DUNGEON_REWARD : ProtoBuf.IExtensible
 				}
 			
 			#endregion
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"TeamDefendRewardItem")]
-		public class TeamDefendRewardItem : ProtoBuf.IExtensible
-		{
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
 		}
 	
 		[ProtoBuf.ProtoContract(Name=@"RESULT")]

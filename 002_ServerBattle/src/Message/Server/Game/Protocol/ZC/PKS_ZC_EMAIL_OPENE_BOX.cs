@@ -4,6 +4,20 @@ namespace Message.Server.Game.Protocol.ZC{
 [ProtoBuf.ProtoContract(Name=@"PKS_ZC_EMAIL_OPENE_BOX")]
 public class PKS_ZC_EMAIL_OPENE_BOX : ProtoBuf.IExtensible
 {
+	#region Define
+        private readonly System.Collections.Generic.List<PKS_ZC_EMAIL_ITEM> _Emails = new System.Collections.Generic.List<PKS_ZC_EMAIL_ITEM>();
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, Name=@"Emails", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<PKS_ZC_EMAIL_ITEM> Emails
+		{
+			get { return _Emails; }
+		}
+	#endregion
+	
 	#region ExtensionObject Members
 
 		private ProtoBuf.IExtension extensionObject;

@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_ENTER_WORLD : ProtoBuf.IExtensible
 {
 	#region Define
-        private string _EmailItems;
+        private readonly System.Collections.Generic.List<PKS_ZC_EMAILITEM> _EmailItems = new System.Collections.Generic.List<PKS_ZC_EMAILITEM>();
 		private int _GiftShopNewItems;
 		private PKS_ZC_PET_MOUNTS_STRENGTHEN _MountStrengthen;
 		private readonly System.Collections.Generic.List<PKS_ZC_SKILL_EW> _Skill = new System.Collections.Generic.List<PKS_ZC_SKILL_EW>();
@@ -17,11 +17,10 @@ public class PKS_ZC_ENTER_WORLD : ProtoBuf.IExtensible
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"EmailItems", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string EmailItems 
+		[ProtoBuf.ProtoMember(1, Name=@"EmailItems", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<PKS_ZC_EMAILITEM> EmailItems
 		{
-			get { return _EmailItems;}
-			set { _EmailItems = value;}
+			get { return _EmailItems; }
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"GiftShopNewItems", DataFormat = ProtoBuf.DataFormat.TwosComplement)]

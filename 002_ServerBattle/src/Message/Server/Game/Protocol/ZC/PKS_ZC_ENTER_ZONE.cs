@@ -6,7 +6,7 @@ public class PKS_ZC_ENTER_ZONE : ProtoBuf.IExtensible
 {
 	#region Define
         private int _channel;
-		private MyselfInfo _myself;
+		private PKS_ZC_CHAR_ALL_INFO _myself;
 		private PKS_ZC_ENTER_ZONE.RESULT _result;
 		private int _totalchannel;
 		private int _zoneID;
@@ -23,7 +23,7 @@ public class PKS_ZC_ENTER_ZONE : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"myself", DataFormat = ProtoBuf.DataFormat.Default)]
-		public MyselfInfo myself 
+		public PKS_ZC_CHAR_ALL_INFO myself 
 		{
 			get { return _myself;}
 			set { _myself = value;}
@@ -61,59 +61,6 @@ public class PKS_ZC_ENTER_ZONE : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"MyselfInfo")]
-		public class MyselfInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _currencies;
-				private PKS_ZC_CHARACTER_INFO _info;
-				private PKS_ZC_NATURELIST _nature;
-				private PKS_ZC_CHARACTER_STAT _stat;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"currencies", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int currencies 
-				{
-					get { return _currencies;}
-					set { _currencies = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"info", DataFormat = ProtoBuf.DataFormat.Default)]
-				public PKS_ZC_CHARACTER_INFO info 
-				{
-					get { return _info;}
-					set { _info = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"nature", DataFormat = ProtoBuf.DataFormat.Default)]
-				public PKS_ZC_NATURELIST nature 
-				{
-					get { return _nature;}
-					set { _nature = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"stat", DataFormat = ProtoBuf.DataFormat.Default)]
-				public PKS_ZC_CHARACTER_STAT stat 
-				{
-					get { return _stat;}
-					set { _stat = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
 		[ProtoBuf.ProtoContract(Name=@"RESULT")]
 		public enum RESULT
 		{

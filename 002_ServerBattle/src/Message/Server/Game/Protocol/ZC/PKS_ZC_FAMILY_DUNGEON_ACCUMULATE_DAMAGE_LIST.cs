@@ -6,7 +6,7 @@ public class PKS_ZC_FAMILY_DUNGEON_ACCUMULATE_DAMAGE_LIST : ProtoBuf.IExtensible
 {
 	#region Define
         private readonly System.Collections.Generic.List<PKS_ZC_FAMILY_ACCUMULATE_DAMAGE> _Infos = new System.Collections.Generic.List<PKS_ZC_FAMILY_ACCUMULATE_DAMAGE>();
-		private MyselfInfo _myself;
+		private PKS_ZC_FAMILY_ACCUMULATE_DAMAGE _myself;
 		private int _rank;
 		private int _totle;
 	#endregion
@@ -21,7 +21,7 @@ public class PKS_ZC_FAMILY_DUNGEON_ACCUMULATE_DAMAGE_LIST : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"myself", DataFormat = ProtoBuf.DataFormat.Default)]
-		public MyselfInfo myself 
+		public PKS_ZC_FAMILY_ACCUMULATE_DAMAGE myself 
 		{
 			get { return _myself;}
 			set { _myself = value;}
@@ -51,36 +51,5 @@ public class PKS_ZC_FAMILY_DUNGEON_ACCUMULATE_DAMAGE_LIST : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"MyselfInfo")]
-		public class MyselfInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _accumulateDamage;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"accumulateDamage", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int accumulateDamage 
-				{
-					get { return _accumulateDamage;}
-					set { _accumulateDamage = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

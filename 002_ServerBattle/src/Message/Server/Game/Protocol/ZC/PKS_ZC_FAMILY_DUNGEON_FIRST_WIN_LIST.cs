@@ -5,14 +5,14 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_FAMILY_DUNGEON_FIRST_WIN_LIST : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<InfosItem> _Infos = new System.Collections.Generic.List<InfosItem>();
+        private readonly System.Collections.Generic.List<PKS_ZC_FAMILY_DUNGEON_FIRST_WIN> _Infos = new System.Collections.Generic.List<PKS_ZC_FAMILY_DUNGEON_FIRST_WIN>();
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"Infos", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<InfosItem> Infos
+		public System.Collections.Generic.List<PKS_ZC_FAMILY_DUNGEON_FIRST_WIN> Infos
 		{
 			get { return _Infos; }
 		}
@@ -27,52 +27,5 @@ public class PKS_ZC_FAMILY_DUNGEON_FIRST_WIN_LIST : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"InfosItem")]
-		public class InfosItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private string _chiefName;
-				private string _familyName;
-				private string _time;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"chiefName", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string chiefName 
-				{
-					get { return _chiefName;}
-					set { _chiefName = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"familyName", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string familyName 
-				{
-					get { return _familyName;}
-					set { _familyName = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"time", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string time 
-				{
-					get { return _time;}
-					set { _time = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

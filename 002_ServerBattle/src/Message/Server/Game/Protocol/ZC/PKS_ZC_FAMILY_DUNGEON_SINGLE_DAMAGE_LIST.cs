@@ -5,21 +5,21 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_FAMILY_DUNGEON_SINGLE_DAMAGE_LIST : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<InfosItem> _Infos = new System.Collections.Generic.List<InfosItem>();
-		private MyselfInfo _Myself;
+        private readonly System.Collections.Generic.List<PKS_ZC_FAMILY_SINGLE_DAMAGE> _Infos = new System.Collections.Generic.List<PKS_ZC_FAMILY_SINGLE_DAMAGE>();
+		private PKS_ZC_FAMILY_SINGLE_DAMAGE _Myself;
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"Infos", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<InfosItem> Infos
+		public System.Collections.Generic.List<PKS_ZC_FAMILY_SINGLE_DAMAGE> Infos
 		{
 			get { return _Infos; }
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Myself", DataFormat = ProtoBuf.DataFormat.Default)]
-		public MyselfInfo Myself 
+		public PKS_ZC_FAMILY_SINGLE_DAMAGE Myself 
 		{
 			get { return _Myself;}
 			set { _Myself = value;}
@@ -35,105 +35,5 @@ public class PKS_ZC_FAMILY_DUNGEON_SINGLE_DAMAGE_LIST : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"InfosItem")]
-		public class InfosItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private string _faceUrl;
-				private int _job;
-				private string _name;
-				private ulong _singleDamage;
-				private int _uid;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"faceUrl", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string faceUrl 
-				{
-					get { return _faceUrl;}
-					set { _faceUrl = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"job", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int job 
-				{
-					get { return _job;}
-					set { _job = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"name", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string name 
-				{
-					get { return _name;}
-					set { _name = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"singleDamage", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public ulong singleDamage 
-				{
-					get { return _singleDamage;}
-					set { _singleDamage = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int uid 
-				{
-					get { return _uid;}
-					set { _uid = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"MyselfInfo")]
-		public class MyselfInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _rank;
-				private ulong _singleDamage;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"rank", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int rank 
-				{
-					get { return _rank;}
-					set { _rank = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"singleDamage", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public ulong singleDamage 
-				{
-					get { return _singleDamage;}
-					set { _singleDamage = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

@@ -5,14 +5,14 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_FAMILY_WAR_BUFFS : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<BuffsItem> _Buffs = new System.Collections.Generic.List<BuffsItem>();
+        private readonly System.Collections.Generic.List<PKS_ZC_ADD_FAMILY_WAR_BUFF> _Buffs = new System.Collections.Generic.List<PKS_ZC_ADD_FAMILY_WAR_BUFF>();
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"Buffs", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<BuffsItem> Buffs
+		public System.Collections.Generic.List<PKS_ZC_ADD_FAMILY_WAR_BUFF> Buffs
 		{
 			get { return _Buffs; }
 		}
@@ -27,44 +27,5 @@ public class PKS_ZC_FAMILY_WAR_BUFFS : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"BuffsItem")]
-		public class BuffsItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _sort;
-				private string _time;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"sort", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int sort 
-				{
-					get { return _sort;}
-					set { _sort = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"time", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string time 
-				{
-					get { return _time;}
-					set { _time = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

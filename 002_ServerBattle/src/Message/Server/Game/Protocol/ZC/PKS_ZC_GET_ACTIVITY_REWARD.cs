@@ -5,16 +5,32 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_GET_ACTIVITY_REWARD : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<RewardsItem> _Rewards = new System.Collections.Generic.List<RewardsItem>();
+        private readonly System.Collections.Generic.List<PKS_ZC_REWARD_ITEM> _Rewards = new System.Collections.Generic.List<PKS_ZC_REWARD_ITEM>();
+		private PKS_ZC_GET_ACTIVITY_REWARD.RESULT _Result;
+		private Message.Server.Game.Protocol.CZ.PKS_CZ_GET_ACTIVITY_REWARD.ActivityType _Type;
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"Rewards", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<RewardsItem> Rewards
+		public System.Collections.Generic.List<PKS_ZC_REWARD_ITEM> Rewards
 		{
 			get { return _Rewards; }
+		}
+			
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_ZC_GET_ACTIVITY_REWARD.RESULT Result 
+		{
+			get { return _Result;}
+			set { _Result = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"Type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public Message.Server.Game.Protocol.CZ.PKS_CZ_GET_ACTIVITY_REWARD.ActivityType Type 
+		{
+			get { return _Type;}
+			set { _Type = value;}
 		}
 	#endregion
 	
@@ -56,6 +72,14 @@ public class PKS_ZC_GET_ACTIVITY_REWARD : ProtoBuf.IExtensible
 			#endregion
 				
 		}
+	
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0
+			}
 	
 	#endregion
 }

@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_GET_REDPACKET_WALL : ProtoBuf.IExtensible
 {
 	#region Define
-        private InfoInfo _Info;
+        private PKS_ZC_REDPACKET_WALL _Info;
 		private PKS_ZC_GET_REDPACKET_WALL.RESULT _Result;
 	#endregion
 		
@@ -13,7 +13,7 @@ public class PKS_ZC_GET_REDPACKET_WALL : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Info", DataFormat = ProtoBuf.DataFormat.Default)]
-		public InfoInfo Info 
+		public PKS_ZC_REDPACKET_WALL Info 
 		{
 			get { return _Info;}
 			set { _Info = value;}

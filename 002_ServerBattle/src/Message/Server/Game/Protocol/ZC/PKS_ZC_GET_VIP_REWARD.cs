@@ -4,6 +4,21 @@ namespace Message.Server.Game.Protocol.ZC{
 [ProtoBuf.ProtoContract(Name=@"PKS_ZC_GET_VIP_REWARD")]
 public class PKS_ZC_GET_VIP_REWARD : ProtoBuf.IExtensible
 {
+	#region Define
+        private int _Result;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int Result 
+		{
+			get { return _Result;}
+			set { _Result = value;}
+		}
+	#endregion
+	
 	#region ExtensionObject Members
 
 		private ProtoBuf.IExtension extensionObject;
@@ -13,5 +28,15 @@ public class PKS_ZC_GET_VIP_REWARD : ProtoBuf.IExtensible
 
 	#endregion
 		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		public enum RESULT
+		{
+			
+			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
+			SUCCESS = 0
+			}
+	
+	#endregion
 }
 }

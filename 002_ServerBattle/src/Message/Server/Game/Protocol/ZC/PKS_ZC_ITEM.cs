@@ -11,7 +11,7 @@ public class PKS_ZC_ITEM : ProtoBuf.IExtensible
 		private int _pileNum;
 		private int _type_id;
 		private ulong _uid;
-		private string _generateTime;
+		private int _generateTime;
 	#endregion
 		
 
@@ -59,8 +59,8 @@ public class PKS_ZC_ITEM : ProtoBuf.IExtensible
 			set { _uid = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"generateTime", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string generateTime 
+		[ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"generateTime", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int generateTime 
 		{
 			get { return _generateTime;}
 			set { _generateTime = value;}

@@ -6,7 +6,7 @@ public class PKS_ZC_ITEM_CALLREINFORCE : ProtoBuf.IExtensible
 {
 	#region Define
         private int _newItem_type;
-		private int _newItem_uid;
+		private ulong _newItem_uid;
 		private PKS_ZC_ITEM_CALLREINFORCE.RESULT _result;
 	#endregion
 		
@@ -21,7 +21,7 @@ public class PKS_ZC_ITEM_CALLREINFORCE : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"newItem_uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int newItem_uid 
+		public ulong newItem_uid 
 		{
 			get { return _newItem_uid;}
 			set { _newItem_uid = value;}

@@ -7,7 +7,7 @@ public class PKS_ZC_ITEM_USE : ProtoBuf.IExtensible
 	#region Define
         private readonly System.Collections.Generic.List<int> _Ids = new System.Collections.Generic.List<int>();
 		private int _InstanceId;
-		private readonly System.Collections.Generic.List<int> _Nums = new System.Collections.Generic.List<int>();
+		private readonly System.Collections.Generic.List<string> _Nums = new System.Collections.Generic.List<string>();
 		private PKS_ZC_ITEM_USE.RESULT _Result;
 		private int _TypeId;
 	#endregion
@@ -28,8 +28,8 @@ public class PKS_ZC_ITEM_USE : ProtoBuf.IExtensible
 			set { _InstanceId = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(3, Name=@"Nums", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public System.Collections.Generic.List<int> Nums
+		[ProtoBuf.ProtoMember(3, Name=@"Nums", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<string> Nums
 		{
 			get { return _Nums; }
 		}

@@ -4,6 +4,21 @@ namespace Message.Server.Game.Protocol.ZC{
 [ProtoBuf.ProtoContract(Name=@"PKS_ZC_NOTIFY_HEART")]
 public class PKS_ZC_NOTIFY_HEART : ProtoBuf.IExtensible
 {
+	#region Define
+        private string _name;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"name", DataFormat = ProtoBuf.DataFormat.Default)]
+		public string name 
+		{
+			get { return _name;}
+			set { _name = value;}
+		}
+	#endregion
+	
 	#region ExtensionObject Members
 
 		private ProtoBuf.IExtension extensionObject;

@@ -9,7 +9,7 @@ public class PKS_ZC_PET_INFO : ProtoBuf.IExtensible
 		private int _hp_max;
 		private int _instance_id;
 		private int _isEquip;
-		private bool _isExist;
+		private int _isExist;
 		private int _owner_instance_id;
 		private ulong _pet_uid;
 		private PKS_ZC_VEC2 _pos;
@@ -47,8 +47,8 @@ public class PKS_ZC_PET_INFO : ProtoBuf.IExtensible
 			set { _isEquip = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"isExist", DataFormat = ProtoBuf.DataFormat.Default)]
-		public bool isExist 
+		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"isExist", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int isExist 
 		{
 			get { return _isExist;}
 			set { _isExist = value;}

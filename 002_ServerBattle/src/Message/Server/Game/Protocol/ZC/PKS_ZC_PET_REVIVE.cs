@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_PET_REVIVE : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _PetUid;
+        private ulong _PetUid;
 		private PKS_ZC_PET_REVIVE.RESULT _Result;
 	#endregion
 		
@@ -13,7 +13,7 @@ public class PKS_ZC_PET_REVIVE : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"PetUid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int PetUid 
+		public ulong PetUid 
 		{
 			get { return _PetUid;}
 			set { _PetUid = value;}

@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_PetHatch : ProtoBuf.IExtensible
 {
 	#region Define
-        private Pet_infoInfo _pet_info;
+        private PKS_ZC_PET_INFO _pet_info;
 		private PKS_ZC_PetHatch.RESULT _result;
 	#endregion
 		
@@ -13,7 +13,7 @@ public class PKS_ZC_PetHatch : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"pet_info", DataFormat = ProtoBuf.DataFormat.Default)]
-		public Pet_infoInfo pet_info 
+		public PKS_ZC_PET_INFO pet_info 
 		{
 			get { return _pet_info;}
 			set { _pet_info = value;}
@@ -37,35 +37,6 @@ public class PKS_ZC_PetHatch : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"Pet_infoInfo")]
-		public class Pet_infoInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _type_id;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"type_id", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int type_id 
-				{
-					get { return _type_id;}
-					set { _type_id = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
 		[ProtoBuf.ProtoContract(Name=@"RESULT")]
 		public enum RESULT
 		{

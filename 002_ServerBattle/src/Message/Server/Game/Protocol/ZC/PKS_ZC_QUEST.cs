@@ -8,6 +8,9 @@ public class PKS_ZC_QUEST : ProtoBuf.IExtensible
         private int _complete_count;
 		private bool _is_complete;
 		private int _quest_id;
+		private int _count;
+		private int _rest_day;
+		private int _state;
 	#endregion
 		
 
@@ -32,6 +35,27 @@ public class PKS_ZC_QUEST : ProtoBuf.IExtensible
 		{
 			get { return _quest_id;}
 			set { _quest_id = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"count", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int count 
+		{
+			get { return _count;}
+			set { _count = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"rest_day", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int rest_day 
+		{
+			get { return _rest_day;}
+			set { _rest_day = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"state", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int state 
+		{
+			get { return _state;}
+			set { _state = value;}
 		}
 	#endregion
 	

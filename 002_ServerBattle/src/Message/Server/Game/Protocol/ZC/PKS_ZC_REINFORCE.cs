@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_REINFORCE : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _ItemUid;
+        private ulong _ItemUid;
 		private int _Slot1;
 		private int _Slot2;
 		private int _Slot3;
@@ -18,7 +18,7 @@ public class PKS_ZC_REINFORCE : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ItemUid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int ItemUid 
+		public ulong ItemUid 
 		{
 			get { return _ItemUid;}
 			set { _ItemUid = value;}

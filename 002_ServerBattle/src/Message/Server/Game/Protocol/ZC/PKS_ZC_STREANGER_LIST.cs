@@ -5,14 +5,14 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_STREANGER_LIST : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<StrangerListItem> _strangerList = new System.Collections.Generic.List<StrangerListItem>();
+        private readonly System.Collections.Generic.List<STRANGE_SIMPLE_INFO> _strangerList = new System.Collections.Generic.List<STRANGE_SIMPLE_INFO>();
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"strangerList", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<StrangerListItem> strangerList
+		public System.Collections.Generic.List<STRANGE_SIMPLE_INFO> strangerList
 		{
 			get { return _strangerList; }
 		}
@@ -27,52 +27,5 @@ public class PKS_ZC_STREANGER_LIST : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"StrangerListItem")]
-		public class StrangerListItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _level;
-				private int _online;
-				private int _uid;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"level", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int level 
-				{
-					get { return _level;}
-					set { _level = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"online", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int online 
-				{
-					get { return _online;}
-					set { _online = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int uid 
-				{
-					get { return _uid;}
-					set { _uid = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

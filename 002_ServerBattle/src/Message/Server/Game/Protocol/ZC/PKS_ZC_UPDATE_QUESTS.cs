@@ -6,7 +6,7 @@ public class PKS_ZC_UPDATE_QUESTS : ProtoBuf.IExtensible
 {
 	#region Define
         private readonly System.Collections.Generic.List<PKS_ZC_QUEST> _RemoveList = new System.Collections.Generic.List<PKS_ZC_QUEST>();
-		private readonly System.Collections.Generic.List<string> _UpdateList = new System.Collections.Generic.List<string>();
+		private readonly System.Collections.Generic.List<PKS_ZC_QUEST> _UpdateList = new System.Collections.Generic.List<PKS_ZC_QUEST>();
 	#endregion
 		
 
@@ -19,7 +19,7 @@ public class PKS_ZC_UPDATE_QUESTS : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(2, Name=@"UpdateList", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<string> UpdateList
+		public System.Collections.Generic.List<PKS_ZC_QUEST> UpdateList
 		{
 			get { return _UpdateList; }
 		}

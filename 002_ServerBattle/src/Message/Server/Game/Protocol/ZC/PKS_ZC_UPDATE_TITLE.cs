@@ -6,7 +6,7 @@ public class PKS_ZC_UPDATE_TITLE : ProtoBuf.IExtensible
 {
 	#region Define
         private int _CoverId;
-		private TitlesInfo _Titles;
+		private PKS_ZC_TITLE_INFO _Titles;
 	#endregion
 		
 
@@ -20,7 +20,7 @@ public class PKS_ZC_UPDATE_TITLE : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Titles", DataFormat = ProtoBuf.DataFormat.Default)]
-		public TitlesInfo Titles 
+		public PKS_ZC_TITLE_INFO Titles 
 		{
 			get { return _Titles;}
 			set { _Titles = value;}
@@ -36,44 +36,5 @@ public class PKS_ZC_UPDATE_TITLE : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"TitlesInfo")]
-		public class TitlesInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _EquipIndex;
-				private int _Id;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"EquipIndex", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int EquipIndex 
-				{
-					get { return _EquipIndex;}
-					set { _EquipIndex = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Id", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int Id 
-				{
-					get { return _Id;}
-					set { _Id = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

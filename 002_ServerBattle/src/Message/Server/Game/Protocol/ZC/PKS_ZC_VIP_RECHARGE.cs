@@ -40,6 +40,12 @@ public class PKS_ZC_VIP_RECHARGE : ProtoBuf.IExtensible
 		private int _recharge8_reward;
 		private int _recharge9;
 		private string _santo_fund_reward;
+		private int _advanced_accumulate;
+		private int _advanced_free_cnt;
+		private readonly System.Collections.Generic.List<int> _charged_types = new System.Collections.Generic.List<int>();
+		private int _normal_accumulate;
+		private int _normal_free_cnt;
+		private readonly System.Collections.Generic.List<int> _vip_reward_levels = new System.Collections.Generic.List<int>();
 	#endregion
 		
 
@@ -288,6 +294,46 @@ public class PKS_ZC_VIP_RECHARGE : ProtoBuf.IExtensible
 		{
 			get { return _santo_fund_reward;}
 			set { _santo_fund_reward = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(36, IsRequired = true, Name=@"advanced_accumulate", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int advanced_accumulate 
+		{
+			get { return _advanced_accumulate;}
+			set { _advanced_accumulate = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(37, IsRequired = true, Name=@"advanced_free_cnt", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int advanced_free_cnt 
+		{
+			get { return _advanced_free_cnt;}
+			set { _advanced_free_cnt = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(38, Name=@"charged_types", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> charged_types
+		{
+			get { return _charged_types; }
+		}
+			
+		[ProtoBuf.ProtoMember(39, IsRequired = true, Name=@"normal_accumulate", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int normal_accumulate 
+		{
+			get { return _normal_accumulate;}
+			set { _normal_accumulate = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(40, IsRequired = true, Name=@"normal_free_cnt", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int normal_free_cnt 
+		{
+			get { return _normal_free_cnt;}
+			set { _normal_free_cnt = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(41, Name=@"vip_reward_levels", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> vip_reward_levels
+		{
+			get { return _vip_reward_levels; }
 		}
 	#endregion
 	

@@ -5,8 +5,8 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_WELFARE : ProtoBuf.IExtensible
 {
 	#region Define
-        private ChristmasSevenInfo _ChristmasSeven;
-		private FirstSevenInfo _FirstSeven;
+        private PKS_ZC_CHRISTMAS_SEVEN_DAILY _ChristmasSeven;
+		private PKS_ZC_FIRST_SEVEN_DAILY _FirstSeven;
 		private PKS_ZC_GODDESS_POOL _GoddessPool;
 		private PKS_ZC_LEVEL_REWARD _Level;
 		private PKS_ZC_ONLINE_REWARD _Online;
@@ -18,14 +18,14 @@ public class PKS_ZC_WELFARE : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ChristmasSeven", DataFormat = ProtoBuf.DataFormat.Default)]
-		public ChristmasSevenInfo ChristmasSeven 
+		public PKS_ZC_CHRISTMAS_SEVEN_DAILY ChristmasSeven 
 		{
 			get { return _ChristmasSeven;}
 			set { _ChristmasSeven = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"FirstSeven", DataFormat = ProtoBuf.DataFormat.Default)]
-		public FirstSevenInfo FirstSeven 
+		public PKS_ZC_FIRST_SEVEN_DAILY FirstSeven 
 		{
 			get { return _FirstSeven;}
 			set { _FirstSeven = value;}
@@ -76,89 +76,5 @@ public class PKS_ZC_WELFARE : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"ChristmasSevenInfo")]
-		public class ChristmasSevenInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _MaxDay;
-				private int _ReceiveDay;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MaxDay", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int MaxDay 
-				{
-					get { return _MaxDay;}
-					set { _MaxDay = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"ReceiveDay", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int ReceiveDay 
-				{
-					get { return _ReceiveDay;}
-					set { _ReceiveDay = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"FirstSevenInfo")]
-		public class FirstSevenInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _MaxDay;
-				private int _ReceiveDay;
-				private int _ReparationDay;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MaxDay", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int MaxDay 
-				{
-					get { return _MaxDay;}
-					set { _MaxDay = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"ReceiveDay", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int ReceiveDay 
-				{
-					get { return _ReceiveDay;}
-					set { _ReceiveDay = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"ReparationDay", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int ReparationDay 
-				{
-					get { return _ReparationDay;}
-					set { _ReparationDay = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

@@ -5,8 +5,8 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_WONDERLAND_STAGE : ProtoBuf.IExtensible
 {
 	#region Define
-        private BoxRewardInfo _BoxReward;
-		private readonly System.Collections.Generic.List<InfosItem> _Infos = new System.Collections.Generic.List<InfosItem>();
+        private string _BoxReward;
+		private readonly System.Collections.Generic.List<PKS_ZC_WONDERLAND_INFO> _Infos = new System.Collections.Generic.List<PKS_ZC_WONDERLAND_INFO>();
 		private int _Stage;
 		private int _TotalStarCount;
 	#endregion
@@ -15,14 +15,14 @@ public class PKS_ZC_WONDERLAND_STAGE : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"BoxReward", DataFormat = ProtoBuf.DataFormat.Default)]
-		public BoxRewardInfo BoxReward 
+		public string BoxReward 
 		{
 			get { return _BoxReward;}
 			set { _BoxReward = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(2, Name=@"Infos", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<InfosItem> Infos
+		public System.Collections.Generic.List<PKS_ZC_WONDERLAND_INFO> Infos
 		{
 			get { return _Infos; }
 		}
@@ -51,66 +51,5 @@ public class PKS_ZC_WONDERLAND_STAGE : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"BoxRewardInfo")]
-		public class BoxRewardInfo : ProtoBuf.IExtensible
-		{
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-		[ProtoBuf.ProtoContract(Name=@"InfosItem")]
-		public class InfosItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _StarCount;
-				private string _StarState;
-				private int _WonderlandId;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"StarCount", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int StarCount 
-				{
-					get { return _StarCount;}
-					set { _StarCount = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"StarState", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string StarState 
-				{
-					get { return _StarState;}
-					set { _StarState = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"WonderlandId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int WonderlandId 
-				{
-					get { return _WonderlandId;}
-					set { _WonderlandId = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

@@ -1,0 +1,3 @@
+public class FamilyBattleManager : Singleton<FamilyBattleManager>
+{
+}

@@ -1,0 +1,5 @@
+public class FamilyManager
+{
+    private static FamilyManager mInst;
+    public static FamilyManager Inst { get { if (mInst == null) mInst = new FamilyManager(); return mInst; } }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine: Collider, the base of physics shapes (state only; no physics runs).
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+    }
+}
