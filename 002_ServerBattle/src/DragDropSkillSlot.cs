@@ -89,9 +89,9 @@ public class DragDropSkillSlot : UIDragDropItem
 			{
 				if (dataInfo.SkillInfo == null)
 				{
-					// Equip mode sends separate clear and set requests, while the other mode sends
+					// Normal mode sends separate clear and set requests, while the arena mode sends
 					// the move as a single four-argument request.
-					if (PLAYER.SkillInventoryMode == PLAYER.SkillInventroyMode.Equip)
+					if (PLAYER.SkillInventoryMode == PLAYER.InventoryMode.Normal)
 					{
 						// Slot is counted from 0 while equip slot IDs start at 1, hence the + 1.
 						PLAYER.Request_SkillInventoryEquipSkill(mSkillInfo.Slot + 1, PLAYER.GetEmptySkillID());
@@ -112,7 +112,7 @@ public class DragDropSkillSlot : UIDragDropItem
 					int edSkillID = mSkillInfo.Info.ID;
 					int equipedSkillID = dataInfo.SkillInfo.skillID;
 
-					if (PLAYER.SkillInventoryMode == PLAYER.SkillInventroyMode.Equip)
+					if (PLAYER.SkillInventoryMode == PLAYER.InventoryMode.Normal)
 					{
 						// Both slots are cleared before they are refilled crosswise.
 						PLAYER.Request_SkillInventoryEquipSkill(mSkillInfo.Slot + 1, PLAYER.GetEmptySkillID());

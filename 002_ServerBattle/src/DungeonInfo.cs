@@ -5,7 +5,7 @@ using DataProperty;
 /// One stage's table data plus the player's progress on it; exposed through IAccess by ID, name,
 /// icon and atlas.
 /// </summary>
-public class DungeonInfo : IAccess
+public partial class DungeonInfo : IAccess
 {
 	public enum Stat
 	{

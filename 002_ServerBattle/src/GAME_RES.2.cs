@@ -1,4 +1,5 @@
 using System;
+using Util;
 using System.Collections.Generic;
 
 public static partial class NET

@@ -354,6 +354,16 @@ public class GameManager : Singleton<GameManager>
             UI.GetPanel<Panel_GuideMask>().gameObject.layer = layer;
         }
 
+        // A dungeon played in the client runs on the local battle server: its map starts from
+        // this zone's row once the map has loaded, with the player's actor in it, so the
+        // map-loaded request below already goes to it.
+        if (PLAYER.IsInDungeon && PLAYER.IsDungeonOnClient)
+        {
+            ServerBattle.ServerEntry.inst.Release();
+            ServerBattle.ServerEntry.inst.Start(zoneData);
+            ServerBattle.ServerEntry.inst.AddActor(PLAYER.CurrentActor);
+        }
+
         NET.GAME_REQ.Request_MapLoadingDone(Singleton<MapManager>.inst.zoneID, PLAYER.Channel);
         PLAYER.MapTransforming = false;
 

@@ -248,6 +248,19 @@ public class MapManager : Singleton<MapManager>
         return position;
     }
 
+    /// <summary>
+    /// Where a ray (a tap through the camera) meets the ground.
+    /// </summary>
+    public bool RaycastGround(Ray ray, out Vector3 point)
+    {
+        point = Vector3.zero;
+        RaycastHit hit;
+        if (m_meshCollider == null || !m_meshCollider.Raycast(ray, out hit, 1000f))
+            return false;
+        point = hit.point;
+        return true;
+    }
+
     public Vector3 GetRandomPosition(Vector3 center, float range)
     {
         for (int i = 0; i < 10; ++i)

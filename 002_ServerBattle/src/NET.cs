@@ -442,7 +442,7 @@ static public partial class NET
 		{
 			Message.Server.Barrack.Protocol.Client.PKS_BC_CHECK_VERSION info =
 				m_protocol.OnMessageParse<Message.Server.Barrack.Protocol.Client.PKS_BC_CHECK_VERSION>(stream);
-			if (info.Result == Message.Server.Barrack.Protocol.Client.PKS_BC_CHECK_VERSION.Result.TRUE)
+			if (info.result == Message.Server.Barrack.Protocol.Client.PKS_BC_CHECK_VERSION.Result.TRUE)
 			{
 				UI.GetPanel<Panel_Login>().VersionPass = true;
 				UI.GetPanel<Panel_Login>().Invalidate();

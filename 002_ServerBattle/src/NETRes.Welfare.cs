@@ -1,4 +1,5 @@
 using System;
+using Util;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
@@ -332,7 +333,7 @@ public static partial class NET
         {
             PKS_ZC_GET_LEGEND_MOUNTS msg = m_protocol.OnMessageParse<PKS_ZC_GET_LEGEND_MOUNTS>(stream);
 
-            if (msg.Result == PKS_ZC_GET_LEGEND_MOUNTS.RESULT.OK)
+            if (msg.Result == PKS_ZC_GET_LEGEND_MOUNTS.RESULT.SUCCESS)
             {
                 // The first successful claim takes the mount branch: it marks the mount as owned,
                 // shows the preview and stores the sync time. Any later OK reply goes to the else

@@ -825,7 +825,7 @@ public static partial class PLAYER
     public static bool IsInDungeonMode()
     {
         bool flag = false;
-        if (DungeonModeInfo != DungeonMode.Mode_Null)
+        if (DungeonModeInfo != DungeonMode.None)
         {
             flag = true;
         }

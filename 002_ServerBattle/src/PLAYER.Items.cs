@@ -266,7 +266,7 @@ public static partial class PLAYER
     public static List<PetInfo> m_petInfo_list = new List<PetInfo>();
     public static IPetInfo curPetInfo;
     public static PetInfo curMount;
-    public static Dictionary<int, AbiltyBook> AbilityBooks = new Dictionary<int, AbiltyBook>();
+    public static Dictionary<int, IAbiltyBook> AbilityBooks = new Dictionary<int, IAbiltyBook>();
 
     public static void ClearPetList()
     {

@@ -1,4 +1,5 @@
 using System;
+using Util;
 using Message.Server.Game.Protocol.ZC;
 using static NET;
 using UnityEngine;

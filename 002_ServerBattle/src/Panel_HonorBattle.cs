@@ -1,4 +1,5 @@
 using System;
+using Util;
 using UnityEngine;
 using System.Collections.Generic;
 

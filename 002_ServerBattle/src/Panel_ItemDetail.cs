@@ -1,4 +1,5 @@
 using DataProperty;
+using Util;
 using Message.Server.Game.Protocol.ZC;
 using Share;
 using System.Collections.Generic;

@@ -387,7 +387,7 @@ public class Panel_ShopDetail : MonoBehaviour
 
     void OnBuySuccess(PKS_CC_CARD_BUY msg)
     {
-        if (msg.result == PKS_CC_CARD_BUY.RESULT.SUCCEED_0)
+        if (msg.result == PKS_CC_CARD_BUY.RESULT.SUCCESS)
         {
             if (Panel_ShopSystem.curShop.ID == 15)
             {

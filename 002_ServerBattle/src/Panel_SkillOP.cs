@@ -25,7 +25,7 @@ public class Panel_SkillOP : IPanel
 	
 	public bool LevelUpMode {set{mInLevelUpMode = value;}}
 	
-	private SkillDetailInfo mDetailInfo;
+	private Panel_SkillDetailInfo mDetailInfo;
 	
 	bool mInLevelUpMode;
 	int mPhaseNum;
@@ -64,7 +64,7 @@ public class Panel_SkillOP : IPanel
 		mRight = mTrans.FindChild("ComboSkill").GetComponent<SkillInventoryRightPanel>();
 		mBasicLabel = mTrans.FindChild("BasicSkill").FindChild("Sprite_BasicLabel").GetComponent<UISprite>();
 		mLevelUpLabel = mTrans.FindChild("BasicSkill").FindChild("Sprite_LevelUpLabel").GetComponent<UISprite>();
-		mDetailInfo = mTrans.FindChild("SkillDetailInfo").GetComponent<SkillDetailInfo>();
+		mDetailInfo = mTrans.FindChild("SkillDetailInfo").GetComponent<Panel_SkillDetailInfo>();
 		mDrag = mTrans.FindChild("Drag");
 		
 		UIEventListener.Get(mSkillLevelUp.FindChild("Sprite_BtnBG").gameObject).onClick += BtnClick;

@@ -89,7 +89,7 @@ public class Panel_UseItem : IPanel
 
     void OnUse(Message.Server.Game.Protocol.ZC.PKS_ZC_ITEM_USE msg)
     {
-        if (msg.Result == Message.Server.Game.Protocol.ZC.PKS_ZC_ITEM_USE.RESULT.SUCCEED)
+        if (msg.Result == Message.Server.Game.Protocol.ZC.PKS_ZC_ITEM_USE.RESULT.SUCCESS)
         {
             // The package view is refreshed before closing so that it shows the new counts.
             Panel_PackageNew panel = UI.GetPanel<Panel_PackageNew>();

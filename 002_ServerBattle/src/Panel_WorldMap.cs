@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 using System.Collections;
 using System.Collections.Generic;
 using Share;

@@ -5,7 +5,7 @@ using Message.Server.Game.Protocol.ZC;
 using static NET;
 using UnityEngine;
 
-public class PetInfoNew : PetBoxReward, IGoods
+public partial class PetInfoNew : PetBoxReward, IGoods
 {
     public const int HighestStarLevel = 8;
     private int id;

@@ -288,7 +288,7 @@ public static partial class PLAYER
     //武将品质进阶
     public static void OnPetQualityEXP1(PKS_ZC_PET_GAIN_REINFORCE_EXP msg)
     {
-        if (msg.Result == PKS_ZC_PET_GAIN_REINFORCE_EXP.RESULT.SUCCEEDED)
+        if (msg.Result == PKS_ZC_PET_GAIN_REINFORCE_EXP.RESULT.SUCCESS)
         {
             ShowQualitySuccess(msg.TypeId);
         }
@@ -448,7 +448,7 @@ public static partial class PLAYER
     {
         // The wait overlay is released before the result is checked, so it closes on failure too.
         UI.ReleaseWait();
-        if (msg.Result == PKS_ZC_PET_TREASURE.RESULT.SUCCEEDED)
+        if (msg.Result == PKS_ZC_PET_TREASURE.RESULT.SUCCESS)
         {
             fruitFreeNum = msg.FruitFreeNum;               // 剩余透视免费次数
             InitPetTimer(msg.FruitTime, msg.CrystalTime);
@@ -692,7 +692,7 @@ public static partial class PLAYER
     //解锁坐骑
     public static void OnActivateMounts(PKS_ZC_ACTIVATE_MOUNTS msg)
     {
-        if (msg.Result == PKS_ZC_ACTIVATE_MOUNTS.RESULT.SUCCEEDED)
+        if (msg.Result == PKS_ZC_ACTIVATE_MOUNTS.RESULT.SUCCESS)
         {
             curPetInfo.IsHave = true;
             Panel_MountNew panel = UI.GetPanel<Panel_MountNew>();
@@ -833,7 +833,7 @@ public static partial class PLAYER
 
     public static void OnMountLevel(PKS_ZC_MOUNTS_STRENGTHEN_LEVEL msg)
     {
-        if (msg.Result == PKS_ZC_MOUNTS_STRENGTHEN_LEVEL.RESULT.SUCCEEDED)
+        if (msg.Result == PKS_ZC_MOUNTS_STRENGTHEN_LEVEL.RESULT.SUCCESS)
         {
             // The old level is kept to tell a level gain from exp only.
             int nowLevel = PetInfo.propLevel;
@@ -864,7 +864,7 @@ public static partial class PLAYER
 
     public static void OnMountStar(PKS_ZC_MOUNTS_STRENGTHEN_STAR msg)
     {
-        if (msg.Result == PKS_ZC_MOUNTS_STRENGTHEN_STAR.RESULT.SUCCEEDED)
+        if (msg.Result == PKS_ZC_MOUNTS_STRENGTHEN_STAR.RESULT.SUCCESS)
         {
             SOUND.PlaySound("Sound/system/sys_levelup");
             // A star success always plays the level-up sound; the panel refreshes only if visible.

@@ -10,7 +10,6 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using Holoville.HOTween;
-using Holoville.HOTween.Plugins;
 
 /// <summary>
 /// Keeps one Tcp link to either the barrack or the zone server, chosen by host. Socket callbacks

@@ -112,7 +112,7 @@ public class ResendManager : ChatSingleton<ResendManager>
 		delay.timeOut = false;
 		delay.timer = timer;
 
-		StartCoroutine(timer.TimeOut(MAX_WAIT_TIME, () =>
+		Singleton<GameManager>.inst.StartCoroutine(timer.TimeOut(MAX_WAIT_TIME, () =>
 		{
 			if (msg.sendCallback != null)
 			{
@@ -155,7 +155,7 @@ public class ResendManager : ChatSingleton<ResendManager>
 		delay.timer = timer;
 		delay.chatOp = chatOp;
 
-		StartCoroutine(timer.TimeOut(MAX_WAIT_TIME, () =>
+		Singleton<GameManager>.inst.StartCoroutine(timer.TimeOut(MAX_WAIT_TIME, () =>
 		{
 			if (msg.sendCallback != null)
 			{

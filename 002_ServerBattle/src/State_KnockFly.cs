@@ -1,3 +1,5 @@
+using Util;
+
 public class State_KnockFly : IFsm
 {
 

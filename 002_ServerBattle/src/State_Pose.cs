@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 using DataProperty;
 
 public class State_Pose : IFsm

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Util;
 using System.Text;
 
 using DataProperty;

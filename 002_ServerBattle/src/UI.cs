@@ -1832,7 +1832,7 @@ public static class UI
     {
         if (PLAYER.CurrentActor != null && UI.IsPanelVisible<Panel_PlayerInfoSimple>())
         {
-            if (PLAYER.DungeonModeInfo == DungeonMode.None)
+            if (PLAYER.DungeonModeInfo == PLAYER.DungeonMode.None)
             {
                 if (TeamManager.IsPublished)
                 {

@@ -470,7 +470,7 @@ public class Widget_Function : MonoBehaviour
         }
 
 	    // The slot first offers the mount, then the pet. Pet states are considered only after the
-	    // mount state is neither Lock nor Nomore. The entry is hidden only when both gifts are
+	    // mount state is neither Lock nor Unlock. The entry is hidden only when both gifts are
 	    // Got.
 	    if (PLAYER.GiftMountGot == PLAYER.GiftMountMode.Got && PLAYER.GiftPetGot == PLAYER.GiftMountMode.Got)
 	    {
@@ -674,7 +674,7 @@ public class Widget_Function : MonoBehaviour
     void OnMountClick(GameObject go)
     {
         Panel_PetPreviewNew panelMount = UI.GetPanel<Panel_PetPreviewNew>();
-        // The click follows the same priority as UpdateGiftMount, except that a Nomore state for
+        // The click follows the same priority as UpdateGiftMount, except that a Unlock state for
         // either gift requests a refresh from the server instead of opening a panel.
         if(PLAYER.GiftMountGot == PLAYER.GiftMountMode.Lock)					//显示坐骑面板
         {

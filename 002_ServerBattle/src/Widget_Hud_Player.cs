@@ -89,7 +89,7 @@ public class Widget_Hud_Player : MonoBehaviour
 		OnInitValues( Job, Name, Lv, Hp, MaxHp, power );
         // && binds tighter than ||, so the PVP check alone also hides the event sprite, without
         // the null test.
-        if (sprite_event.gameObject != null && PLAYER.DungeonResMode != DungeonResModeType.NONE || Singleton<MapManager>.inst.PVPType != Util.PVPType.None)
+        if (sprite_event.gameObject != null && PLAYER.DungeonResMode != PLAYER.DungeonMode.None || Singleton<MapManager>.inst.PVPType != Util.PVPType.None)
         {
             sprite_event.enabled = false;
         }
@@ -98,7 +98,7 @@ public class Widget_Hud_Player : MonoBehaviour
     private void OpenVip(GameObject go) {
         var panel = UI.GetPanel<Panel_VIP>();
         panel.SetVisible(true);
-        panel.OnPowerClick();
+        panel.OnPowerClick(null);
     }
 
     public void ShowCaptain(bool isVisible) {

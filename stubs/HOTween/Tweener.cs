@@ -23,9 +23,9 @@ namespace Holoville.HOTween
         private readonly List<PropTween> props = new List<PropTween>();
         private float elapsed;
 
-        public object target { get; private set; }
-        public float duration { get; private set; }
-        public bool isComplete { get; private set; }
+        private readonly object target;
+        private readonly float duration;
+        private bool isComplete;
 
         internal Tweener(object target, float duration, TweenParms parms)
         {
@@ -43,7 +43,8 @@ namespace Holoville.HOTween
                 }
                 if (p.property == null && p.field == null)
                 {
-                    throw new ArgumentException("HOTween: " + type.Name + " has no property " + prop.Key);
+                    Debug.LogWarning("HOTween: " + type.Name + " has no property " + prop.Key + "; it is not tweened");
+                    continue;
                 }
                 p.from = p.property != null ? p.property.GetValue(target, null) : p.field.GetValue(target);
                 Type valueType = p.property != null ? p.property.PropertyType : p.field.FieldType;

@@ -30,11 +30,6 @@ public class BetterList<T> : IEnumerable<T>
         return items.Remove(item);
     }
 
-    public void Clear()
-    {
-        items.Clear();
-    }
-
     /// <summary>
     /// Sorts in place; items that compare equal keep their order.
     /// </summary>

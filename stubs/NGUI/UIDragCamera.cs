@@ -4,5 +4,4 @@ using UnityEngine;
 
 public class UIDragCamera : MonoBehaviour
 {
-    public UIDraggableCamera draggableCamera;
 }

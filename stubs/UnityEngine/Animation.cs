@@ -1,16 +1,15 @@
-// Stand-in for the Unity engine: Animation, the legacy player of named clips (keeps which clip plays and since when).
-using System.Collections;
+// Stand-in for the Unity engine: Animation, the legacy player of named clips (keeps which clip plays and since when; no bones move).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class Animation : Behaviour, IEnumerable
+    public sealed class Animation : Behaviour
     {
         readonly List<AnimationState> states = new List<AnimationState>();
+        AnimationState current;
+        float startTime;
 
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
-        public WrapMode wrapMode { get; set; }
 
         public AnimationState this[string name]
         {
@@ -22,21 +21,8 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (AnimationState s in states)
-                    if (s.Running) return true;
-                return false;
-            }
-        }
-
-        public bool IsPlaying(string name)
-        {
-            AnimationState s = this[name];
-            return s != null && s.Running;
-        }
+        // A clip plays for its length.
+        public bool isPlaying { get { return current != null && Time.time - startTime < current.length; } }
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -45,14 +31,7 @@ namespace UnityEngine
             states.Add(new AnimationState(clip, newName));
         }
 
-        public void RemoveClip(string clipName)
-        {
-            AnimationState s = this[clipName];
-            if (s != null) states.Remove(s);
-        }
-
-        public int GetClipCount() { return states.Count; }
-
+        // Plays the default clip.
         public bool Play()
         {
             if (clip == null) return false;
@@ -64,27 +43,11 @@ namespace UnityEngine
         {
             AnimationState s = this[animation];
             if (s == null) return false;
-            foreach (AnimationState other in states) other.playing = false;
-            s.playing = true;
-            s.startTime = Time.time;
+            current = s;
+            startTime = Time.time;
             return true;
         }
 
-        public void CrossFade(string animation) { Play(animation); }
-
         public void CrossFade(string animation, float fadeLength) { Play(animation); }
-
-        public void Stop()
-        {
-            foreach (AnimationState s in states) s.playing = false;
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null) s.playing = false;
-        }
-
-        public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
     }
 }

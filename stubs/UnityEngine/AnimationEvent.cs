@@ -1,14 +1,7 @@
-// Stand-in for the Unity engine: AnimationEvent, a call to a script method at a time of a clip.
+// Stand-in for the Unity engine: AnimationEvent, a call to a script method at a time of a clip (the game only holds one).
 namespace UnityEngine
 {
     public sealed class AnimationEvent
     {
-        public string functionName = string.Empty;
-        public float time;
-        public int intParameter;
-        public float floatParameter;
-        public string stringParameter = string.Empty;
-        public Object objectReferenceParameter;
-        public SendMessageOptions messageOptions;
     }
 }

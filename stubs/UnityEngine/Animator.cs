@@ -9,23 +9,18 @@ namespace UnityEngine
         sealed class Layer
         {
             public string state;
-            public int fullHash, shortHash;
+            public int fullHash;
             public float start;
             public float offset;
         }
 
         readonly Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
-        readonly Dictionary<int, float> floats = new Dictionary<int, float>();
-        readonly Dictionary<int, int> ints = new Dictionary<int, int>();
-        readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
-        public int layerCount { get { return System.Math.Max(1, layers.Count); } }
 
-        // CRC-32 of the name, the hash the engine gives to state and parameter names.
+        // CRC-32 of the name, the hash the engine gives to state names.
         public static int StringToHash(string name)
         {
             uint crc = 0xFFFFFFFF;
@@ -37,37 +32,23 @@ namespace UnityEngine
             return (int)~crc;
         }
 
-        static string LayerName(int layer) { return layer == 0 ? "Base Layer" : "Layer " + layer; }
-
         Layer Get(int layer)
         {
-            if (layer < 0) layer = 0;
             Layer l;
             if (!layers.TryGetValue(layer, out l)) layers[layer] = l = new Layer { start = Time.time };
             return l;
         }
 
-        void Enter(Layer l, int layer, string state, int hash, float normalizedTime)
+        // Enters a state named by its name, or by its hash (a state entered before by name keeps its name).
+        void Enter(int layer, string state, int hash, float normalizedTime)
         {
-            if (state != null)
-            {
-                l.state = state;
-                l.shortHash = StringToHash(state);
-                l.fullHash = StringToHash(LayerName(layer) + "." + state);
-            }
-            else
-            {
-                string known = null;
+            if (layer < 0) layer = 0;
+            Layer l = Get(layer);
+            if (state == null)
                 foreach (Layer other in layers.Values)
-                    if (other.fullHash == hash || other.shortHash == hash) known = other.state;
-                l.state = known;
-                l.fullHash = l.shortHash = hash;
-                if (known != null)
-                {
-                    l.shortHash = StringToHash(known);
-                    l.fullHash = StringToHash(LayerName(layer) + "." + known);
-                }
-            }
+                    if (other.fullHash == hash && other.state != null) state = other.state;
+            l.state = state;
+            l.fullHash = state != null ? StringToHash((layer == 0 ? "Base Layer" : "Layer " + layer) + "." + state) : hash;
             l.start = Time.time;
             l.offset = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * Length(l);
         }
@@ -78,19 +59,11 @@ namespace UnityEngine
             return clip != null && clip.length > 0f ? clip.length : 1f;
         }
 
-        public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
-        public void Play(string stateName, int layer, float normalizedTime) { Enter(Get(layer), layer < 0 ? 0 : layer, stateName, 0, normalizedTime); }
-        public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }
-        public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
-        public void Play(int stateNameHash, int layer, float normalizedTime) { Enter(Get(layer), layer < 0 ? 0 : layer, null, stateNameHash, normalizedTime); }
+        public void Play(int stateNameHash, int layer, float normalizedTime) { Enter(layer, null, stateNameHash, normalizedTime); }
 
-        public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, float.NegativeInfinity); }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, float.NegativeInfinity); }
-        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
-        public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash, -1, float.NegativeInfinity); }
-        public void CrossFade(int stateNameHash, float transitionDuration, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
-        public void CrossFade(int stateNameHash, float transitionDuration, int layer, float normalizedTime) { Play(stateNameHash, layer, normalizedTime); }
+        public void CrossFade(string stateName, float transitionDuration) { Enter(-1, stateName, 0, float.NegativeInfinity); }
+        public void CrossFade(string stateName, float transitionDuration, int layer) { Enter(layer, stateName, 0, float.NegativeInfinity); }
+        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Enter(layer, stateName, 0, normalizedTime); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -98,7 +71,6 @@ namespace UnityEngine
             float len = Length(l);
             AnimatorStateInfo info = new AnimatorStateInfo();
             info.fullHash = l.fullHash;
-            info.shortHash = l.shortHash;
             info.len = len;
             info.normTime = ((Time.time - l.start) * speed + l.offset) / len;
             return info;
@@ -109,20 +81,5 @@ namespace UnityEngine
         {
             foreach (Layer l in layers.Values) l.offset += deltaTime * speed;
         }
-
-        public void Rebind()
-        {
-            layers.Clear();
-        }
-
-        public void SetFloat(string name, float value) { floats[StringToHash(name)] = value; }
-        public void SetFloat(int id, float value) { floats[id] = value; }
-        public float GetFloat(string name) { float v; floats.TryGetValue(StringToHash(name), out v); return v; }
-        public void SetInteger(string name, int value) { ints[StringToHash(name)] = value; }
-        public int GetInteger(string name) { int v; ints.TryGetValue(StringToHash(name), out v); return v; }
-        public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; }
-        public bool GetBool(string name) { bool v; bools.TryGetValue(StringToHash(name), out v); return v; }
-        public void SetTrigger(string name) { bools[StringToHash(name)] = true; }
-        public void ResetTrigger(string name) { bools.Remove(StringToHash(name)); }
     }
 }

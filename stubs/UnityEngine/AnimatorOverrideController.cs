@@ -20,17 +20,6 @@ namespace UnityEngine
             set { clips[name] = value; }
         }
 
-        public AnimationClip this[AnimationClip clip]
-        {
-            get { return this[clip.name]; }
-            set { this[clip.name] = value; }
-        }
-
-        public override AnimationClip[] animationClips
-        {
-            get { return new List<AnimationClip>(clips.Values).ToArray(); }
-        }
-
         internal override AnimationClip ClipOf(string stateName) { return this[stateName]; }
     }
 }

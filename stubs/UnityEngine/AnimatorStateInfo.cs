@@ -3,21 +3,11 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        internal int fullHash, shortHash;
+        internal int fullHash;
         internal float len, normTime;
-        internal bool looping;
 
         public int nameHash { get { return fullHash; } }
-        public int fullPathHash { get { return fullHash; } }
-        public int shortNameHash { get { return shortHash; } }
         public float length { get { return len; } }
         public float normalizedTime { get { return normTime; } }
-        public bool loop { get { return looping; } }
-
-        public bool IsName(string name)
-        {
-            int h = Animator.StringToHash(name);
-            return h == fullHash || h == shortHash;
-        }
     }
 }

@@ -10,8 +10,6 @@ namespace UnityEngine
     {
         static readonly List<string> levels = new List<string> { string.Empty };
         static string levelName = string.Empty;
-        static int levelIndex;
-        static bool quitting;
 
         static string Folder(string name)
         {
@@ -23,7 +21,6 @@ namespace UnityEngine
         public static string dataPath { get { return Folder("Data"); } }
         public static string persistentDataPath { get { return Folder("persistent"); } }
         public static string temporaryCachePath { get { return Folder("cache"); } }
-        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
 
         public static RuntimePlatform platform
         {
@@ -36,17 +33,9 @@ namespace UnityEngine
         }
 
         public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string version { get { return "1.0"; } }
-        public static string unityVersion { get { return "5.6.0"; } }
-        public static bool isLoadingLevel { get; private set; }
 
-        public static int loadedLevel { get { return levelIndex; } }
         public static string loadedLevelName { get { return levelName; } }
-        public static int levelCount { get { return levels.Count; } }
 
         static int IndexOf(string name)
         {
@@ -60,31 +49,21 @@ namespace UnityEngine
             if (!additive)
             {
                 Host.ClearScene();
-                levelIndex = index;
-                levelName = index < levels.Count ? levels[index] : string.Empty;
-                Time.levelLoadTime = Time.time;
+                levelName = levels[index];
             }
-            isLoadingLevel = false;
             Host.Broadcast("OnLevelWasLoaded", index);
         }
 
         public static void LoadLevel(string name) { Switch(IndexOf(name), false); }
 
-        public static void LoadLevel(int index) { Switch(index, false); }
-
         public static void LoadLevelAdditive(string name) { Switch(IndexOf(name), true); }
 
         public static AsyncOperation LoadLevelAsync(string levelName) { return LoadAsync(IndexOf(levelName), false); }
-
-        public static AsyncOperation LoadLevelAsync(int index) { return LoadAsync(index, false); }
-
-        public static AsyncOperation LoadLevelAdditiveAsync(string levelName) { return LoadAsync(IndexOf(levelName), true); }
 
         // The switch happens at the start of the next frame; the operation is done from then on.
         static AsyncOperation LoadAsync(int index, bool additive)
         {
             AsyncOperation op = new AsyncOperation();
-            isLoadingLevel = true;
             Host.nextFrame.Add(() =>
             {
                 Switch(index, additive);
@@ -96,8 +75,7 @@ namespace UnityEngine
         // Calls OnApplicationQuit on the scripts once and asks the host to stop (Host.quitRequested).
         public static void Quit()
         {
-            if (quitting) return;
-            quitting = true;
+            if (Host.quitRequested) return;
             Host.Broadcast("OnApplicationQuit", null);
             Host.quitRequested = true;
         }

@@ -3,12 +3,9 @@ namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        bool finished;
+        volatile bool finished;
 
         public bool isDone { get { return finished; } }
-        public float progress { get { return finished ? 1f : 0f; } }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
 
         internal void Complete() { finished = true; }
     }

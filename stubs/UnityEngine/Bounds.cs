@@ -9,7 +9,6 @@ namespace UnityEngine
 
         public Vector3 center { get { return c; } set { c = value; } }
         public Vector3 size { get { return e * 2f; } set { e = value * 0.5f; } }
-        public Vector3 extents { get { return e; } set { e = value; } }
         public Vector3 min { get { return c - e; } set { SetMinMax(value, max); } }
         public Vector3 max { get { return c + e; } set { SetMinMax(min, value); } }
 
@@ -27,20 +26,10 @@ namespace UnityEngine
             Encapsulate(bounds.c + bounds.e);
         }
 
-        public void Expand(float amount) { e += new Vector3(amount, amount, amount) * 0.5f; }
-
-        public void Expand(Vector3 amount) { e += amount * 0.5f; }
-
         public bool Contains(Vector3 p)
         {
             Vector3 lo = min, hi = max;
             return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
-        }
-
-        public bool Intersects(Bounds b)
-        {
-            Vector3 lo = min, hi = max, blo = b.min, bhi = b.max;
-            return lo.x <= bhi.x && hi.x >= blo.x && lo.y <= bhi.y && hi.y >= blo.y && lo.z <= bhi.z && hi.z >= blo.z;
         }
 
         public override string ToString() { return "Center: " + c + ", Extents: " + e; }

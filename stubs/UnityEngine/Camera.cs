@@ -14,14 +14,9 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float depth;
         public int cullingMask = -1;
-        public int eventMask = -1;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
-        public bool useOcclusionCulling = true;
-        public bool hdr;
-        public DepthTextureMode depthTextureMode;
 
         public static Camera main
         {
@@ -32,8 +27,6 @@ namespace UnityEngine
                 return null;
             }
         }
-
-        public static Camera current { get { return main; } }
 
         public static Camera[] allCameras
         {
@@ -53,8 +46,6 @@ namespace UnityEngine
             }
         }
 
-        public static int allCamerasCount { get { return allCameras.Length; } }
-
         public float aspect
         {
             get
@@ -65,8 +56,6 @@ namespace UnityEngine
             }
             set { aspectSet = value; }
         }
-
-        public void ResetAspect() { aspectSet = -1f; }
 
         public Rect pixelRect
         {
@@ -84,12 +73,7 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth { get { return (int)pixelRect.width; } }
-        public int pixelHeight { get { return (int)pixelRect.height; } }
-
         Matrix4x4 CameraToWorld { get { return Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one); } }
-
-        public Matrix4x4 cameraToWorldMatrix { get { return CameraToWorld * Matrix4x4.Scale(new Vector3(1f, 1f, -1f)); } }
 
         public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * CameraToWorld.inverse; } }
 
@@ -124,8 +108,6 @@ namespace UnityEngine
 
         public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
-
         public Vector3 ViewportToScreenPoint(Vector3 position)
         {
             Rect p = pixelRect;
@@ -149,5 +131,7 @@ namespace UnityEngine
 
         // Nothing is drawn in this host: rendering has no output device.
         public void Render() { }
+
+        public void RenderWithShader(Shader shader, string replacementTag) { }
     }
 }

@@ -77,7 +77,7 @@ namespace UnityEngine
                 bool all = t.Assembly == stubs;
                 foreach (FieldInfo f in t.GetFields(Flags))
                 {
-                    if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) continue;
+                    if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (!all && !f.IsPublic && !f.IsDefined(typeof(SerializeFieldAttribute), true)) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));

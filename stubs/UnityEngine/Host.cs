@@ -38,10 +38,11 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (mb.started && Runs(mb)) Call(mb, "LateUpdate");
             Coroutines.EndOfFrame();
-            foreach (KeyValuePair<Object, float> p in pendingDestroy.ToArray())
+            for (int i = 0; i < pendingDestroy.Count; i++)
             {
+                KeyValuePair<Object, float> p = pendingDestroy[i];
                 if (p.Value > Time.time) continue;
-                pendingDestroy.Remove(p);
+                pendingDestroy.RemoveAt(i--);
                 Object.DestroyImmediate(p.Key);
             }
         }
@@ -64,6 +65,7 @@ namespace UnityEngine
             Invokes.Clear();
             Resources.ClearCache();
             Time.Reset();
+            quitRequested = false;
         }
 
         static bool Runs(MonoBehaviour mb)
@@ -167,7 +169,7 @@ namespace UnityEngine
         {
             if (go.activeInHierarchy) ActiveChanged(go, false);
             DestroyTree(go);
-            if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
+            if (go.transform.parentT != null) RemoveRef(go.transform.parentT.children, go.transform);
             go.transform.parentT = null;
         }
 
@@ -181,7 +183,7 @@ namespace UnityEngine
                 c.destroyed = true;
             }
             go.destroyed = true;
-            objects.Remove(go);
+            RemoveRef(objects, go);
         }
 
         internal static void DestroyComponent(Component c)
@@ -192,7 +194,7 @@ namespace UnityEngine
                 if (!c.gameObject.isAsset) Sleep(mb);
                 Forget(mb);
             }
-            c.gameObject.components.Remove(c);
+            RemoveRef(c.gameObject.components, c);
             c.destroyed = true;
         }
 
@@ -201,7 +203,14 @@ namespace UnityEngine
             Coroutines.StopAll(mb);
             Invokes.Cancel(mb, null);
             if (mb.awoken) Call(mb, "OnDestroy");
-            behaviours.Remove(mb);
+            RemoveRef(behaviours, mb);
+        }
+
+        // Removes this very object from a list (Equals takes every destroyed object for null).
+        internal static void RemoveRef<T>(List<T> list, T item) where T : class
+        {
+            int i = list.FindIndex(x => ReferenceEquals(x, item));
+            if (i >= 0) list.RemoveAt(i);
         }
 
         // Runs Awake/OnEnable on a tree built outside AddComponent (an instantiated clone).

@@ -34,16 +34,5 @@ namespace UnityEngine
         {
             return layer >= 0 && layer < 32 ? names[layer] ?? string.Empty : string.Empty;
         }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0) m |= 1 << l;
-            }
-            return m;
-        }
     }
 }

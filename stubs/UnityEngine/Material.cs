@@ -62,6 +62,8 @@ namespace UnityEngine
         public void SetMatrix(string propertyName, Matrix4x4 matrix) { values[Shader.PropertyToID(propertyName)] = matrix; }
         public void SetMatrix(int nameID, Matrix4x4 matrix) { values[nameID] = matrix; }
         public Matrix4x4 GetMatrix(string propertyName) { return Get(Shader.PropertyToID(propertyName), Matrix4x4.identity); }
+        public void SetTextureOffset(string propertyName, Vector2 offset) { values[Shader.PropertyToID(propertyName + "_ST_Offset")] = offset; }
+        public Vector2 GetTextureOffset(string propertyName) { return Get(Shader.PropertyToID(propertyName + "_ST_Offset"), Vector2.zero); }
         public void CopyPropertiesFromMaterial(Material mat) { foreach (KeyValuePair<int, object> p in mat.values) values[p.Key] = p.Value; }
     }
 }

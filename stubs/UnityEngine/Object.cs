@@ -24,7 +24,7 @@ namespace UnityEngine
         public override bool Equals(object other)
         {
             Object o = other as Object;
-            if (other != null && o == null) return false;
+            if (ReferenceEquals(o, null) && other != null) return false;
             return this == o;
         }
 
@@ -58,10 +58,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             obj.DestroyNow();
         }
-
-        public static void DestroyObject(Object obj) { Destroy(obj); }
-
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
         internal virtual void DestroyNow() { destroyed = true; }
 

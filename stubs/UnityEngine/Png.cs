@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: writes RGBA pixels as a PNG file (used by Texture2D.EncodeToPNG).
+// Stand-in for the Unity engine: writes a blank (transparent) RGBA image as a PNG file (used by Texture2D.EncodeToPNG).
 using System.IO;
 using System.IO.Compression;
 using System.Text;
@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     internal static class Png
     {
-        internal static byte[] Encode(int width, int height, Color32[] pixels)
+        internal static byte[] Encode(int width, int height)
         {
             MemoryStream raw = new MemoryStream();
             using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Fastest, true))
@@ -15,11 +15,7 @@ namespace UnityEngine
                 for (int y = height - 1; y >= 0; y--)
                 {
                     z.WriteByte(0);
-                    for (int x = 0; x < width; x++)
-                    {
-                        Color32 c = pixels[y * width + x];
-                        z.Write(new byte[] { c.r, c.g, c.b, c.a }, 0, 4);
-                    }
+                    z.Write(new byte[width * 4], 0, width * 4);
                 }
             }
             MemoryStream png = new MemoryStream();

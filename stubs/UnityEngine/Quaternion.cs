@@ -38,7 +38,7 @@ namespace UnityEngine
         {
             a %= 360f;
             if (a < 0f) a += 360f;
-            return a >= 359.9999f ? 0f : a;
+            return a >= 359.9999f ? 0f : a + 0f;
         }
 
         public static Quaternion Euler(float x, float y, float z)

@@ -14,14 +14,5 @@ namespace UnityEngine
 
         // min and max inclusive.
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float a = Range(0f, 2f * Mathf.PI), r = Mathf.Sqrt(value);
-                return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
-            }
-        }
     }
 }

@@ -33,16 +33,25 @@ namespace UnityEngine
             string file = FindFile(path);
             if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
                 return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file));
+            return Blank(path.Substring(path.LastIndexOf('/') + 1), type);
+        }
+
+        // The blank asset of a name that has no file: a placeholder prefab, or an empty asset of the asked type (no text).
+        internal static Object Blank(string name, Type type)
+        {
             if (type == typeof(TextAsset)) return null;
-            string name = path.Substring(path.LastIndexOf('/') + 1);
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 GameObject go = Placeholder(name);
                 if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
                 return go;
             }
-            if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
-            Object asset = (Object)Activator.CreateInstance(type);
+            Object asset;
+            if (type.IsAssignableFrom(typeof(Texture2D))) asset = new Texture2D(1, 1);
+            else if (type == typeof(Material)) asset = new Material(Shader.Find("Diffuse"));
+            else if (type == typeof(Shader)) return Shader.Find(name);
+            else if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
+            else asset = (Object)Activator.CreateInstance(type);
             asset.name = name;
             return asset;
         }

@@ -11,8 +11,6 @@ namespace UnityEngine
 
         Shader(string name) { this.name = name; }
 
-        public bool isSupported { get { return true; } }
-
         public static Shader Find(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
@@ -32,7 +30,5 @@ namespace UnityEngine
         public static void SetGlobalFloat(int nameID, float value) { globals[nameID] = value; }
         public static void SetGlobalTexture(string propertyName, Texture tex) { globals[PropertyToID(propertyName)] = tex; }
         public static void SetGlobalTexture(int nameID, Texture tex) { globals[nameID] = tex; }
-        public static void SetGlobalColor(string propertyName, Color color) { globals[PropertyToID(propertyName)] = color; }
-        public static void SetGlobalVector(string propertyName, Vector4 vec) { globals[PropertyToID(propertyName)] = vec; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Texture, the base of images (holds its size and sampling settings).
+// Stand-in for the Unity engine: Texture, the base of images (holds its size and sampling).
 namespace UnityEngine
 {
     public class Texture : Object
@@ -8,8 +8,5 @@ namespace UnityEngine
         public virtual int width { get { return texWidth; } set { texWidth = value; } }
         public virtual int height { get { return texHeight; } set { texHeight = value; } }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
     }
 }

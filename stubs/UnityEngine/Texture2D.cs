@@ -1,33 +1,19 @@
-// Stand-in for the Unity engine: Texture2D, an image kept as pixels or as the PNG/JPG data it was loaded from (a PNG gives its size from its header).
+// Stand-in for the Unity engine: Texture2D, an image: blank pixels of a size, or the PNG/JPG data it was loaded from (a PNG gives its size from its header).
 using System;
 
 namespace UnityEngine
 {
     public sealed class Texture2D : Texture
     {
-        Color32[] pixels;
         byte[] encoded;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
-            this.format = format;
-            Resize(width, height);
-        }
-
-        public TextureFormat format { get; private set; }
-
-        public bool Resize(int width, int height)
-        {
             texWidth = Math.Max(0, width);
             texHeight = Math.Max(0, height);
-            pixels = new Color32[texWidth * texHeight];
-            encoded = null;
-            return true;
         }
-
-        public void Apply() { }
 
         public bool LoadImage(byte[] data)
         {
@@ -38,16 +24,17 @@ namespace UnityEngine
                 w = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
                 h = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
             }
-            Resize(w, h);
+            texWidth = w;
+            texHeight = h;
             encoded = (byte[])data.Clone();
             return true;
         }
 
-        // The image as PNG: the data it was loaded from, else a PNG written from its pixels.
+        // The image as PNG: the data it was loaded from, else a blank (transparent) PNG of its size.
         public byte[] EncodeToPNG()
         {
             if (encoded != null) return (byte[])encoded.Clone();
-            return Png.Encode(texWidth, texHeight, pixels);
+            return Png.Encode(texWidth, texHeight);
         }
     }
 }

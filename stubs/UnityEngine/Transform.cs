@@ -107,7 +107,7 @@ namespace UnityEngine
             Quaternion rot = rotation;
             Vector3 scl = lossyScale;
             bool before = gameObject.activeInHierarchy;
-            if (parentT != null) parentT.children.Remove(this);
+            if (parentT != null) Host.RemoveRef(parentT.children, this);
             parentT = p;
             if (p != null) p.children.Add(this);
             if (worldPositionStays)
@@ -170,7 +170,7 @@ namespace UnityEngine
         {
             if (parentT == null) return;
             List<Transform> list = parentT.children;
-            list.Remove(this);
+            Host.RemoveRef(list, this);
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
 

@@ -64,6 +64,7 @@ namespace ServerBattle
             WAIT = 1,
             PROCESS = 2,
             DONE = 3,
+            OFF = 4,
         };
         public AI AIState = AI.WAIT;
 

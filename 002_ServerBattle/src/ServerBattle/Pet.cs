@@ -976,7 +976,7 @@ namespace ServerBattle
                 {
                     buff_0.Bind(this);
                     buff_0.OnCreate();
-                    this.m_buff_list.Add((int)buff_0.Packet.Uid, buff_0);
+                    this.m_buff_list.Add(buff_0.Packet.Uid, buff_0);
                 }
             }
         }
@@ -1008,9 +1008,9 @@ namespace ServerBattle
                             buff.Control.Handler.onFirst();
 
                             if (!buff.IsSpecial)
-                                m_buff_list.Add((int)buff.Packet.Uid, buff);
+                                m_buff_list.Add(buff.Packet.Uid, buff);
                             else
-                                m_special_buff_list.Add((int)buff.Packet.Uid, buff);
+                                m_special_buff_list.Add(buff.Packet.Uid, buff);
                         }
 
                         if (buff.isvisible)

@@ -113,7 +113,7 @@ namespace Share
         public string hudIcon = string.Empty;
         public string faceUrl = string.Empty;
 
-        public AttackList AttackInfo = new AttackList();
+        public AttackList AttackInfo;
 
         public List<int> questList = new List<int>();
 
@@ -320,6 +320,7 @@ namespace Share
         public Actor_Info()
         {
             SavedBuff = new List<BuffInfo>();
+            AttackInfo = new AttackList(this);
         }
 
         /// <summary>

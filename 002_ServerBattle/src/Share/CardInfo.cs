@@ -11,7 +11,7 @@ namespace Share
     /// One inventory or shop item backed by a "Card" table row. It also holds the shop, upgrade and
     /// socket state, and sends the matching game-server requests.
     /// </summary>
-    public class CardInfo : PetBoxReward, IGoods,DropInfo,IItems
+    public partial class CardInfo : PetBoxReward, IGoods,DropInfo,IItems
     {
         public ulong uid;
         public int equip_index;

@@ -42,10 +42,10 @@ namespace Util
             get { return new Vec2(0, 1); }
         }
 
-        public static double GetRangePower(Vec2 a, Vec2 b)
+        public static float GetRangePower(Vec2 a, Vec2 b)
         {
-            double dx = a.x - b.x;
-            double dy = a.y - b.y;
+            float dx = a.x - b.x;
+            float dy = a.y - b.y;
             return dx * dx + dy * dy;
         }
 
@@ -61,6 +61,30 @@ namespace Util
         public static double GetRadian(Vec2 position, Vec2 pivot)
         {
             return Math.Atan2(position.x - pivot.x, position.y - pivot.y);
+        }
+
+        /// <summary> Whether this point lies within rangeX and rangeY of center on each axis. </summary>
+        public bool IsInSquareRange(Vec2 center, float rangeX, float rangeY)
+        {
+            return Math.Abs(x - center.x) <= rangeX && Math.Abs(y - center.y) <= rangeY;
+        }
+
+        /// <summary> The unit direction from this point toward (x, y); zero when they coincide. </summary>
+        public Vec2 GetAngle(float x, float y)
+        {
+            Vec2 direction = new Vec2(x - this.x, y - this.y);
+            double length = Math.Sqrt(direction.x * direction.x + direction.y * direction.y);
+            if (length == 0)
+            {
+                return direction;
+            }
+            return direction.Change(1 / length);
+        }
+
+        /// <summary> Scaled by scale. </summary>
+        public Vec2 Change(double scale)
+        {
+            return new Vec2((float)(x * scale), (float)(y * scale));
         }
 
         /// <summary> Turned by the given radians, counter-clockwise. </summary>

@@ -6,7 +6,7 @@ public class PKS_BC_CHECK_VERSION : ProtoBuf.IExtensible
 {
 	#region Define
         private string _Message;
-		private int _Result;
+		private PKS_BC_CHECK_VERSION.Result _result;
 	#endregion
 		
 
@@ -19,11 +19,11 @@ public class PKS_BC_CHECK_VERSION : ProtoBuf.IExtensible
 			set { _Message = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int Result 
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public PKS_BC_CHECK_VERSION.Result result 
 		{
-			get { return _Result;}
-			set { _Result = value;}
+			get { return _result;}
+			set { _result = value;}
 		}
 	#endregion
 	
@@ -37,7 +37,7 @@ public class PKS_BC_CHECK_VERSION : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"Result")]
+		[ProtoBuf.ProtoContract(Name=@"Result", EnumPassthru = true)]
 		public enum Result
 		{
 			

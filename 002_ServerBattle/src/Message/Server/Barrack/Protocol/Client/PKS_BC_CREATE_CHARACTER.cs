@@ -37,7 +37,7 @@ public class PKS_BC_CREATE_CHARACTER : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"Result")]
+		[ProtoBuf.ProtoContract(Name=@"Result", EnumPassthru = true)]
 		public enum Result
 		{
 			

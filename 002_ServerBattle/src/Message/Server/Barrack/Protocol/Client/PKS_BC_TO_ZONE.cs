@@ -9,7 +9,7 @@ public class PKS_BC_TO_ZONE : ProtoBuf.IExtensible
 		private string _ip;
 		private int _port;
 		private PKS_BC_TO_ZONE.RESULT _result;
-		private int _tempmima;
+		private string _tempmima;
 	#endregion
 		
 
@@ -43,8 +43,8 @@ public class PKS_BC_TO_ZONE : ProtoBuf.IExtensible
 			set { _result = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"tempmima", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int tempmima 
+		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"tempmima", DataFormat = ProtoBuf.DataFormat.Default)]
+		public string tempmima 
 		{
 			get { return _tempmima;}
 			set { _tempmima = value;}
@@ -61,7 +61,7 @@ public class PKS_BC_TO_ZONE : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

@@ -5,7 +5,7 @@ namespace Message.Server.Barrack.Protocol.Client{
 public class PKS_BC_USER_LOGIN : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _account_id;
+        private string _account_id;
 		private int _account_uid;
 		private readonly System.Collections.Generic.List<PKS_BC_CHARACTER_INFO> _character_list = new System.Collections.Generic.List<PKS_BC_CHARACTER_INFO>();
 		private PKS_BC_USER_LOGIN.RESULT _result;
@@ -14,8 +14,8 @@ public class PKS_BC_USER_LOGIN : ProtoBuf.IExtensible
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"account_id", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int account_id 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"account_id", DataFormat = ProtoBuf.DataFormat.Default)]
+		public string account_id 
 		{
 			get { return _account_id;}
 			set { _account_id = value;}
@@ -52,7 +52,7 @@ public class PKS_BC_USER_LOGIN : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

@@ -29,7 +29,7 @@ public class PKS_CZ_CHANGE_STATE : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"CharacterState")]
+		[ProtoBuf.ProtoContract(Name=@"CharacterState", EnumPassthru = true)]
 		public enum CharacterState
 		{
 			

@@ -53,7 +53,7 @@ public class PKS_CZ_DUNGEON_END : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"DungeonIdType")]
+		[ProtoBuf.ProtoContract(Name=@"DungeonIdType", EnumPassthru = true)]
 		public enum DungeonIdType
 		{
 			

@@ -37,7 +37,7 @@ public class PKS_CZ_ENTER_DUNGEON : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"DungeonIdType")]
+		[ProtoBuf.ProtoContract(Name=@"DungeonIdType", EnumPassthru = true)]
 		public enum DungeonIdType
 		{
 			

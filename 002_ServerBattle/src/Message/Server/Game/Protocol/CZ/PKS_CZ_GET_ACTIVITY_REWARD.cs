@@ -29,7 +29,7 @@ public class PKS_CZ_GET_ACTIVITY_REWARD : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"ActivityType")]
+		[ProtoBuf.ProtoContract(Name=@"ActivityType", EnumPassthru = true)]
 		public enum ActivityType
 		{
 			

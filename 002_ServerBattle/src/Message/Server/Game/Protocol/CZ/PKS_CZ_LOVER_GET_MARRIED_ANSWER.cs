@@ -37,7 +37,7 @@ public class PKS_CZ_LOVER_GET_MARRIED_ANSWER : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"ANSWER")]
+		[ProtoBuf.ProtoContract(Name=@"ANSWER", EnumPassthru = true)]
 		public enum ANSWER
 		{
 			

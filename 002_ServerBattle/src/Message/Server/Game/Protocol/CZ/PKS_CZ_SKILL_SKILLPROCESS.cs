@@ -5,46 +5,46 @@ namespace Message.Server.Game.Protocol.CZ{
 public class PKS_CZ_SKILL_SKILLPROCESS : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _input_posX;
-		private int _input_posZ;
-		private uint _instance_id;
-		private int _posX;
-		private int _posZ;
+        private float _input_posX;
+		private float _input_posZ;
+		private long _instance_id;
+		private float _posX;
+		private float _posZ;
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"input_posX", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int input_posX 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"input_posX", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+		public float input_posX 
 		{
 			get { return _input_posX;}
 			set { _input_posX = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"input_posZ", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int input_posZ 
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"input_posZ", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+		public float input_posZ 
 		{
 			get { return _input_posZ;}
 			set { _input_posZ = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"instance_id", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public uint instance_id 
+		public long instance_id 
 		{
 			get { return _instance_id;}
 			set { _instance_id = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"posX", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int posX 
+		[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"posX", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+		public float posX 
 		{
 			get { return _posX;}
 			set { _posX = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"posZ", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int posZ 
+		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"posZ", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+		public float posZ 
 		{
 			get { return _posZ;}
 			set { _posZ = value;}

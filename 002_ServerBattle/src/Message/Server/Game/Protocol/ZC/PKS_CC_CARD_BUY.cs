@@ -67,12 +67,16 @@ public class PKS_CC_CARD_BUY : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			
 			[ProtoBuf.ProtoEnum(Name=@"SUCCESS", Value=0)]
 			SUCCESS = 0,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=0)]
+			RESULT_OK = 0,
 
 			
 			[ProtoBuf.ProtoEnum(Name=@"FAILED_NOTENOUGH_GOLD", Value=1)]
@@ -83,24 +87,16 @@ public class PKS_CC_CARD_BUY : ProtoBuf.IExtensible
 			FAILED_NOTFOUND_CARD = 2,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=3)]
-			RESULT_OK = 3,
+			[ProtoBuf.ProtoEnum(Name=@"FAILED_INVENTORY_FULL", Value=3)]
+			FAILED_INVENTORY_FULL = 3,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"FAILED_INVENTORY_FULL", Value=4)]
-			FAILED_INVENTORY_FULL = 4,
+			[ProtoBuf.ProtoEnum(Name=@"FAILED_BUY_FULL", Value=4)]
+			FAILED_BUY_FULL = 4,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"SUCCEED_0", Value=5)]
-			SUCCEED_0 = 5,
-
-			
-			[ProtoBuf.ProtoEnum(Name=@"FAILED_BUY_FULL", Value=6)]
-			FAILED_BUY_FULL = 6,
-
-			
-			[ProtoBuf.ProtoEnum(Name=@"FAILED_TIME_OUT", Value=7)]
-			FAILED_TIME_OUT = 7
+			[ProtoBuf.ProtoEnum(Name=@"FAILED_TIME_OUT", Value=5)]
+			FAILED_TIME_OUT = 5
 			}
 	
 	#endregion

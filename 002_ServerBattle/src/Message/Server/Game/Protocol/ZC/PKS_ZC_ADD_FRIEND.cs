@@ -37,7 +37,7 @@ public class PKS_ZC_ADD_FRIEND : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"Result")]
+		[ProtoBuf.ProtoContract(Name=@"Result", EnumPassthru = true)]
 		public enum Result
 		{
 			

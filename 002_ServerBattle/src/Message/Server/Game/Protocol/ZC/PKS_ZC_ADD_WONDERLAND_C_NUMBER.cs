@@ -37,7 +37,7 @@ public class PKS_ZC_ADD_WONDERLAND_C_NUMBER : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

@@ -4,6 +4,21 @@ namespace Message.Server.Game.Protocol.ZC{
 [ProtoBuf.ProtoContract(Name=@"PKS_ZC_APC_INFO")]
 public class PKS_ZC_APC_INFO : ProtoBuf.IExtensible
 {
+	#region Define
+        private PKS_ZC_CHARACTER_INFO _info;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"info", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PKS_ZC_CHARACTER_INFO info 
+		{
+			get { return _info;}
+			set { _info = value;}
+		}
+	#endregion
+	
 	#region ExtensionObject Members
 
 		private ProtoBuf.IExtension extensionObject;

@@ -29,7 +29,7 @@ public class PKS_ZC_ATTACHMENT_PICKUP : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"Results")]
+		[ProtoBuf.ProtoContract(Name=@"Results", EnumPassthru = true)]
 		public enum Results
 		{
 			

@@ -69,7 +69,7 @@ public class PKS_ZC_AbilityBook : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"Result")]
+		[ProtoBuf.ProtoContract(Name=@"Result", EnumPassthru = true)]
 		public enum Result
 		{
 			

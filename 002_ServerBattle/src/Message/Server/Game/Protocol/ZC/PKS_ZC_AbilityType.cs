@@ -4,6 +4,21 @@ namespace Message.Server.Game.Protocol.ZC{
 [ProtoBuf.ProtoContract(Name=@"PKS_ZC_AbilityType")]
 public class PKS_ZC_AbilityType : ProtoBuf.IExtensible
 {
+	#region Define
+        private int _AbilityType;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"AbilityType", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int AbilityType 
+		{
+			get { return _AbilityType;}
+			set { _AbilityType = value;}
+		}
+	#endregion
+	
 	#region ExtensionObject Members
 
 		private ProtoBuf.IExtension extensionObject;

@@ -12,12 +12,12 @@ public class PKS_ZC_BROADCAST_INFO : ProtoBuf.IExtensible
 		private PKS_ZC_CHAR_SIMPLE_INFO _charSimpleInfo;
 		private PKS_ZC_CHARACTER_SKILL _characterSkill;
 		private PKS_ZC_DERIVE_REMOVE _deriveRemove;
-		private int _deriveSimpleInfo;
+		private PKS_ZC_DERIVE_SIMPLE_INFO _deriveSimpleInfo;
 		private PKS_ZC_MONSTER_REMOVE _monsterRemove;
-		private int _monsterSimpleInfo;
+		private PKS_ZC_MONSTER_SIMPLE_INFO _monsterSimpleInfo;
 		private PKS_ZC_FieldObject_MOVE _move;
 		private PKS_ZC_PET_REMOVE _petRemove;
-		private int _petSimpleInfo;
+		private PKS_ZC_PET_SIMPLE_INFO _petSimpleInfo;
 		private PKS_ZC_SKILL_SKILLPROCESS _skillProcess;
 		private PKS_ZC_CHARACTER_STOP _stop;
 	#endregion
@@ -74,8 +74,8 @@ public class PKS_ZC_BROADCAST_INFO : ProtoBuf.IExtensible
 			set { _deriveRemove = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"deriveSimpleInfo", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int deriveSimpleInfo 
+		[ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"deriveSimpleInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PKS_ZC_DERIVE_SIMPLE_INFO deriveSimpleInfo 
 		{
 			get { return _deriveSimpleInfo;}
 			set { _deriveSimpleInfo = value;}
@@ -88,8 +88,8 @@ public class PKS_ZC_BROADCAST_INFO : ProtoBuf.IExtensible
 			set { _monsterRemove = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(10, IsRequired = true, Name=@"monsterSimpleInfo", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int monsterSimpleInfo 
+		[ProtoBuf.ProtoMember(10, IsRequired = true, Name=@"monsterSimpleInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PKS_ZC_MONSTER_SIMPLE_INFO monsterSimpleInfo 
 		{
 			get { return _monsterSimpleInfo;}
 			set { _monsterSimpleInfo = value;}
@@ -109,8 +109,8 @@ public class PKS_ZC_BROADCAST_INFO : ProtoBuf.IExtensible
 			set { _petRemove = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(13, IsRequired = true, Name=@"petSimpleInfo", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int petSimpleInfo 
+		[ProtoBuf.ProtoMember(13, IsRequired = true, Name=@"petSimpleInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PKS_ZC_PET_SIMPLE_INFO petSimpleInfo 
 		{
 			get { return _petSimpleInfo;}
 			set { _petSimpleInfo = value;}

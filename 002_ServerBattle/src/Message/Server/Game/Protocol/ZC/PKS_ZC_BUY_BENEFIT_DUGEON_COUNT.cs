@@ -37,7 +37,7 @@ public class PKS_ZC_BUY_BENEFIT_DUGEON_COUNT : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

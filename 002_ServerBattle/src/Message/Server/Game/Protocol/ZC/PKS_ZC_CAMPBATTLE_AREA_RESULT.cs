@@ -10,7 +10,7 @@ public class PKS_ZC_CAMPBATTLE_AREA_RESULT : ProtoBuf.IExtensible
 		private int _area3;
 		private int _freeKill;
 		private readonly System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo> _freeTop = new System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo>();
-		private string _kill;
+		private int _kill;
 		private int _royalKill;
 		private readonly System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo> _royalTop = new System.Collections.Generic.List<PKS_ZC_CAMPBATTLE_AREA_RESULT.TopInfo>();
 		private int _winner;
@@ -53,8 +53,8 @@ public class PKS_ZC_CAMPBATTLE_AREA_RESULT : ProtoBuf.IExtensible
 			get { return _freeTop; }
 		}
 			
-		[ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"kill", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string kill 
+		[ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"kill", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int kill 
 		{
 			get { return _kill;}
 			set { _kill = value;}

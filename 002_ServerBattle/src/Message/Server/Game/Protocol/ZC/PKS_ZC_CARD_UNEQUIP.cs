@@ -53,7 +53,7 @@ public class PKS_ZC_CARD_UNEQUIP : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			
@@ -61,12 +61,12 @@ public class PKS_ZC_CARD_UNEQUIP : ProtoBuf.IExtensible
 			SUCCESS = 0,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=1)]
-			RESULT_OK = 1,
+			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=0)]
+			RESULT_OK = 0,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"FAILED_NOTFOUND_CARD", Value=2)]
-			FAILED_NOTFOUND_CARD = 2
+			[ProtoBuf.ProtoEnum(Name=@"FAILED_NOTFOUND_CARD", Value=1)]
+			FAILED_NOTFOUND_CARD = 1
 			}
 	
 	#endregion

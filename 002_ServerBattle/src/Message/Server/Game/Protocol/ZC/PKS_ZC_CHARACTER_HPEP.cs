@@ -5,21 +5,21 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_CHARACTER_HPEP : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<System.IO.MemoryStream> _eplist = new System.Collections.Generic.List<System.IO.MemoryStream>();
-		private readonly System.Collections.Generic.List<System.IO.MemoryStream> _hplist = new System.Collections.Generic.List<System.IO.MemoryStream>();
+        private readonly System.Collections.Generic.List<PKS_ZC_CHARACTER_EP> _eplist = new System.Collections.Generic.List<PKS_ZC_CHARACTER_EP>();
+		private readonly System.Collections.Generic.List<PKS_ZC_CHARACTER_HP> _hplist = new System.Collections.Generic.List<PKS_ZC_CHARACTER_HP>();
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"eplist", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<System.IO.MemoryStream> eplist
+		public System.Collections.Generic.List<PKS_ZC_CHARACTER_EP> eplist
 		{
 			get { return _eplist; }
 		}
 			
 		[ProtoBuf.ProtoMember(2, Name=@"hplist", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<System.IO.MemoryStream> hplist
+		public System.Collections.Generic.List<PKS_ZC_CHARACTER_HP> hplist
 		{
 			get { return _hplist; }
 		}

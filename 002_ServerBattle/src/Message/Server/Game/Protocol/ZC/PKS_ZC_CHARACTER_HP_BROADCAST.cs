@@ -5,14 +5,14 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_CHARACTER_HP_BROADCAST : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<System.IO.MemoryStream> _list = new System.Collections.Generic.List<System.IO.MemoryStream>();
+        private readonly System.Collections.Generic.List<PKS_ZC_CHARACTER_HP> _list = new System.Collections.Generic.List<PKS_ZC_CHARACTER_HP>();
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<System.IO.MemoryStream> list
+		public System.Collections.Generic.List<PKS_ZC_CHARACTER_HP> list
 		{
 			get { return _list; }
 		}

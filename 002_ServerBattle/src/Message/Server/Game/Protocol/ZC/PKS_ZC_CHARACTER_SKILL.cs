@@ -92,7 +92,7 @@ public class PKS_ZC_CHARACTER_SKILL : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT_TYPE")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT_TYPE", EnumPassthru = true)]
 		public enum RESULT_TYPE
 		{
 			

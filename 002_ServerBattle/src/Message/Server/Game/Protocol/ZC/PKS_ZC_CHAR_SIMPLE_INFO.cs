@@ -225,33 +225,33 @@ public class PKS_ZC_CHAR_SIMPLE_INFO : ProtoBuf.IExtensible
 		public class MOVE_INFO : ProtoBuf.IExtensible
 		{
 			#region Define
-		        private int _destX;
-				private int _destY;
-				private int _duration;
+		        private float _destX;
+				private float _destY;
+				private float _duration;
 				private int _moveType;
-				private int _speedScale;
+				private float _speedScale;
 				private int _targetId;
 			#endregion
 				
 
 			#region Property
 					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"destX", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int destX 
+				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"destX", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+				public float destX 
 				{
 					get { return _destX;}
 					set { _destX = value;}
 				}
 					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"destY", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int destY 
+				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"destY", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+				public float destY 
 				{
 					get { return _destY;}
 					set { _destY = value;}
 				}
 					
-				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"duration", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int duration 
+				[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"duration", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+				public float duration 
 				{
 					get { return _duration;}
 					set { _duration = value;}
@@ -264,8 +264,8 @@ public class PKS_ZC_CHAR_SIMPLE_INFO : ProtoBuf.IExtensible
 					set { _moveType = value;}
 				}
 					
-				[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"speedScale", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int speedScale 
+				[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"speedScale", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+				public float speedScale 
 				{
 					get { return _speedScale;}
 					set { _speedScale = value;}

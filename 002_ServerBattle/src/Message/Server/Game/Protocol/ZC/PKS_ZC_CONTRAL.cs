@@ -53,7 +53,7 @@ public class PKS_ZC_CONTRAL : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"Result")]
+		[ProtoBuf.ProtoContract(Name=@"Result", EnumPassthru = true)]
 		public enum Result
 		{
 			

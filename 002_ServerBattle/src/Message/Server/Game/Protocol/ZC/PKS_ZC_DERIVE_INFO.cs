@@ -7,6 +7,9 @@ public class PKS_ZC_DERIVE_INFO : ProtoBuf.IExtensible
 	#region Define
         private int _instance_id;
 		private int _owner_instance_id;
+		private int _angle;
+		private PosInfo _pos;
+		private int _type_id;
 	#endregion
 		
 
@@ -25,6 +28,27 @@ public class PKS_ZC_DERIVE_INFO : ProtoBuf.IExtensible
 			get { return _owner_instance_id;}
 			set { _owner_instance_id = value;}
 		}
+			
+		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"angle", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int angle 
+		{
+			get { return _angle;}
+			set { _angle = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"pos", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PosInfo pos 
+		{
+			get { return _pos;}
+			set { _pos = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"type_id", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int type_id 
+		{
+			get { return _type_id;}
+			set { _type_id = value;}
+		}
 	#endregion
 	
 	#region ExtensionObject Members
@@ -36,5 +60,44 @@ public class PKS_ZC_DERIVE_INFO : ProtoBuf.IExtensible
 
 	#endregion
 		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"PosInfo")]
+		public class PosInfo : ProtoBuf.IExtensible
+		{
+			#region Define
+		        private float _x;
+				private float _y;
+			#endregion
+				
+
+			#region Property
+					
+				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"x", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+				public float x 
+				{
+					get { return _x;}
+					set { _x = value;}
+				}
+					
+				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"y", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+				public float y 
+				{
+					get { return _y;}
+					set { _y = value;}
+				}
+			#endregion
+			
+			#region ExtensionObject Members
+
+				private ProtoBuf.IExtension extensionObject;
+				
+				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+			#endregion
+				
+		}
+	
+	#endregion
 }
 }

@@ -158,7 +158,7 @@ public class PKS_ZC_DUNGEON_REWARD : ProtoBuf.IExtensible
 			#endregion
 		}
 	
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

@@ -7,7 +7,7 @@ public class PKS_ZC_ENTER_DUNGEON : ProtoBuf.IExtensible
 	#region Define
         private int _Channel;
 		private int _DungeonId;
-		private int _DungeonUid;
+		private ulong _DungeonUid;
 		private PKS_ZC_ENTER_DUNGEON.RESULT _Result;
 		private PKS_ZC_ENTER_DUNGEON.DungeonType _Type;
 		private bool _canQuickFinish;
@@ -35,7 +35,7 @@ public class PKS_ZC_ENTER_DUNGEON : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"DungeonUid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int DungeonUid 
+		public ulong DungeonUid 
 		{
 			get { return _DungeonUid;}
 			set { _DungeonUid = value;}
@@ -101,7 +101,7 @@ public class PKS_ZC_ENTER_DUNGEON : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"DungeonType")]
+		[ProtoBuf.ProtoContract(Name=@"DungeonType", EnumPassthru = true)]
 		public enum DungeonType
 		{
 			
@@ -129,7 +129,7 @@ public class PKS_ZC_ENTER_DUNGEON : ProtoBuf.IExtensible
 			Wonderland = 5
 			}
 	
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

@@ -37,7 +37,7 @@ public class PKS_ZC_ENTER_TEAM_BOSS_DUNGEON : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"EnterTeamBossDungeonResult")]
+		[ProtoBuf.ProtoContract(Name=@"EnterTeamBossDungeonResult", EnumPassthru = true)]
 		public enum EnterTeamBossDungeonResult
 		{
 			

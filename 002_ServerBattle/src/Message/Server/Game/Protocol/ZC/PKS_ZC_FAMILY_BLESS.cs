@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_FAMILY_BLESS : ProtoBuf.IExtensible
 {
 	#region Define
-        private string _contribution;
+        private int _contribution;
 		private int _extReward;
 		private int _result;
 	#endregion
@@ -13,8 +13,8 @@ public class PKS_ZC_FAMILY_BLESS : ProtoBuf.IExtensible
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"contribution", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string contribution 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"contribution", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int contribution 
 		{
 			get { return _contribution;}
 			set { _contribution = value;}

@@ -77,7 +77,7 @@ public class PKS_ZC_FieldObject_MOVE : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"MoveType")]
+		[ProtoBuf.ProtoContract(Name=@"MoveType", EnumPassthru = true)]
 		public enum MoveType
 		{
 			

@@ -73,7 +73,7 @@ public class PKS_ZC_GET_ACTIVITY_REWARD : ProtoBuf.IExtensible
 				
 		}
 	
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

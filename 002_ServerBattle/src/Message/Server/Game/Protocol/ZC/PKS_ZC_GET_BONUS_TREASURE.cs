@@ -5,15 +5,15 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_GET_BONUS_TREASURE : ProtoBuf.IExtensible
 {
 	#region Define
-        private string _Diamond;
+        private int _Diamond;
 		private PKS_ZC_GET_BONUS_TREASURE.RESULT _Result;
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Diamond", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string Diamond 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Diamond", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int Diamond 
 		{
 			get { return _Diamond;}
 			set { _Diamond = value;}
@@ -37,7 +37,7 @@ public class PKS_ZC_GET_BONUS_TREASURE : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

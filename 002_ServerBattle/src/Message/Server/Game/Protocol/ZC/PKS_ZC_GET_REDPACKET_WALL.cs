@@ -90,7 +90,7 @@ public class PKS_ZC_GET_REDPACKET_WALL : ProtoBuf.IExtensible
 				
 		}
 	
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

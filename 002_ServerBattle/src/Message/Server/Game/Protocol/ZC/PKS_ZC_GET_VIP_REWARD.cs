@@ -5,14 +5,14 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_GET_VIP_REWARD : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _Result;
+        private PKS_ZC_GET_VIP_REWARD.RESULT _Result;
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int Result 
+		public PKS_ZC_GET_VIP_REWARD.RESULT Result 
 		{
 			get { return _Result;}
 			set { _Result = value;}
@@ -29,7 +29,7 @@ public class PKS_ZC_GET_VIP_REWARD : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

@@ -29,7 +29,7 @@ public class PKS_ZC_ITEM_FORGE : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			
@@ -37,12 +37,12 @@ public class PKS_ZC_ITEM_FORGE : ProtoBuf.IExtensible
 			SUCCESS = 0,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=1)]
-			RESULT_OK = 1,
+			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=0)]
+			RESULT_OK = 0,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
-			FAIL = 2
+			[ProtoBuf.ProtoEnum(Name=@"FAIL", Value=1)]
+			FAIL = 1
 			}
 	
 	#endregion

@@ -5,8 +5,8 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_ITEM_RANDOM_COMBIN : ProtoBuf.IExtensible
 {
 	#region Define
-        private string _FailNum;
-		private string _NormalNum;
+        private int _FailNum;
+		private int _NormalNum;
 		private int _SpecialNum;
 		private PKS_ZC_ITEM_RANDOM_COMBIN.RESULT _result;
 	#endregion
@@ -14,15 +14,15 @@ public class PKS_ZC_ITEM_RANDOM_COMBIN : ProtoBuf.IExtensible
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"FailNum", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string FailNum 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"FailNum", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int FailNum 
 		{
 			get { return _FailNum;}
 			set { _FailNum = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"NormalNum", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string NormalNum 
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"NormalNum", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int NormalNum 
 		{
 			get { return _NormalNum;}
 			set { _NormalNum = value;}
@@ -53,7 +53,7 @@ public class PKS_ZC_ITEM_RANDOM_COMBIN : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			
@@ -61,8 +61,8 @@ public class PKS_ZC_ITEM_RANDOM_COMBIN : ProtoBuf.IExtensible
 			SUCCESS = 0,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=1)]
-			RESULT_OK = 1
+			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=0)]
+			RESULT_OK = 0
 			}
 	
 	#endregion

@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_ITEM_REINFORCE : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _item_uid;
+        private ulong _item_uid;
 		private PKS_ZC_ITEM_REINFORCE.RESULT _result;
 		private int _slot_id;
 		private int _slot_state;
@@ -15,7 +15,7 @@ public class PKS_ZC_ITEM_REINFORCE : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"item_uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int item_uid 
+		public ulong item_uid 
 		{
 			get { return _item_uid;}
 			set { _item_uid = value;}
@@ -53,7 +53,7 @@ public class PKS_ZC_ITEM_REINFORCE : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

@@ -29,7 +29,7 @@ public class PKS_ZC_ITEM_UNRAVEL : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			
@@ -37,8 +37,8 @@ public class PKS_ZC_ITEM_UNRAVEL : ProtoBuf.IExtensible
 			SUCCESS = 0,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=1)]
-			RESULT_OK = 1
+			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=0)]
+			RESULT_OK = 0
 			}
 	
 	#endregion

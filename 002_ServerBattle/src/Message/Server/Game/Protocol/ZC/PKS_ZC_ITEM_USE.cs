@@ -7,7 +7,7 @@ public class PKS_ZC_ITEM_USE : ProtoBuf.IExtensible
 	#region Define
         private readonly System.Collections.Generic.List<int> _Ids = new System.Collections.Generic.List<int>();
 		private int _InstanceId;
-		private readonly System.Collections.Generic.List<string> _Nums = new System.Collections.Generic.List<string>();
+		private readonly System.Collections.Generic.List<int> _Nums = new System.Collections.Generic.List<int>();
 		private PKS_ZC_ITEM_USE.RESULT _Result;
 		private int _TypeId;
 	#endregion
@@ -28,8 +28,8 @@ public class PKS_ZC_ITEM_USE : ProtoBuf.IExtensible
 			set { _InstanceId = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(3, Name=@"Nums", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<string> Nums
+		[ProtoBuf.ProtoMember(3, Name=@"Nums", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> Nums
 		{
 			get { return _Nums; }
 		}
@@ -59,7 +59,7 @@ public class PKS_ZC_ITEM_USE : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			
@@ -67,32 +67,28 @@ public class PKS_ZC_ITEM_USE : ProtoBuf.IExtensible
 			SUCCESS = 0,
 
 			
+			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=0)]
+			RESULT_OK = 0,
+
+			
 			[ProtoBuf.ProtoEnum(Name=@"FAILED_LEVELLIMIT", Value=1)]
 			FAILED_LEVELLIMIT = 1,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"RESULT_OK", Value=2)]
-			RESULT_OK = 2,
+			[ProtoBuf.ProtoEnum(Name=@"FAILED_NOTFOUND_ITEM", Value=2)]
+			FAILED_NOTFOUND_ITEM = 2,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"FAILED_NOTFOUND_ITEM", Value=3)]
-			FAILED_NOTFOUND_ITEM = 3,
+			[ProtoBuf.ProtoEnum(Name=@"FAILED_CANNOTUSETHIS", Value=3)]
+			FAILED_CANNOTUSETHIS = 3,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"FAILED_CANNOTUSETHIS", Value=4)]
-			FAILED_CANNOTUSETHIS = 4,
+			[ProtoBuf.ProtoEnum(Name=@"FAILED_OTHERERROR", Value=4)]
+			FAILED_OTHERERROR = 4,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"FAILED_OTHERERROR", Value=5)]
-			FAILED_OTHERERROR = 5,
-
-			
-			[ProtoBuf.ProtoEnum(Name=@"NEED_USE_DIAMOND", Value=6)]
-			NEED_USE_DIAMOND = 6,
-
-			
-			[ProtoBuf.ProtoEnum(Name=@"SUCCEED", Value=7)]
-			SUCCEED = 7
+			[ProtoBuf.ProtoEnum(Name=@"NEED_USE_DIAMOND", Value=5)]
+			NEED_USE_DIAMOND = 5
 			}
 	
 	#endregion

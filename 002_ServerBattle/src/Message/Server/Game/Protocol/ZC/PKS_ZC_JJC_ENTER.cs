@@ -6,7 +6,7 @@ public class PKS_ZC_JJC_ENTER : ProtoBuf.IExtensible
 {
 	#region Define
         private int _challengeCD;
-		private string _challengedTime;
+		private int _challengedTime;
 		private readonly System.Collections.Generic.List<CHALLENGER_INFO> _challengerList = new System.Collections.Generic.List<CHALLENGER_INFO>();
 		private int _highestRank;
 		private int _rank;
@@ -24,8 +24,8 @@ public class PKS_ZC_JJC_ENTER : ProtoBuf.IExtensible
 			set { _challengeCD = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"challengedTime", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string challengedTime 
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"challengedTime", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int challengedTime 
 		{
 			get { return _challengedTime;}
 			set { _challengedTime = value;}

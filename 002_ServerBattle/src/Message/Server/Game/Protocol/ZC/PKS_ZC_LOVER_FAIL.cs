@@ -29,7 +29,7 @@ public class PKS_ZC_LOVER_FAIL : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"FAILCODE")]
+		[ProtoBuf.ProtoContract(Name=@"FAILCODE", EnumPassthru = true)]
 		public enum FAILCODE
 		{
 			

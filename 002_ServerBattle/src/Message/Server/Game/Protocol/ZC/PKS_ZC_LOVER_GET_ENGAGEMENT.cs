@@ -37,7 +37,7 @@ public class PKS_ZC_LOVER_GET_ENGAGEMENT : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"Error_INFO")]
+		[ProtoBuf.ProtoContract(Name=@"Error_INFO", EnumPassthru = true)]
 		public enum Error_INFO
 		{
 			
@@ -45,7 +45,7 @@ public class PKS_ZC_LOVER_GET_ENGAGEMENT : ProtoBuf.IExtensible
 			NOT_BEST_PARTNER = 0
 			}
 	
-		[ProtoBuf.ProtoContract(Name=@"RESULT")]
+		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]
 		public enum RESULT
 		{
 			

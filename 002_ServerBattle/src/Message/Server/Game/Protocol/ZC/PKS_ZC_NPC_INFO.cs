@@ -61,7 +61,7 @@ public class PKS_ZC_NPC_INFO : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"TYPE_QUEST")]
+		[ProtoBuf.ProtoContract(Name=@"TYPE_QUEST", EnumPassthru = true)]
 		public enum TYPE_QUEST
 		{
 			

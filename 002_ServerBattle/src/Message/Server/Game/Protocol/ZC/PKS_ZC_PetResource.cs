@@ -6,7 +6,7 @@ public class PKS_ZC_PetResource : ProtoBuf.IExtensible
 {
 	#region Define
         private int _Multiples;
-		private readonly System.Collections.Generic.List<int> _Resources = new System.Collections.Generic.List<int>();
+		private readonly System.Collections.Generic.List<PKS_ZC_PetResource.ResourceInfo> _Resources = new System.Collections.Generic.List<PKS_ZC_PetResource.ResourceInfo>();
 		private int _petTypeId;
 	#endregion
 		
@@ -20,8 +20,8 @@ public class PKS_ZC_PetResource : ProtoBuf.IExtensible
 			set { _Multiples = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, Name=@"Resources", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public System.Collections.Generic.List<int> Resources
+		[ProtoBuf.ProtoMember(2, Name=@"Resources", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<PKS_ZC_PetResource.ResourceInfo> Resources
 		{
 			get { return _Resources; }
 		}
@@ -43,5 +43,36 @@ public class PKS_ZC_PetResource : ProtoBuf.IExtensible
 
 	#endregion
 		
+	#region Nested Types
+		[ProtoBuf.ProtoContract(Name=@"ResourceInfo")]
+		public class ResourceInfo : ProtoBuf.IExtensible
+		{
+			#region Define
+		        private int _Count;
+			#endregion
+				
+
+			#region Property
+					
+				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Count", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+				public int Count 
+				{
+					get { return _Count;}
+					set { _Count = value;}
+				}
+			#endregion
+			
+			#region ExtensionObject Members
+
+				private ProtoBuf.IExtension extensionObject;
+				
+				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+			#endregion
+				
+		}
+	
+	#endregion
 }
 }

@@ -5,15 +5,15 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_SILENCE : ProtoBuf.IExtensible
 {
 	#region Define
-        private string _reason;
+        private int _reason;
 		private string _time;
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"reason", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string reason 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"reason", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int reason 
 		{
 			get { return _reason;}
 			set { _reason = value;}

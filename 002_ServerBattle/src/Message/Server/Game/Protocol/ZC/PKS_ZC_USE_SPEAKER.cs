@@ -29,7 +29,7 @@ public class PKS_ZC_USE_SPEAKER : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"FAIL_CAUSE")]
+		[ProtoBuf.ProtoContract(Name=@"FAIL_CAUSE", EnumPassthru = true)]
 		public enum FAIL_CAUSE
 		{
 			

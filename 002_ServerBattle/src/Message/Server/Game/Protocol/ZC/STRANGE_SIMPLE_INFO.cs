@@ -6,8 +6,8 @@ public class STRANGE_SIMPLE_INFO : ProtoBuf.IExtensible
 {
 	#region Define
         private int _level;
-		private int _online;
-		private int _uid;
+		private bool _online;
+		private PersonChat _uid;
 	#endregion
 		
 
@@ -20,15 +20,15 @@ public class STRANGE_SIMPLE_INFO : ProtoBuf.IExtensible
 			set { _level = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"online", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int online 
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"online", DataFormat = ProtoBuf.DataFormat.Default)]
+		public bool online 
 		{
 			get { return _online;}
 			set { _online = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int uid 
+		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"uid", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PersonChat uid 
 		{
 			get { return _uid;}
 			set { _uid = value;}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Screen heights of floating messages.
+/// </summary>
+public static class FloatingPosY
+{
+    public const int Dungeon = 400;
+}
