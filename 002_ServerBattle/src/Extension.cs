@@ -15,4 +15,8 @@ public static class Extension {
         }
         return rst;
     }
+
+    public static void ChangeLayersRecursively(this UnityEngine.Transform trans, string name) {
+        ZooUtil.ChangeLayersRecursively(trans, name);
+    }
 }

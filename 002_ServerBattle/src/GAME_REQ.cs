@@ -103,7 +103,7 @@ public static partial class NET
         }
 
         public static void Request_EnterDungeon(int id, int uid,
-            ProtocolCZ.PKS_CZ_ENTER_DUNGEON.DungeonIdType type)
+            ProtocolCZ.PKS_CZ_ENTER_DUNGEON.DungeonIdType type = ProtocolCZ.PKS_CZ_ENTER_DUNGEON.DungeonIdType.Dungeon)
         {
             ProtocolCZ.PKS_CZ_ENTER_DUNGEON send = new ProtocolCZ.PKS_CZ_ENTER_DUNGEON();
             send.DungeonId = id;

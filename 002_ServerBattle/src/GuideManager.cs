@@ -29,6 +29,18 @@ public class GuideManager : Singleton<GuideManager>
         JobLevel = 2,
     }
 
+    /// <summary>
+    /// The last digit of a saved guide id: whether the raids part is over, and whether the guide
+    /// was shown.
+    /// </summary>
+    public enum ESaveRecord
+    {
+        FirstNotShow = 0,
+        FirstShowed = 1,
+        OverNotShow = 2,
+        OverShowed = 3,
+    }
+
     public delegate void GuideDoneCallBack();
     public delegate void GuideBackCallBack(int step);
     public delegate bool GuidePassCallBack();

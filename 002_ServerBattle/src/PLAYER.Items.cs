@@ -265,7 +265,7 @@ public static partial class PLAYER
     /// <summary>Mounts (Share.PetInfo) the character holds.</summary>
     public static List<PetInfo> m_petInfo_list = new List<PetInfo>();
     public static IPetInfo curPetInfo;
-    public static PetInfo curMount;
+    public static IPetInfo curMount;
     public static Dictionary<int, IAbiltyBook> AbilityBooks = new Dictionary<int, IAbiltyBook>();
 
     public static void ClearPetList()

@@ -240,7 +240,7 @@ public class Panel_SkillOP : IPanel
 		mDrag.gameObject.SetActive(false);
 		// Which panel is restored depends on the inventory mode: the skill slot bar in normal
 		// mode, or the arena model position in JJC mode.
-		if( PLAYER.SkillInventoryMode == PLAYER.InventoryMode.NORMAL)
+		if( PLAYER.SkillInventoryMode == PLAYER.InventoryMode.Normal)
 			UI.GetPanel<Panel_SkillSlot>().SetVisible(true);
 		else if(PLAYER.SkillInventoryMode == PLAYER.InventoryMode.JJC)
 			UI.GetPanel<Panel_Arena>().transform.Find("ModelRoot").transform.localPosition = Vector3.zero;

@@ -77,13 +77,8 @@ public class shader_mananger : MonoBehaviour
         Matrix4x4 axisMatrix = Axis.localToWorldMatrix;
         foreach (Renderer r in Renderers)
         {
-            if (r == null)
-                continue;
-            foreach (Material mat in r.sharedMaterials)
-            {
-                if (mat != null)
-                    mat.SetMatrix(ShaderPropertyID._AxisM, axisMatrix);
-            }
+            if (r != null && r.material != null)
+                r.material.SetMatrix(ShaderPropertyID._AxisM, axisMatrix);
         }
     }
 }

@@ -4,8 +4,5 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         public float length { get; set; }
-        public int channels { get; set; } = 1;
-        public int frequency { get; set; } = 44100;
-        public int samples { get { return (int)(length * frequency); } }
     }
 }

@@ -8,25 +8,15 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public int priority { get; set; } = 128;
 
         public bool isPlaying
         {
             get
             {
                 if (!playing || paused || clip == null) return false;
-                return loop || time < clip.length;
+                return loop || Time.time - startTime < clip.length;
             }
-        }
-
-        public float time
-        {
-            get { return !playing ? 0f : paused ? pausedAt : (Time.time - startTime) * pitch; }
-            set { startTime = Time.time - (pitch == 0f ? 0f : value / pitch); pausedAt = value; }
         }
 
         public void Play()
@@ -41,7 +31,7 @@ namespace UnityEngine
         public void Pause()
         {
             if (!playing || paused) return;
-            pausedAt = time;
+            pausedAt = Time.time - startTime;
             paused = true;
         }
 
@@ -49,12 +39,7 @@ namespace UnityEngine
         {
             if (!paused) return;
             paused = false;
-            time = pausedAt;
+            startTime = Time.time - pausedAt;
         }
-
-        // A one-shot sound does not change what the source plays.
-        public void PlayOneShot(AudioClip clip) { }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

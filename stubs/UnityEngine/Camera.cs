@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: Camera. Holds the view settings and maps between world, viewport and screen points; draws nothing.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public sealed class Camera : Behaviour
@@ -18,31 +16,21 @@ namespace UnityEngine
         public RenderTexture targetTexture;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
+        // The first enabled camera tagged MainCamera.
         public static Camera main
         {
             get
             {
-                foreach (Camera c in allCameras)
-                    if (c.CompareTag("MainCamera")) return c;
-                return null;
-            }
-        }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                List<Camera> list = new List<Camera>();
                 foreach (GameObject go in Host.SceneObjects())
                 {
-                    if (!go.activeInHierarchy) continue;
+                    if (!go.activeInHierarchy || go.tag != "MainCamera") continue;
                     foreach (Component c in go.components)
                     {
                         Camera cam = c as Camera;
-                        if (cam != null && cam.enabled) list.Add(cam);
+                        if (cam != null && cam.enabled) return cam;
                     }
                 }
-                return list.ToArray();
+                return null;
             }
         }
 
@@ -51,25 +39,19 @@ namespace UnityEngine
             get
             {
                 if (aspectSet > 0f) return aspectSet;
-                Rect p = pixelRect;
+                Rect p = PixelRect;
                 return p.height > 0f ? p.width / p.height : 1f;
             }
             set { aspectSet = value; }
         }
 
-        public Rect pixelRect
+        Rect PixelRect
         {
             get
             {
                 float w = targetTexture != null ? targetTexture.width : Screen.width;
                 float h = targetTexture != null ? targetTexture.height : Screen.height;
                 return new Rect(rect.x * w, rect.y * h, rect.width * w, rect.height * h);
-            }
-            set
-            {
-                float w = targetTexture != null ? targetTexture.width : Screen.width;
-                float h = targetTexture != null ? targetTexture.height : Screen.height;
-                rect = new Rect(value.x / w, value.y / h, value.width / w, value.height / h);
             }
         }
 
@@ -87,47 +69,38 @@ namespace UnityEngine
             }
         }
 
+        // Half the height of the view at distance z in front of the camera.
+        float HalfHeight(float z) { return orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f); }
+
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 c = CameraToWorld.inverse.MultiplyPoint3x4(position);
-            float z = c.z;
-            float hh = orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
-            float hw = hh * aspect;
-            if (hh == 0f) return new Vector3(0.5f, 0.5f, z);
-            return new Vector3(c.x / hw * 0.5f + 0.5f, c.y / hh * 0.5f + 0.5f, z);
+            float hh = HalfHeight(c.z), hw = hh * aspect;
+            if (hh == 0f) return new Vector3(0.5f, 0.5f, c.z);
+            return new Vector3(c.x / hw * 0.5f + 0.5f, c.y / hh * 0.5f + 0.5f, c.z);
         }
 
         public Vector3 ViewportToWorldPoint(Vector3 position)
         {
-            float z = position.z;
-            float hh = orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
-            float hw = hh * aspect;
-            Vector3 c = new Vector3((position.x * 2f - 1f) * hw, (position.y * 2f - 1f) * hh, z);
-            return CameraToWorld.MultiplyPoint3x4(c);
+            float hh = HalfHeight(position.z), hw = hh * aspect;
+            return CameraToWorld.MultiplyPoint3x4(new Vector3((position.x * 2f - 1f) * hw, (position.y * 2f - 1f) * hh, position.z));
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
-
-        public Vector3 ViewportToScreenPoint(Vector3 position)
+        public Vector3 WorldToScreenPoint(Vector3 position)
         {
-            Rect p = pixelRect;
-            return new Vector3(p.x + position.x * p.width, p.y + position.y * p.height, position.z);
+            Vector3 v = WorldToViewportPoint(position);
+            Rect p = PixelRect;
+            return new Vector3(p.x + v.x * p.width, p.y + v.y * p.height, v.z);
         }
 
-        public Vector3 ScreenToViewportPoint(Vector3 position)
+        public Ray ScreenPointToRay(Vector3 position)
         {
-            Rect p = pixelRect;
-            return new Vector3(p.width == 0f ? 0f : (position.x - p.x) / p.width, p.height == 0f ? 0f : (position.y - p.y) / p.height, position.z);
-        }
-
-        public Ray ViewportPointToRay(Vector3 position)
-        {
-            Vector3 near = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            Rect p = PixelRect;
+            float x = p.width == 0f ? 0f : (position.x - p.x) / p.width, y = p.height == 0f ? 0f : (position.y - p.y) / p.height;
+            Vector3 near = ViewportToWorldPoint(new Vector3(x, y, nearClipPlane));
             if (orthographic) return new Ray(near, transform.forward);
-            return new Ray(near, ViewportToWorldPoint(new Vector3(position.x, position.y, farClipPlane)) - near);
+            return new Ray(near, ViewportToWorldPoint(new Vector3(x, y, farClipPlane)) - near);
         }
-
-        public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
 
         // Nothing is drawn in this host: rendering has no output device.
         public void Render() { }

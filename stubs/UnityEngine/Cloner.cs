@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static GameObject CloneHierarchy(GameObject original, Transform parent, bool worldPositionStays)
+        internal static GameObject CloneHierarchy(GameObject original)
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
@@ -21,16 +21,6 @@ namespace UnityEngine
             dst.position = src.position;
             dst.rotation = src.rotation;
             dst.localScale = src.localScale;
-            if (parent != null)
-            {
-                dst.SetParent(parent, worldPositionStays);
-                if (!worldPositionStays)
-                {
-                    dst.localPosition = src.localPosition;
-                    dst.localRotation = src.localRotation;
-                    dst.localScale = src.localScale;
-                }
-            }
             if (clone.placeholderComponent != null && clone.GetComponents(clone.placeholderComponent).Length == 0)
                 clone.Attach((Component)Activator.CreateInstance(clone.placeholderComponent, true));
             Host.WakeTree(clone);

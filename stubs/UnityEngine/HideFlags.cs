@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the hide flags of an object.
+// Stand-in for the Unity engine: the hide flags of an object (editor and saving marks; nothing to hide or save in this host).
 using System;
 
 namespace UnityEngine

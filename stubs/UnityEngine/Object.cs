@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.Object, the base of every engine object (null semantics of destroyed objects, Destroy, Instantiate).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -68,52 +67,22 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Clone(original, null, false, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Clone(original, parent, false, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Clone(original, parent, worldPositionStays, null);
-        }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            Object o = Clone(original, null, false, null);
-            Transform t = TransformOf(o);
+            Object o = Clone(original);
+            Transform t = o is GameObject ? ((GameObject)o).transform : o is Component ? ((Component)o).transform : null;
             if (t != null) { t.position = position; t.rotation = rotation; }
             return (T)o;
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            Object o = Clone(original, parent, false, null);
-            Transform t = TransformOf(o);
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return (T)o;
-        }
+        public static Object Instantiate(Object original) { return Clone(original); }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, false, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate<Object>(original, position, rotation); }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Instantiate<Object>(original, position, rotation);
-        }
-
-        static Transform TransformOf(Object o)
-        {
-            if (o is GameObject) return ((GameObject)o).transform;
-            if (o is Component) return ((Component)o).transform;
-            return null;
-        }
-
-        static Object Clone(Object original, Transform parent, bool worldPositionStays, object unused)
+        // A copy of the object; for a GameObject or a component, of its whole tree (the component's copy is returned).
+        static Object Clone(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject go = original as GameObject;
@@ -126,44 +95,26 @@ namespace UnityEngine
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
-            GameObject clone = Cloner.CloneHierarchy(go, parent, worldPositionStays);
+            GameObject clone = Cloner.CloneHierarchy(go);
             if (comp == null) return clone;
-            int index = go.components.IndexOf(comp);
-            return clone.components[index];
+            return clone.components[go.components.IndexOf(comp)];
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
+        // The first active object (or enabled component of an active object) of the type.
         public static Object FindObjectOfType(Type type)
         {
-            Object[] all = FindObjectsOfType(type);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            Object[] all = FindObjectsOfType(typeof(T));
-            T[] result = new T[all.Length];
-            for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
-            return result;
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> result = new List<Object>();
             foreach (GameObject go in Host.SceneObjects())
             {
                 if (!go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) { result.Add(go); continue; }
+                if (type.IsInstanceOfType(go)) return go;
                 foreach (Component c in go.components)
                 {
                     if (!type.IsInstanceOfType(c)) continue;
                     Behaviour b = c as Behaviour;
-                    if (b != null && !b.enabled) continue;
-                    result.Add(c);
+                    if (b == null || b.enabled) return c;
                 }
             }
-            return result.ToArray();
+            return null;
         }
     }
 }

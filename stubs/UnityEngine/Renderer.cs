@@ -3,31 +3,13 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        Material[] shared = new Material[0];
+        Material[] mats = new Material[0];
         bool instanced;
 
         public bool enabled { get; set; } = true;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool castShadows { get; set; } = true;
-        public bool receiveShadows { get; set; } = true;
-        public int lightmapIndex { get; set; } = -1;
 
+        // A box of the object's size at its place (no mesh is loaded to measure).
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-
-        public Material sharedMaterial
-        {
-            get { return shared.Length > 0 ? shared[0] : null; }
-            set { shared = value == null ? new Material[0] : new[] { value }; instanced = false; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])shared.Clone(); }
-            set { shared = value == null ? new Material[0] : (Material[])value.Clone(); instanced = false; }
-        }
 
         // The renderer's own copies of its materials, made on first use as in the engine.
         public Material material
@@ -35,9 +17,13 @@ namespace UnityEngine
             get
             {
                 Instance();
-                return shared.Length > 0 ? shared[0] : null;
+                return mats.Length > 0 ? mats[0] : null;
             }
-            set { sharedMaterial = value; instanced = true; }
+            set
+            {
+                mats = value == null ? new Material[0] : new[] { value };
+                instanced = true;
+            }
         }
 
         public Material[] materials
@@ -45,17 +31,21 @@ namespace UnityEngine
             get
             {
                 Instance();
-                return (Material[])shared.Clone();
+                return (Material[])mats.Clone();
             }
-            set { sharedMaterials = value; instanced = true; }
+            set
+            {
+                mats = value == null ? new Material[0] : (Material[])value.Clone();
+                instanced = true;
+            }
         }
 
         void Instance()
         {
             if (instanced) return;
             instanced = true;
-            for (int i = 0; i < shared.Length; i++)
-                if (shared[i] != null) shared[i] = new Material(shared[i]) { name = shared[i].name + " (Instance)" };
+            for (int i = 0; i < mats.Length; i++)
+                if (mats[i] != null) mats[i] = new Material(mats[i]) { name = mats[i].name + " (Instance)" };
         }
     }
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
         static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
-        internal static readonly Dictionary<int, object> globals = new Dictionary<int, object>();
+        static readonly Dictionary<int, object> globals = new Dictionary<int, object>();
 
         Shader(string name) { this.name = name; }
 
@@ -27,8 +27,6 @@ namespace UnityEngine
         }
 
         public static void SetGlobalFloat(string propertyName, float value) { globals[PropertyToID(propertyName)] = value; }
-        public static void SetGlobalFloat(int nameID, float value) { globals[nameID] = value; }
         public static void SetGlobalTexture(string propertyName, Texture tex) { globals[PropertyToID(propertyName)] = tex; }
-        public static void SetGlobalTexture(int nameID, Texture tex) { globals[nameID] = tex; }
     }
 }

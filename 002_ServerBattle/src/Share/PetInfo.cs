@@ -50,6 +50,13 @@ namespace Share
             return data == null ? 0 : data.GetInt("PropRatio");
         }
 
+        /// <summary>Percent the next immune star would add to the level stats.</summary>
+        public static int PropRatioNext2()
+        {
+            Data data = ImmuneData(ImmuneNextLevel());
+            return data == null ? PropRatio1() : data.GetInt("PropRatio");
+        }
+
         public static float ImmuneTimeExt()
         {
             Data data = ImmuneData(immuneLevel);

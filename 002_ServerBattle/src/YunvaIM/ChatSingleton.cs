@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using UnityEngine;
 
 namespace YunvaIM
 {
@@ -25,6 +27,14 @@ namespace YunvaIM
 
         public virtual void Init()
         {
+        }
+
+        /// <summary>
+        /// Having no GameObject of its own, it runs its coroutines on the GameManager.
+        /// </summary>
+        protected Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return Singleton<GameManager>.inst.StartCoroutine(routine);
         }
     }
 }

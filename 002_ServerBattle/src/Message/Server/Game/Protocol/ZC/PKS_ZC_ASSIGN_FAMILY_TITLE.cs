@@ -5,17 +5,17 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_ASSIGN_FAMILY_TITLE : ProtoBuf.IExtensible
 {
 	#region Define
-        private string _memberTitle;
+        private int _memberTitle;
 		private int _memberUid;
-		private string _myTitle;
+		private int _myTitle;
 		private int _result;
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"memberTitle", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string memberTitle 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"memberTitle", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int memberTitle 
 		{
 			get { return _memberTitle;}
 			set { _memberTitle = value;}
@@ -28,8 +28,8 @@ public class PKS_ZC_ASSIGN_FAMILY_TITLE : ProtoBuf.IExtensible
 			set { _memberUid = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"myTitle", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string myTitle 
+		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"myTitle", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int myTitle 
 		{
 			get { return _myTitle;}
 			set { _myTitle = value;}

@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_CHAR_ALL_INFO : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _currencies;
+        private PKS_ZC_Currencies _currencies;
 		private PKS_ZC_CHARACTER_INFO _info;
 		private PKS_ZC_NATURELIST _nature;
 		private PKS_ZC_CHARACTER_STAT _stat;
@@ -14,8 +14,8 @@ public class PKS_ZC_CHAR_ALL_INFO : ProtoBuf.IExtensible
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"currencies", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int currencies 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"currencies", DataFormat = ProtoBuf.DataFormat.Default)]
+		public PKS_ZC_Currencies currencies 
 		{
 			get { return _currencies;}
 			set { _currencies = value;}

@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_FAMILY_ACCUMULATE_DAMAGE : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _accumulateDamage;
+        private ulong _accumulateDamage;
 		private string _faceUrl;
 		private int _uid;
 		private int _job;
@@ -16,7 +16,7 @@ public class PKS_ZC_FAMILY_ACCUMULATE_DAMAGE : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"accumulateDamage", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int accumulateDamage 
+		public ulong accumulateDamage 
 		{
 			get { return _accumulateDamage;}
 			set { _accumulateDamage = value;}

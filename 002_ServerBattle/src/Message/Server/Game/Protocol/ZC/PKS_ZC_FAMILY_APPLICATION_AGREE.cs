@@ -6,7 +6,7 @@ public class PKS_ZC_FAMILY_APPLICATION_AGREE : ProtoBuf.IExtensible
 {
 	#region Define
         private readonly System.Collections.Generic.List<PKS_ZC_FAMILY_MEMBER_INFO> _newMemberList = new System.Collections.Generic.List<PKS_ZC_FAMILY_MEMBER_INFO>();
-		private int _removeApplyList;
+		private readonly System.Collections.Generic.List<int> _removeApplyList = new System.Collections.Generic.List<int>();
 		private int _result;
 	#endregion
 		
@@ -19,11 +19,10 @@ public class PKS_ZC_FAMILY_APPLICATION_AGREE : ProtoBuf.IExtensible
 			get { return _newMemberList; }
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"removeApplyList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int removeApplyList 
+		[ProtoBuf.ProtoMember(2, Name=@"removeApplyList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> removeApplyList
 		{
-			get { return _removeApplyList;}
-			set { _removeApplyList = value;}
+			get { return _removeApplyList; }
 		}
 			
 		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]

@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_FAMILY_DUNGEON_LEAVE_REWARD : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _AccumulateDamage;
+        private ulong _AccumulateDamage;
 		private ulong _Damage;
 		private int _DamageRank;
 		private int _DeadCount;
@@ -17,7 +17,7 @@ public class PKS_ZC_FAMILY_DUNGEON_LEAVE_REWARD : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"AccumulateDamage", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int AccumulateDamage 
+		public ulong AccumulateDamage 
 		{
 			get { return _AccumulateDamage;}
 			set { _AccumulateDamage = value;}
@@ -73,7 +73,7 @@ public class PKS_ZC_FAMILY_DUNGEON_LEAVE_REWARD : ProtoBuf.IExtensible
 		public class InfoInfo : ProtoBuf.IExtensible
 		{
 			#region Define
-		        private int _Damage;
+		        private ulong _Damage;
 				private int _camp;
 				private int _dummyBLWeapon;
 				private int _dummyHeadMiddle;
@@ -89,7 +89,7 @@ public class PKS_ZC_FAMILY_DUNGEON_LEAVE_REWARD : ProtoBuf.IExtensible
 			#region Property
 					
 				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Damage", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int Damage 
+				public ulong Damage 
 				{
 					get { return _Damage;}
 					set { _Damage = value;}

@@ -5,36 +5,36 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_FAMILY_DUNGEON_STATE : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _AccumulateDamage;
-		private int _CurrentHp;
-		private int _Damage;
+        private string _AccumulateDamage;
+		private long _CurrentHp;
+		private ulong _Damage;
 		private int _DungeonId;
-		private int _FirstWin;
-		private int _MaxHp;
+		private string _FirstWin;
+		private long _MaxHp;
 		private int _RewardState;
-		private int _SingleDamage;
+		private string _SingleDamage;
 		private int _playerNum;
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"AccumulateDamage", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int AccumulateDamage 
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"AccumulateDamage", DataFormat = ProtoBuf.DataFormat.Default)]
+		public string AccumulateDamage 
 		{
 			get { return _AccumulateDamage;}
 			set { _AccumulateDamage = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"CurrentHp", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int CurrentHp 
+		public long CurrentHp 
 		{
 			get { return _CurrentHp;}
 			set { _CurrentHp = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"Damage", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int Damage 
+		public ulong Damage 
 		{
 			get { return _Damage;}
 			set { _Damage = value;}
@@ -47,15 +47,15 @@ public class PKS_ZC_FAMILY_DUNGEON_STATE : ProtoBuf.IExtensible
 			set { _DungeonId = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"FirstWin", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int FirstWin 
+		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"FirstWin", DataFormat = ProtoBuf.DataFormat.Default)]
+		public string FirstWin 
 		{
 			get { return _FirstWin;}
 			set { _FirstWin = value;}
 		}
 			
 		[ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"MaxHp", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int MaxHp 
+		public long MaxHp 
 		{
 			get { return _MaxHp;}
 			set { _MaxHp = value;}
@@ -68,8 +68,8 @@ public class PKS_ZC_FAMILY_DUNGEON_STATE : ProtoBuf.IExtensible
 			set { _RewardState = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"SingleDamage", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int SingleDamage 
+		[ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"SingleDamage", DataFormat = ProtoBuf.DataFormat.Default)]
+		public string SingleDamage 
 		{
 			get { return _SingleDamage;}
 			set { _SingleDamage = value;}

@@ -9,7 +9,7 @@ public class PKS_ZC_FAMILY_NOTIFY : ProtoBuf.IExtensible
 		private int _fild;
 		private bool _hasApplication;
 		private int _level;
-		private string _title;
+		private int _title;
 	#endregion
 		
 
@@ -42,8 +42,8 @@ public class PKS_ZC_FAMILY_NOTIFY : ProtoBuf.IExtensible
 			set { _level = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"title", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string title 
+		[ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"title", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int title 
 		{
 			get { return _title;}
 			set { _title = value;}

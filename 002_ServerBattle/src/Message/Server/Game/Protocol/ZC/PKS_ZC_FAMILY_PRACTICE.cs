@@ -6,7 +6,7 @@ public class PKS_ZC_FAMILY_PRACTICE : ProtoBuf.IExtensible
 {
 	#region Define
         private int _exp;
-		private string _multiple;
+		private int _multiple;
 		private int _result;
 	#endregion
 		
@@ -20,8 +20,8 @@ public class PKS_ZC_FAMILY_PRACTICE : ProtoBuf.IExtensible
 			set { _exp = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"multiple", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string multiple 
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"multiple", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int multiple 
 		{
 			get { return _multiple;}
 			set { _multiple = value;}

@@ -5,18 +5,17 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_JOIN_FAMILY : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _list;
+        private readonly System.Collections.Generic.List<int> _list = new System.Collections.Generic.List<int>();
 		private int _result;
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"list", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int list 
+		[ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> list
 		{
-			get { return _list;}
-			set { _list = value;}
+			get { return _list; }
 		}
 			
 		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"result", DataFormat = ProtoBuf.DataFormat.TwosComplement)]

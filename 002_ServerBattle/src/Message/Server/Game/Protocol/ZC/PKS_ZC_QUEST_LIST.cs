@@ -10,7 +10,7 @@ public class PKS_ZC_QUEST_LIST : ProtoBuf.IExtensible
 		private readonly System.Collections.Generic.List<PKS_ZC_QUEST> _ActicityList = new System.Collections.Generic.List<PKS_ZC_QUEST>();
 		private PKS_ZC_ACTIVITY_VALUE _ActicityValue;
 		private readonly System.Collections.Generic.List<PKS_ZC_QUEST> _BranchList = new System.Collections.Generic.List<PKS_ZC_QUEST>();
-		private int _CampDailyList;
+		private readonly System.Collections.Generic.List<int> _CampDailyList = new System.Collections.Generic.List<int>();
 		private readonly System.Collections.Generic.List<PKS_ZC_QUEST> _MainList = new System.Collections.Generic.List<PKS_ZC_QUEST>();
 		private PKS_ZC_QUEST _Treasure;
 	#endregion
@@ -51,11 +51,10 @@ public class PKS_ZC_QUEST_LIST : ProtoBuf.IExtensible
 			get { return _BranchList; }
 		}
 			
-		[ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"CampDailyList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int CampDailyList 
+		[ProtoBuf.ProtoMember(6, Name=@"CampDailyList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> CampDailyList
 		{
-			get { return _CampDailyList;}
-			set { _CampDailyList = value;}
+			get { return _CampDailyList; }
 		}
 			
 		[ProtoBuf.ProtoMember(7, Name=@"MainList", DataFormat = ProtoBuf.DataFormat.Default)]

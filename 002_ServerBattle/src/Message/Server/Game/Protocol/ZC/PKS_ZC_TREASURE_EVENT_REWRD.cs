@@ -5,26 +5,24 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_TREASURE_EVENT_REWRD : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _Ids;
-		private int _Nums;
+        private readonly System.Collections.Generic.List<int> _Ids = new System.Collections.Generic.List<int>();
+		private readonly System.Collections.Generic.List<int> _Nums = new System.Collections.Generic.List<int>();
 		private int _Type;
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Ids", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int Ids 
+		[ProtoBuf.ProtoMember(1, Name=@"Ids", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> Ids
 		{
-			get { return _Ids;}
-			set { _Ids = value;}
+			get { return _Ids; }
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"Nums", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int Nums 
+		[ProtoBuf.ProtoMember(2, Name=@"Nums", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public System.Collections.Generic.List<int> Nums
 		{
-			get { return _Nums;}
-			set { _Nums = value;}
+			get { return _Nums; }
 		}
 			
 		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"Type", DataFormat = ProtoBuf.DataFormat.TwosComplement)]

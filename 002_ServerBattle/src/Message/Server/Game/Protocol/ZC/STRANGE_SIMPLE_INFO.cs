@@ -7,7 +7,7 @@ public class STRANGE_SIMPLE_INFO : ProtoBuf.IExtensible
 	#region Define
         private int _level;
 		private bool _online;
-		private PersonChat _uid;
+		private int _uid;
 	#endregion
 		
 
@@ -27,8 +27,8 @@ public class STRANGE_SIMPLE_INFO : ProtoBuf.IExtensible
 			set { _online = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"uid", DataFormat = ProtoBuf.DataFormat.Default)]
-		public PersonChat uid 
+		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int uid 
 		{
 			get { return _uid;}
 			set { _uid = value;}
