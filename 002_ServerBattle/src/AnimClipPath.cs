@@ -1,11 +1,12 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The animation list of a model, kept on its "...AnimationList" prefab: the clips that replace
-/// the base controller's clips of the same name, and whether they are legacy clips.
+/// Animation clips of a model prefab, set on the prefab: the clips that override the animator's
+/// clips of the same name, and whether the model plays them with the legacy Animation component.
 /// </summary>
 public class AnimClipPath : MonoBehaviour
 {
-    public AnimationClip[] anims = new AnimationClip[0];
-    public bool is_legacy = false;
+    public List<AnimationClip> anims = new List<AnimationClip>();
+    public bool is_legacy;
 }

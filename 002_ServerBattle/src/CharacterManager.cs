@@ -88,8 +88,6 @@ public class CharacterManager : Singleton<CharacterManager>
         m_infos.Remove(id);
         m_buildQueue.Remove(id);
         temp.Remove(id);
-        if (UI.GetPanelExist<Panel_MiniMap>() != null)
-            UI.GetPanel<Panel_MiniMap>().DeleteIcon(id);
     }
 
     public void RemoveAll()

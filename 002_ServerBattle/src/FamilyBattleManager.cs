@@ -181,8 +181,8 @@ public class FamilyBattleManager : Singleton<FamilyBattleManager>
         UpdateState();
         winnerFamily = msg.winner;
         winnerList.Clear();
-        foreach (PKS_ZC_FAMILY_WAR_INFO war in msg.list)
-            winnerList.Add(new KeyValuePair<int, string>(war.fid, war.familyName));
+        foreach (PKS_ZC_FAMILY_WAR_ITEM war in msg.list)
+            winnerList.Add(new KeyValuePair<int, string>(war.fid, war.name));
         curMemberPage = 0;
         memberList.Clear();
         submitList.Clear();

@@ -1,6 +1,9 @@
+using UnityEngine;
+
 /// <summary>
-/// The login scene: the tables are read on the first entry, then the login panel opens (it picks
-/// the server and connects to the barrack itself).
+/// The login scene, the first one: it lays out the UI root that every later scene keeps (root
+/// panel, UI camera, damage and drop groups) and reads the tables, then opens the login panel
+/// (which picks the server and connects to the barrack itself).
 /// </summary>
 public class FrameWork_Login : IFrameWork
 {
@@ -13,6 +16,12 @@ public class FrameWork_Login : IFrameWork
 
     public void OnBeginScene()
     {
+        if (UI.GetRoot() == null)
+        {
+            CreateUIRoot();
+            UI.InitScene();
+        }
+
         if (!s_isResDataInit)
         {
             s_isResDataInit = true;
@@ -30,5 +39,27 @@ public class FrameWork_Login : IFrameWork
     public void OnProcess(float deltaTime)
     {
         // The login panel follows the barrack connection in its own update.
+    }
+
+    private static void CreateUIRoot()
+    {
+        int layer = LayerMask.NameToLayer("UI");
+        GameObject root = new GameObject("UI Root");
+        root.layer = layer;
+        root.AddComponent<UIRoot>();
+        root.AddComponent<UIPanel>();
+
+        GameObject camera = new GameObject("Camera");
+        camera.layer = layer;
+        camera.transform.parent = root.transform;
+        camera.AddComponent<Camera>();
+        camera.AddComponent<UICamera>();
+
+        foreach (string group in new string[] { "Damage", "DropItem" })
+        {
+            GameObject obj = new GameObject(group);
+            obj.layer = layer;
+            obj.transform.parent = root.transform;
+        }
     }
 }

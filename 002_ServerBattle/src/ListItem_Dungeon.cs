@@ -52,13 +52,13 @@ public class ListItem_Dungeon : MonoBehaviour
 
         // Any state other than NONE is clickable, while NONE rows are drawn in black with no
         // handler.
-        if (mCurDungeon.DungeonStat != DungeonInfo.DungeonState.NONE)
+        if (mCurDungeon.DungeonStat != DungeonInfo.Stat.Lock)
         {
             mSprites["Icon"].color = COLOR.WhiteColor;
             mSprites["Bg"].spriteName = "listitem_bg";
             UIEventListener.Get(gameObject).onClick = OnItemClick;
         }
-        else if (mCurDungeon.DungeonStat == DungeonInfo.DungeonState.NONE)
+        else if (mCurDungeon.DungeonStat == DungeonInfo.Stat.Lock)
         {
             mSprites["Icon"].color = COLOR.BlackColor;
             mSprites["Bg"].spriteName = "listitem_bg";

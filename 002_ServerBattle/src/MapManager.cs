@@ -301,8 +301,8 @@ public class MapManager : Singleton<MapManager>
     }
 
     /// <summary>
-    /// Walks to an NPC of a map once the player is in the world; the server routes the way across
-    /// maps.
+    /// Walks to an NPC of a map once the player is in the world. The NPC of another map is
+    /// reached by the server's auto path, which leads through the maps in between.
     /// </summary>
     public IEnumerator StartMoveToTarget(int mapID, string npcName)
     {
@@ -311,10 +311,6 @@ public class MapManager : Singleton<MapManager>
             yield return null;
         }
 
-        if (mapID != zoneID)
-        {
-            Debug.Log("Move to " + npcName + " of zone " + mapID);
-        }
         NET.GAME_REQ.Request_AutoPathFinding(npcName, 1);
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DataProperty;
 using Share;
 using UnityEngine;
@@ -49,6 +50,10 @@ public static partial class PLAYER
     public static Vector3 input_point;
     public static int InTriangleIndex = -1;
     public static bool PlayingChargeAnim = false;
+
+    // other players in sight: only the first MAX_NEIGHBOR of them are drawn; IsMaskAll hides all
+    public const int MAX_NEIGHBOR = 20;
+    public static List<Actor> Neighbors = new List<Actor>();
     public static bool IsMaskAll = false;
 
     // auto hunt and path finding
@@ -140,6 +145,39 @@ public static partial class PLAYER
         done = true;
         AllLoginDone = true;
         UpdateLogChannelQue(new ChannelMsg(ChannelType.AllIn));
+    }
+
+    /// <summary>
+    /// A player or pet came into sight; it is drawn while it is among the first MAX_NEIGHBOR.
+    /// </summary>
+    public static void AddNeighbor(Actor actor)
+    {
+        if (!Neighbors.Contains(actor))
+            Neighbors.Add(actor);
+        actor.IsMask = Neighbors.IndexOf(actor) < MAX_NEIGHBOR;
+    }
+
+    /// <summary>
+    /// A player or pet went out of sight; the next one in line may be drawn now.
+    /// </summary>
+    public static void RemoveNeighbor(Actor actor)
+    {
+        Neighbors.Remove(actor);
+        actor.IsMask = false;
+        Neighbors.RemoveAll(a => a == null);
+        for (int i = 0; i < Neighbors.Count; ++i)
+        {
+            Neighbors[i].IsMask = i < MAX_NEIGHBOR;
+        }
+    }
+
+    /// <summary>
+    /// The target's hp or level changed: the target bar of the HUD is redrawn.
+    /// </summary>
+    public static void ReflushTargetHud()
+    {
+        if (UI.IsPanelVisible<Panel_PlayerInfoSimple>())
+            UI.GetPanel<Panel_PlayerInfoSimple>().Invalidate_TargetHud();
     }
 
     public static string GetSex(string jobID)

@@ -144,6 +144,8 @@ public static partial class PLAYER
     public static int hideQuestPanel;
     public static bool is_invalidate_quest;
     public static GameObject SearchTreasure;
+    /// <summary>Set while a camp activity quest leads the player to a way of getting an item.</summary>
+    public static bool isActivityCamp;
 
     #endregion
 

@@ -337,7 +337,7 @@ public class Panel_DungeonStage : IPanel {
         UISprite open = parent.FindChild("Sprite_Finish").GetComponent<UISprite>();
         GameObject highLight = parent.FindChild("HighLight").gameObject;
 
-        if (status == RewardBoxStatus.NONE)
+        if (status == RewardBoxStatus.LOCK)
         {
             open.enabled = false;
             highLight.SetActive(false);

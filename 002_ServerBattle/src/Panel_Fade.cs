@@ -11,6 +11,8 @@ public class Panel_Fade : IPanel
     protected override void OnAwake()
     {
         UI.AddPanel(this);
+        // The cover outlives the scene change it hides, also when it was made before a UI root.
+        DontDestroyOnLoad(gameObject);
         EnableFade(0.3f, 0.3f);
     }
 

@@ -267,7 +267,7 @@ public class Panel_WonderLandStage : IPanel
     {
         for (int i = 0; i < mWonderLandMap.DungeonList.Count; i++)
         {
-            ScrollViewItem_WonderLandMonster item = UI.CreateScrollViewItem<ScrollViewItem_WonderLandMonster>(mGrid.GetComponent<Transform>());
+            ScrollViewItem_WonderLandMonster item = UI.CreateScrollViewItem<ScrollViewItem_WonderLandMonster>(mGrid.GetComponent<Transform>(), Vector3.zero);
             item.Info = PLAYER.TotalWLInfo[mWonderLandMap.DungeonList[i]];
             item.OnAvalidate();
             UIEventListener.Get(item.gameObject).onClick += OnClickMonsterItem;
@@ -309,7 +309,7 @@ public class Panel_WonderLandStage : IPanel
             mInstruction.gameObject.SetActive(true);
             if (mInstructionDes == null)
             {
-                mInstructionDes = UI.CreateListItem<ListItem_WonderLandStageDescription>(mInstruction.FindChild("ScrollView"));
+                mInstructionDes = UI.CreateListItem<ListItem_WonderLandStageDescription>(mInstruction.FindChild("ScrollView"), Vector3.zero);
             }
             mInstructionDes.Info = mCurDungeon;
             mInstructionDes.OnInvalidate();

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: AssetBundle. The engine's bundle format is not read: a bundle keeps its data, and an asset
+// Stand-in for the Unity engine: AssetBundle. The engine's bundle format is not read: an asset
 // loaded from it is the blank asset of its name (as Resources gives for art with no file); text assets are not found.
 using System;
 using System.Collections.Generic;
@@ -7,14 +7,11 @@ namespace UnityEngine
 {
     public sealed class AssetBundle : Object
     {
-        readonly byte[] data;
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-
-        AssetBundle(byte[] data) { this.data = data; }
 
         public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
         {
-            return binary == null ? null : new AssetBundle(binary);
+            return binary == null ? null : new AssetBundle();
         }
 
         public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
@@ -23,8 +20,6 @@ namespace UnityEngine
             Host.nextFrame.Add(request.Complete);
             return request;
         }
-
-        public bool Contains(string name) { return loaded.ContainsKey(name); }
 
         public Object Load(string name) { return Load(name, typeof(Object)); }
 

@@ -65,7 +65,6 @@ namespace UnityEngine
         internal void Attach(Component c)
         {
             c.owner = this;
-            c.name = null;
             components.Add(c);
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the player loop. Keeps the scene's objects and runs the frames (Awake/OnEnable, Start, Update, Invoke, coroutines, LateUpdate, Destroy).
+// Stand-in for the Unity engine: the player loop. Keeps the scene's objects and runs the frames (Awake/OnEnable, Start, FixedUpdate steps, Update, Invoke, coroutines, LateUpdate, Destroy).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -12,6 +12,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
         internal static readonly List<Action> nextFrame = new List<Action>();
+        static float fixedAccumulator;
 
         // Set when the game calls Application.Quit: the program that runs the frames stops.
         public static bool quitRequested { get; internal set; }
@@ -31,6 +32,16 @@ namespace UnityEngine
                 mb.started = true;
                 Call(mb, "Start");
             }
+            fixedAccumulator += Time.deltaTime;
+            float frameDelta = Time.deltaTime;
+            while (Time.fixedDeltaTime > 0f && fixedAccumulator >= Time.fixedDeltaTime)
+            {
+                fixedAccumulator -= Time.fixedDeltaTime;
+                Time.deltaTime = Time.fixedDeltaTime;
+                foreach (MonoBehaviour mb in behaviours.ToArray())
+                    if (mb.started && Runs(mb)) Call(mb, "FixedUpdate");
+            }
+            Time.deltaTime = frameDelta;
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (mb.started && Runs(mb)) Call(mb, "Update");
             Invokes.Tick();
@@ -65,6 +76,7 @@ namespace UnityEngine
             Invokes.Clear();
             Resources.ClearCache();
             Time.Reset();
+            fixedAccumulator = 0f;
             quitRequested = false;
         }
 
@@ -96,8 +108,6 @@ namespace UnityEngine
                 if (!go.destroyed) list.Add(go);
             return list;
         }
-
-        internal static IEnumerable<MonoBehaviour> Behaviours() { return behaviours.ToArray(); }
 
         internal static void ComponentAdded(Component c)
         {

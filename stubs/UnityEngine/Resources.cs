@@ -14,9 +14,7 @@ namespace UnityEngine
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
-        public static Object Load(string path, Type systemTypeInstance)
+        static Object Load(string path, Type systemTypeInstance)
         {
             if (path == null) return null;
             path = path.Replace('\\', '/').Trim('/');
@@ -76,21 +74,10 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            List<T> list = new List<T>();
-            foreach (Object o in LoadAll(path, typeof(T)))
-                if (o is T) list.Add((T)o);
-            return list.ToArray();
-        }
-
         // Every file of the folder (and its subfolders) at path, or the one file at path; nothing if neither is there.
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        public static Object[] LoadAll(string path)
         {
             List<Object> list = new List<Object>();
-            if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return list.ToArray();
             path = (path ?? string.Empty).Replace('\\', '/').Trim('/');
             string dir = Path.Combine(Root, path);
             if (Directory.Exists(dir))
@@ -118,12 +105,6 @@ namespace UnityEngine
             AsyncOperation op = new AsyncOperation();
             op.Complete();
             return op;
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-            foreach (KeyValuePair<string, Object> p in new List<KeyValuePair<string, Object>>(cache))
-                if (ReferenceEquals(p.Value, assetToUnload)) cache.Remove(p.Key);
         }
 
         internal static void ClearCache() { cache.Clear(); }

@@ -3,13 +3,9 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class TextAsset : Object
+    public sealed class TextAsset : Object
     {
         readonly byte[] data;
-
-        public TextAsset() : this(string.Empty) { }
-
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? string.Empty); }
 
         internal TextAsset(string name, byte[] data)
         {

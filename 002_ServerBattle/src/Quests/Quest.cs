@@ -70,7 +70,7 @@ public class Quest
                 {
                     string[] pair = item.Split(':');
                     if (pair.Length == 2)
-                        RewardList.Add(PLAYER.ParseReward(pair[0], pair[1].ToInt()));
+                        RewardList.Add(PLAYER.ParseReward(pair[0], ZALVEROUtil.ToInt(pair[1])));
                 }
             }
             RewardList.RemoveAll(r => r == null);
@@ -85,8 +85,8 @@ public class Quest
         string[] pair = string.IsNullOrEmpty(str) ? new string[0] : str.Split(':');
         if (pair.Length == 2)
         {
-            info.Status = pair[0].ToInt();
-            info.TargetID = pair[1].ToInt();
+            info.Status = ZALVEROUtil.ToInt(pair[0]);
+            info.TargetID = ZALVEROUtil.ToInt(pair[1]);
         }
         return info;
     }

@@ -5,14 +5,14 @@ namespace Message.Server.Barrack.Protocol.Client{
 public class PKS_BC_ANNOUNCEMENT : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<ListItem> _list = new System.Collections.Generic.List<ListItem>();
+        private readonly System.Collections.Generic.List<PKS_BC_ANNOUNCEMENT.AnnouncementInfo> _list = new System.Collections.Generic.List<PKS_BC_ANNOUNCEMENT.AnnouncementInfo>();
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<ListItem> list
+		public System.Collections.Generic.List<PKS_BC_ANNOUNCEMENT.AnnouncementInfo> list
 		{
 			get { return _list; }
 		}
@@ -28,8 +28,8 @@ public class PKS_BC_ANNOUNCEMENT : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"ListItem")]
-		public class ListItem : ProtoBuf.IExtensible
+		[ProtoBuf.ProtoContract(Name=@"AnnouncementInfo")]
+		public class AnnouncementInfo : ProtoBuf.IExtensible
 		{
 			#region Define
 		        private int _type;

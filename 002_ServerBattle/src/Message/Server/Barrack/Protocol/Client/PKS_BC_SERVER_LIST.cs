@@ -73,35 +73,6 @@ public class PKS_BC_SERVER_LIST : ProtoBuf.IExtensible
 				
 		}
 	
-		[ProtoBuf.ProtoContract(Name=@"ListItem")]
-		public class ListItem : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private int _mainid;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"mainid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-				public int mainid 
-				{
-					get { return _mainid;}
-					set { _mainid = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
 	#endregion
 }
 }

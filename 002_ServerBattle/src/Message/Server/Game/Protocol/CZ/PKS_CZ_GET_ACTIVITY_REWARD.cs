@@ -46,7 +46,11 @@ public class PKS_CZ_GET_ACTIVITY_REWARD : ProtoBuf.IExtensible
 
 			
 			[ProtoBuf.ProtoEnum(Name=@"Physical", Value=3)]
-			Physical = 3
+			Physical = 3,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"DiamondPermanent", Value=4)]
+			DiamondPermanent = 4
 			}
 	
 	#endregion

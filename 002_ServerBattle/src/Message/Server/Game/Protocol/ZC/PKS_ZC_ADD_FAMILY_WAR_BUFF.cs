@@ -6,7 +6,7 @@ public class PKS_ZC_ADD_FAMILY_WAR_BUFF : ProtoBuf.IExtensible
 {
 	#region Define
         private int _sort;
-		private string _time;
+		private int _time;
 	#endregion
 		
 
@@ -19,8 +19,8 @@ public class PKS_ZC_ADD_FAMILY_WAR_BUFF : ProtoBuf.IExtensible
 			set { _sort = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"time", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string time 
+		[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"time", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int time 
 		{
 			get { return _time;}
 			set { _time = value;}

@@ -6,7 +6,7 @@ public class PKS_ZC_CAMP_HONOR_BATTLE_REWARD : ProtoBuf.IExtensible
 {
 	#region Define
         private int _result;
-		private readonly System.Collections.Generic.List<RewardsItem> _rewards = new System.Collections.Generic.List<RewardsItem>();
+		private readonly System.Collections.Generic.List<PKS_ZC_CAMP_HONOR_BATTLE_REWARD.RewardInfo> _rewards = new System.Collections.Generic.List<PKS_ZC_CAMP_HONOR_BATTLE_REWARD.RewardInfo>();
 	#endregion
 		
 
@@ -20,7 +20,7 @@ public class PKS_ZC_CAMP_HONOR_BATTLE_REWARD : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(2, Name=@"rewards", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<RewardsItem> rewards
+		public System.Collections.Generic.List<PKS_ZC_CAMP_HONOR_BATTLE_REWARD.RewardInfo> rewards
 		{
 			get { return _rewards; }
 		}
@@ -36,8 +36,8 @@ public class PKS_ZC_CAMP_HONOR_BATTLE_REWARD : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"RewardsItem")]
-		public class RewardsItem : ProtoBuf.IExtensible
+		[ProtoBuf.ProtoContract(Name=@"RewardInfo")]
+		public class RewardInfo : ProtoBuf.IExtensible
 		{
 			#region Define
 		        private int _id;

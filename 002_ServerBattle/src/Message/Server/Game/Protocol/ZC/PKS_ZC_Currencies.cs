@@ -4,6 +4,20 @@ namespace Message.Server.Game.Protocol.ZC{
 [ProtoBuf.ProtoContract(Name=@"PKS_ZC_Currencies")]
 public class PKS_ZC_Currencies : ProtoBuf.IExtensible
 {
+	#region Define
+        private readonly System.Collections.Generic.List<PKS_ZC_Coin> _list = new System.Collections.Generic.List<PKS_ZC_Coin>();
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<PKS_ZC_Coin> list
+		{
+			get { return _list; }
+		}
+	#endregion
+	
 	#region ExtensionObject Members
 
 		private ProtoBuf.IExtension extensionObject;

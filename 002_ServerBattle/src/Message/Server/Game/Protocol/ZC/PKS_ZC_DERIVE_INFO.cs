@@ -8,7 +8,7 @@ public class PKS_ZC_DERIVE_INFO : ProtoBuf.IExtensible
         private int _instance_id;
 		private int _owner_instance_id;
 		private int _angle;
-		private PosInfo _pos;
+		private PKS_ZC_VEC2 _pos;
 		private int _type_id;
 	#endregion
 		
@@ -37,7 +37,7 @@ public class PKS_ZC_DERIVE_INFO : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"pos", DataFormat = ProtoBuf.DataFormat.Default)]
-		public PosInfo pos 
+		public PKS_ZC_VEC2 pos 
 		{
 			get { return _pos;}
 			set { _pos = value;}
@@ -60,44 +60,5 @@ public class PKS_ZC_DERIVE_INFO : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"PosInfo")]
-		public class PosInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private float _x;
-				private float _y;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"x", DataFormat = ProtoBuf.DataFormat.FixedSize)]
-				public float x 
-				{
-					get { return _x;}
-					set { _x = value;}
-				}
-					
-				[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"y", DataFormat = ProtoBuf.DataFormat.FixedSize)]
-				public float y 
-				{
-					get { return _y;}
-					set { _y = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

@@ -117,45 +117,6 @@ public class PKS_ZC_DUNGEON_REWARD : ProtoBuf.IExtensible
 
 			#endregion
 				
-			#region Nested Types
-				[ProtoBuf.ProtoContract(Name=@"RewardsItem")]
-				public class RewardsItem : ProtoBuf.IExtensible
-				{
-					#region Define
-				        private int _Number;
-						private int _RewardId;
-					#endregion
-						
-
-					#region Property
-							
-						[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Number", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-						public int Number 
-						{
-							get { return _Number;}
-							set { _Number = value;}
-						}
-							
-						[ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"RewardId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-						public int RewardId 
-						{
-							get { return _RewardId;}
-							set { _RewardId = value;}
-						}
-					#endregion
-					
-					#region ExtensionObject Members
-
-						private ProtoBuf.IExtension extensionObject;
-						
-						ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-						{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-					#endregion
-						
-				}
-			
-			#endregion
 		}
 	
 		[ProtoBuf.ProtoContract(Name=@"RESULT", EnumPassthru = true)]

@@ -5,14 +5,14 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_FAMILY_PRACTICE_INFO : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<ListItem> _list = new System.Collections.Generic.List<ListItem>();
+        private readonly System.Collections.Generic.List<PKS_ZC_FAMILY_PRACTICE_INFO.PracticeInfo> _list = new System.Collections.Generic.List<PKS_ZC_FAMILY_PRACTICE_INFO.PracticeInfo>();
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<ListItem> list
+		public System.Collections.Generic.List<PKS_ZC_FAMILY_PRACTICE_INFO.PracticeInfo> list
 		{
 			get { return _list; }
 		}
@@ -28,8 +28,8 @@ public class PKS_ZC_FAMILY_PRACTICE_INFO : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"ListItem")]
-		public class ListItem : ProtoBuf.IExtensible
+		[ProtoBuf.ProtoContract(Name=@"PracticeInfo")]
+		public class PracticeInfo : ProtoBuf.IExtensible
 		{
 			#region Define
 		        private int _exp;

@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_FRIEND_DETAIL : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<EquipListItem> _equipList = new System.Collections.Generic.List<EquipListItem>();
+        private readonly System.Collections.Generic.List<PKS_ZC_FRIEND_DETAIL.EquipInfo> _equipList = new System.Collections.Generic.List<PKS_ZC_FRIEND_DETAIL.EquipInfo>();
 		private int _friendPoint;
 		private int _headMiddle;
 		private int _headTop;
@@ -24,7 +24,7 @@ public class PKS_ZC_FRIEND_DETAIL : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"equipList", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<EquipListItem> equipList
+		public System.Collections.Generic.List<PKS_ZC_FRIEND_DETAIL.EquipInfo> equipList
 		{
 			get { return _equipList; }
 		}
@@ -124,8 +124,8 @@ public class PKS_ZC_FRIEND_DETAIL : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"EquipListItem")]
-		public class EquipListItem : ProtoBuf.IExtensible
+		[ProtoBuf.ProtoContract(Name=@"EquipInfo")]
+		public class EquipInfo : ProtoBuf.IExtensible
 		{
 			#region Define
 		        private int _index;

@@ -36,36 +36,5 @@ public class PKS_ZC_GET_GODDESS_POOL : ProtoBuf.IExtensible
 
 	#endregion
 		
-	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"InfoInfo")]
-		public class InfoInfo : ProtoBuf.IExtensible
-		{
-			#region Define
-		        private string _State;
-			#endregion
-				
-
-			#region Property
-					
-				[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"State", DataFormat = ProtoBuf.DataFormat.Default)]
-				public string State 
-				{
-					get { return _State;}
-					set { _State = value;}
-				}
-			#endregion
-			
-			#region ExtensionObject Members
-
-				private ProtoBuf.IExtension extensionObject;
-				
-				ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-				{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-
-			#endregion
-				
-		}
-	
-	#endregion
 }
 }

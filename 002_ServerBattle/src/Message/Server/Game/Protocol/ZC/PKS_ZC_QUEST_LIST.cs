@@ -10,7 +10,7 @@ public class PKS_ZC_QUEST_LIST : ProtoBuf.IExtensible
 		private readonly System.Collections.Generic.List<PKS_ZC_QUEST> _ActicityList = new System.Collections.Generic.List<PKS_ZC_QUEST>();
 		private PKS_ZC_ACTIVITY_VALUE _ActicityValue;
 		private readonly System.Collections.Generic.List<PKS_ZC_QUEST> _BranchList = new System.Collections.Generic.List<PKS_ZC_QUEST>();
-		private readonly System.Collections.Generic.List<int> _CampDailyList = new System.Collections.Generic.List<int>();
+		private readonly System.Collections.Generic.List<PKS_ZC_QUEST> _CampDailyList = new System.Collections.Generic.List<PKS_ZC_QUEST>();
 		private readonly System.Collections.Generic.List<PKS_ZC_QUEST> _MainList = new System.Collections.Generic.List<PKS_ZC_QUEST>();
 		private PKS_ZC_QUEST _Treasure;
 	#endregion
@@ -51,8 +51,8 @@ public class PKS_ZC_QUEST_LIST : ProtoBuf.IExtensible
 			get { return _BranchList; }
 		}
 			
-		[ProtoBuf.ProtoMember(6, Name=@"CampDailyList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public System.Collections.Generic.List<int> CampDailyList
+		[ProtoBuf.ProtoMember(6, Name=@"CampDailyList", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<PKS_ZC_QUEST> CampDailyList
 		{
 			get { return _CampDailyList; }
 		}

@@ -5,14 +5,14 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_RECHARGE_HISTORY : ProtoBuf.IExtensible
 {
 	#region Define
-        private readonly System.Collections.Generic.List<ListItem> _list = new System.Collections.Generic.List<ListItem>();
+        private readonly System.Collections.Generic.List<PKS_ZC_RECHARGE_HISTORY.RechargeRecord> _list = new System.Collections.Generic.List<PKS_ZC_RECHARGE_HISTORY.RechargeRecord>();
 	#endregion
 		
 
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = ProtoBuf.DataFormat.Default)]
-		public System.Collections.Generic.List<ListItem> list
+		public System.Collections.Generic.List<PKS_ZC_RECHARGE_HISTORY.RechargeRecord> list
 		{
 			get { return _list; }
 		}
@@ -28,8 +28,8 @@ public class PKS_ZC_RECHARGE_HISTORY : ProtoBuf.IExtensible
 	#endregion
 		
 	#region Nested Types
-		[ProtoBuf.ProtoContract(Name=@"ListItem")]
-		public class ListItem : ProtoBuf.IExtensible
+		[ProtoBuf.ProtoContract(Name=@"RechargeRecord")]
+		public class RechargeRecord : ProtoBuf.IExtensible
 		{
 			#region Define
 		        private int _Cost;

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using Message.Server.Game.Protocol.ZC;
+
+/// <summary>
+/// One day of the Christmas gift: its rewards and its state (0 collected, 1 to collect, 2 not
+/// reached).
+/// </summary>
+public class WelfareChristmas
+{
+    public int Id;
+    public int State;
+    public List<PLAYER.RewardInfo> RewardList;
+
+    public WelfareChristmas(int id, List<PLAYER.RewardInfo> rewardList, int state)
+    {
+        Id = id;
+        RewardList = rewardList;
+        State = state;
+    }
+
+    public void Get()
+    {
+        PLAYER.curWelfareChristmas = this;
+        NET.GAME_REQ.Request_ReceiveWelfareChristmas();
+    }
+
+    public void OnGet(PKS_ZC_CHRISTMAS_SEVEN_DAILY msg)
+    {
+        State = 0;
+        PLAYER.curWelfareChristmas = null;
+        UI.TradeCompleteBox(TRADE_TYPE.BoxGetSuccess, 100, COLOR.LightGreenColor, "img_01", SOUND_PATH.GetReward);
+    }
+}

@@ -1,5 +1,0 @@
-// Stand-in for the Unity engine: how an animation goes on after its end.
-namespace UnityEngine
-{
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-}
