@@ -83,4 +83,10 @@ public enum CurrenciesType
 	FamilyWarReward, //家族守卫战奖励积累
 	TowerDungeonCount,
 
+	// Other names the callers use: Exchanger.cs (PhysicalValue, Coin) and Panel_WorldBossRes.cs
+	// (Coupon, the world boss reward coupons, kept in the slot 56 that the list leaves unused).
+	PhysicalValue = Physical,
+	Coin = GOLD,
+	Coupon = 56,
+
 }

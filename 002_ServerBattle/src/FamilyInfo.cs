@@ -218,7 +218,7 @@ public class PracticeInfo
         {
             OneMatEnough = false;
             TenMatEnough = false;
-            CurMatNum = PLAYER.Currrencise[Share.CurrenciesType.FamilyContribution];
+            CurMatNum = PLAYER.Currrencise[CurrenciesType.FamilyContribution];
         }
         else
         {
@@ -243,7 +243,7 @@ public class PracticeInfo
             }
             CurMatNum = card.pileNum;
         }
-        CurContributionNum = PLAYER.Currrencise[Share.CurrenciesType.FamilyContribution];
+        CurContributionNum = PLAYER.Currrencise[CurrenciesType.FamilyContribution];
     }
 }
 public class FamilyHelp

@@ -15,6 +15,7 @@ public class GiftPack1 : GiftPackBase
         : base(data, null)
     {
         State = pay;
+        UpdateLoadingFlags();
         Data first = DataListManager.inst.GetData("FirstRecharge", 1);
         foreach (string reward in first.GetString("Reward").Split('|'))
         {
@@ -28,6 +29,14 @@ public class GiftPack1 : GiftPackBase
     public void Update(int pay)
     {
         State = pay;
+        UpdateLoadingFlags();
+    }
+
+    /// <summary>The loading screen's recharge advertisements follow this gift's state.</summary>
+    private void UpdateLoadingFlags()
+    {
+        PLAYER.FinishFirRecharge = State != StateNone;
+        PLAYER.FinishSecRecharge = State == StateGot;
     }
 
     public void GetReward()
@@ -41,6 +50,7 @@ public class GiftPack1 : GiftPackBase
     public void OnGetReward(PKS_ZC_GET_FIRST_REWARD msg)
     {
         State = StateGot;
+        UpdateLoadingFlags();
         RewardGot();
     }
 }

@@ -51,7 +51,7 @@ public class ListItem_FamilyDungeonItem : MonoBehaviour
         // from an earlier dungeon.
         mSprites["Line"].spriteName = "title_bg1";
         mSprites["Red"].gameObject.SetActive(false);
-        if (mInfo.DungeonStat == DungeonInfo.Stat.None)
+        if (mInfo.DungeonStat == DungeonInfo.Stat.Lock)
         {
             mLock.gameObject.SetActive(true);
             mPass.gameObject.SetActive(false);

@@ -188,7 +188,7 @@ public class ListItem_Friends : MonoBehaviour
 		// that is already open.
 		panel.Show(true, DEF_CHAT.Type.Camp);
 		
-		YunvaIM.ChatPlayer mem = new YunvaIM.ChatPlayer();
+		YunvaIM.ChatPlayer mem = new YunvaIM.ChatPlayer(0);
 		mem.HeadIcon = DataProperty.DataListManager.inst.GetData("Job", myInfo.JobId).GetString("face_Icon");
 		mem.IsMySelf = false;
 		mem.Level = myInfo.Level.ToString();

@@ -25,7 +25,7 @@ public class ListItem_PetItem : MonoBehaviour
     /// The sprite lookups below need Awake to have run first, because Awake fills the label and
     /// sprite maps.
     /// </summary>
-    public void Init(PetInfoNew petInfo, int type)
+    public void Init(PetInfoNew petInfo, int type = 0)
     {
         this.myType = type;
         this.petInfo = petInfo;

@@ -467,7 +467,7 @@ public static partial class NET
 
 		private static void SkillProcess(PKS_ZC_SKILL_SKILLPROCESS msg)
 		{
-			Actor actor = Singleton<CharacterManager>.inst.GetActor(msg.instance_id);
+			Actor actor = Singleton<CharacterManager>.inst.GetActor((int)msg.instance_id);
 			if (actor != null)
 			{
 				// isSkillStart is set only for other actors. The own actor's skill start is not

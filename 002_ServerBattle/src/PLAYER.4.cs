@@ -416,13 +416,13 @@ public static partial class PLAYER
             case PanelOpenType.PHYSICAL_BUY:
                 // The exchange query is kept in the shared field so that MessageBoxCallback, which
                 // runs later when the player answers, still sees the same cost and callback.
-                ask = Exchanger.Exchange(Share.CurrenciesType.Physical);
+                ask = Exchanger.Exchange(CurrenciesType.Physical);
                 int freq = CurrentActor.Info.VIPData.GetInt("PhysicalBuyFreq");
                 // Remaining purchases are the VIP tier's daily cap minus purchases already made,
                 // e.g. a cap of 5 with 3 used leaves 2. A positive value offers the trade; exactly
                 // zero shows the out-of-purchases box with the pay callback. A negative value
                 // matches neither branch, shows nothing and returns null.
-                int remainFreq = freq - CurrentActor.Info.currencies[Share.CurrenciesType.PhysicalBuyFreq];
+                int remainFreq = freq - CurrentActor.Info.currencies[CurrenciesType.PhysicalBuyFreq];
                 // The exchange query packs its price into args: index 2 is the diamond cost and
                 // index 3 the stamina gained. Both are cast straight to int, so the exchanger must
                 // put ints in those slots.

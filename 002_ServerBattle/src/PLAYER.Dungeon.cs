@@ -89,6 +89,19 @@ public static partial class PLAYER
     /// <summary>Monster id of each kill stage of the experience dungeon.</summary>
     public static Dictionary<int, int> PVEDataDic = new Dictionary<int, int>();
 
+    /// <summary>Monster of each kill stage of the experience dungeon, from the PVEExpStage table.</summary>
+    public static void InitPVEData()
+    {
+        PVEDataDic.Clear();
+        DataList list = DataListManager.inst.GetDataList("PVEExpStage");
+        if (list == null)
+            return;
+        foreach (KeyValuePair<uint, Data> row in list)
+        {
+            PVEDataDic[row.Value.GetInt("Stage")] = row.Value.GetInt("MonsterID");
+        }
+    }
+
     /// <summary>The stage of this id, looked up over every dungeon type.</summary>
     public static DungeonInfo GetDungeonInfo(int id)
     {

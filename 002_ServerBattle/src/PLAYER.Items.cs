@@ -172,6 +172,33 @@ public static partial class PLAYER
         isNeedToShowTenBaptize = tempBaptizeNatureList != null && tempBaptizeNatureList.Count > 0;
     }
 
+    /// <summary>The shown name of a reward id: a currency, a pet or an item card.</summary>
+    public static string GetTargetName(int id)
+    {
+        Data data = DataListManager.inst.GetData("Currencies", id);
+        if (data != null)
+            return data.GetString("describe");
+        data = DataListManager.inst.GetData("Pet", id);
+        if (data != null)
+            return data.GetString("PetName");
+        data = DataListManager.inst.GetData("Card", id);
+        return data == null ? string.Empty : data.GetString("ItemName");
+    }
+
+    /// <summary>
+    /// The character's look as a preview model takes it (ItemSlot.Type order): hair, hair color,
+    /// eyes, both weapons, head parts, mount and root.
+    /// </summary>
+    public static int[] GetCharacterEquipInfo()
+    {
+        Share.Actor_Info info = CurrentActorInfo;
+        return new int[]
+        {
+            info.hairId, info.hairColorId, info.eyeId, info.weaponBL, info.weaponBR,
+            info.headTopId, info.headMiddleId, info.headBottomId, info.mountId, info.rootId
+        };
+    }
+
     #endregion
 
     #region Currencies
@@ -266,7 +293,7 @@ public static partial class PLAYER
     public static List<PetInfo> m_petInfo_list = new List<PetInfo>();
     public static IPetInfo curPetInfo;
     public static IPetInfo curMount;
-    public static Dictionary<int, IAbiltyBook> AbilityBooks = new Dictionary<int, IAbiltyBook>();
+    public static Dictionary<int, IAbiltyBook> AbilityBooks { get { return PetTree.AbilityBooks; } }
 
     public static void ClearPetList()
     {
@@ -363,6 +390,14 @@ public static partial class PLAYER
     public static Queue<AtkMsg> LocalAtkQueue = new Queue<AtkMsg>();
     public static SearchInfo Search = new SearchInfo();
     public static Actor lastSelectedActor;
+
+    /// <summary>True when the character can change into a next job now.</summary>
+    public static bool CheckJobConditionPassed()
+    {
+        if (JobChangingManager.CurList.Count == 0)
+            JobChangingManager.Init();
+        return JobChangingManager.HasEnabledNextJob();
+    }
 
     /// <summary>A basic skill held, looked up by its id; null when the character has none of that id.</summary>
     public static Share.SkillInfo GetSkillInfoByID(int skillID)

@@ -57,7 +57,7 @@ public class Panel_CampBattleEntry : IPanel
         PLAYER.autoPFTarget = string.Empty;
         PLAYER.autoPFType = -1;
 
-        PLAYER.CurrentActorInfo.WrapInfo = Message.Server.Game.Protocol.Share.Actor_Info.QuestWrapStatus.Start;
+        PLAYER.CurrentActorInfo.WrapInfo = Share.Actor_Info.QuestWrapStatus.Start;
         PLAYER.CurrentActor.ChangeState(CharacterState.WRAP, true);
         QuestManager.FindTreasureState = false;
 

@@ -317,7 +317,7 @@ public class Panel_EquipCombine : IPanel
         }
         // The gold check comes last and overrides any mode chosen above; with a missing recipe
         // price stays -1, so this branch is never taken.
-        if (PLAYER.Currrencise[Share.CurrenciesType.GOLD] < price)
+        if (PLAYER.Currrencise[CurrenciesType.GOLD] < price)
         {
             mMode = CombineMode.None;
             mLabels["Cost"].text = TEXT.LABEL("NeedCost");

@@ -260,6 +260,18 @@ public partial class Panel_FamilyDungeonEntry : IPanel
         panel.RecoveryModel();
     }
 
+    /// <summary>
+    /// Opens the family dungeon boards of the rank panel on the fastest-clear board.
+    /// </summary>
+    private void RankClick(GameObject obj)
+    {
+        SOUND.PlaySound(SOUND_PATH.BtnClick1);
+        var panel = UI.GetPanel<Panel_Ranks>();
+        panel.SetMode(Panel_Ranks.Mode.Family);
+        panel.SetVisible(true);
+        panel.SetSelect("FamilyDungeon", "FastPass", "FamilyDungeon");
+    }
+
     private void IClick(GameObject obj)
     {
         SOUND.PlaySound(SOUND_PATH.BtnClick6);

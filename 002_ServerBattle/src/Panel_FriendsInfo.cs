@@ -23,7 +23,7 @@ public class Panel_FriendsInfo : IPanel {
 	Vector3 localPos = new Vector3(0f,-116f,0f);
 	float scaleFactor = 260f;
 
-	YunvaIM.ChatPlayer target = new YunvaIM.ChatPlayer();
+	YunvaIM.ChatPlayer target = new YunvaIM.ChatPlayer(0);
 
 	public void Init(Message.Server.Game.Protocol.ZC.PKS_ZC_FRIEND_DETAIL msg,IFriend friend,ListItem_Friends myItem = null)
 	{

@@ -774,7 +774,7 @@ public class Panel_Interaction_Info : Panel_Interaction_NPC_Base
 			break;
 		case 5:
 		{
-			Panel_ShopNew panel = UI.GetPanel<Panel_ShopNew>();
+			Panel_ShopSystem panel = UI.GetPanel<Panel_ShopSystem>();
 			panel.Init(2);
 			panel.SetVisible(true);
 		}

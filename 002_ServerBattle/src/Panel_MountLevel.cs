@@ -502,7 +502,7 @@ public class Panel_MountLevel : IPanel
         actorObj = ZooUtil.MakePreviewCharacter(
             PLAYER.CurrentActorInfo.jobID,
             equipIDs,
-            mainModel);
+            mainModel, true);
         ZooUtil.ChangeLayersRecursively(mainModel, LayerMask.NameToLayer("UI_Overstory"));
         actorObj.transform.localPosition = localPos;
         actorObj.transform.localScale = Vector3.one * scaleFactor;

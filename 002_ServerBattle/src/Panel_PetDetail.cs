@@ -797,7 +797,7 @@ public class Panel_PetDetail : IPanel
         else
             showId = info.Id.ToString();
 
-        petObj = ZooUtil.MakePreviewPet(showId, mainModel);
+        petObj = ZooUtil.MakePreviewPet(showId, mainModel, true);
         // This position, scale and rotation fit the preview model into the MainModel frame of the
         // panel.
         petObj.transform.localPosition = Vector3.up * -148;

@@ -162,7 +162,7 @@ public class Panel_ShopDetail : MonoBehaviour
         PLAYER.RefreshCurrenciesTask -= OnRefresh;
         PLAYER.RefreshCurrenciesTask += OnRefresh;
 
-        PLAYER.RegisterCoinTask(Share.CurrenciesType.FashionCoin, OnRefreshFashionCoin, gameObject.GetInstanceID());
+        PLAYER.RegisterCoinTask(CurrenciesType.FashionCoin, OnRefreshFashionCoin, gameObject.GetInstanceID());
     }
 
     /// <summary>
@@ -412,7 +412,7 @@ public class Panel_ShopDetail : MonoBehaviour
             // it.
             if (Panel_ShopSystem.curShop.ID == 1 || Panel_ShopSystem.curShop.ID == 15)
             {
-                if (myGoods.CurrentCurrenciesType == CurrenciesType.Diamond)
+                if (myGoods.CurrentCurrenciesType == (int)CurrenciesType.Diamond)
                 {
                     UI.MessageBox_YesNo(TEXT.LABEL("BuyDiamond"), "MESSAGE_YES", "MESSAGE_NO", UI.PayBoxCallBack, SOUND_PATH.BuyFaild);
                 }

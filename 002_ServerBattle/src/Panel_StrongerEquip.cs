@@ -22,8 +22,8 @@ public class Panel_StrongerEquip : IPanel
     {
         UI.AddPanel<Panel_StrongerEquip>( this );
 
-        mLabels = base.transform.GetUIElement<UILabel>();
-        mSprites = base.transform.GetUIElement<UISprite>();
+        mLabels = UI.GetUIElement<UILabel>(base.transform);
+        mSprites = UI.GetUIElement<UISprite>(base.transform);
         mGrid = base.transform.FindChild("Grid");
 
         UIEventListener.Get(mSprites["Close"].gameObject).onClick = OnCloseClick;

@@ -17,8 +17,8 @@ public class Panel_StrongerPet : IPanel
     {
         UI.AddPanel<Panel_StrongerPet>( this );
 
-        mLabels = base.transform.GetUIElement<UILabel>();
-        mSprites = base.transform.GetUIElement<UISprite>();
+        mLabels = UI.GetUIElement<UILabel>(base.transform);
+        mSprites = UI.GetUIElement<UISprite>(base.transform);
         mGrid = base.transform.FindChild("Grid");
 
         UIEventListener.Get(mSprites["Close"].gameObject).onClick = OnCloseClick;

@@ -19,8 +19,8 @@ public class Panel_StrongerSkill : IPanel
     {
         UI.AddPanel<Panel_StrongerSkill>( this );
 
-        mLabels = base.transform.GetUIElement<UILabel>();
-        mSprites = base.transform.GetUIElement<UISprite>();
+        mLabels = UI.GetUIElement<UILabel>(base.transform);
+        mSprites = UI.GetUIElement<UISprite>(base.transform);
         mGrid = base.transform.FindChild("Grid");
 
         UIEventListener.Get(mSprites["Close"].gameObject).onClick = OnCloseClick;

@@ -130,7 +130,7 @@ public partial class PetInfoNew : PetBoxReward, IGoods
     /// Looks the type id up in "Pet" first, then in "PetMounts". Level and stars are assigned
     /// before InitData because the stats depend on them.
     /// </summary>
-    public PetInfoNew(int typeID, int level, int star)
+    public PetInfoNew(int typeID, int level, int star = 1)
     {
         DataProperty.Data data_ = DataProperty.DataListManager.inst.GetData("Pet", typeID);
         if (data_ == null) data_ = DataProperty.DataListManager.inst.GetData("PetMounts", typeID);

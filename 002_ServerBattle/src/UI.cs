@@ -1107,7 +1107,7 @@ public static class UI
     public static bool CheckMoneyEnough(int needGold, bool isMsgBox = true)
     {
         bool bCheck = false;
-        if (needGold > PLAYER.CurrentActorInfo.currencies[Message.Server.Core.Define.CurrenciesType.GOLD])
+        if (needGold > PLAYER.CurrentActorInfo.currencies[CurrenciesType.GOLD])
         {
 			if(isMsgBox)
 			{
@@ -1139,7 +1139,7 @@ public static class UI
     public static bool CheckDiamondEnough(int need, bool isMsgBox = true)
     {
         bool bCheck = false;
-        if (need > PLAYER.CurrentActorInfo.currencies[Message.Server.Core.Define.CurrenciesType.Diamond])
+        if (need > PLAYER.CurrentActorInfo.currencies[CurrenciesType.Diamond])
         {
 			if(isMsgBox)
 			{

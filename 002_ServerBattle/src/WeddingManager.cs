@@ -1150,6 +1150,16 @@ public class WeddingManager
             this.rank = rank;
             this.happyValue = value;
         }
+
+        /// <summary>
+        /// From the server's rank entry, whose jobs are numbers; 0 (no partner) becomes an empty
+        /// job, which the rank row shows without a face.
+        /// </summary>
+        public RankingInfo(string name1, string name2, int job1, int job2, string faceUrl1, string faceUrl2, int rank, int value)
+            : this(name1, name2, job1 > 0 ? job1.ToString() : string.Empty, job2 > 0 ? job2.ToString() : string.Empty,
+                faceUrl1, faceUrl2, rank, value)
+        {
+        }
     }
 
     /// <summary>

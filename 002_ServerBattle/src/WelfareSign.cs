@@ -19,12 +19,6 @@ public class WelfareSign
         VipLevel = vipLevel;
     }
 
-    /// <summary>The player's VIP level doubles this day's reward.</summary>
-    public bool IsDouble
-    {
-        get { return VipLevel > 0 && VIPManager.Inst.VIPLevel >= VipLevel; }
-    }
-
     public void Get()
     {
         PLAYER.curSign = this;

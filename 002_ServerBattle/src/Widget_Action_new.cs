@@ -141,7 +141,7 @@ public class Widget_Action_new : MonoBehaviour
             {
                 // The prompt appears only in normal dungeon mode, matching OnButton_PetDie, which
                 // refuses other modes.
-                if (!PLAYER.m_pet_list[i].IsAlive && PLAYER.DungeonModeInfo == DungeonModeInfo.Normal)
+                if (!PLAYER.m_pet_list[i].IsAlive && PLAYER.DungeonModeInfo == PLAYER.DungeonMode.Dungeon)
                 {
                     if (!m_button_petdie.gameObject.activeSelf) { m_button_petdie.gameObject.SetActive(true); }
                     break;
@@ -796,7 +796,7 @@ public class Widget_Action_new : MonoBehaviour
 
     public void OnButton_PetDie()
     {
-        if (PLAYER.DungeonModeInfo != DungeonModeInfo.Normal)
+        if (PLAYER.DungeonModeInfo != PLAYER.DungeonMode.Dungeon)
         {
             UI.FloatingBox(TEXT.MESSAGE("NotOpenPet"), 100, default(Color), 400, "UI", "Sound/system/button_click_2");
             return;

@@ -18,6 +18,15 @@ namespace UnityEngine
         public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }
+
+        // The largest of the values (0 for none).
+        public static int Max(params int[] values)
+        {
+            int m = values.Length > 0 ? values[0] : 0;
+            foreach (int v in values) if (v > m) m = v;
+            return m;
+        }
+
         public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }

@@ -5,7 +5,7 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_EQUIP_STAR : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _ItemUid;
+        private ulong _ItemUid;
 		private PKS_ZC_EQUIP_STAR.RESULT _Result;
 	#endregion
 		
@@ -13,7 +13,7 @@ public class PKS_ZC_EQUIP_STAR : ProtoBuf.IExtensible
 	#region Property
 			
 		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ItemUid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int ItemUid 
+		public ulong ItemUid 
 		{
 			get { return _ItemUid;}
 			set { _ItemUid = value;}

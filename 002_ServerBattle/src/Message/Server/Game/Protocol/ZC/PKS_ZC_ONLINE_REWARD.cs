@@ -7,7 +7,7 @@ public class PKS_ZC_ONLINE_REWARD : ProtoBuf.IExtensible
 	#region Define
         private int _Day;
 		private string _GetTime;
-		private string _ReceiveTime;
+		private int _ReceiveTime;
 	#endregion
 		
 
@@ -27,8 +27,8 @@ public class PKS_ZC_ONLINE_REWARD : ProtoBuf.IExtensible
 			set { _GetTime = value;}
 		}
 			
-		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"ReceiveTime", DataFormat = ProtoBuf.DataFormat.Default)]
-		public string ReceiveTime 
+		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"ReceiveTime", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int ReceiveTime 
 		{
 			get { return _ReceiveTime;}
 			set { _ReceiveTime = value;}

@@ -5,17 +5,16 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_PetResourcesList : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _ResourcesList;
+        private readonly System.Collections.Generic.List<PKS_ZC_PetResource> _ResourcesList = new System.Collections.Generic.List<PKS_ZC_PetResource>();
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ResourcesList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int ResourcesList 
+		[ProtoBuf.ProtoMember(1, Name=@"ResourcesList", DataFormat = ProtoBuf.DataFormat.Default)]
+		public System.Collections.Generic.List<PKS_ZC_PetResource> ResourcesList
 		{
-			get { return _ResourcesList;}
-			set { _ResourcesList = value;}
+			get { return _ResourcesList; }
 		}
 	#endregion
 	
