@@ -3985,7 +3985,7 @@ public class Actor : MonoBehaviour,Conditions
 	/// 設定目標
 	/// </summary>
 	/// <param name="actorInfo">Actor info.</param>
-	public void SetTarget(Share.Actor_Info actorInfo)
+	public void SetTarget(Share.Actor_Info actorInfo = null)
 	{
 		// For the own actor the target HUD is always refreshed, and the buff panel only when the
 		// target changes.

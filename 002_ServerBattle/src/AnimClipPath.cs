@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -7,6 +6,6 @@ using UnityEngine;
 /// </summary>
 public class AnimClipPath : MonoBehaviour
 {
-    public List<AnimationClip> anims = new List<AnimationClip>();
+    public AnimationClip[] anims = new AnimationClip[0];
     public bool is_legacy;
 }

@@ -398,7 +398,7 @@ public class Barracks : MonoBehaviour
 		}
 		infoId[ 3 ] = lWeapon;
 		infoId[ 4 ] = rWeapon;
-		modelFBX = ZooUtil.MakePreviewCharacter( _jobName, infoId, modelBox.transform, true );
+		modelFBX = ZooUtil.MakePreviewCharacter( _jobName, infoId, modelBox.transform );
         modelFBX.name = "model";
         modelFBX.transform.localScale = new Vector3( 1, 1, 1 );
         modelFBX.transform.localRotation = Quaternion.identity;

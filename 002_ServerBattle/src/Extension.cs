@@ -16,7 +16,23 @@ public static class Extension {
         return rst;
     }
 
+    public static void ForEach<T>(this IEnumerable<T> _collection, Action<T> _action) {
+        ZALVEROUtil.ForEach(_collection, _action);
+    }
+
     public static void ChangeLayersRecursively(this UnityEngine.Transform trans, string name) {
         ZooUtil.ChangeLayersRecursively(trans, name);
+    }
+
+    public static Dictionary<string, T> GetUIElement<T>(this UnityEngine.Transform root) where T : UIWidget {
+        return UI.GetUIElement<T>(root);
+    }
+
+    public static int ToInt(this string text) {
+        return ZALVEROUtil.ToInt(text);
+    }
+
+    public static float ToFloat(this string text) {
+        return ZALVEROUtil.ToFloat(text);
     }
 }

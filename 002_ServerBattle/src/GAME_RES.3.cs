@@ -419,7 +419,7 @@ public static partial class NET
 				PLAYER.CurrentActor.UpdateGuage();
 				// The cost is subtracted from the local diamond total here. Panel_Resources is
 				// then invalidated to show the new value.
-				PLAYER.Currrencise[CurrenciesType.DIAMOND] -= msg.costDiamond;
+				PLAYER.Currrencise[CurrenciesType.Diamond] -= msg.costDiamond;
 				UI.GetPanel<Panel_Resources>().Invalidate();
 				Panel_PlayerInfoSimple panel = UI.GetPanel<Panel_PlayerInfoSimple>();
 				panel.UpdateName(msg.name);

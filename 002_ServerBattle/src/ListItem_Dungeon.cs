@@ -50,7 +50,7 @@ public class ListItem_Dungeon : MonoBehaviour
             mSprites["New"].enabled = false;
         }
 
-        // Any state other than NONE is clickable, while NONE rows are drawn in black with no
+        // Any state other than Lock is clickable, while Lock rows are drawn in black with no
         // handler.
         if (mCurDungeon.DungeonStat != DungeonInfo.Stat.Lock)
         {

@@ -75,7 +75,7 @@ public class ListItem_EquipReInforceItem : MonoBehaviour
 			Panel_GetMaterial gm = UI.GetPanel<Panel_GetMaterial>();
 
 			INeedMaterial rm = new NeedMaterial(NeedCnt, PLAYER.GetMaterial(ItemID));
-			gm.Init(rm.Material, CurrenciesType.card, 1);
+			gm.Init(rm.Material);
 			gm.SetVisible(true, false, false);
 			gm.SetMaskEnable(true);
 		}

@@ -317,7 +317,7 @@ public class ListItem_ItemNew : MonoBehaviour
     /// Pet mode first disables every child widget, then turns back on only the ones a pet slot
     /// uses. A count of 0 or less leaves the count label hidden.
     /// </summary>
-    public void Init(PetInfo petInfo, int count)
+    public void Init(PetInfo petInfo, int count = 0)
     {
         mPetInfo = petInfo;
         foreach (Transform child in transform)

@@ -31,7 +31,7 @@ public class ListItem_Pose : MonoBehaviour
     /// </summary>
     void OnClick()
     {
-        Avatar actor = PLAYER.CurrentActor;
+        Actor actor = PLAYER.CurrentActor;
 
         if (actor != null)
         {

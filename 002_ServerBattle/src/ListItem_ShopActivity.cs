@@ -233,7 +233,7 @@ public class ListItem_ShopActivity : MonoBehaviour
 
             if (reward < 1000)
             {
-                item.Init(reward, ZALVEROUtil.ToInt(rewardList[i].Num), isShowHero: true);//物品
+                item.Init(reward, ZALVEROUtil.ToInt(rewardList[i].Num), true);//物品
             }
             else if (reward > 40000000 && reward < 50000000)//宠物
             {

@@ -49,7 +49,7 @@ public class MonsterBuff : IMonsterBuff
 
             // The stored value is passed to the parser, so two buffs with the same id can read
             // differently.
-            return Share.BuffDescriptionParser.GetDescription(mData, value);
+            return UI.GetBuffDescription(mData, value, 0);
         }
     }
 

@@ -44,7 +44,7 @@ public static partial class PLAYER
     public static DungeonMode DungeonModeInfo = DungeonMode.None;
     public static DungeonMode DungeonResMode = DungeonMode.None;
     public static DateTime DungeonStartTime;
-    public static ulong DungeonUid;
+    public static int DungeonUid;
     public static bool IsNormalDungeonMode = true;
     public static int ShowDungeonMapID;
     public static int WrapToWorldMapIndex;
@@ -79,17 +79,18 @@ public static partial class PLAYER
     public static int BeenCritCnt;
     public static int DodgeCnt;
 
-    public static bool IsInDungeon { get { return DungeonModeInfo != DungeonMode.None; } }
+    /// <summary>Set while the character is inside a dungeon.</summary>
+    public static bool IsInDungeon;
 
     public static bool InPVEDungeon;
     public static int PVEGolds;
     public static int PVEExp;
     public static int PVERestSeconds;
     public static List<RewardInfo> PVERewards = new List<RewardInfo>();
-    /// <summary>Monster id of each kill stage of the experience dungeon.</summary>
-    public static Dictionary<int, int> PVEDataDic = new Dictionary<int, int>();
+    /// <summary>PVEExpStage row (its monsterName) of each kill stage of the experience dungeon.</summary>
+    public static Dictionary<int, Data> PVEDataDic = new Dictionary<int, Data>();
 
-    /// <summary>Monster of each kill stage of the experience dungeon, from the PVEExpStage table.</summary>
+    /// <summary>Rows of the PVEExpStage table by kill stage.</summary>
     public static void InitPVEData()
     {
         PVEDataDic.Clear();
@@ -98,7 +99,7 @@ public static partial class PLAYER
             return;
         foreach (KeyValuePair<uint, Data> row in list)
         {
-            PVEDataDic[row.Value.GetInt("Stage")] = row.Value.GetInt("MonsterID");
+            PVEDataDic[row.Value.GetInt("Stage")] = row.Value;
         }
     }
 

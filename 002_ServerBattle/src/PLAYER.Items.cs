@@ -102,6 +102,17 @@ public static partial class PLAYER
         return null;
     }
 
+    /// <summary>
+    /// The goods of this Card table id as the player holds them: HaveNum is the count over every
+    /// stack (GetItemNum), 0 when none is held.
+    /// </summary>
+    public static IGoods GetGoods(int id)
+    {
+        CardInfo goods = new CardInfo(DataListManager.inst.GetData("Card", id));
+        goods.pileNum = GetItemNum(id);
+        return goods;
+    }
+
     public static CardInfo GetEquippedCard(int slot)
     {
         if (slot < 0 || slot >= equipSlots.Length || equipSlots[slot] == 0)
@@ -228,6 +239,9 @@ public static partial class PLAYER
                 task.Value(before, after);
         }
     }
+
+    /// <summary>The stamina exchange being asked about (the price and amount the server offers).</summary>
+    static Ask<PKS_ZC_EXCHANGERESULTLIST> ask;
 
     public static int exp_min;
     public static int exp_max;

@@ -120,7 +120,7 @@ public class Panel_EquipMaterialDetail : IPanel
             mSprites["BtnEnable"].gameObject.SetActive(true);
             SetCallBack(Combine);
         }
-        else if (Status == ListItem_EquipReInforceSlot.STATUS.LACK)
+        else if (Status == ListItem_EquipReInforceSlot.STATUS.NOTGOT)
         {
             // A missing material of type 0 leads to where to get it; other types open crafting
             // instead.

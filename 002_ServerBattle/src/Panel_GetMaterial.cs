@@ -14,6 +14,9 @@ public class Panel_GetMaterial : IPanel
     Dictionary<string, UISprite> mSprites;
     List<IAccess> mWays = new List<IAccess>();
 
+    /// <summary>Runs when the window is closed by its own buttons.</summary>
+    public new event System.Action OnClose;
+
     /// <summary>mode 1 shows the count held, mode 2 the currency amount.</summary>
     public void Init(IItems material, CurrenciesType type = CurrenciesType.GOLD, int mode = 1)
     {
@@ -47,6 +50,19 @@ public class Panel_GetMaterial : IPanel
         }
     }
 
+    /// <summary>Slides the window to pos over duration seconds, beside the panel that opened it.</summary>
+    public void LayoutFadePos(float duration, Vector3 pos)
+    {
+        TweenPosition.Begin(gameObject, duration, pos);
+    }
+
+    void Close()
+    {
+        SetVisible(false);
+        if (OnClose != null)
+            OnClose();
+    }
+
     public void SetMaskEnable(bool enable)
     {
         mSprites["Mask"].gameObject.SetActive(enable);
@@ -62,13 +78,13 @@ public class Panel_GetMaterial : IPanel
             UI.FloatingBox(TEXT.MESSAGE("FunctionNotOpen"));
             return;
         }
-        SetVisible(false);
+        Close();
         mWays[index].Go();
     }
 
     void OnCloseClick(GameObject go)
     {
-        SetVisible(false);
+        Close();
     }
 
     protected override void OnAwake()

@@ -288,11 +288,11 @@ public class Panel_ItemDetail : IPanel
 		Close();
 		if (UI.IsPanelVisible<Panel_PackageNew>())
 		{
-			UI.GetPanel<Panel_PackageNew>().SetVisible(au_bChk: false, ab_bServer: false, ab_bTween: false);
+			UI.GetPanel<Panel_PackageNew>().SetVisible(false, false, false);
 		}
 		if (UI.IsPanelVisible<Panel_Resources>())
 		{
-			UI.GetPanel<Panel_Resources>().SetVisible(au_bChk: false, ab_bServer: false, ab_bTween: false);
+			UI.GetPanel<Panel_Resources>().SetVisible(false, false, false);
 		}
 	}
 
@@ -340,11 +340,11 @@ public class Panel_ItemDetail : IPanel
 		{
 			panel.SetCurMount(petId);
 		}
-		panel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+		panel.SetVisible(true, false, false);
 		Close();
 		if (UI.IsPanelVisible<Panel_PackageNew>())
 		{
-			UI.GetPanel<Panel_PackageNew>().SetVisible(au_bChk: false, ab_bServer: false, ab_bTween: false);
+			UI.GetPanel<Panel_PackageNew>().SetVisible(false, false, false);
 		}
 	}
 
@@ -362,12 +362,12 @@ public class Panel_ItemDetail : IPanel
 		else
 		{
 			Panel_Camp panel = UI.GetPanel<Panel_Camp>();
-			panel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+			panel.SetVisible(true, false, false);
 			panel.StartCoroutine(panel.ChangeTabDelay(1, inst.SendPracticeInfo));
 			Close();
 			if (UI.IsPanelVisible<Panel_PackageNew>())
 			{
-				UI.GetPanel<Panel_PackageNew>().SetVisible(au_bChk: false, ab_bServer: false, ab_bTween: false);
+				UI.GetPanel<Panel_PackageNew>().SetVisible(false, false, false);
 			}
 		}
 	}
@@ -433,7 +433,7 @@ public class Panel_ItemDetail : IPanel
 			operationPanel.InitCombine(isJewel: false);
 			operationPanel.Init(Panel_ItemOperation.OptType.Combine, others, myItem.mCardInfo);
 		}
-		operationPanel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+		operationPanel.SetVisible(true, false, false);
 		Close();
 	}
 
@@ -469,7 +469,7 @@ public class Panel_ItemDetail : IPanel
 			operationPanel.InitCombine(isJewel: false);
 			operationPanel.Init(Panel_ItemOperation.OptType.Decompose, others, myItem.mCardInfo);
 		}
-		operationPanel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+		operationPanel.SetVisible(true, false, false);
 		Close();
 	}
 
@@ -490,10 +490,10 @@ public class Panel_ItemDetail : IPanel
 		{
 			Panel_ShopSystem panel = UI.GetPanel<Panel_ShopSystem>();
 			panel.Init(shopType);
-			panel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+			panel.SetVisible(true, false, false);
 			if (UI.IsPanelVisible<Panel_PackageNew>())
 			{
-				UI.GetPanel<Panel_PackageNew>().SetVisible(au_bChk: false, ab_bServer: false, ab_bTween: false);
+				UI.GetPanel<Panel_PackageNew>().SetVisible(false, false, false);
 			}
 		}
 		Close();
@@ -504,7 +504,7 @@ public class Panel_ItemDetail : IPanel
 		Panel_GetMaterialNew panel = UI.GetPanel<Panel_GetMaterialNew>();
 		panel.prevPanel = mPrevPanel;
 		panel.Init(myItem.mCardInfo.dropInfo);
-		panel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+		panel.SetVisible(true, false, false);
 		Close();
 	}
 
@@ -526,7 +526,7 @@ public class Panel_ItemDetail : IPanel
 				}
 			}
 			myItem.CardInfo.Use(1);
-			UI.SetVisiblePanel<Panel_PackageNew>(au_bChk: false, ab_bServer: false);
+			UI.SetVisiblePanel<Panel_PackageNew>(false, false);
 		}
 		else if (myItem.CardInfo.type_id == PVPExpManager.Inst.TicketId)
 		{
@@ -549,7 +549,7 @@ public class Panel_ItemDetail : IPanel
 				SOUND.PlaySound(SOUND_PATH.BtnClick6);
 				Panel_UseItem panel = UI.GetPanel<Panel_UseItem>();
 				panel.Item = myItem.CardInfo;
-				panel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+				panel.SetVisible(true, false, false);
 			}
 			else
 			{
@@ -587,7 +587,7 @@ public class Panel_ItemDetail : IPanel
 			PLAYER.CurrentActorInfo.WrapInfo = Actor_Info.QuestWrapStatus.Start;
 			PLAYER.CurrentActor.ChangeState(CharacterState.WRAP, true);
 			PLAYER.curQuestInfo = null;
-			UI.SetVisiblePanel<Panel_PackageNew>(au_bChk: false, ab_bServer: false);
+			UI.SetVisiblePanel<Panel_PackageNew>(false, false);
 		}
 	}
 
@@ -662,7 +662,7 @@ public class Panel_ItemDetail : IPanel
 			// The inlay panel opens on the first equipment returned for the jewel's Grade. An
 			// empty list is handled above.
 			panel.OpenInlay(equipListByJewelID[0].uid);
-			panel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+			panel.SetVisible(true, false, false);
 			Close();
 			Panel_PackageNew packagePanel = UI.GetPanel<Panel_PackageNew>();
 			// The package panel is parked off screen, as in combine and decompose.
@@ -679,7 +679,7 @@ public class Panel_ItemDetail : IPanel
 			SOUND.PlaySound(SOUND_PATH.BtnClick6);
 			Panel_EquipForge panel = UI.GetPanel<Panel_EquipForge>();
 			List<Share.CardInfo> cardsFromScroll = PLAYER.GetCardsFromScroll(myItem.mCardInfo);
-			panel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+			panel.SetVisible(true, false, false);
 			panel.Init(cardsFromScroll);
 			Close();
 		}
@@ -689,7 +689,7 @@ public class Panel_ItemDetail : IPanel
 			Panel_ItemOperation operationPanel = UI.GetPanel<Panel_ItemOperation>();
 			Dictionary<int, List<Share.CardInfo>> cardsFromMaterial = PLAYER.GetCardsFromMaterial(myItem.mCardInfo.type_id);
 			operationPanel.Init(Panel_ItemOperation.OptType.Forge, null, null, cardsFromMaterial);
-			operationPanel.SetVisible(au_bChk: true, ab_bServer: false, ab_bTween: false);
+			operationPanel.SetVisible(true, false, false);
 			Close();
 		}
 	}
@@ -740,7 +740,7 @@ public class Panel_ItemDetail : IPanel
 		}
 		int height = 130;
 		mSprites["Bg"].height = height;
-		SetVisible(au_bChk: false, ab_bServer: false, ab_bTween: false);
+		SetVisible(false, false, false);
 	}
 
 	/// <summary>

@@ -83,9 +83,9 @@ public class Panel_ItemOperation : IPanel
         sellGrid.parent.GetComponent<UIPanel>().depth = panelDepth + 1;
     }
 
-    public void InitCombine(bool isRandom = false)
+    public void InitCombine(bool isJewel = false)
     {
-        this.isRandom = isRandom;
+        this.isRandom = isJewel;
     }
 	public void Init(OptType type, List<Share.CardInfo> card_list = null, CardInfo target = null, Dictionary<int, List<Share.CardInfo>> cardDic = null)
 	{

@@ -663,7 +663,7 @@ public class Panel_MountNew : IPanel
             else if (curMount.petInfo.ConditionKVP.Key == 36)
             {
                 // Shop lists 8 and 7 supply where to obtain the currencies for keys 36 and 38.
-                Share.IShop shopInfo = PLAYER.Shoplist[8];
+                IShop shopInfo = PLAYER.Shoplist[8];
                 Panel_GetMaterialNew getMatWin = UI.GetPanel<Panel_GetMaterialNew>();
                 getMatWin.prevPanel = this;
                 getMatWin.Init(shopInfo.CoinDropInfo);
@@ -671,7 +671,7 @@ public class Panel_MountNew : IPanel
             }
             else if (curMount.petInfo.ConditionKVP.Key == 38)
             {
-                Share.IShop shopInfo = PLAYER.Shoplist[7];
+                IShop shopInfo = PLAYER.Shoplist[7];
                 Panel_GetMaterialNew getMatWin = UI.GetPanel<Panel_GetMaterialNew>();
                 getMatWin.prevPanel = this;
                 getMatWin.Init(shopInfo.CoinDropInfo);

@@ -42,7 +42,7 @@ public class Panel_PetDetail : IPanel
     /// This must be called before the panel opens. OnOpen reads both values, and tabIndex indexes
     /// togAry.
     /// </summary>
-    public void Init(PetInfoNew petInfo, int tabIndex)
+    public void Init(PetInfoNew petInfo, int tabIndex = 0)
     {
         this.petInfo = petInfo;
         this.tabIndex = tabIndex;

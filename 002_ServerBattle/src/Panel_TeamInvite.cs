@@ -280,10 +280,10 @@ public class Panel_TeamInvite : IPanel {
             if (id < ItemConfig.ITEM_CARD_OFFSET) {// ID小于1000表示是道具
 
                 if (showCnt) {
-                    listItem.Init(id, item.Num.ToInt(), true, false);
+                    listItem.Init(id, item.Num.ToInt(), true);
                 }
                 else {
-                    listItem.Init(id, item.Num.ToInt(), false, false);
+                    listItem.Init(id, item.Num.ToInt(), false);
                 }
                 
             }

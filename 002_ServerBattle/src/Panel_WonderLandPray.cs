@@ -71,7 +71,7 @@ public class Panel_WonderLandPray : IPanel {
 		// were from any earlier open.
 		if(LastMapID == -1)
 		{
-			UI.FloatingBox("At least pass one stage",this.GetComponent<UIPanel>().depth +2, default(Color), 400f, "UI","Sound/system/button_click_2");
+			UI.FloatingBox("At least pass one stage",this.GetComponent<UIPanel>().depth +2, default(Color), 400, "UI","Sound/system/button_click_2");
 			return;
 		}
 		
@@ -267,13 +267,13 @@ public class Panel_WonderLandPray : IPanel {
 	{
 		if (IsMonsterSlotFull ())
 		{
-			UI.FloatingBox("Slot is full",this.GetComponent<UIPanel>().depth +2, default(Color), 400f, "UI","Sound/system/button_click_2");
+			UI.FloatingBox("Slot is full",this.GetComponent<UIPanel>().depth +2, default(Color), 400, "UI","Sound/system/button_click_2");
 			return;
 		}
 		
 		if (PLAYER.PrayCnt <= 0)
 		{
-			UI.FloatingBox("Not enough pray cnt",this.GetComponent<UIPanel>().depth +2, default(Color), 400f, "UI","Sound/system/button_click_2");
+			UI.FloatingBox("Not enough pray cnt",this.GetComponent<UIPanel>().depth +2, default(Color), 400, "UI","Sound/system/button_click_2");
 			return;
 		}
 		
@@ -309,7 +309,7 @@ public class Panel_WonderLandPray : IPanel {
 	{		
 		if (PLAYER.PrayCnt <= 0)
 		{
-			UI.FloatingBox("Not enough Pray Cnt",this.GetComponent<UIPanel>().depth +2, default(Color), 400f, "UI","Sound/system/button_click_2");
+			UI.FloatingBox("Not enough Pray Cnt",this.GetComponent<UIPanel>().depth +2, default(Color), 400, "UI","Sound/system/button_click_2");
 			return;
 		}
 

@@ -6,7 +6,7 @@ using static NET;
 
 /// <summary>
 /// The mount and pet growth tree: every mount of the PetMounts table (Pets, by id), the ability
-/// books by tree position, the tree's nodes, the wisdom the books are paid with (CoinCount), and
+/// books by tree position (AbilityBook table), the tree's nodes, the wisdom the books are paid with (CoinCount), and
 /// the resources the tree gives once a day.
 /// </summary>
 public static class PetTree
@@ -48,6 +48,15 @@ public static class PetTree
             {
                 Share.PetInfo held = PLAYER.GetPetById(row.Value.ID);
                 Pets[row.Value.ID] = held != null ? held : new Share.PetInfo(row.Value);
+            }
+        }
+        AbilityBooks.Clear();
+        DataList books = DataListManager.inst.GetDataList("AbilityBook");
+        if (books != null)
+        {
+            foreach (KeyValuePair<uint, Data> row in books)
+            {
+                AbilityBooks[row.Value.ID] = new AbiltyBook(row.Value);
             }
         }
         PLAYER.RegisterCoinTask(CurrenciesType.WisdomValue, OnWisdomChanged, typeof(PetTree).GetHashCode());

@@ -74,12 +74,16 @@ public static class SOUND
         if (!CFG.isEnableSound || string.IsNullOrEmpty(path))
             return;
 
-        AudioClip clip = LoadClip(path);
-        if (clip == null)
+        PlaySound(LoadClip(path), loop, parent, volume);
+    }
+
+    public static void PlaySound(AudioClip clip, bool loop = false, Transform parent = null, float volume = 1f)
+    {
+        if (!CFG.isEnableSound || clip == null)
             return;
 
         Init();
-        GameObject obj = new GameObject(path);
+        GameObject obj = new GameObject(clip.name);
         obj.transform.parent = parent != null ? parent : m_root.transform;
         obj.transform.localPosition = Vector3.zero;
         AudioSource source = obj.AddComponent<AudioSource>();

@@ -38,6 +38,11 @@ public partial class StateTransition<S> : IEquatable<StateTransition<S>>
 		return piBaseHashValue;
 	}
 
+	public bool Equals( StateTransition<S> other )
+	{
+		return other != null && object.Equals( mInitState, other.mInitState ) && object.Equals( mEndState, other.mEndState );
+	}
+
 	public S GetInitState()
 	{
 		return mInitState;

@@ -175,7 +175,7 @@ public class State_Wrap : IFsm
             // guide mask is moved onto that layer.
             UICamera.list[0].eventReceiverMask = 1 << layer;
 
-            UI.GetPanel<Panel_GuideMask>().SetMode(Panel_GuideMask.MODE.ALL, false);
+            UI.GetPanel<Panel_GuideMask>().SetMode(1, false);
             UI.GetPanel<Panel_GuideMask>().SetVisible(true, false, false);
 
             UI.GetPanel<Panel_GuideMask>().gameObject.layer = layer;

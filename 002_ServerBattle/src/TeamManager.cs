@@ -292,7 +292,7 @@ public static class TeamManager
     public static void OnAnswerInviteJoinTeam(PKS_ZC_ANSWER_INVITE_JOIN_TEAM msg)
     {
         if (!msg.agree)
-            UI.FloatingBox(string.Format(TEXT.MESSAGE("TeamInviteRefused"), msg.name));
+            UI.FloatingBox(string.Format(TEXT.MESSAGE("TeamInviteRefused"), msg.inviterName));
     }
 
     public static void OnCreateTeam(PKS_ZC_CREATE_TEAM msg)
@@ -338,8 +338,9 @@ public static class TeamManager
 
     public static void OnTeamMember(PKS_ZC_TEAM_MEMBER msg)
     {
+        // A member snapshot carries no team id: it fills the team that the create or join reply made.
         if (myTeam == null)
-            myTeam = new Team(msg.teamID, TeamType, msg.captainUid);
+            return;
         myTeam.SetMember(new TeamMember(msg, msg.uid == myTeam.captainUid));
         RefreshUI();
     }

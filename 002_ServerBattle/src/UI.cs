@@ -524,7 +524,7 @@ public static class UI
 	}
 
 
-	public static T CreateListItem<T>(Transform group, Vector3 localPosition, UIEventListener.VoidDelegate voidDelegate = null, string specifyPath = null) where T : MonoBehaviour
+	public static T CreateListItem<T>(Transform group, Vector3 localPosition = default(Vector3), UIEventListener.VoidDelegate voidDelegate = null, string specifyPath = null) where T : MonoBehaviour
 	{
 		T panel = default(T);
 
@@ -1308,17 +1308,17 @@ public static class UI
 		msg.SetDepth(depth);
 	}
 
-    public static void FloatingBox(string Message, int depth = 100, Color c = default(Color), int width = 400, string layerName = "UI", string soundPath = "Sound/system/button_click_2")
+    public static void FloatingBox(string Message, int depth = 100, Color c = default(Color), float width = 400, string backColor = "UI", string soundPath = "Sound/system/button_click_2")
     {
         SOUND.PlaySound(soundPath);
 
         Panel_DungeonToast msg = UI.CreatePanel<Panel_DungeonToast>(
             "UI/Panel/Dungeon/" + typeof(Panel_DungeonToast).Name);
-        if (layerName != "UI")
+        if (backColor != "UI")
         {
-            ZooUtil.ChangeLayersRecursively(msg.transform, LayerMask.NameToLayer(layerName));
+            ZooUtil.ChangeLayersRecursively(msg.transform, LayerMask.NameToLayer(backColor));
         }
-        msg.ShowToast(Message, 1.2f, 0.3f, 0.2f, width, c, null);
+        msg.ShowToast(Message, 1.2f, 0.3f, 0.2f, (int)width, c, null);
         msg.SetVisible(true, false);
         msg.SetDepth(depth);
 
@@ -1402,7 +1402,7 @@ public static class UI
 
         return msgPanel.gameObject;
     }
-    public static IPanel MessageBox_YesNo(string message, MessageCallback_YesNoParam callback = null, int param = 0, string layerName = "UI")
+    public static IPanel MessageBox_YesNo(string message, MessageCallback_YesNoParam callback, int param = 0, string layerName = "UI")
     {
         string msgStr = TEXT.MESSAGE(message);
         if (msgStr == string.Empty)

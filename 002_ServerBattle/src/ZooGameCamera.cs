@@ -210,7 +210,7 @@ public class ZooGameCamera : Singleton<ZooGameCamera> {
         opaEffect.SetActive(activeCam);
     }
 
-    public void MoveMainCamera(bool move) {
+    public void MoveMainCamera(bool move = false) {
         if (move) {
             mainCamera.transform.localPosition = new Vector3(0, 1000, -.5f);
         } else {

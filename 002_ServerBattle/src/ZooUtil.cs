@@ -133,7 +133,7 @@ public class ZooUtil
 	/// Builds a player-character preview under root from a ten-slot id array; infoId must hold at
 	/// least ten entries or indexing throws.
 	/// </summary>
-	public static GameObject MakePreviewCharacter(string type, int[] infoId, Transform root, bool isPreviewModel, bool isShowWeapon = true)
+	public static GameObject MakePreviewCharacter(string type, int[] infoId, Transform root, bool isPreviewModel = false, bool isShowWeapon = true)
 	{
 		GameObject tmp = Singleton<ResManager>.inst.ResLoad("Character/BasePrefab/Character", typeof(GameObject)) as GameObject;
 		GameObject obj = UnityEngine.Object.Instantiate(tmp) as GameObject;
@@ -435,7 +435,7 @@ public class ZooUtil
 	/// Looks the name up in the pet table, then the mount table; any failure, including a name in
 	/// neither table, is swallowed and returns null.
 	/// </summary>
-	public static GameObject MakePreviewPet(string petName, Transform root, bool isPreviewModel, bool isEff = true)
+	public static GameObject MakePreviewPet(string petName, Transform root, bool isPreviewModel = false, bool isEff = true)
 	{
 		try
 		{

@@ -21,6 +21,24 @@ namespace Share
             set { values[type] = value; }
         }
 
+        /// <summary>By the currency's table id.</summary>
+        public int this[int type]
+        {
+            get { return this[(CurrenciesType)type]; }
+            set { this[(CurrenciesType)type] = value; }
+        }
+
+        /// <summary>An amount the server never sent reads as defaultValue (0 when null).</summary>
+        public int this[CurrenciesType type, int? defaultValue]
+        {
+            get
+            {
+                int value;
+                return values.TryGetValue(type, out value) ? value : (defaultValue ?? 0);
+            }
+            set { values[type] = value; }
+        }
+
         public bool ContainKey(CurrenciesType type)
         {
             return values.ContainsKey(type);

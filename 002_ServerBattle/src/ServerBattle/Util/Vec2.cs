@@ -54,6 +54,16 @@ namespace Util
             return Math.Sqrt(GetRangePower(a, b));
         }
 
+        public float GetRangePower(Vec2 other)
+        {
+            return GetRangePower(this, other);
+        }
+
+        public double GetRange(Vec2 other)
+        {
+            return GetRange(this, other);
+        }
+
         /// <summary>
         /// Angle in radians of position seen from pivot, measured from the +y axis (sin gives x,
         /// cos gives y).

@@ -7,7 +7,7 @@ public class PKS_ZC_ENTER_DUNGEON : ProtoBuf.IExtensible
 	#region Define
         private int _Channel;
 		private int _DungeonId;
-		private ulong _DungeonUid;
+		private int _DungeonUid;
 		private PKS_ZC_ENTER_DUNGEON.RESULT _Result;
 		private PKS_ZC_ENTER_DUNGEON.DungeonType _Type;
 		private bool _canQuickFinish;
@@ -35,7 +35,7 @@ public class PKS_ZC_ENTER_DUNGEON : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"DungeonUid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public ulong DungeonUid 
+		public int DungeonUid 
 		{
 			get { return _DungeonUid;}
 			set { _DungeonUid = value;}

@@ -4,6 +4,21 @@ namespace Message.Server.Game.Protocol.ZC{
 [ProtoBuf.ProtoContract(Name=@"PKS_ZC_MONSTERCARD_REINFORCE")]
 public class PKS_ZC_MONSTERCARD_REINFORCE : ProtoBuf.IExtensible
 {
+	#region Define
+        private int _Card;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Card", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int Card 
+		{
+			get { return _Card;}
+			set { _Card = value;}
+		}
+	#endregion
+	
 	#region ExtensionObject Members
 
 		private ProtoBuf.IExtension extensionObject;

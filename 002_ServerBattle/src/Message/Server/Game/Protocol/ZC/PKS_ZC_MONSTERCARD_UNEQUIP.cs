@@ -4,6 +4,21 @@ namespace Message.Server.Game.Protocol.ZC{
 [ProtoBuf.ProtoContract(Name=@"PKS_ZC_MONSTERCARD_UNEQUIP")]
 public class PKS_ZC_MONSTERCARD_UNEQUIP : ProtoBuf.IExtensible
 {
+	#region Define
+        private int _CardUid;
+	#endregion
+		
+
+	#region Property
+			
+		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"CardUid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public int CardUid 
+		{
+			get { return _CardUid;}
+			set { _CardUid = value;}
+		}
+	#endregion
+	
 	#region ExtensionObject Members
 
 		private ProtoBuf.IExtension extensionObject;

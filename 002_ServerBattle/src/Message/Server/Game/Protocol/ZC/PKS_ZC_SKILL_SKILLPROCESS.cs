@@ -7,7 +7,7 @@ public class PKS_ZC_SKILL_SKILLPROCESS : ProtoBuf.IExtensible
 	#region Define
         private float _input_posX;
 		private float _input_posZ;
-		private uint _instance_id;
+		private long _instance_id;
 		private float _posX;
 		private float _posZ;
 	#endregion
@@ -30,7 +30,7 @@ public class PKS_ZC_SKILL_SKILLPROCESS : ProtoBuf.IExtensible
 		}
 			
 		[ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"instance_id", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public uint instance_id 
+		public long instance_id 
 		{
 			get { return _instance_id;}
 			set { _instance_id = value;}
