@@ -1,6 +1,6 @@
 // The start: does the engine's part for the first scene and no more. As the engine would on the
 // first scene, it makes the main camera and the GameManager object, then runs the frame loop of
-// the Unity stand-in. `--frames N` stops after N frames; without it the loop runs until stopped.
+// the Unity stand-in. `--frames N` stops after N frames; without it the loop runs until the game quits or is stopped.
 using System;
 using System.Diagnostics;
 using System.Threading;
@@ -25,7 +25,7 @@ internal static class Program
         manager.AddComponent<GameManager>();
 
         Stopwatch clock = Stopwatch.StartNew();
-        for (int frame = 0; frames < 0 || frame < frames; frame++)
+        for (int frame = 0; (frames < 0 || frame < frames) && !Host.quitRequested; frame++)
         {
             float frameTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
             Host.RunFrame(frameTime);

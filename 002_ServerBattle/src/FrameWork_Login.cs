@@ -49,11 +49,15 @@ public class FrameWork_Login : IFrameWork
         root.AddComponent<UIRoot>();
         root.AddComponent<UIPanel>();
 
-        GameObject camera = new GameObject("Camera");
-        camera.layer = layer;
-        camera.transform.parent = root.transform;
-        camera.AddComponent<Camera>();
-        camera.AddComponent<UICamera>();
+        // The UI camera first (UICamera.list[0]), then the one of the UI effects (list[1]).
+        foreach (string name in new string[] { "Camera", "Camera_Eff" })
+        {
+            GameObject camera = new GameObject(name);
+            camera.layer = layer;
+            camera.transform.parent = root.transform;
+            camera.AddComponent<Camera>();
+            camera.AddComponent<UICamera>();
+        }
 
         foreach (string group in new string[] { "Damage", "DropItem" })
         {

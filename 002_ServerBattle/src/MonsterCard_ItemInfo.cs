@@ -57,7 +57,21 @@ public class MonsterCard_ItemInfo : IMonsterCard_ItemInfo
     public int BookPosition { get { return GetInt("BookPosition"); } }
     public bool JustEquip { get; set; }
     public string CombinDescription { get { return Get("CombinDescription"); } }
-    public List<IAccess> DropPosition { get { return new List<IAccess>(); } }
+    /// <summary>The dungeons that drop the card: "DropPosition" lists dungeon ids "id|id".</summary>
+    public List<IAccess> DropPosition
+    {
+        get
+        {
+            List<IAccess> list = new List<IAccess>();
+            foreach (string id in Get("DropPosition").Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                DungeonInfo info = PLAYER.GetDungeonInfo(ZALVEROUtil.ToInt(id));
+                if (info != null)
+                    list.Add(info);
+            }
+            return list;
+        }
+    }
 
     bool IsWorn { get { return slotIndex >= 0; } }
 

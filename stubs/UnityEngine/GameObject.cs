@@ -135,6 +135,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
+            PlaceholderWidgets.Fill(this, typeof(T));
             Collect(typeof(T), includeInactive, c => list.Add((T)(object)c));
             return list.ToArray();
         }

@@ -53,14 +53,27 @@ namespace DataProperty
             return data;
         }
 
+        /// <summary>
+        /// The row of this name; a key that names no row is taken as the text of a row's id, as
+        /// callers pass ids as text too (a monster's type id, an effect's number).
+        /// </summary>
         public Data Get(string name)
         {
             Data data;
-            if (name == null || !byName.TryGetValue(name, out data))
+            if (name == null)
             {
                 return null;
             }
-            return data;
+            if (byName.TryGetValue(name, out data))
+            {
+                return data;
+            }
+            uint id;
+            if (uint.TryParse(name, out id) && allData.TryGetValue(id, out data) && data.Get("id") == name)
+            {
+                return data;
+            }
+            return null;
         }
 
         public IEnumerator<KeyValuePair<uint, Data>> GetEnumerator()

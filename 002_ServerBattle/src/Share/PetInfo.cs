@@ -190,8 +190,31 @@ namespace Share
         public bool OtherCondition { get { return ConditionKVP.Key == 0 && LevelCondition; } }
         public string ConditionStr { get { return data == null ? string.Empty : data.GetString("ConditionDesc"); } }
 
-        public List<INeedMaterial> GetMaterailList() { return new List<INeedMaterial>(); }
-        public INeedMaterial IllusionMaterail { get { return null; } }
+        /// <summary>The items that make the mount: its "Material" column "itemId:count|...".</summary>
+        public List<INeedMaterial> GetMaterailList() { return Materials("Material"); }
+
+        /// <summary>The item its illusion costs: the "IllusionMaterial" column "itemId:count"; null without one.</summary>
+        public INeedMaterial IllusionMaterail
+        {
+            get
+            {
+                List<INeedMaterial> list = Materials("IllusionMaterial");
+                return list.Count == 0 ? null : list[0];
+            }
+        }
+
+        List<INeedMaterial> Materials(string column)
+        {
+            List<INeedMaterial> list = new List<INeedMaterial>();
+            string str = data == null ? string.Empty : data.GetString(column);
+            foreach (string item in str.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] pair = item.Split(':');
+                if (pair.Length == 2)
+                    list.Add(new NeedMaterial(ZALVEROUtil.ToInt(pair[1]), PLAYER.GetMaterial(ZALVEROUtil.ToInt(pair[0]))));
+            }
+            return list;
+        }
 
         public bool IsHave { get { return isHave; } set { isHave = value; } }
         public bool IsAllowIllusion { get { return !isHave && (OtherCondition || ConditionKVP.Key != 0); } }
