@@ -163,8 +163,8 @@ public class CharacterManager : Singleton<CharacterManager>
     }
 
     /// <summary>
-    /// Called by FrameWork_Zone every frame: builds queued actors, runs the work that waited for
-    /// them, rebuilds actors whose job assets have come, and moves the drops.
+    /// Called by FrameWork_Zone every frame: builds queued actors, runs each actor's frame (its
+    /// hits, life and effects), rebuilds actors whose job assets have come, and moves the drops.
     /// </summary>
     public void Process(float deltaTime)
     {
@@ -175,6 +175,12 @@ public class CharacterManager : Singleton<CharacterManager>
             Actor_Info info = GetActorInfo(id);
             if (info != null)
                 BuildActor(info);
+        }
+
+        foreach (Actor actor in new List<Actor>(m_actors.Values))
+        {
+            if (actor != null)
+                actor.Process(deltaTime);
         }
 
         if (ReloadNPCList.Count > 0)

@@ -19,6 +19,7 @@ public class FrameWork_Login : IFrameWork
         if (UI.GetRoot() == null)
         {
             CreateUIRoot();
+            CreateCameraRig();
             UI.InitScene();
         }
 
@@ -39,6 +40,23 @@ public class FrameWork_Login : IFrameWork
     public void OnProcess(float deltaTime)
     {
         // The login panel follows the barrack connection in its own update.
+    }
+
+    /// <summary>
+    /// The game camera rig, kept across scene loads by its own Start: the main camera and the
+    /// effect camera as its children, and the overlay effect in front of them.
+    /// </summary>
+    private static void CreateCameraRig()
+    {
+        ZooGameCamera rig = Singleton<ZooGameCamera>.inst;
+        rig.mainCamera = new GameObject("Main Camera").AddComponent<Camera>();
+        rig.mainCamera.tag = "MainCamera";
+        rig.mainCamera.transform.parent = rig.transform;
+        rig.effectCamera = new GameObject("Effect Camera").AddComponent<Camera>();
+        rig.effectCamera.transform.parent = rig.transform;
+        rig.opaEffect = new GameObject("Opa");
+        rig.opaEffect.AddComponent<MeshRenderer>();
+        rig.opaEffect.transform.parent = rig.mainCamera.transform;
     }
 
     private static void CreateUIRoot()

@@ -147,6 +147,7 @@ public class GameManager : Singleton<GameManager>
     {
         NET.Init();
         SOUND.Init();
+        Singleton<SDKUtil>.inst.InitSDK();
 
         Log.SetGlobalLogger(new LOGGER());
     }

@@ -394,8 +394,6 @@ public class Protocol
     // Client Message Handling
     internal void Send<T>(T pks, NET.Callback_Request callback = null) where T : IExtensible
     {
-        if (tcp == null) return;
-
         // While the local battle server runs, messages it does not forward to the server are
         // handed to it and never reach the socket.
         if (ServerBattle.ServerEntry.inst.IsStart)
@@ -409,6 +407,8 @@ public class Protocol
                 return;
             }
         }
+
+        if (tcp == null) return;
 
         try
         {

@@ -55,20 +55,31 @@ internal static class PlaceholderWidgets
         return list;
     }
 
+    // A literal "Label_name" names the child itself (the code looks it up by its full name); a plain literal "name" is
+    // a key, given to the child "<Kind>_name". Literals named for another kind ("Sprite_x" when labels are asked) are left.
     static void FillOne(GameObject go, Type type, List<Component> scripts)
     {
-        HashSet<string> present = new HashSet<string>();
-        foreach (Component w in go.GetComponents(type))
-            AddKey(present, w.name);
-        foreach (GameObject child in Below(go))
-            if (child.GetComponents(type).Length > 0) AddKey(present, child.name);
+        HashSet<string> names = new HashSet<string>();
+        HashSet<string> keys = new HashSet<string>();
+        List<GameObject> tree = Below(go);
+        tree.Add(go);
+        foreach (GameObject g in tree)
+            if (g.GetComponents(type).Length > 0)
+            {
+                names.Add(g.name);
+                keys.Add(Key(g.name));
+            }
         string kind = type.Name.StartsWith("UI") ? type.Name.Substring(2) : type.Name;
         foreach (Component script in scripts)
         {
-            foreach (string key in Keys(script.GetType()))
+            foreach (string literal in Keys(script.GetType()))
             {
-                if (!present.Add(key)) continue;
-                string name = kind + "_" + key;
+                bool plain = literal.IndexOf('_') < 0;
+                string name = plain ? kind + "_" + literal : literal;
+                string key = Key(name);
+                if (!name.StartsWith(kind + "_") || key.Length == 0 || (plain ? keys.Contains(key) : names.Contains(name))) continue;
+                names.Add(name);
+                keys.Add(key);
                 Transform found = null;
                 foreach (Transform c in go.transform.children)
                     if (c.name == name) { found = c; break; }
@@ -93,10 +104,10 @@ internal static class PlaceholderWidgets
     }
 
     // The key UI.GetUIElement gives a widget: the part of its name after the first '_'.
-    static void AddKey(HashSet<string> keys, string name)
+    static string Key(string name)
     {
         string[] parts = name.Split('_');
-        if (parts.Length >= 2) keys.Add(parts[1]);
+        return parts.Length >= 2 ? parts[1] : string.Empty;
     }
 
     static List<string> Keys(Type script)
@@ -165,7 +176,7 @@ internal static class PlaceholderWidgets
     {
         if (s.Length == 0) return false;
         foreach (char c in s)
-            if (!char.IsLetterOrDigit(c)) return false;
+            if (!char.IsLetterOrDigit(c) && c != '_') return false;
         return true;
     }
 }

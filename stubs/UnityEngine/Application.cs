@@ -51,6 +51,7 @@ namespace UnityEngine
                 Host.ClearScene();
                 levelName = levels[index];
             }
+            Debug.Log("Scene loaded: " + levels[index]);
             Host.Broadcast("OnLevelWasLoaded", index);
         }
 

@@ -22,7 +22,11 @@ namespace UnityEngine
             dst.rotation = src.rotation;
             dst.localScale = src.localScale;
             if (clone.placeholderComponent != null && clone.GetComponents(clone.placeholderComponent).Length == 0)
-                clone.Attach((Component)Activator.CreateInstance(clone.placeholderComponent, true));
+            {
+                Component script = (Component)Activator.CreateInstance(clone.placeholderComponent, true);
+                clone.Attach(script);
+                PlaceholderFields.Fill(script);
+            }
             Host.WakeTree(clone);
             return clone;
         }

@@ -75,6 +75,7 @@ namespace UnityEngine
             if (componentType == typeof(Transform)) return trans;
             Component c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
+            if (placeholder) PlaceholderFields.Fill(c);
             Host.ComponentAdded(c);
             return c;
         }
@@ -114,7 +115,11 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
+            Component c = GetComponentInChildren(typeof(T), includeInactive);
+            // A placeholder that has none makes a blank child, named after the type, that carries it.
+            if (c == null && placeholder && (includeInactive || activeInHierarchy || isAsset) && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract && !typeof(T).IsInterface)
+                c = trans.Find(typeof(T).Name).gameObject.AddComponent(typeof(T));
+            return (T)(object)c;
         }
 
         Component GetComponentInChildren(Type type, bool includeInactive)

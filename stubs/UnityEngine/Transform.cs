@@ -111,7 +111,17 @@ namespace UnityEngine
 
         static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-        public Transform GetChild(int index) { return children[index]; }
+        // A placeholder (art that is not written) makes the blank children up to the index it is asked for.
+        public Transform GetChild(int index)
+        {
+            while (gameObject.placeholder && children.Count <= index)
+            {
+                GameObject child = new GameObject(gameObject.name + "_" + children.Count, gameObject.isAsset);
+                child.placeholder = true;
+                child.transform.SetParent(this, false);
+            }
+            return children[index];
+        }
 
         // Finds a child by name, or a descendant by a path "a/b". A placeholder (art that is not written) makes the children it is asked for.
         public Transform Find(string name)

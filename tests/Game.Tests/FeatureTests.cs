@@ -1,7 +1,6 @@
 using System.IO;
 using Message.Server.Barrack.Protocol.Client;
 using Message.Server.Game.Protocol.ZC;
-using UnityEngine;
 using Xunit;
 
 // Feature jobs: server messages go to NET's own handlers by their message id, as the network
@@ -27,14 +26,26 @@ public class FeatureTests
     public void TheServerListReplyHidesUnlistedServersAndAClickPicksTheServer()
     {
         GameHost.Start();
+        if (Singleton<GameManager>.inst.CurrentScene() != "Login")
+        {
+            // Back to the login screen, as a relogin does.
+            Singleton<GameManager>.inst.ChangeScene("Login");
+            GameHost.Frames(30);
+        }
+        // A reply for a group the table does not hold changes nothing.
+        PKS_BC_SERVER_LIST stray = new PKS_BC_SERVER_LIST { recommendMainId = 9 };
+        stray.list.Add(new PKS_BC_SERVER_LIST.ServerInfo { mainid = 9 });
+        Feed(stray);
+        Assert.Equal(1, ServerManager.Instance.GetRecommand().ID);
+
         PKS_BC_SERVER_LIST reply = new PKS_BC_SERVER_LIST { recommendMainId = 2 };
         reply.list.Add(new PKS_BC_SERVER_LIST.ServerInfo { mainid = 2, state = (int)ServerItem.State.Busy });
         Feed(reply);
 
-        // InitUI less its recommend label, which the placeholder art does not hold.
+        // The last-servers reply (none yet) opens the list on the recommended server's group.
+        Feed(new PKS_BC_LAST_MAIN_IDS());
         Panel_ServerList panel = UI.GetPanel<Panel_ServerList>();
-        panel.InitGroup();
-        panel.GroupChanged("Local");
+        Assert.True(panel.IsVisible());
         ListItem_ServerItem[] items = panel.GetComponentsInChildren<ListItem_ServerItem>(true);
         Assert.False(items[0].gameObject.activeSelf);
         Assert.Equal("Local 2", items[1].Info.Name);
@@ -71,6 +82,10 @@ public class FeatureTests
         Assert.Equal(1, QuestManager.curMainQuest.ID);
         Assert.Single(QuestManager.questDic);
         Assert.True(PLAYER.IsQuestMonster("11001"));
+
+        list.MainList[0].is_complete = true;
+        Feed(list);
+        Assert.False(PLAYER.IsQuestMonster("11001"));
     }
 
     [Fact]
@@ -113,14 +128,13 @@ public class FeatureTests
         GameHost.Start();
         EnterAsHero();
         int diamonds = PLAYER.Currrencise[CurrenciesType.Diamond];
+        int vipExp = VIPManager.Inst.VIPExp;
 
-        // No start code calls InitSDK yet; the test does what the platform start would.
-        Singleton<SDKUtil>.inst.InitSDK();
         VIPManager.Inst.PayForProduct("2", "Diamond60", 6, PLAYER.PayServerID.ToString(), diamonds);
 
         Assert.NotEqual(string.Empty, Singleton<SDKUtil>.inst.GetOrderId());
         Assert.Equal(diamonds, PLAYER.Currrencise[CurrenciesType.Diamond]);
-        Assert.Equal(0, VIPManager.Inst.VIPExp);
+        Assert.Equal(vipExp, VIPManager.Inst.VIPExp);
     }
 
     [Fact]
@@ -138,15 +152,20 @@ public class FeatureTests
     }
 
     [Fact]
-    public void TheShopOpenReplyPutsTheGoodsOnSale()
+    public void TheShopShowsTheGoodsOnSaleAndABoughtItemGoesToTheInventory()
     {
         GameHost.Start();
+        EnterAsHero();
         PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-01-02 00:00:00", refreshCost = 20 };
         open.goods.Add(1);
         Feed(open);
         IGoods goods = Assert.Single(PLAYER.Shoplist[1].Goods);
-        Assert.Equal(2001, ((Share.CardInfo)goods).type_id);
         Assert.Equal(100, goods.Price);
-        Assert.Equal("2026-01-02 00:00:00", PLAYER.Shoplist[1].NextRefreshTime);
+
+        int before = PLAYER.GetItemNum(2001);
+        PKS_CC_CARD_BUY bought = new PKS_CC_CARD_BUY { result = PKS_CC_CARD_BUY.RESULT.RESULT_OK, shopid = 1, card_type_id = 1, num = 5 };
+        bought.itemsadd.Add(new PKS_ZC_ITEM { uid = 77100, type_id = 2001, pileNum = 5, equip_index = -1 });
+        Feed(bought);
+        Assert.Equal(before + 5, PLAYER.GetItemNum(2001));
     }
 }

@@ -3,11 +3,15 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: CollectionBehavior(CollectionBehavior.CollectionPerAssembly, DisableTestParallelization = true)]
 
 internal static class GameHost
 {
     private static bool started;
+
+    // What the start reached, read before any test changes the scene.
+    public static string SceneAfterStart;
+    public static bool LoginPanelAfterStart;
 
     public static void Start()
     {
@@ -19,6 +23,8 @@ internal static class GameHost
         camera.AddComponent<Camera>();
         new GameObject("GameManager").AddComponent<GameManager>();
         Frames(60);
+        SceneAfterStart = Singleton<GameManager>.inst.CurrentScene();
+        LoginPanelAfterStart = UI.IsPanelVisible<Panel_Login>();
     }
 
     public static void Frames(int count)

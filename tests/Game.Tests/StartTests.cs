@@ -7,7 +7,7 @@ public class StartTests
     {
         GameHost.Start();
 
-        Assert.Equal("Login", Singleton<GameManager>.inst.CurrentScene());
-        Assert.True(UI.IsPanelVisible<Panel_Login>());
+        Assert.Equal("Login", GameHost.SceneAfterStart);
+        Assert.True(GameHost.LoginPanelAfterStart);
     }
 }

@@ -61,6 +61,7 @@ namespace ServerBattle
             ProtoBuf.Serializer.Serialize<T>(stream, msg);
             stream.Seek(0, SeekOrigin.Begin);
 
+            UnityEngine.Debug.Log("J1DEBUG write " + typeof(T).Name);
             msgClientQueue.Enqueue(new KeyValuePair<uint, MemoryStream>(Id<T>.Value, stream));
         }
 
@@ -95,6 +96,7 @@ namespace ServerBattle
                     }
                     catch (Exception e)
                     {
+                        UnityEngine.Debug.Log("J1DEBUG " + entry.Key + " " + e);
                     }
                 }
             }
@@ -113,6 +115,7 @@ namespace ServerBattle
                     }
                     catch (Exception e)
                     {
+                        UnityEngine.Debug.Log("J1DEBUG " + entry.Key + " " + e);
                     }
                 }
             }
