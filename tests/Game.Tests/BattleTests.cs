@@ -1,16 +1,22 @@
+// The local battle of a dungeon played in the client: entered through the dungeon-entry reply
+// (as the game server would answer the dungeon panel's request), run by the frame loop, fed the
+// player's packets the way Protocol.Send hands them to ServerEntry's Client, and left through
+// PLAYER.SendDungeonLeave. Then the rules it rests on.
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Engine.Foundation;
+using MasterServerLib;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
 using ServerBattle;
+using Util;
 using Xunit;
-using Xunit.Abstractions;
 
 public class BattleTests
 {
-    private readonly ITestOutputHelper output;
-    public BattleTests(ITestOutputHelper o) { output = o; }
+    private const int SLASH = 100001;
 
     private static void Feed<T>(T msg)
     {
@@ -20,62 +26,248 @@ public class BattleTests
         Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
     }
 
-    private static PlayerChar Enter()
+    private static void Send<T>(T msg)
+    {
+        ServerEntry.inst.Client.Read(Id<T>.Value, msg);
+    }
+
+    // Enters dungeon 10001 (zone 101, SlimeWood) as the server's reply to the entry request, runs
+    // the loading and then frames until the first monster has been regenerated.
+    private static PlayerChar Enter(params PKS_ZC_DUNGEON_MONSTER_REWARD[] rewards)
     {
         GameHost.Start();
-        ZooGameCamera.inst.mainCamera = UnityEngine.Camera.main;
-        PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON();
-        msg.Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon;
-        msg.DungeonId = 10001;
-        msg.startTime = "";
-        msg.myself = new PKS_ZC_CHAR_ALL_INFO();
-        msg.myself.info = new PKS_ZC_CHARACTER_INFO();
-        msg.myself.info.uid = PLAYER.current_character_uid;
-        msg.myself.info.id = 1;
-        msg.myself.info.jobID = "JianShi";
-        msg.myself.info.name = "hero";
-        msg.myself.info.faceUrl = "";
-        msg.myself.info.level = 1;
-        msg.myself.info.posX = 5; msg.myself.info.posY = 5;
-        msg.myself.stat = new PKS_ZC_CHARACTER_STAT();
-        msg.myself.nature = new PKS_ZC_NATURELIST();
-        msg.myself.nature.InstanceId = 1;
-        int[,] stats = { { NatureType.PRO_MAX_HP, 1000 }, { NatureType.CAL_HP, 1000 }, { NatureType.PRO_ATK, 100 }, { NatureType.PRO_HIT, 100 } };
-        for (int i = 0; i < stats.GetLength(0); i++)
-            msg.myself.nature.list.Add(new PKS_ZC_NATURE { key = stats[i, 0], value = stats[i, 1] });
-        msg.myself.currencies = new PKS_ZC_Currencies();
+        ZooGameCamera.inst.mainCamera = UnityEngine.Camera.main; // the scene's wiring of the camera rig
+        PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 10001, startTime = "" };
+        msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies() };
+        msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 1, jobID = "JianShi", name = "hero", faceUrl = "", level = 1, posX = 5, posY = 5 };
+        msg.myself.nature = new PKS_ZC_NATURELIST { InstanceId = 1 };
+        foreach (int[] s in new[] { new[] { NatureType.PRO_MAX_HP, 1000 }, new[] { NatureType.CAL_HP, 1000 }, new[] { NatureType.PRO_ATK, 200 }, new[] { NatureType.PRO_HIT, 100 } })
+            msg.myself.nature.list.Add(new PKS_ZC_NATURE { key = s[0], value = s[1] });
         Feed(msg);
         for (int i = 0; i < 300 && !ServerEntry.inst.IsStart; i++)
             GameHost.Frames(1);
-        System.Console.WriteLine("frames to start " + UnityEngine.Time.frameCount);
-        return ServerEntry.inst.Client.Pc;
+        Assert.True(ServerEntry.inst.IsStart);
+        if (rewards.Length > 0)
+        {
+            PKS_ZC_DUNGEON_MONSTER_REWARDS list = new PKS_ZC_DUNGEON_MONSTER_REWARDS();
+            list.monsterRewardList.AddRange(rewards);
+            Feed(list);
+        }
+        PlayerChar pc = ServerEntry.inst.Client.Pc;
+        for (int i = 0; i < 300 && pc.CurrentMap.MonsterList.Count == 0; i++)
+            GameHost.Frames(1);
+        GameHost.Frames(1);
+        return pc;
+    }
+
+    private static Monster FirstMonster(PlayerChar pc)
+    {
+        return pc.CurrentMap.MonsterList.Values.First();
+    }
+
+    private static void Walk(float x, float y, int frames = 60)
+    {
+        Send(new PKS_CZ_CHARACTER_MOVE { x = x, y = y });
+        GameHost.Frames(frames);
+    }
+
+    private static void Cast(PlayerChar pc, Monster target)
+    {
+        Send(new PKS_CZ_CHARACTER_SKILL { skill_id = SLASH, target_instance_id = target.Instance_id, target_type = (int)Share.ActorType.MONSTER, angleX = 1, posX = pc.Position.x, posY = pc.Position.y });
+        GameHost.Frames(36);
+    }
+
+    // Runs the given seconds in frames, letting the same time pass on the wall clock that the
+    // battle's attack pacing and cooldowns read.
+    private static void Run(float seconds)
+    {
+        for (int i = 0; i < seconds * 30; i++)
+        {
+            GameHost.Frames(1);
+            System.Threading.Thread.Sleep(33);
+        }
+    }
+
+    private static void Leave()
+    {
+        PLAYER.SendDungeonLeave();
+        GameHost.Frames(1);
     }
 
     [Fact]
-    public void Probe()
+    public void EnteringADungeonStartsTheLocalBattleWhoseRegeneratedMonstersReachTheClient()
     {
         PlayerChar pc = Enter();
-        GameHost.Frames(160);
-        var map = pc.CurrentMap;
-        Monster m = map.MonsterList.Values.First();
-        output.WriteLine("pc " + pc.Position.x + "," + pc.Position.y + " hp " + pc.Nature.CAL_HP + " monster " + m.Position.x + "," + m.Position.y + " hp " + m.Nature.CAL_HP + " actor " + (Singleton<CharacterManager>.inst.GetActor(m.Instance_id) != null) + " info " + (Singleton<CharacterManager>.inst.GetActorInfo(m.Instance_id) != null));
-        PKS_CZ_CHARACTER_MOVE mv = new PKS_CZ_CHARACTER_MOVE();
-        mv.x = m.Position.x - 1; mv.y = m.Position.y;
-        ServerEntry.inst.Client.Read(Id<PKS_CZ_CHARACTER_MOVE>.Value, mv);
-        GameHost.Frames(60);
-        output.WriteLine("pc " + pc.Position.x + "," + pc.Position.y + " hp " + pc.Nature.CAL_HP + " client hp " + PLAYER.CurrentActorInfo.hp + " monster " + m.Position.x + "," + m.Position.y + " hp " + m.Nature.CAL_HP + " state " + m.State);
-        PKS_CZ_CHARACTER_SKILL sk = new PKS_CZ_CHARACTER_SKILL();
-        sk.skill_id = 100001; sk.target_instance_id = m.Instance_id; sk.target_type = (int)Share.ActorType.MONSTER;
-        sk.angleX = 1; sk.posX = pc.Position.x; sk.posY = pc.Position.y;
-        ServerEntry.inst.Client.Read(Id<PKS_CZ_CHARACTER_SKILL>.Value, sk);
-        GameHost.Frames(30);
-        output.WriteLine("pc " + pc.Position.x + "," + pc.Position.y + " hp " + pc.Nature.CAL_HP + " client hp " + PLAYER.CurrentActorInfo.hp + " monster hp " + m.Nature.CAL_HP + " client " + Singleton<CharacterManager>.inst.GetActorInfo(m.Instance_id)?.hp);
-        Actor ma = Singleton<CharacterManager>.inst.GetActor(m.Instance_id);
-        var hl = (System.Collections.IList)typeof(Actor).GetField("m_hit_list", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(ma);
-        output.WriteLine("mactor vis " + ma.IsVisible + " active " + ma.gameObject.activeSelf + " hits " + hl.Count + " dead " + ma.IsDead);
-        output.WriteLine("pc id " + pc.Instance_id + " cur " + PLAYER.current_character_Id + " actor " + (Singleton<CharacterManager>.inst.GetActor(pc.Instance_id) != null));
-        PLAYER.SendDungeonLeave();
-        GameHost.Frames(2);
-        output.WriteLine("start " + ServerEntry.inst.IsStart);
+        try
+        {
+            Assert.NotNull(PLAYER.CurrentActor);
+            Assert.NotEmpty(pc.CurrentMap.MonsterList);
+            foreach (Monster m in pc.CurrentMap.MonsterList.Values)
+                Assert.True(Singleton<CharacterManager>.inst.GetActorInfo(m.Instance_id).IsMonster);
+        }
+        finally { Leave(); }
+    }
+
+    [Fact]
+    public void TheMovePacketWalksThePlayerAndTheSkillPacketHurtsTheMonsterThroughItsSkillClass()
+    {
+        PlayerChar pc = Enter();
+        try
+        {
+            Walk(19, 25, 5); // a cell of the grid's wall: refused
+            Assert.Equal(5f, pc.Position.x);
+            Monster m = FirstMonster(pc);
+            Walk(m.Position.x - 1, m.Position.y);
+            Assert.True(Vec2.GetRangePower(pc.Position, m.Position) < 4);
+            int hp = m.Nature.CAL_HP;
+            Cast(pc, m);
+            Assert.True(m.Nature.CAL_HP < hp);
+        }
+        finally { Leave(); }
+    }
+
+    [Fact]
+    public void AMonsterChasesAndAttacksThePlayerAndTheHitReachesTheClient()
+    {
+        PlayerChar pc = Enter();
+        try
+        {
+            Monster m = FirstMonster(pc);
+            Walk(m.Position.x - 3.2f, m.Position.y);
+            Vec2 start = new Vec2(m.Position.x, m.Position.y);
+            Cast(pc, m);
+            Run(3);
+            Assert.True(Vec2.GetRangePower(m.Position, pc.Position) < Vec2.GetRangePower(start, pc.Position));
+            int hp = pc.Nature.CAL_HP;
+            Assert.True(hp < 1000);
+            Assert.True(PLAYER.CurrentActorInfo.hp < 1000);
+            Run(2); // it goes on biting unprovoked
+            Assert.True(pc.Nature.CAL_HP < hp);
+        }
+        finally { Leave(); }
+    }
+
+    [Fact]
+    public void KillingAMonsterSendsItsDeathToTheClient()
+    {
+        PlayerChar pc = Enter();
+        try
+        {
+            Monster m = FirstMonster(pc);
+            Walk(m.Position.x - 1, m.Position.y);
+            for (int i = 0; i < 3 && !m.IsState_Dead; i++)
+            {
+                Cast(pc, m);
+                Run(1);
+            }
+            Assert.True(m.IsState_Dead);
+            GameHost.Frames(75);
+            Assert.False(pc.CurrentMap.MonsterList.ContainsKey(m.Instance_id));
+            Actor actor = Singleton<CharacterManager>.inst.GetActor(m.Instance_id);
+            Assert.True(actor == null || actor.IsDead);
+        }
+        finally { Leave(); }
+    }
+
+    [Fact]
+    public void TheDungeonEndDropsTheMonstersRewardsOnTheClient()
+    {
+        PKS_ZC_DUNGEON_MONSTER_REWARD reward = new PKS_ZC_DUNGEON_MONSTER_REWARD { monsterTypeId = 11001 };
+        reward.itemList.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 50 });
+        PlayerChar pc = Enter(reward, reward, reward);
+        try
+        {
+            GameHost.Frames(150);
+            PLAYER.SendDungeonEnd();
+            GameHost.Frames(30);
+            Assert.True(pc.CurrentMap.IsEnd);
+            Assert.Empty(pc.CurrentMap.MonsterList);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(DropItem)));
+        }
+        finally { Leave(); }
+    }
+
+    [Fact]
+    public void LeavingTheDungeonReleasesTheLocalBattle()
+    {
+        PlayerChar pc = Enter();
+        Leave();
+        Assert.False(ServerEntry.inst.IsStart);
+        Assert.Empty(pc.CurrentMap.MonsterList);
+    }
+
+    // Rules the battle rests on.
+
+    private class FixedRandom : Random
+    {
+        private readonly double roll;
+        public FixedRandom(double roll) { this.roll = roll; }
+        public override double NextDouble() { return roll; }
+    }
+
+    private static Dictionary<string, object> Damage(double roll, bool isSkill, bool invincible = false)
+    {
+        FieldObject attacker = new Monster();
+        FieldObject target = new Monster();
+        attacker.Nature.PRO_ATK = 100;
+        attacker.Nature.PRO_HIT = 1000;
+        attacker.Nature.PRO_CRIT = 3000;
+        attacker.Nature.REG_CRIT_MULTIPLE = 1500;
+        target.Nature.PRO_DEF = 20;
+        target.Nature.PRO_DODGE = 3000;   // dodge chance (3000 - 1000) / 10000
+        target.Nature.PRO_TENACITY = 1000; // crit chance (3000 - 1000) / 10000
+        target.isInvincible = invincible;
+        Random keep = IntegrationManager.Rand;
+        IntegrationManager.Rand = new FixedRandom(roll);
+        try { return IntegrationManager.SCP_BATTLE_DAMAGE(attacker, target, isSkill, true); }
+        finally { IntegrationManager.Rand = keep; }
+    }
+
+    [Fact]
+    public void ABlowIsDodgedCritOrPlainByTheRollAgainstTheRatingsAndASkillIsNeverDodged()
+    {
+        Dictionary<string, object> dodged = Damage(0.1, false);
+        Assert.True((bool)dodged["is_dodge"]);
+        Assert.Equal(0, dodged["damage"]);
+        Dictionary<string, object> skill = Damage(0.1, true);
+        Assert.False((bool)skill["is_dodge"]);
+        Assert.True((bool)skill["is_critical"]);
+        Assert.Equal(120, skill["damage"]); // (100 - 20) x 1.5
+        Dictionary<string, object> plain = Damage(0.5, false);
+        Assert.False((bool)plain["is_dodge"] || (bool)plain["is_critical"]);
+        Assert.Equal(80, plain["damage"]);
+        Dictionary<string, object> blocked = Damage(0.5, true, true);
+        Assert.True((bool)blocked["is_block"]);
+        Assert.Equal(0, blocked["damage"]);
+    }
+
+    [Fact]
+    public void APathAroundTheGridsWallGoesAroundItAndAWalledCellCannotBeReached()
+    {
+        GameHost.Start();
+        ServerFieldMap map = new ServerFieldMap();
+        map.Init(DataProperty.DataListManager.inst.GetData("Zone", 101));
+        Vec2 from = new Vec2(16, 25);
+        Assert.False(map.CheckPath(from, new Vec2(19, 25), false));
+        Vec2[] path = map.GetPath(from, new Vec2(23, 25), false);
+        Assert.All(path, p => Assert.True(map.IsWalkableAt((int)Math.Round(p.x), (int)Math.Round(p.y))));
+        Assert.Contains(path, p => p.y < 24 || p.y > 26);
+        Assert.Equal(23f, path[path.Length - 1].x);
+    }
+
+    [Fact]
+    public void AStunOnAMonsterLastsItsDurationAndThenExpires()
+    {
+        PlayerChar pc = Enter();
+        try
+        {
+            Monster m = FirstMonster(pc);
+            m.AddBuff("XuanYun", pc, m, pc.GetPcSkill(SLASH), 1, 1, 1); // DurationTime 2 s
+            GameHost.Frames(45);
+            Assert.Single(m.GetBuffs("XuanYun"));
+            GameHost.Frames(45);
+            Assert.Empty(m.GetBuffs("XuanYun"));
+        }
+        finally { Leave(); }
     }
 }

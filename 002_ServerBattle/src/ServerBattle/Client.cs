@@ -61,7 +61,6 @@ namespace ServerBattle
             ProtoBuf.Serializer.Serialize<T>(stream, msg);
             stream.Seek(0, SeekOrigin.Begin);
 
-            UnityEngine.Debug.Log("J1DEBUG write " + typeof(T).Name);
             msgClientQueue.Enqueue(new KeyValuePair<uint, MemoryStream>(Id<T>.Value, stream));
         }
 
@@ -96,7 +95,6 @@ namespace ServerBattle
                     }
                     catch (Exception e)
                     {
-                        UnityEngine.Debug.Log("J1DEBUG " + entry.Key + " " + e);
                     }
                 }
             }
@@ -115,7 +113,6 @@ namespace ServerBattle
                     }
                     catch (Exception e)
                     {
-                        UnityEngine.Debug.Log("J1DEBUG " + entry.Key + " " + e);
                     }
                 }
             }

@@ -30,6 +30,8 @@ namespace ServerBattle
         // Monsters and pets leave the lists only after the update pass, since they ask for their
         // removal while the lists are being walked.
         private List<int> removeList = new List<int>();
+        // Monsters whose death (OnDead) asked for their removal: the client is told they died.
+        private List<int> deadList = new List<int>();
 
         public bool IsDungeon { get; set; }
         public bool IsEnd { get; set; }
@@ -158,6 +160,7 @@ namespace ServerBattle
                 RemoveNow(id);
             }
             removeList.Clear();
+            deadList.Clear();
         }
 
         public void Destroy()
@@ -167,6 +170,7 @@ namespace ServerBattle
             petList.Clear();
             regenList.Clear();
             removeList.Clear();
+            deadList.Clear();
             createMonster = false;
         }
 
@@ -209,6 +213,7 @@ namespace ServerBattle
 
         public void RemoveMonster(int instance_id)
         {
+            deadList.Add(instance_id);
             removeList.Add(instance_id);
         }
 
@@ -263,13 +268,14 @@ namespace ServerBattle
                 {
                     monster.MonsterGenerator.RemoveMonster(monster);
                 }
-                if (monster.IsState_Dead)
+                bool dead = monster.IsState_Dead || deadList.Contains(instance_id);
+                if (dead)
                 {
                     CountKill(monster);
                 }
                 PKS_ZC_MONSTER_REMOVE msg = new PKS_ZC_MONSTER_REMOVE();
                 msg.instance_id = instance_id;
-                msg.isDead = monster.IsState_Dead;
+                msg.isDead = dead;
                 monster.BroadCast(msg);
                 return;
             }
