@@ -36,7 +36,6 @@ public class BattleTests
     private static PlayerChar Enter(params PKS_ZC_DUNGEON_MONSTER_REWARD[] rewards)
     {
         GameHost.Start();
-        ZooGameCamera.inst.mainCamera = UnityEngine.Camera.main; // the scene's wiring of the camera rig
         PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 10001, startTime = "" };
         msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies() };
         msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 1, jobID = "JianShi", name = "hero", faceUrl = "", level = 1, posX = 5, posY = 5 };
