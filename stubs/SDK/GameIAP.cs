@@ -1,6 +1,6 @@
 // Stands for the platform SDK's in-app purchase plugin (namespace game). No billing service can
 // be had here: every payment answers unpaid (kPayFailed) to the listener and nothing is ever
-// bought. PayAnswer is there only for a test to set the answer of its own call.
+// bought.
 using System.Collections.Generic;
 
 namespace game
@@ -11,8 +11,6 @@ namespace game
 
         private string orderId = string.Empty;
         private int orderCount;
-
-        public IAPSyncState PayAnswer = IAPSyncState.kPayFailed;
 
         public static GameIAP getInstance()
         {
@@ -37,7 +35,7 @@ namespace game
         {
             orderCount++;
             orderId = "local-" + orderCount;
-            Notify((int)PayAnswer, "not connected");
+            Notify((int)IAPSyncState.kPayFailed, "not connected");
         }
     }
 }
