@@ -17,6 +17,7 @@ using Xunit;
 public class BattleTests
 {
     private const int SLASH = 100001;
+    private const int STUN = 100004; // Skill row naming the StunSkill class
 
     private static void Feed<T>(T msg)
     {
@@ -38,7 +39,7 @@ public class BattleTests
         GameHost.Start();
         PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 10001, startTime = "" };
         msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies() };
-        msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 1, jobID = "JianShi", name = "hero", faceUrl = "", level = 1, posX = 5, posY = 5 };
+        msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 1, jobID = "JianShi", name = "hero", faceUrl = "", level = 10, posX = 5, posY = 5 };
         msg.myself.nature = new PKS_ZC_NATURELIST { InstanceId = 1 };
         foreach (int[] s in new[] { new[] { NatureType.PRO_MAX_HP, 1000 }, new[] { NatureType.CAL_HP, 1000 }, new[] { NatureType.PRO_ATK, 200 }, new[] { NatureType.PRO_HIT, 100 } })
             msg.myself.nature.list.Add(new PKS_ZC_NATURE { key = s[0], value = s[1] });
@@ -70,9 +71,9 @@ public class BattleTests
         GameHost.Frames(frames);
     }
 
-    private static void Cast(PlayerChar pc, Monster target)
+    private static void Cast(PlayerChar pc, Monster target, int skillId = SLASH)
     {
-        Send(new PKS_CZ_CHARACTER_SKILL { skill_id = SLASH, target_instance_id = target.Instance_id, target_type = (int)Share.ActorType.MONSTER, angleX = 1, posX = pc.Position.x, posY = pc.Position.y });
+        Send(new PKS_CZ_CHARACTER_SKILL { skill_id = skillId, target_instance_id = target.Instance_id, target_type = (int)Share.ActorType.MONSTER, angleX = 1, posX = pc.Position.x, posY = pc.Position.y });
         GameHost.Frames(36);
     }
 
@@ -119,8 +120,10 @@ public class BattleTests
             Walk(m.Position.x - 1, m.Position.y);
             Assert.True(Vec2.GetRangePower(pc.Position, m.Position) < 4);
             int hp = m.Nature.CAL_HP;
-            Cast(pc, m);
+            pc.SkillsManager.BingSkillList(STUN, 1, System.DateTime.Now); // a learnt skill, as BindSkill binds it
+            Cast(pc, m, STUN);
             Assert.True(m.Nature.CAL_HP < hp);
+            Assert.Single(m.GetBuffs("XuanYun")); // added by the StunSkill class's Damage
         }
         finally { Leave(); }
     }
