@@ -64,16 +64,6 @@ public class GiftPack10 : GiftPackBase
 
     public void OnGetReward(PKS_ZC_GET_PRIVILEGE_GIFT_REWARD msg)
     {
-        int idx = mPending == null ? -1 : giftList.IndexOf(mPending);
-        if (idx >= 0 && getNumList[idx] > 1)
-        {
-            getNumList[idx]--;
-            mPending = null;
-            UI.TradeCompleteBox(TRADE_TYPE.BoxGetSuccess, 100, COLOR.LightGreenColor, "img_01", SOUND_PATH.GetReward);
-            return;
-        }
-        if (idx >= 0)
-            getNumList[idx] = 0;
-        RewardGot();
+        RewardGot(getNumList);
     }
 }

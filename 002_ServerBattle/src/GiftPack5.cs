@@ -46,16 +46,6 @@ public class GiftPack5 : GiftPackBase
 
     public void OnGetReward(PKS_ZC_DAILY_REWARD msg)
     {
-        int idx = mPending == null ? -1 : giftList.IndexOf(mPending);
-        if (idx >= 0 && getNumList[idx] > 1)
-        {
-            getNumList[idx]--;
-            mPending = null;
-            UI.TradeCompleteBox(TRADE_TYPE.BoxGetSuccess, 100, COLOR.LightGreenColor, "img_01", SOUND_PATH.GetReward);
-            return;
-        }
-        if (idx >= 0)
-            getNumList[idx] = 0;
-        RewardGot();
+        RewardGot(getNumList);
     }
 }

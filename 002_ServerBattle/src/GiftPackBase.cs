@@ -141,6 +141,25 @@ public abstract class GiftPackBase : GiftPack
             UI.GetPanel<Panel_WelfareActivity>().Invalidate();
     }
 
+    /// <summary>
+    /// The reward of an offer that can be collected several times (getNumList: the times left) has
+    /// been given: one time is used, and the last one collects the offer.
+    /// </summary>
+    protected void RewardGot(List<int> getNumList)
+    {
+        int idx = mPending == null ? -1 : giftList.IndexOf(mPending);
+        if (idx >= 0 && getNumList[idx] > 1)
+        {
+            getNumList[idx]--;
+            mPending = null;
+            UI.TradeCompleteBox(TRADE_TYPE.BoxGetSuccess, 100, COLOR.LightGreenColor, "img_01", SOUND_PATH.GetReward);
+            return;
+        }
+        if (idx >= 0)
+            getNumList[idx] = 0;
+        RewardGot();
+    }
+
     /// <summary>Recharge (or spend) more: the VIP recharge page opens.</summary>
     protected static void OpenRecharge()
     {
