@@ -269,6 +269,8 @@ public class CharacterManager : Singleton<CharacterManager>
             actor = obj.AddComponent<Actor>();
         m_actors[info.id] = actor;
         actor.SetActorInfo(info);
+        if (actor.IsMyActor)
+            NET.GAME_REQ.ResetMovePoint();
 
         if (info.isBoss)
             Singleton<MapManager>.inst.CurrentBoss = actor;

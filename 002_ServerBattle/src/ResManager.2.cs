@@ -225,7 +225,7 @@ public class ResManager : Singleton<ResManager>
 
     /// <summary>
     /// Runs on a worker thread. It, LoadRestData and LoadBigXML2 all call InitManager when they
-    /// finish, and whichever finishes last passes the IsStartInitManager check.
+    /// finish, and only the first to pass the IsStartInitManager check runs it.
     /// </summary>
     public void LoadBigXML()
     {
@@ -238,7 +238,6 @@ public class ResManager : Singleton<ResManager>
             }
         }
         Debug.Log("LoadBigXML ====  End");
-        // Both this flag and RestInit are plain fields shared between threads with no lock.
         isLoadBigXMLFinish = true;
         if (IsStartInitManager())
         {
@@ -282,11 +281,14 @@ public class ResManager : Singleton<ResManager>
 
     /// <summary>
     /// Requires both the big tables and the rest to be parsed, and InitManager not run yet.
+    /// The check is made under a lock and claims the run, so two threads cannot both pass it.
     /// </summary>
     bool IsStartInitManager()
     {
-        return !RestInit && isLoadBigXMLFinish && ParseIndex == ParseTotal;
+        lock (bigXML)
+            return !RestInit && !initManagerClaimed && isLoadBigXMLFinish && ParseIndex == ParseTotal && (initManagerClaimed = true);
     }
+    bool initManagerClaimed;
 
     /// <summary>
     /// Can run on a worker thread. The subsystems below need every table to be parsed first.

@@ -81,16 +81,16 @@ public class PKS_ZC_FieldObject_MOVE : ProtoBuf.IExtensible
 		public enum MoveType
 		{
 			
-			[ProtoBuf.ProtoEnum(Name=@"Charge", Value=0)]
-			Charge = 0,
+			[ProtoBuf.ProtoEnum(Name=@"COMMON", Value=0)]
+			COMMON = 0,
 
 			
 			[ProtoBuf.ProtoEnum(Name=@"KnockFly", Value=1)]
 			KnockFly = 1,
 
 			
-			[ProtoBuf.ProtoEnum(Name=@"COMMON", Value=2)]
-			COMMON = 2
+			[ProtoBuf.ProtoEnum(Name=@"Charge", Value=2)]
+			Charge = 2
 			}
 	
 	#endregion
