@@ -1,12 +1,21 @@
 // Stands for NGUI's EventDelegate: a callback kept in a list (a toggle's onChange, a tween's
-// onFinished...); Execute calls every callback of a list.
+// onFinished...); Execute calls every callback of a list. One set in a prefab names its target
+// script and method (copied with the prefab, the target pointing at the copy's script).
+using System;
 using System.Collections.Generic;
+using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
-    private readonly Callback mCallback;
+    [NonSerialized]
+    private Callback mCallback;
+    [SerializeField]
+    private MonoBehaviour mTarget;
+    [SerializeField]
+    private string mMethodName;
 
     public EventDelegate()
     {
@@ -17,8 +26,18 @@ public class EventDelegate
         mCallback = call;
     }
 
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        mTarget = target;
+        mMethodName = methodName;
+    }
+
     public bool Execute()
     {
+        if (mCallback == null && mTarget != null && mMethodName != null)
+        {
+            mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
+        }
         if (mCallback == null)
         {
             return false;

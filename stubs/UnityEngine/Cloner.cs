@@ -9,6 +9,7 @@ namespace UnityEngine
     internal static class Cloner
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        static readonly MethodInfo MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
         internal static GameObject CloneHierarchy(GameObject original)
         {
@@ -99,6 +100,20 @@ namespace UnityEngine
                 IList list = (IList)Activator.CreateInstance(value.GetType());
                 foreach (object item in (IList)value) list.Add(Remap(item, map));
                 return list;
+            }
+            // An instance of a [Serializable] class (an NGUI event...) is copied by value, its references pointing into the copy.
+            Type type = value == null ? null : value.GetType();
+            if (type != null && type.IsClass && type.IsSerializable && type.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(type))
+            {
+                object copy = MemberwiseClone.Invoke(value, null);
+                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(Flags))
+                    {
+                        if (f.IsInitOnly || f.IsLiteral) continue;
+                        bool kept = !f.IsDefined(typeof(NonSerializedAttribute), false);
+                        f.SetValue(copy, kept ? Remap(f.GetValue(value), map) : f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                    }
+                return copy;
             }
             return value;
         }

@@ -103,7 +103,9 @@ namespace UnityEngine
             return null;
         }
 
-        internal Component[] GetComponents(Type type)
+        public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
+
+        public Component[] GetComponents(Type type)
         {
             List<Component> list = new List<Component>();
             foreach (Component c in components)
@@ -166,6 +168,8 @@ namespace UnityEngine
             }
             return null;
         }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 

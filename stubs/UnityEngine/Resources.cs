@@ -31,16 +31,18 @@ namespace UnityEngine
             string file = FindFile(path);
             if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
                 return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file));
-            return Blank(path.Substring(path.LastIndexOf('/') + 1), type);
+            return Blank(path.Substring(path.LastIndexOf('/') + 1), type, path);
         }
 
-        // The blank asset of a name that has no file: a placeholder prefab, or an empty asset of the asked type (no text).
-        internal static Object Blank(string name, Type type)
+        // The blank asset of a name that has no file: a placeholder prefab (built as its description under Resources/Prefab/
+        // says, if the path has one), or an empty asset of the asked type (no text).
+        internal static Object Blank(string name, Type type, string path = null)
         {
             if (type == typeof(TextAsset)) return null;
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 GameObject go = Placeholder(name);
+                if (path != null) PlaceholderPrefab.Describe(go, path);
                 if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
                 return go;
             }
