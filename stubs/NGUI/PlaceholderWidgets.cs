@@ -1,7 +1,8 @@
 // Stands for the widgets that NGUI prefabs (art that is not written) would hold. When a placeholder object is asked
 // GetComponentsInChildren for a widget type, it first gets a blank child "<Kind>_<key>" (e.g. "Label_Description")
 // carrying that widget for every key its game script can look up: the name-like string literals of the script's
-// class, its game base classes and their nested (compiler-made) classes, read from the methods' IL (ldstr).
+// class, its game base classes and their nested (compiler-made) classes, read from the methods' IL (ldstr), and the
+// numbered keys of a literal that the code joins a number to ("Tab" + i gives "Tab0".."Tab9").
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -10,10 +11,7 @@ using UnityEngine;
 
 internal static class PlaceholderWidgets
 {
-    const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-
     static readonly Dictionary<Type, List<string>> keysOf = new Dictionary<Type, List<string>>();
-    static Dictionary<short, OpCode> opCodes;
 
     // Called before an object's GetComponentsInChildren collects: fills the asked placeholder (keys of the nearest
     // game script on it or above it) and every placeholder below it that carries a game script (keys of its own).
@@ -117,66 +115,63 @@ internal static class PlaceholderWidgets
         HashSet<string> set = new HashSet<string>();
         keys = new List<string>();
         for (Type t = script; t != null && t.Assembly == script.Assembly; t = t.BaseType)
-            AddLiterals(t, set, keys);
+            foreach (KeyValuePair<MethodBase, byte[]> body in ILReader.Bodies(t))
+                AddLiterals(body.Key, body.Value, set, keys);
         keysOf[script] = keys;
         return keys;
     }
 
-    static void AddLiterals(Type t, HashSet<string> set, List<string> keys)
+    // The operands of the method's ldstr instructions; a literal that a number is joined to ("Tab" + i) stands for the
+    // numbered keys the prefab holds ("Tab0".."Tab9").
+    static void AddLiterals(MethodBase m, byte[] il, HashSet<string> set, List<string> keys)
     {
-        List<MethodBase> methods = new List<MethodBase>(t.GetMethods(Flags));
-        methods.AddRange(t.GetConstructors(Flags));
-        foreach (MethodBase m in methods)
+        List<KeyValuePair<OpCode, int>> code = new List<KeyValuePair<OpCode, int>>(ILReader.Instructions(il));
+        for (int i = 0; i < code.Count; i++)
         {
-            MethodBody body = m.GetMethodBody();
-            if (body == null) continue;
-            foreach (string s in Strings(t.Module, body.GetILAsByteArray()))
-                if (NameLike(s) && set.Add(s)) keys.Add(s);
-        }
-        foreach (Type nested in t.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
-            AddLiterals(nested, set, keys);
-    }
-
-    // The operands of the ldstr (0x72) instructions of a method body, walking the IL one instruction at a time.
-    static IEnumerable<string> Strings(Module module, byte[] il)
-    {
-        if (opCodes == null)
-        {
-            opCodes = new Dictionary<short, OpCode>();
-            foreach (FieldInfo f in typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static))
-            {
-                OpCode op = (OpCode)f.GetValue(null);
-                opCodes[op.Value] = op;
-            }
-        }
-        int i = 0;
-        while (i < il.Length)
-        {
-            short value = il[i] == 0xFE && i + 1 < il.Length ? (short)(0xFE00 | il[i + 1]) : il[i];
-            OpCode op;
-            if (!opCodes.TryGetValue(value, out op)) yield break;
-            i += op.Size;
-            if (op.Value == OpCodes.Ldstr.Value) yield return module.ResolveString(BitConverter.ToInt32(il, i));
-            switch (op.OperandType)
-            {
-                case OperandType.InlineNone: break;
-                case OperandType.ShortInlineBrTarget:
-                case OperandType.ShortInlineI:
-                case OperandType.ShortInlineVar: i += 1; break;
-                case OperandType.InlineVar: i += 2; break;
-                case OperandType.InlineI8:
-                case OperandType.InlineR: i += 8; break;
-                case OperandType.InlineSwitch: i += 4 + 4 * BitConverter.ToInt32(il, i); break;
-                default: i += 4; break;
-            }
+            if (code[i].Key.Value != OpCodes.Ldstr.Value) continue;
+            string s = m.Module.ResolveString(BitConverter.ToInt32(il, code[i].Value));
+            if (NameLike(s) && set.Add(s)) keys.Add(s);
+            if (!NumberJoined(m, il, code, i)) continue;
+            for (int n = 0; n < Numbered; n++)
+                if (NameLike(s + n) && set.Add(s + n)) keys.Add(s + n);
         }
     }
 
+    const int Numbered = 10;
+
+    // A number made text (ToString of a number, or a boxed number) within the next instructions, then joined (String.Concat).
+    static bool NumberJoined(MethodBase m, byte[] il, List<KeyValuePair<OpCode, int>> code, int at)
+    {
+        bool number = false;
+        for (int i = at + 1; i < code.Count && i <= at + 5; i++)
+        {
+            OpCode op = code[i].Key;
+            if (op.OperandType != OperandType.InlineMethod && op.OperandType != OperandType.InlineType) continue;
+            MemberInfo member = ILReader.Member(m, il, code[i].Value);
+            Type type = member as Type;
+            MethodInfo method = member as MethodInfo;
+            if (type != null) number |= op.Value == OpCodes.Box.Value && IsNumber(type);
+            else if (method != null && method.Name == "ToString") number |= IsNumber(method.DeclaringType);
+            else if (method != null && method.DeclaringType == typeof(string) && method.Name == "Concat") return number;
+            else if (method != null) return false;
+        }
+        return false;
+    }
+
+    static bool IsNumber(Type t)
+    {
+        return t.IsPrimitive && t != typeof(bool) && t != typeof(char);
+    }
+
+    // A name a widget can bear: letters, digits, '_', and the '+'/'-' of buttons such as "Btn+".
     static bool NameLike(string s)
     {
-        if (s.Length == 0) return false;
+        bool letter = false;
         foreach (char c in s)
-            if (!char.IsLetterOrDigit(c) && c != '_') return false;
-        return true;
+        {
+            if (!char.IsLetterOrDigit(c) && c != '_' && c != '+' && c != '-') return false;
+            letter |= char.IsLetterOrDigit(c);
+        }
+        return letter;
     }
 }
