@@ -125,6 +125,7 @@ public class Barracks : MonoBehaviour
         // jobs.
         previewFlag = DataProperty.DataListManager.inst.GetData( "GameConfig", 12 ).GetInt( "default" ) == 1;
 
+        JobChangingManager.Init();
         ChangeBaseJobGrid( JobChangingManager.BaseJobMList,0 );
     }
 

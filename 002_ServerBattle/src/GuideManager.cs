@@ -91,6 +91,8 @@ public class GuideManager : Singleton<GuideManager>
     #region Init
     void Start()
     {
+        // A Clear that ran before Start has already built the maps.
+        if (mGuideList != null) return;
         // Callbacks must be registered before steps are built, since steps may subscribe to them
         // by key.
         mGuideList = DataListManager.inst.GetDataList("Guide");
@@ -254,7 +256,7 @@ public class GuideManager : Singleton<GuideManager>
     #region Guide
     public bool GuideStart()
     {
-        return !(mCurGuideInfo.CurStep.Start == 0);
+        return mCurGuideInfo != null && mCurGuideInfo.CurStep.Start != 0;
     }
 
     /// <summary>
