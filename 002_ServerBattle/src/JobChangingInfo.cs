@@ -54,7 +54,7 @@ public class JobChangingInfo
 
     public bool IsPlayerCurJob
     {
-        get { return PLAYER.CurrentActorInfo != null && PLAYER.CurrentActorInfo.Job == JobID; }
+        get { return PLAYER.CurrentActorInfo != null && PLAYER.CurrentActorInfo.jobID == JobID; }
     }
 
     public List<JobChangingCondition> condiList
@@ -92,7 +92,7 @@ public class JobChangingInfo
         JobChangingManager.PendingChange = callback;
         Panel_JobChangingConfirm panel = UI.GetPanel<Panel_JobChangingConfirm>();
         panel.NextJobName = JobID;
-        panel.Init(PLAYER.CurrentActorInfo.Job, JobID);
+        panel.Init(PLAYER.CurrentActorInfo.jobID, JobID);
         panel.SetVisible(true);
         return true;
     }

@@ -64,7 +64,7 @@ public static class JobChangingManager
         {
             JobChangingInfo info = null;
             if (PLAYER.CurrentActorInfo != null)
-                mJobs.TryGetValue(PLAYER.CurrentActorInfo.Job, out info);
+                mJobs.TryGetValue(PLAYER.CurrentActorInfo.jobID, out info);
             return info;
         }
     }

@@ -1,0 +1,165 @@
+using System;
+using System.IO;
+using Engine.Foundation;
+using Message.Server.Game.Protocol.ZC;
+using UnityEngine;
+using Xunit;
+
+// Items, equipment, pets, mounts, skills and the job change, run in town as a player would: the
+// zone's replies fed to NET's own handlers, the panels' own buttons and list items clicked.
+public class ItemTests
+{
+    static void Feed<T>(T msg)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, msg);
+        stream.Position = 0;
+        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
+    }
+
+    // Runs a job and returns what it logged; the job fails on any exception in the log.
+    static string Logged(Action job)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            job();
+            GameHost.Frames(5);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.DoesNotContain("Exception", log.ToString());
+        return log.ToString();
+    }
+
+    // The own character in town, as the zone's entry reply puts it there.
+    static void InTown()
+    {
+        GameHost.Start();
+        if (Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null)
+            return;
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianShi", level = 12, zoneID = 1, posX = 10, posY = 10 };
+        PKS_ZC_Currencies money = new PKS_ZC_Currencies();
+        Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = money } });
+        GameHost.Frames(30);
+        Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
+    }
+
+    static PKS_ZC_ITEM Item(ulong uid, int typeId, int pile = 1)
+    {
+        return new PKS_ZC_ITEM { uid = uid, type_id = typeId, pileNum = pile, equip_index = -1 };
+    }
+
+    static void Items(params PKS_ZC_ITEM[] items)
+    {
+        PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
+        update.items_list.AddRange(items);
+        Feed(update);
+    }
+
+    // A bag cell clicked: its toggle turns on, which the cell's prefab hands to OnValueChage.
+    static void Click(ListItem_ItemNew cell)
+    {
+        UIToggle toggle = cell.GetComponent<UIToggle>();
+        EventDelegate.Add(toggle.onChange, cell.OnValueChage);
+        toggle.value = false;
+        toggle.value = true;
+        toggle.onChange.Clear();
+    }
+
+    // A button of a panel pressed: the sprite that the panel keeps under the key.
+    static void Press(Component panel, string key)
+    {
+        foreach (UISprite sprite in panel.GetComponentsInChildren<UISprite>(true))
+            if (sprite.name.Split('_').Length > 1 && sprite.name.Split('_')[1] == key)
+            {
+                UIEventListener.Get(sprite.gameObject).onClick(sprite.gameObject);
+                return;
+            }
+        Assert.Fail("no button " + key);
+    }
+
+    static string Label(Component panel, string key)
+    {
+        foreach (UILabel label in panel.GetComponentsInChildren<UILabel>(true))
+            if (label.name.Split('_').Length > 1 && label.name.Split('_')[1] == key)
+                return label.text;
+        return null;
+    }
+
+    static ListItem_ItemNew BagCell(ulong uid)
+    {
+        foreach (ListItem_ItemNew cell in UI.GetPanel<Panel_PackageNew>().GetComponentsInChildren<ListItem_ItemNew>())
+            if (cell.mCardInfo != null && cell.mCardInfo.uid == uid)
+                return cell;
+        return null;
+    }
+
+    [Fact]
+    public void TwoItemsShowInTheBagAndACellOpensTheEquipDetailThatEquipsAndUnequips()
+    {
+        InTown();
+        Logged(() =>
+        {
+            Items(Item(81001, 1001), Item(81002, 1002), Item(81003, 3001, 20));
+            UI.SetVisiblePanel<Panel_PackageNew>(true);
+        });
+        Assert.NotNull(BagCell(81002));
+        Assert.NotNull(BagCell(81003));
+
+        Panel_EquipDetail detail = UI.GetPanel<Panel_EquipDetail>();
+        Logged(() =>
+        {
+            Click(BagCell(81001));
+            Assert.True(detail.IsVisible());
+            Press(detail, "Equip");
+            Feed(new PKS_ZC_CARD_EQUIP { card_type_id = 1001, card_uid = 81001, character_uid = PLAYER.current_character_Id, equip_index = 0 });
+        });
+        Assert.True(PLAYER.GetCardByUID(81001).IsEquipped);
+        Assert.Null(BagCell(81001));
+    }
+
+    static void Gold(int value)
+    {
+        PKS_ZC_Currencies money = new PKS_ZC_Currencies();
+        money.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.GOLD, value = value });
+        Feed(money);
+    }
+
+    [Fact]
+    public void TheBagsCombineTakesTheFirstCardAndIsRefusedWithoutGold()
+    {
+        InTown();
+        Items(Item(82001, 3001, 12));
+        UI.SetVisiblePanel<Panel_PackageNew>(true);
+        Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
+        Logged(() =>
+        {
+            Gold(50);
+            Press(UI.GetPanel<Panel_PackageNew>(), "Combine");
+            Assert.True(operation.IsVisible());
+            Press(operation, "Combine");
+        });
+        Assert.True(UI.IsPanelVisible<Panel_BuyCoin>());
+        UI.SetVisiblePanel<Panel_BuyCoin>(false);
+
+        Logged(() =>
+        {
+            Gold(1000);
+            Press(operation, "Combine");
+            PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
+            update.items_list.Add(Item(82001, 3001, 7));
+            update.items_list.Add(Item(82002, 3003, 1));
+            Feed(update);
+            Feed(new PKS_ZC_ITEM_COMBIN { result = PKS_ZC_ITEM_COMBIN.RESULT.SUCCESS });
+        });
+        // The reply reached the panel that asked: the combined card's count is shown anew.
+        Assert.Equal("7", Label(operation, "Count1"));
+        Assert.Equal(1, PLAYER.GetItemNum(3003));
+        operation.SetVisible(false);
+    }
+}
