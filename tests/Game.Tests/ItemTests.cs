@@ -7,8 +7,18 @@ using Xunit;
 
 // Items, equipment, pets, mounts, skills and the job change, run in town as a player would: the
 // zone's replies fed to NET's own handlers, the panels' own buttons and list items clicked.
-public class ItemTests
+public class ItemTests : IDisposable
 {
+    // Back to the login, as the disconnect box does: the other tests find the game as it started.
+    public void Dispose()
+    {
+        if (Singleton<GameManager>.inst.CurrentScene() != "Town")
+            return;
+        Singleton<GameManager>.inst.ClearSaveInfo();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+    }
+
     static void Feed<T>(T msg)
     {
         MemoryStream stream = new MemoryStream();
@@ -61,14 +71,12 @@ public class ItemTests
         Feed(update);
     }
 
-    // A bag cell clicked: its toggle turns on, which the cell's prefab hands to OnValueChage.
-    static void Click(ListItem_ItemNew cell)
+    // A cell or row tapped: its toggle turns on (the prefab hands that to the cell).
+    static void Click(Component cell)
     {
         UIToggle toggle = cell.GetComponent<UIToggle>();
-        EventDelegate.Add(toggle.onChange, cell.OnValueChage);
         toggle.value = false;
         toggle.value = true;
-        toggle.onChange.Clear();
     }
 
     // A button of a panel pressed: the sprite that the panel keeps under the key.
@@ -91,10 +99,11 @@ public class ItemTests
         return null;
     }
 
-    static ListItem_ItemNew BagCell(ulong uid)
+    // The cell showing the item in the bag's grid (inBag) or in the worn slots.
+    static ListItem_ItemNew BagCell(ulong uid, bool inBag = true)
     {
         foreach (ListItem_ItemNew cell in UI.GetPanel<Panel_PackageNew>().GetComponentsInChildren<ListItem_ItemNew>())
-            if (cell.mCardInfo != null && cell.mCardInfo.uid == uid)
+            if (cell.mCardInfo != null && cell.mCardInfo.uid == uid && cell.inPackage == inBag)
                 return cell;
         return null;
     }
@@ -121,6 +130,19 @@ public class ItemTests
         });
         Assert.True(PLAYER.GetCardByUID(81001).IsEquipped);
         Assert.Null(BagCell(81001));
+        Assert.False(detail.IsVisible());
+
+        // The worn item's slot opens the same detail, whose button now takes it off.
+        Logged(() =>
+        {
+            Click(BagCell(81001, false));
+            Assert.True(detail.IsVisible());
+            Press(detail, "Equip");
+            Feed(new PKS_ZC_CARD_UNEQUIP { card_uid = 81001, character_uid = PLAYER.current_character_Id, unequip_index = 0 });
+        });
+        Assert.False(PLAYER.GetCardByUID(81001).IsEquipped);
+        Assert.NotNull(BagCell(81001));
+        Assert.False(detail.IsVisible());
     }
 
     static void Gold(int value)
