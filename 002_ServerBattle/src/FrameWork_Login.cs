@@ -77,6 +77,17 @@ public class FrameWork_Login : IFrameWork
             camera.AddComponent<UICamera>();
         }
 
+        // The viewport camera that the job change pages through; off until that panel opens it.
+        GameObject viewport = new GameObject("Camera_Viewport");
+        viewport.layer = layer;
+        viewport.transform.parent = root.transform;
+        viewport.SetActive(false);
+        viewport.AddComponent<Camera>();
+        viewport.AddComponent<UIViewport>().sourceCamera = root.transform.Find("Camera").GetComponent<Camera>();
+        ViewCameraTween pages = viewport.AddComponent<ViewCameraTween>();
+        pages.itemWidth = 400;
+        pages.itemCnt = 2;
+
         foreach (string group in new string[] { "Damage", "DropItem" })
         {
             GameObject obj = new GameObject(group);

@@ -184,4 +184,89 @@ public class ItemTests : IDisposable
         Assert.Equal(1, PLAYER.GetItemNum(3003));
         operation.SetVisible(false);
     }
+
+    [Fact]
+    public void TheBagsDecomposeTurnsAnArmourIntoOre()
+    {
+        InTown();
+        Gold(1000);
+        Items(Item(83001, 1002));
+        int ore = PLAYER.GetItemNum(3001);
+        int toasts = UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true).Length;
+        UI.SetVisiblePanel<Panel_PackageNew>(true);
+        Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
+        Logged(() =>
+        {
+            Press(UI.GetPanel<Panel_PackageNew>(), "Decompose");
+            foreach (ListItem_ItemDetail row in operation.GetComponentsInChildren<ListItem_ItemDetail>())
+                if (row.Card.uid == 83001)
+                    Click(row);
+            Assert.StartsWith("Leather", Label(operation, "ItemName1"));
+            Press(operation, "Combine");
+            PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
+            update.items_list.Add(Item(83001, 1002, 0));
+            update.items_list.Add(Item(83002, 3001, 3));
+            Feed(update);
+            Feed(new PKS_ZC_ITEM_UNRAVEL { result = PKS_ZC_ITEM_UNRAVEL.RESULT.SUCCESS });
+        });
+        // The reply reached the panel that asked, which tells of the success.
+        Assert.Equal(toasts + 1, UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true).Length);
+        Assert.Equal(ore + 3, PLAYER.GetItemNum(3001));
+        operation.SetVisible(false);
+    }
+
+    [Fact]
+    public void TheJobsSkillsComeWithTheWorldAndOneIsUpgraded()
+    {
+        InTown();
+        Gold(1000);
+        // The zone's enter-world reply brings the skills of the job's rows.
+        DataProperty.Data job = PLAYER.CurrentActor.jobData;
+        PKS_ZC_ENTER_WORLD world = new PKS_ZC_ENTER_WORLD { MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
+        for (int i = 1; i <= job.GetInt("MaxSkillCnt"); i++)
+            world.Skill.Add(new PKS_ZC_SKILL_EW { Id = job.GetInt("BasicSkill" + i), Level = 1, Cd = "0" });
+        Panel_SkillPreview panel = UI.GetPanel<Panel_SkillPreview>();
+        ListItem_SkillItem slash = null;
+        Logged(() =>
+        {
+            Feed(world);
+            panel.Init(job, Panel_SkillPreview.Mode.Cur);
+            panel.SetVisible(true);
+            slash = panel.GetComponentsInChildren<ListItem_SkillItem>()[0];
+            Assert.Equal("Lv1", Label(slash, "Level"));
+            Press(slash, "LevelUp");
+            Feed(new PKS_ZC_SKILLUP { Result = PKS_ZC_SKILLUP.RESULT.OK, skillid = 100001, skilllevel = 2 });
+        });
+        Assert.Equal(2, PLAYER.GetBasicSkillInfoBySkillID(100001).Level);
+        // The reply reached the row that asked.
+        Assert.Equal("Lv2", Label(slash, "Level"));
+        panel.SetVisible(false);
+    }
+
+    [Fact]
+    public void TheJobChangesIntoTheNextJobOfItsRow()
+    {
+        InTown();
+        Panel_JobChangingNew panel = UI.GetPanel<Panel_JobChangingNew>();
+        ListItem_JobChanging next = null;
+        Logged(() =>
+        {
+            panel.SetVisible(true);
+            foreach (ListItem_JobChanging item in panel.GetComponentsInChildren<ListItem_JobChanging>())
+                if (item.myInfo.JobID == "JianKe")
+                    next = item;
+            Press(next, "Open");
+            Press(panel, "Change");
+            Panel_JobChangingConfirm confirm = UI.GetPanel<Panel_JobChangingConfirm>();
+            Assert.True(confirm.IsVisible());
+            Press(confirm, "Confirm");
+            // The zone answers with the change's result, then with the character in its new job.
+            Feed(new PKS_CC_CHANGEJOB { job = "JianKe", sex = 1, result = PKS_CC_CHANGEJOB.RESULT.SUCCESS });
+            Feed(new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 12, zoneID = 1, posX = 10, posY = 10 });
+        });
+        Assert.Equal("JianKe", PLAYER.CurrentActorInfo.jobID);
+        Assert.Equal("JianKe", JobChangingManager.CurList[JobChangingManager.CurJobIdx].JobID);
+        Assert.False(panel.IsCJPanelVisible);
+        panel.SetVisible(false);
+    }
 }
