@@ -153,10 +153,12 @@ public class EntryTests
 
             // Beside the NPC, the zone sends its talk: the NPC's dialog opens under its name.
             Reply(new PKS_ZC_INTERACTION { sender_instance_id = ELDER, message = "NPC_QuestInfo", argString = string.Empty, argInt = 3 });
-            GameHost.Frames(30);
+            GameHost.Frames(90);
             Panel_Interaction_Info dialog = UI.GetPanel<Panel_Interaction_Info>();
             Assert.True(dialog.IsVisible());
-            Assert.Contains("Village Elder", Array.ConvertAll(dialog.GetComponentsInChildren<UILabel>(true), l => l.text));
+            string[] shown = Array.ConvertAll(dialog.GetComponentsInChildren<UILabel>(true), l => l.text);
+            Assert.Contains("Village Elder", shown);
+            Assert.Contains("Welcome to Green Town, traveller.", shown); // TextEmotion 1, the quest guide's dialog
         });
     }
 
