@@ -74,10 +74,19 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (!all && !f.IsPublic && !f.IsDefined(typeof(SerializeFieldAttribute), true)) continue;
+                    if (!all && ((!f.IsPublic && !f.IsDefined(typeof(SerializeFieldAttribute), true)) || !Serialized(f.FieldType))) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
             }
+        }
+
+        // The kinds of field the engine serializes: values, text, engine objects, arrays and lists, [Serializable] classes
+        // of the game (not a dictionary or a set: the copy keeps its own).
+        static bool Serialized(Type t)
+        {
+            if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsArray) return true;
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return true;
+            return t.IsSerializable && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)

@@ -2,6 +2,7 @@
 // serialized fields. A game script put on a placeholder object gets, for each empty serialized field that holds a
 // GameObject or an engine/NGUI part, a blank child named after the field (carrying that part), as the prefab would.
 // A field that the script's own code sets (a model's animator found at run time...) is the code's, not the prefab's.
+// A sprite's atlas is a blank atlas asset, a renderer's material a blank material.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -34,10 +35,22 @@ namespace UnityEngine
             return set;
         }
 
+        static UIAtlas blankAtlas;
+
         internal static void Fill(Component script)
         {
             Assembly stubs = typeof(Object).Assembly;
             GameObject go = script.gameObject;
+            // A sprite of the art refers to its atlas: here a blank one (an atlas prefab with no sprites), shared by all.
+            UISprite sprite = script as UISprite;
+            if (sprite != null && sprite.atlas == null)
+            {
+                if (blankAtlas == null) blankAtlas = (UIAtlas)Resources.Blank("Atlas", typeof(UIAtlas));
+                sprite.atlas = blankAtlas;
+            }
+            // A renderer of the art draws with a material: here a blank one.
+            Renderer renderer = script as Renderer;
+            if (renderer != null && renderer.materials.Length == 0) renderer.material = new Material(Shader.Find("Diffuse"));
             for (Type t = script.GetType(); t != null && t.Assembly != stubs; t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(Flags))

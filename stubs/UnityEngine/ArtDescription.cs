@@ -1,7 +1,8 @@
-// Stand-in for the Unity engine: the wiring that a prefab (art that is not written) holds beyond the script its path
-// names. A placeholder prefab loaded from Resources path P is built as the description Resources/Prefab/P.xml says,
-// when there is one; what it does not describe stays blank and is made on demand as for every placeholder.
-// The description is plain XML:
+// Stand-in for the Unity engine: the art (not written) that must hold more than a blank placeholder gives: a prefab's
+// wiring beyond the script its path names, or the kind of an asset that is not a prefab. The asset loaded from
+// Resources path P is built as the description Resources/Art/P.xml says, when there is one; what it does not describe
+// stays blank and is made on demand as for every placeholder. The description is plain XML:
+//   <material/>                                  the asset is a material (a blank one)
 //   <prefab>                                     the prefab's root object
 //     <component type="Barracks">                a part on the object (script, engine or NGUI part), by type name
 //       <set field="tipObj" ref="Tip"/>          an object at a path from the root ("." is the root): the GameObject,
@@ -22,16 +23,24 @@ using System.Xml.Linq;
 
 namespace UnityEngine
 {
-    internal static class PlaceholderPrefab
+    internal static class ArtDescription
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-        internal static void Describe(GameObject root, string path)
+        // The description of the asset at the Resources path, or null.
+        internal static XElement Load(string path)
         {
-            string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", path + ".xml");
-            if (!File.Exists(file)) return;
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Art", path + ".xml");
+            return File.Exists(file) ? XElement.Load(file) : null;
+        }
+
+        // Builds the placeholder prefab root as its description says.
+        internal static void Build(GameObject root, XElement prefab)
+        {
+            // The script the path names is on the prefab itself, so that the description can point at it.
+            if (root.placeholderComponent != null) root.GetComponent(root.placeholderComponent);
             List<Action> sets = new List<Action>();
-            Build(root, XElement.Load(file), root, sets);
+            Build(root, prefab, root, sets);
             // References are set once the whole tree stands, so a path may name an object described further down.
             foreach (Action set in sets) set();
         }
