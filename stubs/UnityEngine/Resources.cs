@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: Resources. Files under <AppContext.BaseDirectory>/Resources/ load as TextAsset;
 // a path with no file (art, prefabs) loads as a blank placeholder asset that carries the script its last path segment names
-// and what its description under Resources/Art/ adds (ArtDescription).
+// and what its description under Resources/Prefab/ adds (PrefabDescription).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,18 +36,18 @@ namespace UnityEngine
             return Blank(path.Substring(path.LastIndexOf('/') + 1), type, path);
         }
 
-        // The blank asset of a name that has no file: a placeholder prefab (built as its description under Resources/Art/
+        // The blank asset of a name that has no file: a placeholder prefab (built as its description under Resources/Prefab/
         // says, if the path has one), a blank material where the description says the asset is one, or an empty asset
         // of the asked type (no text).
         internal static Object Blank(string name, Type type, string path = null)
         {
             if (type == typeof(TextAsset)) return null;
-            XElement art = path == null ? null : ArtDescription.Load(path);
+            XElement art = path == null ? null : PrefabDescription.Load(path);
             if (art != null && art.Name == "material" && type.IsAssignableFrom(typeof(Material))) type = typeof(Material);
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 GameObject go = Placeholder(name);
-                if (art != null) ArtDescription.Build(go, art);
+                if (art != null) PrefabDescription.Build(go, art);
                 if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
                 return go;
             }

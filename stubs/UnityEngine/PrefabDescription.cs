@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the art (not written) that must hold more than a blank placeholder gives: a prefab's
 // wiring beyond the script its path names, or the kind of an asset that is not a prefab. The asset loaded from
-// Resources path P is built as the description Resources/Art/P.xml says, when there is one; what it does not describe
+// Resources path P is built as the description Resources/Prefab/P.xml says, when there is one; what it does not describe
 // stays blank and is made on demand as for every placeholder. The description is plain XML:
 //   <material/>                                  the asset is a material (a blank one)
 //   <prefab>                                     the prefab's root object
@@ -23,14 +23,14 @@ using System.Xml.Linq;
 
 namespace UnityEngine
 {
-    internal static class ArtDescription
+    internal static class PrefabDescription
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         // The description of the asset at the Resources path, or null.
         internal static XElement Load(string path)
         {
-            string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Art", path + ".xml");
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", path + ".xml");
             return File.Exists(file) ? XElement.Load(file) : null;
         }
 
