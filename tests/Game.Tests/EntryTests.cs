@@ -180,4 +180,18 @@ public class EntryTests
             Assert.False(UI.IsPanelVisible<Panel_GuideMask>());
         });
     }
+
+    [Fact]
+    public void AGuideClearedBeforeItsFirstFrameBuildsItsKeysOnce()
+    {
+        Job(() =>
+        {
+            GameHost.Start();
+            GuideManager guide = new GameObject("GuideManager").AddComponent<GuideManager>();
+            guide.Clear(); // a logout before the guide's first frame
+            GameHost.Frames(1);
+            Assert.Same(Widget_Quest.GuideDoneList, guide.TotalGuideDone["quest_click"]);
+            UnityEngine.Object.Destroy(guide.gameObject);
+        });
+    }
 }
