@@ -21,7 +21,6 @@ public class EntryTests
         Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
     }
 
-    // Runs the job with the error log captured and asserts that no exception reached it.
     // Runs the job with the error log captured, leaves for the login and asserts that no
     // exception reached the log.
     static void Job(Action steps)
@@ -56,7 +55,8 @@ public class EntryTests
         GameHost.Frames(30);
     }
 
-    // The zone's answer to the created character: the entry, its quests once loaded, the NPCs.
+    // The zone's answer to the created character: the entry and its quests, then, the map
+    // loaded, the town's NPCs.
     static void EnterTown(string name, params int[] questIds)
     {
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = ME, uid = 21, name = name, jobID = "JianShi", level = 1, zoneID = 1, posX = 10, posY = 10 };
@@ -67,10 +67,11 @@ public class EntryTests
         foreach (int id in questIds)
             quests.MainList.Add(new PKS_ZC_QUEST { quest_id = id });
         Reply(quests);
+        GameHost.Frames(90);
         PKS_ZC_NPC_INFOList npcs = new PKS_ZC_NPC_INFOList();
         npcs.npc_list.Add(new PKS_ZC_NPC_INFO { instance_id = ELDER, npcName = "Elder", x = 16, y = 10 });
         Reply(npcs);
-        GameHost.Frames(90);
+        GameHost.Frames(5);
     }
 
     static void ToTown(params int[] questIds)
