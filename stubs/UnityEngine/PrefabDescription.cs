@@ -12,6 +12,7 @@
 //       <set field="onChange" call=".:ShowTab"/> an event (a list of EventDelegate): the method of the script at the path
 //     </component>
 //     <object name="TabGroup">...</object>       a child, made in the order given, with its own parts and children
+//                                                (active="false": the child starts hidden)
 //   </prefab>
 using System;
 using System.Collections;
@@ -51,7 +52,9 @@ namespace UnityEngine
             {
                 if (e.Name == "object")
                 {
-                    Build(go.transform.Find((string)e.Attribute("name")).gameObject, e, root, sets);
+                    GameObject child = go.transform.Find((string)e.Attribute("name")).gameObject;
+                    if ((string)e.Attribute("active") == "false") child.SetActive(false);
+                    Build(child, e, root, sets);
                     continue;
                 }
                 if (e.Name != "component") continue;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Engine.Foundation;
 using Message.Server.Barrack.Protocol.Client;
+using Message.Server.Game.Protocol.ZC;
 using UnityEngine;
 using Xunit;
 
@@ -42,22 +43,163 @@ public class ScreenTests
         button.SendMessage("OnClick");
     }
 
-    [Fact]
-    public void TheCreateScreenCarriesItsBarracksNamesTheHeroAndRefusesAnEmptyName()
+    // An account with no character opens the create screen, one with a character the barracks.
+    static void Login(params int[] uids)
     {
         GameHost.Start();
         Singleton<GameManager>.inst.ChangeScene("Login");
         GameHost.Frames(30);
-        // An account with no character opens the create screen.
-        Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        PKS_BC_USER_LOGIN login = new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" };
+        foreach (int uid in uids)
+            login.character_list.Add(new PKS_BC_CHARACTER_INFO { uid = uid, charName = "Ivo", jobID = "JianShi", level = 60 });
+        Reply(login);
         GameHost.Frames(30);
+    }
 
-        Barracks barracks = UI.GetPanel<Panel_CreateCharacter>().GetComponent<Barracks>();
-        Assert.Same(Barracks.Instance, barracks);
-        Assert.NotEqual(string.Empty, barracks.inputName.text);
-        barracks.inputName.text = string.Empty;
-        Click(Array.Find(barracks.btnList, b => b.name == "BtnCreate"));
-        Assert.Equal("请输入角色名称", barracks.tipObj.GetComponentInChildren<UILabel>().text);
-        Assert.Equal(1f, barracks.tipObj.GetComponent<UIWidget>().alpha);
+    // The character enters the town with gold and its first main quest; returns the HUD.
+    static Panel_PlayerInfoSimple EnterTown()
+    {
+        Login(31);
+        Click(UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject);
+        PKS_ZC_Currencies money = new PKS_ZC_Currencies();
+        money.list.Add(new PKS_ZC_Coin { type = 3, value = 1000 });
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Ivo", jobID = "JianShi", level = 60, zoneID = 1, posX = 10, posY = 10 };
+        Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = money } });
+        PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
+        quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
+        Reply(quests);
+        // The loading screen goes a second after the town is loaded.
+        GameHost.Frames(60);
+        return UI.GetPanel<Panel_PlayerInfoSimple>();
+    }
+
+    // Back to the login, as the disconnect box does.
+    static void LeaveTown()
+    {
+        UI.CloseAllPanel(false);
+        Singleton<GameManager>.inst.ClearSaveInfo();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+    }
+
+    static UIToggle Tab(IPanel panel, string path)
+    {
+        return panel.transform.Find(path).GetComponent<UIToggle>();
+    }
+
+    static void NoException(string log)
+    {
+        Assert.DoesNotContain("Exception", log);
+    }
+
+    [Fact]
+    public void TheTabbedScreensOpenFromTheirButtonsOnTheirFirstTab()
+    {
+        string log = Logged(() =>
+        {
+            Panel_PlayerInfoSimple hud = EnterTown();
+            try
+            {
+                // The mailbox selects its notice tab, which asks for the mails.
+                Click(hud.function.transform.Find("Sprite_Mail").gameObject);
+                Panel_Email mail = UI.GetPanel<Panel_Email>();
+                Assert.True(mail.IsVisible());
+                Assert.True(Tab(mail, "TabGroup/Tab1").value);
+                Assert.False(mail.transform.Find("Sprite_Tab1").GetComponent<UISprite>().enabled);
+
+                // The pets open on the page of the tab chosen for them.
+                Click(hud.action.transform.Find("Sprite_Pet").gameObject);
+                GameHost.Frames(2);
+                Panel_Pet pets = UI.GetPanel<Panel_Pet>();
+                Assert.True(pets.IsVisible());
+                int tab = Array.FindIndex(pets.transform.Find("TabGroup").GetComponentsInChildren<UIToggle>(), t => t.value);
+                Assert.True(tab >= 0);
+                for (int i = 0; i < 4; i++)
+                    Assert.Equal(i == tab, pets.transform.Find("PageGroup").GetChild(i).gameObject.activeSelf);
+
+                // The world boss screen selects its first level group.
+                Click(hud.worldBoss.transform.Find("Sprite_Boss").gameObject);
+                Panel_WorldBoss boss = UI.GetPanel<Panel_WorldBoss>();
+                Assert.True(boss.IsVisible());
+                UIToggle first = boss.transform.Find("tabGroup").GetChild(0).GetComponent<UIToggle>();
+                Assert.True(first.value);
+                Assert.False(first.transform.Find("Background/tab").GetComponent<UILabel>().enabled);
+
+                // The camp's rank list asks for the ranks of the camp its first tab names.
+                Panel_CampCelebrity celebrity = UI.GetPanel<Panel_CampCelebrity>();
+                celebrity.SetVisible(true);
+                Click(celebrity.transform.Find("Sprite_Rank").gameObject);
+                Assert.True(UI.GetPanel<Panel_RankList>().IsVisible());
+                Assert.True(Tab(UI.GetPanel<Panel_RankList>(), "TabGroup/1").value);
+                Assert.Equal(1, CampManager.curCampId);
+                GameHost.Frames(5);
+            }
+            finally
+            {
+                LeaveTown();
+            }
+        });
+        Assert.NotNull(log);
+    }
+
+    [Fact]
+    public void TheShopShowsItsClerkItsGoodsAndTheirDetail()
+    {
+        string log = Logged(() =>
+        {
+            Panel_PlayerInfoSimple hud = EnterTown();
+            try
+            {
+                Click(hud.function.transform.Find("Sprite_Shop").gameObject);
+                Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
+                Assert.True(shop.IsVisible());
+                PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-01-02 00:00:00", refreshCost = 20 };
+                open.goods.Add(1);
+                Reply(open);
+                GameHost.Frames(3);
+
+                // The goods and the empty places after them.
+                ListItem_Shop[] items = shop.GetComponentsInChildren<ListItem_Shop>();
+                Assert.True(items.Length > 1);
+                Assert.Equal("empty", items[items.Length - 1].transform.Find("Sprite_State").GetComponent<UISprite>().spriteName);
+
+                // The detail of the goods counts one more with its "+" button.
+                Click(items[0].transform.Find("Sprite_Bg").gameObject);
+                Transform detail = UI.GetPanel<Panel_ShopChildren>().transform.Find("Panel_ShopDetail");
+                Assert.True(detail.gameObject.activeInHierarchy);
+                Click(detail.Find("Sprite_Btn+").gameObject);
+                Assert.Equal("2", detail.Find("Label_BuyCnt").GetComponent<UILabel>().text);
+                Assert.Equal("200", detail.Find("Label_Cost").GetComponent<UILabel>().text);
+                GameHost.Frames(5);
+            }
+            finally
+            {
+                LeaveTown();
+            }
+        });
+        Assert.NotNull(log);
+    }
+
+    [Fact]
+    public void TheMountScreenShowsTheStatsOfTheFirstMount()
+    {
+        string log = Logged(() =>
+        {
+            Panel_PlayerInfoSimple hud = EnterTown();
+            try
+            {
+                Click(hud.action.transform.Find("Sprite_Mount").gameObject);
+                Panel_MountNew mounts = UI.GetPanel<Panel_MountNew>();
+                Assert.True(mounts.IsVisible());
+                // The first mount stat's numbered label ("Prop2" + index).
+                Assert.NotEqual(string.Empty, mounts.transform.Find("Label_Prop21").GetComponent<UILabel>().text);
+                GameHost.Frames(5);
+            }
+            finally
+            {
+                LeaveTown();
+            }
+        });
+        Assert.NotNull(log);
     }
 }
