@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using Engine.Foundation;
 using MasterServerLib;
+using MasterServerLib.Skills;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
 using ServerBattle;
@@ -36,10 +37,15 @@ public class BattleTests
     // the loading and then frames until the first monster has been regenerated.
     private static PlayerChar Enter(params PKS_ZC_DUNGEON_MONSTER_REWARD[] rewards)
     {
+        return EnterAs("JianShi", rewards);
+    }
+
+    private static PlayerChar EnterAs(string job, params PKS_ZC_DUNGEON_MONSTER_REWARD[] rewards)
+    {
         GameHost.Start();
         PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 10001, startTime = "" };
         msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies() };
-        msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 1, jobID = "JianShi", name = "hero", faceUrl = "", level = 10, posX = 5, posY = 5 };
+        msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 1, jobID = job, name = "hero", faceUrl = "", level = 10, posX = 5, posY = 5 };
         msg.myself.nature = new PKS_ZC_NATURELIST { InstanceId = 1 };
         foreach (int[] s in new[] { new[] { NatureType.PRO_MAX_HP, 1000 }, new[] { NatureType.CAL_HP, 1000 }, new[] { NatureType.PRO_ATK, 200 }, new[] { NatureType.PRO_HIT, 100 } })
             msg.myself.nature.list.Add(new PKS_ZC_NATURE { key = s[0], value = s[1] });
@@ -126,6 +132,56 @@ public class BattleTests
             Assert.Single(m.GetBuffs("XuanYun")); // added by the StunSkill class's Damage
         }
         finally { Leave(); }
+    }
+
+    // Each job learns the skills of its rows (as BindSkill binds a learnt skill) and casts them
+    // through the Client at a monster beside it: a class hits (its Hit step lands on a monster)
+    // or takes effect (the row's Buff1 is on the player or a monster). A recast row's class is
+    // seen through the hits of the buff that its caster's class leaves on the player.
+    [Fact]
+    public void EverySkillClassIsCastFromAShippedRowOfAJobAndHitsOrTakesEffect()
+    {
+        HashSet<string> classes = new HashSet<string>(typeof(DefaultSkill).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(DefaultSkill))).Select(t => t.Name));
+        HashSet<string> worked = new HashSet<string>();
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        foreach (string job in new[] { "JianShi", "GongJianS", "MoFaS" })
+        {
+            PlayerChar pc = EnterAs(job);
+            Console.SetOut(log);
+            try
+            {
+                foreach (DataProperty.Data row in DataProperty.DataListManager.inst.GetDataList("Skill").Select(p => p.Value).Where(d => new Skill(d).Job == job))
+                {
+                    pc.SkillsManager.BingSkillList(row.ID, 1, DateTime.Now);
+                    Skill skill = pc.GetPcSkill(row.ID);
+                    Monster m = pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead).OrderBy(x => Vec2.GetRangePower(x.Position, pc.Position)).First();
+                    Walk(m.Position.x - 1, m.Position.y, 15);
+                    m.Nature.CAL_HP = m.Nature.PRO_MAX_HP;
+                    int hits = pc.TotalDamageCnt;
+                    Cast(pc, m, row.ID);
+                    string buff = row.GetString("Buff1");
+                    bool hit = pc.TotalDamageCnt > hits && m.Nature.CAL_HP < m.Nature.PRO_MAX_HP;
+                    if (hit || pc.GetBuffs(buff).Count > 0 || pc.CurrentMap.MonsterList.Values.Any(x => x.GetBuffs(buff).Count > 0))
+                        worked.Add(skill.Control.Handler.GetType().Name);
+                    if (buff == "CastSkill")
+                    {
+                        int recast = pc.GetBuffs(buff)[0].BuffCastSkillNum;
+                        GameHost.Frames(90);
+                        if (pc.TotalDamageCnt > hits) // the caster's own class never hits
+                            worked.Add(SkillLibrary.GetSkill(recast).Control.Handler.GetType().Name);
+                    }
+                }
+            }
+            finally
+            {
+                Console.SetOut(console);
+                Leave();
+            }
+        }
+        Assert.Equal(30, classes.Count);
+        Assert.Empty(classes.Except(worked));
+        Console.WriteLine(log.ToString());
     }
 
     [Fact]
