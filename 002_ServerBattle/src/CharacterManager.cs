@@ -380,6 +380,8 @@ public class CharacterManager : Singleton<CharacterManager>
         {
             info.name = data.GetString("name");
             info.isBoss = data.GetInt("IsBoss") == 1;
+            info.hudIcon = data.GetString("HudIconName");
+            info.atlasName = data.GetString("AtlasDungeon");
         }
         AddActor(info);
     }

@@ -44,11 +44,13 @@ public class FrameWork_Login : IFrameWork
 
     /// <summary>
     /// The game camera rig, kept across scene loads by its own Start: the main camera and the
-    /// effect camera as its children, and the overlay effect in front of them.
+    /// effect camera as its children, the overlay effect in front of them, and the shake that
+    /// skills and bosses start on it.
     /// </summary>
     private static void CreateCameraRig()
     {
         ZooGameCamera rig = Singleton<ZooGameCamera>.inst;
+        rig.gameObject.AddComponent<ShakeCamera>();
         rig.mainCamera = new GameObject("Main Camera").AddComponent<Camera>();
         rig.mainCamera.tag = "MainCamera";
         rig.mainCamera.transform.parent = rig.transform;

@@ -598,6 +598,7 @@ public static partial class NET
                     PLAYER.DungeonStartTime = DateTime.Parse(msg.startTime);
                 else
                     PLAYER.DungeonStartTime = RefreshTimer.inst.GetSyncTime();
+                PLAYER.InitVictoryCondition();
 
                 // The player's own info, stats, attributes and currencies are rebound from the
                 // entry message, so values held before entry are replaced.

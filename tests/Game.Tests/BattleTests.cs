@@ -37,17 +37,17 @@ public class BattleTests
     // the loading and then frames until the first monster has been regenerated.
     private static PlayerChar Enter(params PKS_ZC_DUNGEON_MONSTER_REWARD[] rewards)
     {
-        return EnterAs("JianShi", rewards);
+        return EnterAs("JianShi", 200, rewards);
     }
 
-    private static PlayerChar EnterAs(string job, params PKS_ZC_DUNGEON_MONSTER_REWARD[] rewards)
+    private static PlayerChar EnterAs(string job, int atk = 200, params PKS_ZC_DUNGEON_MONSTER_REWARD[] rewards)
     {
         GameHost.Start();
         PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 10001, startTime = "" };
         msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies() };
         msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 1, jobID = job, name = "hero", faceUrl = "", level = 10, posX = 5, posY = 5 };
         msg.myself.nature = new PKS_ZC_NATURELIST { InstanceId = 1 };
-        foreach (int[] s in new[] { new[] { NatureType.PRO_MAX_HP, 1000 }, new[] { NatureType.CAL_HP, 1000 }, new[] { NatureType.PRO_ATK, 200 }, new[] { NatureType.PRO_HIT, 100 } })
+        foreach (int[] s in new[] { new[] { NatureType.PRO_MAX_HP, 1000 }, new[] { NatureType.CAL_HP, 1000 }, new[] { NatureType.PRO_ATK, atk }, new[] { NatureType.PRO_HIT, 100 } })
             msg.myself.nature.list.Add(new PKS_ZC_NATURE { key = s[0], value = s[1] });
         Feed(msg);
         for (int i = 0; i < 300 && !ServerEntry.inst.IsStart; i++)
@@ -241,6 +241,90 @@ public class BattleTests
             Assert.True(pc.CurrentMap.IsEnd);
             Assert.Empty(pc.CurrentMap.MonsterList);
             Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(DropItem)));
+        }
+        finally { Leave(); }
+    }
+
+    // The boss row waits for its NeedKill (3 slimes, 2 wolves) and then for the player within its
+    // TrapsRange; its death meets the stage's VictCond, so the client ends the dungeon by itself
+    // and the boss's rewards drop on the client.
+    [Fact]
+    public void TheBossComesAfterItsKillsWhenThePlayerIsNearAndItsDeathEndsTheDungeonWithItsRewards()
+    {
+        PKS_ZC_DUNGEON_MONSTER_REWARD reward = new PKS_ZC_DUNGEON_MONSTER_REWARD { monsterTypeId = 11003 };
+        reward.itemList.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 500 });
+        PlayerChar pc = EnterAs("JianShi", 2000, reward);
+        try
+        {
+            int[] skills = { STUN, 100002, SLASH }; // the job's Cleave and Slash, and a learnt StunSkill
+            pc.SkillsManager.BingSkillList(STUN, 1, DateTime.MinValue);
+            for (int i = 0; i < 60 && !pc.CurrentMap.MonsterList.Values.Any(x => x.IsBoss); i++)
+            {
+                Monster m = pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead).OrderBy(x => Vec2.GetRangePower(x.Position, pc.Position)).FirstOrDefault();
+                int skill = skills.FirstOrDefault(id => pc.GetPcSkill(id).CheckCoolTime());
+                if (m != null && skill != 0)
+                {
+                    Walk(m.Position.x - 1, m.Position.y, 30);
+                    Cast(pc, m, skill);
+                }
+                Run(0.3f);
+            }
+            Assert.DoesNotContain(pc.CurrentMap.MonsterList.Values, x => x.IsBoss); // the player is far from it
+            Walk(26, 26, 150);
+            Monster boss = pc.CurrentMap.MonsterList.Values.Single(x => x.IsBoss);
+            Assert.True(Singleton<CharacterManager>.inst.GetActorInfo(boss.Instance_id).IsMonster);
+            for (int i = 0; i < 5 && !boss.IsState_Dead; i++)
+            {
+                Walk(boss.Position.x - 1, boss.Position.y, 10);
+                Cast(pc, boss);
+                Run(1);
+            }
+            Assert.True(boss.IsState_Dead);
+            GameHost.Frames(60);
+            Assert.True(pc.CurrentMap.IsEnd);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(DropItem)));
+            // The game server's answer to the end request: the stage's rewards.
+            PKS_ZC_DUNGEON_REWARD end = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = 3, StarState = "3" };
+            end.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3001, Number = 2 });
+            Feed(end);
+            GameHost.Frames(30);
+            Assert.True(UI.IsPanelVisible<Panel_DungeonRes>());
+        }
+        finally
+        {
+            UnityEngine.Time.timeScale = 1f;
+            Leave();
+        }
+    }
+
+    // FlameKnockbackSkill throws a wolf (CanKnockFly) back from the player, though the hit also
+    // turns it on the player, and the client's actor flies back with it; a slime (not knockable)
+    // is hit where it stands.
+    [Fact]
+    public void AKnockbackSkillThrowsAKnockableMonsterBackOnTheServerAndTheClient()
+    {
+        PlayerChar pc = EnterAs("MoFaS", 20);
+        try
+        {
+            foreach (string name in new[] { "GreyWolf", "GreenSlime" })
+            {
+                for (int i = 0; i < 300 && !pc.CurrentMap.MonsterList.Values.Any(x => x.MonsterData.Name == name); i++)
+                    GameHost.Frames(1);
+                Monster m = pc.CurrentMap.MonsterList.Values.First(x => x.MonsterData.Name == name);
+                Walk(m.Position.x - 1.5f, m.Position.y, 30);
+                pc.SkillsManager.BingSkillList(301002, 1, DateTime.Now);
+                Vec2 from = new Vec2(m.Position.x, m.Position.y);
+                Send(new PKS_CZ_CHARACTER_SKILL { skill_id = 301002, target_instance_id = m.Instance_id, target_type = (int)Share.ActorType.MONSTER, angleX = 1, posX = pc.Position.x, posY = pc.Position.y });
+                bool knocked = false;
+                for (int i = 0; i < 20; i++)
+                {
+                    GameHost.Frames(1);
+                    knocked |= m.State == CharacterState.KnockFly;
+                }
+                Assert.Equal(name == "GreyWolf", knocked);
+                Assert.Equal(knocked, Vec2.GetRangePower(m.Position, pc.Position) > Vec2.GetRangePower(from, pc.Position));
+                Assert.Equal(knocked, Singleton<CharacterManager>.inst.GetActor(m.Instance_id).movetype == "knockfly");
+            }
         }
         finally { Leave(); }
     }

@@ -1866,6 +1866,14 @@ public class FieldObject : IFieldObject
             return;
         }
 
+        // A forced request (a knock-fly) waits for the next UpdateFSM; a plain one made meanwhile,
+        // such as the hit reaction that follows the knock-back of the same hit, does not replace
+        // it (CalcHit reads the waiting knock-fly).
+        if (m_isForced_ChangeState && !isForced)
+        {
+            return;
+        }
+
         // Asking for the state already running is ignored unless isForced is set, so repeated
         // requests do not restart the state.
         if (m_fsm == null || m_fsm.state != newState || isForced)
