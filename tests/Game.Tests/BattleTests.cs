@@ -50,6 +50,9 @@ public class BattleTests
         foreach (int[] s in new[] { new[] { NatureType.PRO_MAX_HP, 1000 }, new[] { NatureType.CAL_HP, 1000 }, new[] { NatureType.PRO_ATK, atk }, new[] { NatureType.PRO_HIT, 100 } })
             msg.myself.nature.list.Add(new PKS_ZC_NATURE { key = s[0], value = s[1] });
         Feed(msg);
+        PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST(); // the zone's quest list: the first main quest
+        quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
+        Feed(quests);
         for (int i = 0; i < 300 && !ServerEntry.inst.IsStart; i++)
             GameHost.Frames(1);
         Assert.True(ServerEntry.inst.IsStart);
@@ -134,27 +137,35 @@ public class BattleTests
         finally { Leave(); }
     }
 
-    // Each job learns the skills of its rows (as BindSkill binds a learnt skill) and casts them
-    // through the Client at a monster beside it: a class hits (its Hit step lands on a monster)
-    // or takes effect (the row's Buff1 is on the player or a monster). A recast row's class is
-    // seen through the hits of the buff that its caster's class leaves on the player.
+    // Each job learns the skills that its SkillExpand rows give it (as BindSkill binds a learnt
+    // skill) and casts them through the Client at a monster beside it: a class hits (its Hit step
+    // lands on a monster) or takes effect (the row's Buff1 is on the player or a monster). A
+    // recast row's class is seen through the hits of the buff that its caster's class leaves on
+    // the player. The player is wounded, so that the healing classes heal.
     [Fact]
     public void EverySkillClassIsCastFromAShippedRowOfAJobAndHitsOrTakesEffect()
     {
         HashSet<string> classes = new HashSet<string>(typeof(DefaultSkill).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(DefaultSkill))).Select(t => t.Name));
         HashSet<string> worked = new HashSet<string>();
-        TextWriter console = Console.Out;
+        TextWriter console = Console.Out, errors = Console.Error;
         StringWriter log = new StringWriter();
         foreach (string job in new[] { "JianShi", "GongJianS", "MoFaS" })
         {
-            PlayerChar pc = EnterAs(job);
+            PlayerChar pc = EnterAs(job, 60);
+            pc.Nature.CAL_HP = pc.Nature.PRO_MAX_HP / 2;
             Console.SetOut(log);
+            Console.SetError(log);
             try
             {
-                foreach (DataProperty.Data row in DataProperty.DataListManager.inst.GetDataList("Skill").Select(p => p.Value).Where(d => new Skill(d).Job == job))
+                foreach (DataProperty.Data expand in DataProperty.DataListManager.inst.GetDataList("SkillExpand").Select(p => p.Value).Where(d => d.GetString("JobLimit") == job))
                 {
+                    DataProperty.Data row = DataProperty.DataListManager.inst.GetData("Skill", expand.ID);
+                    if (SkillLibrary.GetSkill(row.ID).Control.Handler.GetType() == typeof(DefaultSkill))
+                        continue;
                     pc.SkillsManager.BingSkillList(row.ID, 1, DateTime.Now);
                     Skill skill = pc.GetPcSkill(row.ID);
+                    for (int i = 0; i < 20 && pc.CurrentMap.MonsterList.Values.All(x => x.IsState_Dead); i++)
+                        GameHost.Frames(30);
                     Monster m = pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead).OrderBy(x => Vec2.GetRangePower(x.Position, pc.Position)).First();
                     Walk(m.Position.x - 1, m.Position.y, 15);
                     m.Nature.CAL_HP = m.Nature.PRO_MAX_HP;
@@ -176,12 +187,15 @@ public class BattleTests
             finally
             {
                 Console.SetOut(console);
+                Console.SetError(errors);
                 Leave();
             }
         }
         Assert.Equal(30, classes.Count);
         Assert.Empty(classes.Except(worked));
-        Console.WriteLine(log.ToString());
+        // The guide that starts with the main quest (GuideManager) is the start issue's.
+        string[] exceptions = System.Text.RegularExpressions.Regex.Split(log.ToString(), "^Exception: ", System.Text.RegularExpressions.RegexOptions.Multiline);
+        Assert.Empty(exceptions.Skip(1).Where(e => !e.Contains("at GuideManager.")));
     }
 
     [Fact]
