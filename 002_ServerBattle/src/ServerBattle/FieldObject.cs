@@ -1866,10 +1866,10 @@ public class FieldObject : IFieldObject
             return;
         }
 
-        // A forced request (a knock-fly) waits for the next UpdateFSM; a plain one made meanwhile,
-        // such as the hit reaction that follows the knock-back of the same hit, does not replace
-        // it (CalcHit reads the waiting knock-fly).
-        if (m_isForced_ChangeState && !isForced)
+        // A knock-fly waits for the next UpdateFSM; a plain request made meanwhile, such as the hit
+        // reaction that follows the knock-back of the same hit, does not replace it (CalcHit reads
+        // the waiting knock-fly).
+        if (m_currentState == CharacterState.KnockFly && m_isForced_ChangeState && !isForced)
         {
             return;
         }
