@@ -261,7 +261,8 @@ public class BattleTests
 
     // The boss row waits for its NeedKill (3 slimes, 2 wolves) and then for the player within its
     // TrapsRange; its death meets the stage's VictCond, so the client ends the dungeon by itself
-    // and the boss's rewards drop on the client.
+    // and the boss's rewards drop on the client; the server's answer to the end shows the result,
+    // then the reward cards, priced by the stage's DungeonLotteryConfig row.
     [Fact]
     public void TheBossComesAfterItsKillsWhenThePlayerIsNearAndItsDeathEndsTheDungeonWithItsRewards()
     {
@@ -303,6 +304,17 @@ public class BattleTests
             Feed(end);
             GameHost.Frames(30);
             Assert.True(UI.IsPanelVisible<Panel_DungeonRes>());
+            PKS_ZC_DUNGEON_LOTTERY_LIST cards = new PKS_ZC_DUNGEON_LOTTERY_LIST();
+            cards.itemList.AddRange(new[] { 3001, 3003, 2001, 1001 });
+            Feed(cards);
+            for (int i = 0; i < 600 && !UI.IsPanelVisible<Panel_DungeonResCard>(); i++)
+                GameHost.Frames(1);
+            Assert.True(UI.IsPanelVisible<Panel_DungeonResCard>());
+            Panel_DungeonResCard panel = UI.GetPanel<Panel_DungeonResCard>();
+            panel.transform.Find("Card2").gameObject.SendMessage("OnClick"); // the first card is free
+            Feed(new PKS_ZC_DUNGEON_LOTTERY_REWARD { itemId = 3003, step = 1 });
+            GameHost.Frames(10);
+            Assert.Equal("50", panel.transform.Find("Label_Cost1").GetComponent<UILabel>().text); // the second costs 50 (DungeonLotteryConfig)
         }
         finally
         {
