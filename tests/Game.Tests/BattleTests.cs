@@ -193,9 +193,7 @@ public class BattleTests
         }
         Assert.Equal(30, classes.Count);
         Assert.Empty(classes.Except(worked));
-        // The guide that starts with the main quest (GuideManager) is the start issue's.
-        string[] exceptions = System.Text.RegularExpressions.Regex.Split(log.ToString(), "^Exception: ", System.Text.RegularExpressions.RegexOptions.Multiline);
-        Assert.Empty(exceptions.Skip(1).Where(e => !e.Contains("at GuideManager.")));
+        Assert.DoesNotContain("Exception: ", log.ToString());
     }
 
     [Fact]
