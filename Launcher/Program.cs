@@ -1,6 +1,7 @@
 // The start: does the engine's part for the first scene and no more. As the engine would on the
 // first scene, it makes the main camera and the GameManager object, then runs the frame loop of
 // the Unity stand-in. `--frames N` stops after N frames; without it the loop runs until the game quits or is stopped.
+// Between frames it carries out the lines typed on standard input (Typed.cs); with no input it just runs.
 using System;
 using System.Diagnostics;
 using System.Threading;
@@ -24,11 +25,14 @@ internal static class Program
         GameObject manager = new GameObject("GameManager");
         manager.AddComponent<GameManager>();
 
+        Typed.StartReader();
         Stopwatch clock = Stopwatch.StartNew();
         for (int frame = 0; (frames < 0 || frame < frames) && !Host.quitRequested; frame++)
         {
             float frameTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
             Host.RunFrame(frameTime);
+            if (!Typed.RunLines())
+                break;
             int wait = (int)((frame + 1) * frameTime * 1000 - clock.ElapsedMilliseconds);
             if (wait > 0)
                 Thread.Sleep(wait);

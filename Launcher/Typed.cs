@@ -1,0 +1,169 @@
+// The engine's screen and touch, typed: lines read from standard input on a background reader are
+// carried out between frames. `look` prints the visible panels, under each its active labels'
+// text, its inputs and the paths of the objects that take a click; `tap PATH` sends OnClick to the
+// active object at that path; `type PATH TEXT` sets that UIInput's value; `quit` ends.
+// A path is the panel's object name and the names below it; `Name#2` is the second of that name.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+internal static class Typed
+{
+    private static readonly ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
+
+    public static void StartReader()
+    {
+        Thread reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.In.ReadLine()) != null)
+                lines.Enqueue(line);
+        });
+        reader.IsBackground = true;
+        reader.Start();
+    }
+
+    /// <summary>Carries out the lines that came since the last frame; false once `quit` came.</summary>
+    public static bool RunLines()
+    {
+        string line;
+        while (lines.TryDequeue(out line))
+        {
+            line = line.Trim();
+            if (line.Length == 0)
+                continue;
+            Console.WriteLine("> " + line);
+            string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            switch (parts[0])
+            {
+                case "quit":
+                    return false;
+                case "look":
+                    Look();
+                    break;
+                case "tap":
+                    if (parts.Length > 1)
+                        Tap(parts[1]);
+                    break;
+                case "type":
+                    if (parts.Length > 1)
+                        Type(parts[1], parts.Length > 2 ? parts[2] : string.Empty);
+                    break;
+                default:
+                    Console.WriteLine("unknown command: " + parts[0] + " (look, tap PATH, type PATH TEXT, quit)");
+                    break;
+            }
+        }
+        return true;
+    }
+
+    private static List<IPanel> VisiblePanels()
+    {
+        List<IPanel> list = new List<IPanel>();
+        Transform root = UI.GetRoot();
+        if (root == null)
+            return list;
+        foreach (IPanel panel in root.GetComponentsInChildren<IPanel>())
+            if (panel.IsVisible())
+                list.Add(panel);
+        return list;
+    }
+
+    private static void Look()
+    {
+        foreach (IPanel panel in VisiblePanels())
+        {
+            Console.WriteLine(panel.gameObject.name);
+            foreach (UILabel label in panel.GetComponentsInChildren<UILabel>())
+                if (!string.IsNullOrEmpty(label.text))
+                    Console.WriteLine("  label " + label.text.Replace("\n", " "));
+            foreach (UIInput input in panel.GetComponentsInChildren<UIInput>())
+                Console.WriteLine("  input " + PathOf(panel, input.transform) + " = " + input.value);
+            List<GameObject> taps = new List<GameObject>();
+            foreach (MonoBehaviour script in panel.GetComponentsInChildren<MonoBehaviour>())
+                if (TakesClick(script) && !taps.Contains(script.gameObject))
+                    taps.Add(script.gameObject);
+            foreach (GameObject go in taps)
+                Console.WriteLine("  tap " + PathOf(panel, go.transform));
+        }
+    }
+
+    // The script answers OnClick: a button, a listener with a click handler, a toggle, or the
+    // game's own script.
+    private static bool TakesClick(MonoBehaviour script)
+    {
+        UIEventListener listener = script as UIEventListener;
+        if (listener != null)
+            return listener.onClick != null;
+        return script.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null) != null;
+    }
+
+    private static string PathOf(IPanel panel, Transform t)
+    {
+        string path = string.Empty;
+        for (; t != panel.transform; t = t.parent)
+        {
+            int index = 1;
+            foreach (Transform sibling in t.parent)
+            {
+                if (sibling == t)
+                    break;
+                if (sibling.name == t.name)
+                    index++;
+            }
+            path = "/" + t.name + (index > 1 ? "#" + index : string.Empty) + path;
+        }
+        return panel.gameObject.name + path;
+    }
+
+    private static GameObject Find(string path)
+    {
+        string[] names = path.Split('/');
+        foreach (IPanel panel in VisiblePanels())
+        {
+            if (panel.gameObject.name != names[0])
+                continue;
+            Transform t = panel.transform;
+            for (int i = 1; t != null && i < names.Length; i++)
+                t = Child(t, names[i]);
+            if (t != null && t.gameObject.activeInHierarchy)
+                return t.gameObject;
+        }
+        Console.WriteLine("no active object at " + path);
+        return null;
+    }
+
+    private static Transform Child(Transform parent, string name)
+    {
+        int index = 1;
+        int hash = name.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out index))
+            name = name.Substring(0, hash);
+        foreach (Transform child in parent)
+            if (child.name == name && --index == 0)
+                return child;
+        return null;
+    }
+
+    private static void Tap(string path)
+    {
+        GameObject go = Find(path);
+        if (go != null)
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    private static void Type(string path, string text)
+    {
+        GameObject go = Find(path);
+        if (go == null)
+            return;
+        UIInput input = go.GetComponent<UIInput>();
+        if (input == null)
+            Console.WriteLine(path + " takes no text");
+        else
+            input.value = text;
+    }
+}

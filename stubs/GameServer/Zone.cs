@@ -1,0 +1,299 @@
+// Stand-in for the game's zone server: enter world with the barrack's pass (the character, its
+// items and the job's skills, the zone with its stats and currencies, the quests with the first
+// main quest, the pets), map loading done, moves, a dungeon that the client plays on its local
+// battle server (entry, end, leaving) and chat. Replies are built from the requests, the character
+// kept in memory and the shipped tables.
+using System;
+using System.Collections.Generic;
+using DataProperty;
+using Message.Server.Game.Protocol.CZ;
+using Message.Server.Game.Protocol.ZC;
+using Util;
+
+namespace GameServer
+{
+    public class Zone
+    {
+        private readonly World world;
+
+        public Zone(World world, Port port)
+        {
+            this.world = world;
+            port.On<PKS_CZ_ENTER_WORLD>(OnEnterWorld);
+            port.On<PKS_CZ_MAP_LOADING_DONE>(OnMapLoadingDone);
+            port.On<PKS_CZ_CHARACTER_MOVE>(OnMove);
+            port.On<PKS_CZ_ENTER_DUNGEON>(OnEnterDungeon);
+            port.On<PKS_CZ_DUNGEON_END>(OnDungeonEnd);
+            port.On<PKS_CZ_LEAVE_DUNGEON>(OnLeaveDungeon);
+            port.On<PKS_CZ_CHAT>(OnChat);
+        }
+
+        private static Data Row(string table, int id)
+        {
+            return DataListManager.inst.GetData(table, id);
+        }
+
+        private static Data Row(string table, string name)
+        {
+            return DataListManager.inst.GetData(table, name);
+        }
+
+        private static IEnumerable<Data> Rows(string table)
+        {
+            DataList list = DataListManager.inst.GetDataList(table);
+            for (int i = 0; list != null && i < list.Count; i++)
+                yield return list.GetByIndex(i);
+        }
+
+        private void OnEnterWorld(Link link, PKS_CZ_ENTER_WORLD req)
+        {
+            Character c = world.TakePass(req.CAPTCHA, req.character_uid);
+            if (c == null)
+            {
+                Log.Write("enter world without a pass for character " + req.character_uid);
+                link.Send(new PKS_ZC_ENTER_WORLD { result = PKS_ZC_ENTER_WORLD.RESULT.FAIL_NO_CHARACTER });
+                return;
+            }
+            link.Character = c;
+            lock (world)
+            {
+                if (c.ZoneId == 0)
+                    Begin(c);
+                c.InstanceId = world.NextUid();
+            }
+
+            PKS_ZC_ENTER_WORLD reply = new PKS_ZC_ENTER_WORLD { result = 0, MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
+            reply.items_list.AddRange(c.Items);
+            foreach (Data row in Rows("SkillExpand"))
+                if (row.GetString("JobLimit") == c.Info.jobID)
+                    reply.Skill.Add(new PKS_ZC_SKILL_EW { Id = row.ID, Level = row.GetInt("OpenLevel") <= c.Info.level ? 1 : 0, Cd = "0" });
+            link.Send(reply);
+
+            link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });
+
+            PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
+            int main = FirstMainQuest();
+            if (main != 0)
+                quests.MainList.Add(new PKS_ZC_QUEST { quest_id = main });
+            link.Send(quests);
+
+            link.Send(new PKS_ZC_PET_LIST { CrystalTenNum = -1, FruitTime = "0", CrystalTime = "0", LegendPetState = string.Empty, PcCreateTime = string.Empty });
+            Log.Write(c.Info.charName + " entered the world in zone " + c.ZoneId);
+        }
+
+        // A new character starts in the first town of the Zone table, on its begin position, with
+        // a full stamina and no other currency.
+        private static void Begin(Character c)
+        {
+            foreach (Data zone in Rows("Zone"))
+            {
+                if (zone.GetInt("IsTown") != 1)
+                    continue;
+                Place(c, zone);
+                break;
+            }
+            Data ceiling = Row("RecoveryConfig", "Physical_Ceiling");
+            Data stamina = Row("Currencies", "Physical");
+            if (ceiling != null && stamina != null)
+                c.Currencies[stamina.ID] = ceiling.GetInt("RecValue");
+        }
+
+        private static void Place(Character c, Data zone)
+        {
+            c.ZoneId = zone.ID;
+            c.X = zone.GetFloat("begin_pos_x");
+            c.Y = zone.GetFloat("begin_pos_y");
+        }
+
+        private static int FirstMainQuest()
+        {
+            int first = 0;
+            foreach (Data row in Rows("Quest"))
+                if (row.GetInt("Type") == QUEST_MAINTYPE.Main && (first == 0 || row.ID < first))
+                    first = row.ID;
+            return first;
+        }
+
+        // The character as the zone shows it: its info, the stats of its level (PlayerProperty), the
+        // natures those stats make with its job's speeds, and its currencies.
+        private static PKS_ZC_CHAR_ALL_INFO AllInfo(Character c)
+        {
+            PKS_ZC_CHAR_ALL_INFO all = new PKS_ZC_CHAR_ALL_INFO();
+            all.info = new PKS_ZC_CHARACTER_INFO
+            {
+                id = c.InstanceId,
+                uid = c.Info.uid,
+                name = c.Info.charName,
+                jobID = c.Info.jobID,
+                level = c.Info.level,
+                zoneID = c.ZoneId,
+                posX = c.X,
+                posY = c.Y,
+                faceUrl = c.Info.faceUrl,
+                dummyHeadTop = c.Info.dummyHeadTop,
+            };
+            all.stat = new PKS_ZC_CHARACTER_STAT { instance_id = c.InstanceId };
+            all.nature = new PKS_ZC_NATURELIST { InstanceId = c.InstanceId, result = PKS_ZC_NATURELIST.RESULT.SUCCESS };
+            Data level = Row("PlayerProperty", c.Info.level);
+            foreach (NATURE_TYPE key in Enum.GetValues(typeof(NATURE_TYPE)))
+            {
+                string value = level == null ? null : level.Get(key.ToString());
+                if (string.IsNullOrEmpty(value))
+                    continue;
+                all.stat.property_list.Add(new PKS_ZC_PROPERTY { key = key.ToString(), value = level.GetInt(key.ToString()) });
+                all.nature.list.Add(new PKS_ZC_NATURE { key = (int)key, value = level.GetInt(key.ToString()) });
+            }
+            if (level != null)
+                all.nature.list.Add(new PKS_ZC_NATURE { key = NatureType.CAL_HP, value = level.GetInt("PRO_MAX_HP") });
+            Data job = Row("Job", c.Info.jobID);
+            if (job != null)
+            {
+                all.nature.list.Add(new PKS_ZC_NATURE { key = NatureType.speed, value = job.GetInt("BasicSPD") });
+                all.nature.list.Add(new PKS_ZC_NATURE { key = NatureType.attackSpeed, value = job.GetInt("BasicASPD") });
+            }
+            all.currencies = new PKS_ZC_Currencies();
+            foreach (Data row in Rows("Currencies"))
+            {
+                int amount;
+                c.Currencies.TryGetValue(row.ID, out amount);
+                all.currencies.list.Add(new PKS_ZC_Coin { type = row.ID, value = amount });
+            }
+            return all;
+        }
+
+        private void OnMapLoadingDone(Link link, PKS_CZ_MAP_LOADING_DONE req)
+        {
+            if (link.Character == null)
+                return;
+            Log.Write(link.Character.Info.charName + " has loaded map " + req.mapId);
+        }
+
+        // The move asked: from where the character stands to the point, at its job's speed
+        // (milliseconds a unit, as the local battle server counts it).
+        private void OnMove(Link link, PKS_CZ_CHARACTER_MOVE req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Data job = Row("Job", c.Info.jobID);
+            int speed = job == null ? 0 : job.GetInt("BasicSPD");
+            PKS_ZC_FieldObject_MOVE move = new PKS_ZC_FieldObject_MOVE
+            {
+                instance_id = c.InstanceId,
+                movetype = PKS_ZC_FieldObject_MOVE.MoveType.COMMON,
+                speed_scale = 1f,
+                position = new PKS_ZC_VEC2 { x = c.X, y = c.Y },
+                destination = new PKS_ZC_VEC2 { x = req.x, y = req.y },
+            };
+            double distance = Math.Sqrt((req.x - c.X) * (req.x - c.X) + (req.y - c.Y) * (req.y - c.Y));
+            move.duration = (float)(speed * 0.001 * distance);
+            c.X = req.x;
+            c.Y = req.y;
+            link.Send(move);
+        }
+
+        // A dungeon of the Stage table, paid with its PowerCost of stamina and counted against its
+        // EnterCount; the character stands on the begin position of the dungeon's zone.
+        private void OnEnterDungeon(Link link, PKS_CZ_ENTER_DUNGEON req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_ENTER_DUNGEON reply = new PKS_ZC_ENTER_DUNGEON { DungeonId = req.DungeonId, Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, startTime = string.Empty };
+            Data stage = req.Type == PKS_CZ_ENTER_DUNGEON.DungeonIdType.Dungeon ? Row("Stage", req.DungeonId) : null;
+            Data zone = stage == null ? null : Row("Zone", stage.GetInt("Scene"));
+            Data physical = Row("Currencies", "Physical");
+            int stamina = 0, entries;
+            if (physical != null)
+                c.Currencies.TryGetValue(physical.ID, out stamina);
+            c.DungeonEntries.TryGetValue(req.DungeonId, out entries);
+            if (zone == null)
+                reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_DUNGEON;
+            else if (entries >= stage.GetInt("EnterCount"))
+                reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_NUMBER;
+            else if (stamina < stage.GetInt("PowerCost"))
+                reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_STAMINA;
+            else
+            {
+                lock (world)
+                {
+                    if (physical != null)
+                        c.Currencies[physical.ID] = stamina - stage.GetInt("PowerCost");
+                    c.DungeonEntries[req.DungeonId] = entries + 1;
+                    if (c.DungeonUid == 0)
+                    {
+                        c.FieldZoneId = c.ZoneId;
+                        c.FieldX = c.X;
+                        c.FieldY = c.Y;
+                    }
+                    c.DungeonId = req.DungeonId;
+                    c.DungeonUid = world.NextUid();
+                    Place(c, zone);
+                }
+                reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS;
+                reply.Channel = 1;
+                reply.DungeonUid = c.DungeonUid;
+                reply.myself = AllInfo(c);
+            }
+            Log.Write(c.Info.charName + " enters dungeon " + req.DungeonId + ": " + reply.Result);
+            link.Send(reply);
+        }
+
+        // The stage's rewards ("id:count|..."), with the stars the client counted.
+        private void OnDungeonEnd(Link link, PKS_CZ_DUNGEON_END req)
+        {
+            Character c = link.Character;
+            if (c == null || c.DungeonUid == 0 || req.DungeonUid != c.DungeonUid)
+                return;
+            PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = Math.Max(req.stars, 0), StarState = req.stars.ToString() };
+            Data stage = Row("Stage", c.DungeonId);
+            foreach (string part in (stage == null ? string.Empty : stage.GetString("Reward")).Split('|'))
+            {
+                string[] pair = part.Split(':');
+                int id, number;
+                if (pair.Length == 2 && int.TryParse(pair[0], out id) && int.TryParse(pair[1], out number))
+                    reply.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = id, Number = number });
+            }
+            Log.Write(c.Info.charName + " ended dungeon " + c.DungeonId + " with " + req.stars + " stars");
+            link.Send(reply);
+        }
+
+        // Back to the field zone and position the character left for the dungeon.
+        private void OnLeaveDungeon(Link link, PKS_CZ_LEAVE_DUNGEON req)
+        {
+            Character c = link.Character;
+            if (c == null || c.DungeonUid == 0)
+                return;
+            lock (world)
+            {
+                c.ZoneId = c.FieldZoneId;
+                c.X = c.FieldX;
+                c.Y = c.FieldY;
+                c.DungeonId = 0;
+                c.DungeonUid = 0;
+            }
+            Log.Write(c.Info.charName + " left the dungeon for zone " + c.ZoneId);
+            link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });
+        }
+
+        // The line goes back to its channel, from its sender.
+        private void OnChat(Link link, PKS_CZ_CHAT req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_CHAT_LIST reply = new PKS_ZC_CHAT_LIST();
+            reply.list.Add(new PKS_ZC_CHAT_INFO
+            {
+                chatChannel = req.chatChannel,
+                content = req.content,
+                hardFace = req.hardFace,
+                faceUrl = c.Info.faceUrl,
+                level = c.Info.level,
+                name = c.Info.charName,
+                uid = c.Info.uid,
+            });
+            link.Send(reply);
+        }
+    }
+}
