@@ -161,11 +161,21 @@ namespace GameServer
             return all;
         }
 
+        // The map is loaded: the NPCs and goods that ZoneNPC and ZoneGoods place in its zone.
         private void OnMapLoadingDone(Link link, PKS_CZ_MAP_LOADING_DONE req)
         {
             if (link.Character == null)
                 return;
-            Log.Write(link.Character.Info.charName + " has loaded map " + req.mapId);
+            Data zone = Row("Zone", req.mapId);
+            PKS_ZC_NPC_INFOList sight = new PKS_ZC_NPC_INFOList();
+            foreach (Data row in Rows("ZoneNPC"))
+                if (zone != null && row.GetString("zoneName") == zone.Name)
+                    sight.npc_list.Add(new PKS_ZC_NPC_INFO { instance_id = world.NextUid(), npcName = row.Name, x = row.GetFloat("genPosX"), y = row.GetFloat("genPosZ") });
+            foreach (Data row in Rows("ZoneGoods"))
+                if (zone != null && row.GetString("zoneName") == zone.Name)
+                    sight.goods_list.Add(new PKS_ZC_GOODS_INFO { instance_id = world.NextUid(), goodsName = row.Name, x = row.GetFloat("genPosX"), y = row.GetFloat("genPosZ") });
+            Log.Write(link.Character.Info.charName + " has loaded map " + req.mapId + ": " + sight.npc_list.Count + " NPCs, " + sight.goods_list.Count + " goods");
+            link.Send(sight);
         }
 
         // The move asked: from where the character stands to the point, at its job's speed
