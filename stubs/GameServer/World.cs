@@ -19,6 +19,7 @@ namespace GameServer
     {
         public PKS_BC_CHARACTER_INFO Info;
         public Account Account;
+        public DateTime Created = DateTime.Now;
         public int InstanceId;
         // Where the character stands; ZoneId 0 until it first enters the world.
         public int ZoneId;

@@ -22,6 +22,7 @@ namespace GameServer
             port.On<PKS_CZ_ENTER_WORLD>(OnEnterWorld);
             port.On<PKS_CZ_MAP_LOADING_DONE>(OnMapLoadingDone);
             port.On<PKS_CZ_CHARACTER_MOVE>(OnMove);
+            port.On<PKS_CZ_CHARACTER_AUTOPATHFINDING>(OnAutoPathFinding);
             port.On<PKS_CZ_ENTER_DUNGEON>(OnEnterDungeon);
             port.On<PKS_CZ_DUNGEON_END>(OnDungeonEnd);
             port.On<PKS_CZ_LEAVE_DUNGEON>(OnLeaveDungeon);
@@ -64,9 +65,9 @@ namespace GameServer
 
             PKS_ZC_ENTER_WORLD reply = new PKS_ZC_ENTER_WORLD { result = 0, MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
             reply.items_list.AddRange(c.Items);
-            foreach (Data row in Rows("SkillExpand"))
-                if (row.GetString("JobLimit") == c.Info.jobID)
-                    reply.Skill.Add(new PKS_ZC_SKILL_EW { Id = row.ID, Level = row.GetInt("OpenLevel") <= c.Info.level ? 1 : 0, Cd = "0" });
+            if (Row("Job", c.Info.jobID) != null)
+                foreach (int skill in Share.SkillInfo.GetBasicSkillIDsByJob(c.Info.jobID))
+                    reply.Skill.Add(new PKS_ZC_SKILL_EW { Id = skill, Level = 1, Cd = "0" });
             link.Send(reply);
 
             link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });
@@ -77,7 +78,18 @@ namespace GameServer
                 quests.MainList.Add(new PKS_ZC_QUEST { quest_id = main });
             link.Send(quests);
 
-            link.Send(new PKS_ZC_PET_LIST { CrystalTenNum = -1, FruitTime = "0", CrystalTime = "0", LegendPetState = string.Empty, PcCreateTime = string.Empty });
+            // No pet yet; the free draws of PetConfig, counted from the character's creation.
+            string created = c.Created.ToString("yyyy-MM-dd HH:mm:ss");
+            Data pets = Row("PetConfig", 1);
+            link.Send(new PKS_ZC_PET_LIST
+            {
+                FruitFreeNum = pets == null ? 0 : pets.GetInt("FruitFreeNum"),
+                CrystalTenNum = -1,
+                FruitTime = created,
+                CrystalTime = created,
+                LegendPetState = "0|" + created,
+                PcCreateTime = created,
+            });
             Log.Write(c.Info.charName + " entered the world in zone " + c.ZoneId);
         }
 
@@ -178,13 +190,31 @@ namespace GameServer
             link.Send(sight);
         }
 
-        // The move asked: from where the character stands to the point, at its job's speed
-        // (milliseconds a unit, as the local battle server counts it).
+        // The move asked: from where the character stands to the point.
         private void OnMove(Link link, PKS_CZ_CHARACTER_MOVE req)
         {
-            Character c = link.Character;
-            if (c == null)
+            if (link.Character != null)
+                Walk(link, req.x, req.y);
+        }
+
+        // A walk to a target by name: where ZoneNPC, ZoneMonster or ZoneGoods (types 1, 2, 3)
+        // place it.
+        private void OnAutoPathFinding(Link link, PKS_CZ_CHARACTER_AUTOPATHFINDING req)
+        {
+            string[] tables = { null, "ZoneNPC", "ZoneMonster", "ZoneGoods" };
+            Data target = req.targetType > 0 && req.targetType < tables.Length ? Row(tables[req.targetType], req.targetName) : null;
+            if (link.Character == null || target == null)
+            {
+                Log.Write("no way to " + req.targetName);
                 return;
+            }
+            Walk(link, target.GetFloat("genPosX"), target.GetFloat("genPosZ"));
+        }
+
+        // At the job's speed (milliseconds a unit, as the local battle server counts it).
+        private static void Walk(Link link, float x, float y)
+        {
+            Character c = link.Character;
             Data job = Row("Job", c.Info.jobID);
             int speed = job == null ? 0 : job.GetInt("BasicSPD");
             PKS_ZC_FieldObject_MOVE move = new PKS_ZC_FieldObject_MOVE
@@ -193,12 +223,12 @@ namespace GameServer
                 movetype = PKS_ZC_FieldObject_MOVE.MoveType.COMMON,
                 speed_scale = 1f,
                 position = new PKS_ZC_VEC2 { x = c.X, y = c.Y },
-                destination = new PKS_ZC_VEC2 { x = req.x, y = req.y },
+                destination = new PKS_ZC_VEC2 { x = x, y = y },
             };
-            double distance = Math.Sqrt((req.x - c.X) * (req.x - c.X) + (req.y - c.Y) * (req.y - c.Y));
+            double distance = Math.Sqrt((x - c.X) * (x - c.X) + (y - c.Y) * (y - c.Y));
             move.duration = (float)(speed * 0.001 * distance);
-            c.X = req.x;
-            c.Y = req.y;
+            c.X = x;
+            c.Y = y;
             link.Send(move);
         }
 
