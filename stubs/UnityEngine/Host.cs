@@ -183,9 +183,11 @@ namespace UnityEngine
             go.transform.parentT = null;
         }
 
+        // A destroyed object keeps no children: code that empties a dead list (while childCount > 0) ends.
         static void DestroyTree(GameObject go)
         {
             foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject);
+            go.transform.children.Clear();
             foreach (Component c in go.components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;

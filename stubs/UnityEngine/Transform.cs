@@ -82,13 +82,7 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { Live(); return children.Count; } }
-
-        // The engine refuses to read the tree of a destroyed object.
-        void Live()
-        {
-            if (destroyed) throw new MissingReferenceException("The object of type 'Transform' has been destroyed but you are still trying to access it.");
-        }
+        public int childCount { get { return children.Count; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -120,7 +114,6 @@ namespace UnityEngine
         // A placeholder (art that is not written) makes the blank children up to the index it is asked for.
         public Transform GetChild(int index)
         {
-            Live();
             while (gameObject.placeholder && children.Count <= index)
             {
                 GameObject child = new GameObject(gameObject.name + "_" + children.Count, gameObject.isAsset);
