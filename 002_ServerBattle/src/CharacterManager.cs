@@ -269,6 +269,8 @@ public class CharacterManager : Singleton<CharacterManager>
             actor = obj.AddComponent<Actor>();
         m_actors[info.id] = actor;
         actor.SetActorInfo(info);
+        if (actor.IsMyActor)
+            NET.GAME_REQ.ResetMovePoint();
 
         if (info.isBoss)
             Singleton<MapManager>.inst.CurrentBoss = actor;
@@ -380,6 +382,8 @@ public class CharacterManager : Singleton<CharacterManager>
         {
             info.name = data.GetString("name");
             info.isBoss = data.GetInt("IsBoss") == 1;
+            info.hudIcon = data.GetString("HudIconName");
+            info.atlasName = data.GetString("AtlasDungeon");
         }
         AddActor(info);
     }

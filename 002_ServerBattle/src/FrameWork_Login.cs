@@ -44,11 +44,13 @@ public class FrameWork_Login : IFrameWork
 
     /// <summary>
     /// The game camera rig, kept across scene loads by its own Start: the main camera and the
-    /// effect camera as its children, and the overlay effect in front of them.
+    /// effect camera as its children, the overlay effect in front of them, and the shake that
+    /// skills and bosses start on it.
     /// </summary>
     private static void CreateCameraRig()
     {
         ZooGameCamera rig = Singleton<ZooGameCamera>.inst;
+        rig.gameObject.AddComponent<ShakeCamera>();
         rig.mainCamera = new GameObject("Main Camera").AddComponent<Camera>();
         rig.mainCamera.tag = "MainCamera";
         rig.mainCamera.transform.parent = rig.transform;
@@ -76,6 +78,17 @@ public class FrameWork_Login : IFrameWork
             camera.AddComponent<Camera>();
             camera.AddComponent<UICamera>();
         }
+
+        // The viewport camera that the job change pages through; off until that panel opens it.
+        GameObject viewport = new GameObject("Camera_Viewport");
+        viewport.layer = layer;
+        viewport.transform.parent = root.transform;
+        viewport.SetActive(false);
+        viewport.AddComponent<Camera>();
+        viewport.AddComponent<UIViewport>().sourceCamera = root.transform.Find("Camera").GetComponent<Camera>();
+        ViewCameraTween pages = viewport.AddComponent<ViewCameraTween>();
+        pages.itemWidth = 400;
+        pages.itemCnt = 2;
 
         foreach (string group in new string[] { "Damage", "DropItem" })
         {

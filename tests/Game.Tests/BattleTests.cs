@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using Engine.Foundation;
 using MasterServerLib;
+using MasterServerLib.Skills;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
 using ServerBattle;
@@ -36,14 +37,22 @@ public class BattleTests
     // the loading and then frames until the first monster has been regenerated.
     private static PlayerChar Enter(params PKS_ZC_DUNGEON_MONSTER_REWARD[] rewards)
     {
+        return EnterAs("JianShi", 200, rewards);
+    }
+
+    private static PlayerChar EnterAs(string job, int atk = 200, params PKS_ZC_DUNGEON_MONSTER_REWARD[] rewards)
+    {
         GameHost.Start();
         PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 10001, startTime = "" };
         msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies() };
-        msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 1, jobID = "JianShi", name = "hero", faceUrl = "", level = 10, posX = 5, posY = 5 };
+        msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 1, jobID = job, name = "hero", faceUrl = "", level = 10, posX = 5, posY = 5 };
         msg.myself.nature = new PKS_ZC_NATURELIST { InstanceId = 1 };
-        foreach (int[] s in new[] { new[] { NatureType.PRO_MAX_HP, 1000 }, new[] { NatureType.CAL_HP, 1000 }, new[] { NatureType.PRO_ATK, 200 }, new[] { NatureType.PRO_HIT, 100 } })
+        foreach (int[] s in new[] { new[] { NatureType.PRO_MAX_HP, 1000 }, new[] { NatureType.CAL_HP, 1000 }, new[] { NatureType.PRO_ATK, atk }, new[] { NatureType.PRO_HIT, 100 } })
             msg.myself.nature.list.Add(new PKS_ZC_NATURE { key = s[0], value = s[1] });
         Feed(msg);
+        PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST(); // the zone's quest list: the first main quest
+        quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
+        Feed(quests);
         for (int i = 0; i < 300 && !ServerEntry.inst.IsStart; i++)
             GameHost.Frames(1);
         Assert.True(ServerEntry.inst.IsStart);
@@ -128,6 +137,67 @@ public class BattleTests
         finally { Leave(); }
     }
 
+    // Each job learns the skills that its SkillExpand rows give it (as BindSkill binds a learnt
+    // skill) and casts them through the Client at a monster beside it: a class hits (its Hit step
+    // lands on a monster) or takes effect (the row's Buff1 is on the player or a monster). A
+    // recast row's class is seen through the hits of the buff that its caster's class leaves on
+    // the player. The player is wounded, so that the healing classes heal.
+    [Fact]
+    public void EverySkillClassIsCastFromAShippedRowOfAJobAndHitsOrTakesEffect()
+    {
+        HashSet<string> classes = new HashSet<string>(typeof(DefaultSkill).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(DefaultSkill))).Select(t => t.Name));
+        HashSet<string> worked = new HashSet<string>();
+        TextWriter console = Console.Out, errors = Console.Error;
+        StringWriter log = new StringWriter();
+        foreach (string job in new[] { "JianShi", "GongJianS", "MoFaS" })
+        {
+            PlayerChar pc = EnterAs(job, 60);
+            pc.Nature.CAL_HP = pc.Nature.PRO_MAX_HP / 2;
+            Console.SetOut(log);
+            Console.SetError(log);
+            try
+            {
+                foreach (DataProperty.Data expand in DataProperty.DataListManager.inst.GetDataList("SkillExpand").Select(p => p.Value).Where(d => d.GetString("JobLimit") == job))
+                {
+                    DataProperty.Data row = DataProperty.DataListManager.inst.GetData("Skill", expand.ID);
+                    if (SkillLibrary.GetSkill(row.ID).Control.Handler.GetType() == typeof(DefaultSkill))
+                        continue;
+                    pc.SkillsManager.BingSkillList(row.ID, 1, DateTime.Now);
+                    Skill skill = pc.GetPcSkill(row.ID);
+                    for (int i = 0; i < 20 && pc.CurrentMap.MonsterList.Values.All(x => x.IsState_Dead); i++)
+                        GameHost.Frames(30);
+                    Monster m = pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead).OrderBy(x => Vec2.GetRangePower(x.Position, pc.Position)).First();
+                    Walk(m.Position.x - 1, m.Position.y, 15);
+                    m.Nature.CAL_HP = m.Nature.PRO_MAX_HP;
+                    int hits = pc.TotalDamageCnt;
+                    Cast(pc, m, row.ID);
+                    string buff = row.GetString("Buff1");
+                    bool hit = pc.TotalDamageCnt > hits && m.Nature.CAL_HP < m.Nature.PRO_MAX_HP;
+                    if (hit || pc.GetBuffs(buff).Count > 0 || pc.CurrentMap.MonsterList.Values.Any(x => x.GetBuffs(buff).Count > 0))
+                        worked.Add(skill.Control.Handler.GetType().Name);
+                    if (buff == "CastSkill")
+                    {
+                        int recast = pc.GetBuffs(buff)[0].BuffCastSkillNum;
+                        GameHost.Frames(90);
+                        if (pc.TotalDamageCnt > hits) // the caster's own class never hits
+                            worked.Add(SkillLibrary.GetSkill(recast).Control.Handler.GetType().Name);
+                    }
+                }
+            }
+            finally
+            {
+                Console.SetOut(console);
+                Console.SetError(errors);
+                Leave();
+            }
+        }
+        Assert.Equal(30, classes.Count);
+        Assert.Empty(classes.Except(worked));
+        // The guide that starts with the main quest (GuideManager) is the start issue's.
+        string[] exceptions = System.Text.RegularExpressions.Regex.Split(log.ToString(), "^Exception: ", System.Text.RegularExpressions.RegexOptions.Multiline);
+        Assert.Empty(exceptions.Skip(1).Where(e => !e.Contains("at GuideManager.")));
+    }
+
     [Fact]
     public void AMonsterChasesAndAttacksThePlayerAndTheHitReachesTheClient()
     {
@@ -185,6 +255,102 @@ public class BattleTests
             Assert.True(pc.CurrentMap.IsEnd);
             Assert.Empty(pc.CurrentMap.MonsterList);
             Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(DropItem)));
+        }
+        finally { Leave(); }
+    }
+
+    // The boss row waits for its NeedKill (3 slimes, 2 wolves) and then for the player within its
+    // TrapsRange; its death meets the stage's VictCond, so the client ends the dungeon by itself
+    // and the boss's rewards drop on the client; the server's answer to the end shows the result,
+    // then the reward cards, priced by the stage's DungeonLotteryConfig row.
+    [Fact]
+    public void TheBossComesAfterItsKillsWhenThePlayerIsNearAndItsDeathEndsTheDungeonWithItsRewards()
+    {
+        PKS_ZC_DUNGEON_MONSTER_REWARD reward = new PKS_ZC_DUNGEON_MONSTER_REWARD { monsterTypeId = 11003 };
+        reward.itemList.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 500 });
+        PlayerChar pc = EnterAs("JianShi", 2000, reward);
+        try
+        {
+            int[] skills = { STUN, 100002, SLASH }; // the job's Cleave and Slash, and a learnt StunSkill
+            pc.SkillsManager.BingSkillList(STUN, 1, DateTime.MinValue);
+            for (int i = 0; i < 60 && !pc.CurrentMap.MonsterList.Values.Any(x => x.IsBoss); i++)
+            {
+                Monster m = pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead).OrderBy(x => Vec2.GetRangePower(x.Position, pc.Position)).FirstOrDefault();
+                int skill = skills.FirstOrDefault(id => pc.GetPcSkill(id).CheckCoolTime());
+                if (m != null && skill != 0)
+                {
+                    Walk(m.Position.x - 1, m.Position.y, 30);
+                    Cast(pc, m, skill);
+                }
+                Run(0.3f);
+            }
+            Assert.DoesNotContain(pc.CurrentMap.MonsterList.Values, x => x.IsBoss); // the player is far from it
+            Walk(26, 26, 150);
+            Monster boss = pc.CurrentMap.MonsterList.Values.Single(x => x.IsBoss);
+            Assert.True(Singleton<CharacterManager>.inst.GetActorInfo(boss.Instance_id).IsMonster);
+            for (int i = 0; i < 5 && !boss.IsState_Dead; i++)
+            {
+                Walk(boss.Position.x - 1, boss.Position.y, 10);
+                Cast(pc, boss);
+                Run(1);
+            }
+            Assert.True(boss.IsState_Dead);
+            GameHost.Frames(60);
+            Assert.True(pc.CurrentMap.IsEnd);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(DropItem)));
+            // The game server's answer to the end request: the stage's rewards.
+            PKS_ZC_DUNGEON_REWARD end = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = 3, StarState = "3" };
+            end.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3001, Number = 2 });
+            Feed(end);
+            GameHost.Frames(30);
+            Assert.True(UI.IsPanelVisible<Panel_DungeonRes>());
+            PKS_ZC_DUNGEON_LOTTERY_LIST cards = new PKS_ZC_DUNGEON_LOTTERY_LIST();
+            cards.itemList.AddRange(new[] { 3001, 3003, 2001, 1001 });
+            Feed(cards);
+            for (int i = 0; i < 600 && !UI.IsPanelVisible<Panel_DungeonResCard>(); i++)
+                GameHost.Frames(1);
+            Assert.True(UI.IsPanelVisible<Panel_DungeonResCard>());
+            Panel_DungeonResCard panel = UI.GetPanel<Panel_DungeonResCard>();
+            panel.transform.Find("Card2").gameObject.SendMessage("OnClick"); // the first card is free
+            Feed(new PKS_ZC_DUNGEON_LOTTERY_REWARD { itemId = 3003, step = 1 });
+            GameHost.Frames(10);
+            Assert.Equal("50", panel.transform.Find("Label_Cost1").GetComponent<UILabel>().text); // the second costs 50 (DungeonLotteryConfig)
+        }
+        finally
+        {
+            UnityEngine.Time.timeScale = 1f;
+            Leave();
+        }
+    }
+
+    // FlameKnockbackSkill throws a wolf (CanKnockFly) back from the player, though the hit also
+    // turns it on the player, and the client's actor flies back with it; a slime (not knockable)
+    // is hit where it stands.
+    [Fact]
+    public void AKnockbackSkillThrowsAKnockableMonsterBackOnTheServerAndTheClient()
+    {
+        PlayerChar pc = EnterAs("MoFaS", 20);
+        try
+        {
+            foreach (string name in new[] { "GreyWolf", "GreenSlime" })
+            {
+                for (int i = 0; i < 300 && !pc.CurrentMap.MonsterList.Values.Any(x => x.MonsterData.Name == name); i++)
+                    GameHost.Frames(1);
+                Monster m = pc.CurrentMap.MonsterList.Values.First(x => x.MonsterData.Name == name);
+                Walk(m.Position.x - 1.5f, m.Position.y, 30);
+                pc.SkillsManager.BingSkillList(301002, 1, DateTime.Now);
+                Vec2 from = new Vec2(m.Position.x, m.Position.y);
+                Send(new PKS_CZ_CHARACTER_SKILL { skill_id = 301002, target_instance_id = m.Instance_id, target_type = (int)Share.ActorType.MONSTER, angleX = 1, posX = pc.Position.x, posY = pc.Position.y });
+                bool knocked = false;
+                for (int i = 0; i < 20; i++)
+                {
+                    GameHost.Frames(1);
+                    knocked |= m.State == CharacterState.KnockFly;
+                }
+                Assert.Equal(name == "GreyWolf", knocked);
+                Assert.Equal(knocked, Vec2.GetRangePower(m.Position, pc.Position) > Vec2.GetRangePower(from, pc.Position));
+                Assert.Equal(knocked, Singleton<CharacterManager>.inst.GetActor(m.Instance_id).movetype == "knockfly");
+            }
         }
         finally { Leave(); }
     }
