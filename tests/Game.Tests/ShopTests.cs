@@ -1,0 +1,193 @@
+using System;
+using System.IO;
+using Engine.Foundation;
+using Message.Server.Barrack.Protocol.Client;
+using Message.Server.Game.Protocol.ZC;
+using UnityEngine;
+using Xunit;
+
+// The town's shop, recharge and reward jobs, from the town menu's own buttons: the replies that
+// the zone server sends are fed to NET's own handlers by their message id.
+public class ShopTests : IDisposable
+{
+    public ShopTests()
+    {
+        InTown();
+    }
+
+    // Back to the login, as the disconnect box does, for the tests that follow.
+    public void Dispose()
+    {
+        Singleton<GameManager>.inst.ClearSaveInfo();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+    }
+
+    static void Reply<T>(T msg)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, msg);
+        stream.Position = 0;
+        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
+    }
+
+    // A new character in town, with the quest list and the activity points the zone sends on entering.
+    static void InTown()
+    {
+        GameHost.Start();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+        Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        GameHost.Frames(30);
+        Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Shopper", jobID = "JianShi", level = 10 } });
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Shopper", jobID = "JianShi", level = 10, zoneID = 1, posX = 10, posY = 10 };
+        Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST { ActicityValue = new PKS_ZC_ACTIVITY_VALUE { Num = 40 } };
+        quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
+        Reply(quests);
+        GameHost.Frames(30);
+    }
+
+    static Widget_Function Menu
+    {
+        get { return UI.GetPanel<Panel_PlayerInfoSimple>().function; }
+    }
+
+    // Touches the button that the component's script knows by this key.
+    static void Click(Component root, string key)
+    {
+        GameObject button = UI.GetUIElement<UISprite>(root.transform)[key].gameObject;
+        UIEventListener.Get(button).onClick(button);
+    }
+
+    // Runs the job and a few frames with the console captured, and fails on an exception in the log.
+    static string Run(Action job)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            job();
+            GameHost.Frames(5);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.DoesNotContain("Exception", log.ToString());
+        return log.ToString();
+    }
+
+    static bool MessageBoxShows(string text)
+    {
+        foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
+            if (box.gameObject.activeInHierarchy && box.transform.Find("Label_Message").GetComponent<UILabel>().text == text)
+                return true;
+        return false;
+    }
+
+    static void SetDiamonds(int diamonds)
+    {
+        PLAYER.CurrentActorInfo.currencies[CurrenciesType.Diamond] = diamonds;
+    }
+
+    [Fact]
+    public void ALuckDrawOpensWithItsRewardsAndADrawTakesItsTickets()
+    {
+        VIPManager.Inst.NormalAccumulate = 250;
+        PKS_ZC_TURNTABLE_HISTORY history = new PKS_ZC_TURNTABLE_HISTORY { Group = LuckDraw.Normal };
+        history.Infos.Add(new PKS_ZC_TURNTABLE_ITEM { Id = 2, Name = "Ann" });
+        Run(() =>
+        {
+            Click(Menu, "LuckyDraw");
+            Reply(history);
+        });
+        Assert.True(UI.IsPanelVisible<Panel_LuckyDraw>());
+        Assert.Equal(2, LuckDraw.Inst.NormalList.Count);
+        Assert.Equal("Ann", Assert.Single(LuckDraw.Inst.MsgNormalList.Values).PlayerName);
+
+        Run(() => Reply(new PKS_ZC_GET_TURNTABLE_REWARD { Result = PKS_ZC_GET_TURNTABLE_REWARD.RESULT.OK, Group = LuckDraw.Normal, Id = 1 }));
+        Assert.Equal(150, VIPManager.Inst.NormalAccumulate);
+    }
+
+    [Fact]
+    public void ARedPacketOfTheWallOpensForFree()
+    {
+        PKS_ZC_REDPACKET_WALL wall = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2" , HistoryCount = 1 };
+        Run(() => Reply(new PKS_ZC_WELFARE
+        {
+            ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
+            FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY(),
+            GoddessPool = new PKS_ZC_GODDESS_POOL { State = "1|0||" },
+            Level = new PKS_ZC_LEVEL_REWARD(),
+            Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = "2026-12-13 08:00:00" },
+            RedPacketWall = wall,
+            Signing = new PKS_ZC_SIGNING_DAILY { Month = 12 },
+        }));
+        Assert.Equal(28, RedPackManager.packDic.Count);
+        Assert.Equal(0, RedPackManager.OpenNextPackCost);
+
+        RedPack pack = RedPackManager.packDic[2];
+        Run(() =>
+        {
+            pack.Open();
+            Reply(new PKS_ZC_GET_REDPACKET_WALL { Result = PKS_ZC_GET_REDPACKET_WALL.RESULT.SUCCESS, Info = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2|2:3", HistoryCount = 2, DaylyCount = 1 } });
+        });
+        Assert.True(pack.isOpen);
+        Assert.Equal(3, pack.star);
+        Assert.Equal(20, RedPackManager.OpenNextPackCost);
+    }
+
+    [Fact]
+    public void OfflineExpIsClaimedFreeAndThePaidClaimWantsTheVipsDiamonds()
+    {
+        Run(() =>
+        {
+            Reply(new PKS_ZC_OFFLINE_REWARD_INFO { rewardCount = 3, totalOfflineMinuntes = 180, offlineMinutes = 60 });
+            GameHost.Frames(30);
+        });
+        Panel_OfflineExp panel = UI.GetPanel<Panel_OfflineExp>();
+        Assert.True(panel.IsVisible());
+        // Three pieces at the VIP level's price each.
+        int price = 3 * PLAYER.CurrentActorInfo.VIPData.GetInt("OfflineRewardDiamond");
+        Assert.True(price > 0);
+        Assert.Equal(price.ToString(), panel.transform.Find("Label_Diamond").GetComponent<UILabel>().text);
+
+        SetDiamonds(price - 1);
+        Run(() => Click(panel, "DiamondBtn"));
+        Assert.True(MessageBoxShows(TEXT.MESSAGE("NOTENOUGH_DIAMOND")));
+
+        Run(() =>
+        {
+            Click(panel, "FreeBtn");
+            Reply(new PKS_ZC_GET_OFFLINE_REWARD { result = 1 });
+        });
+        Assert.False(panel.IsVisible());
+    }
+
+    [Fact]
+    public void StrongerOpensOnItsFirstPageAndItsWaysShowOnTheirPage()
+    {
+        Run(() => Click(Menu, "Stronger"));
+        Panel_Stronger panel = UI.GetPanel<Panel_Stronger>();
+        Assert.True(panel.transform.Find("Pages/equip").gameObject.activeSelf);
+        // The conditions of the equipment that the character's level has opened (refining).
+        ListItem_StrongerCondition condition = Assert.Single(panel.GetComponentsInChildren<ListItem_StrongerCondition>());
+        Assert.Equal("EquipRefine", condition.transform.Find("Label_Title").GetComponent<UILabel>().text);
+
+        Run(() => panel.SetIndex(4));
+        Assert.False(panel.transform.Find("Pages/equip").gameObject.activeSelf);
+        ListItem_StrongerGoTo[] ways = panel.GetComponentsInChildren<ListItem_StrongerGoTo>();
+        Assert.Equal(3, ways.Length);
+        Assert.Equal("Clear dungeons for experience", ways[0].transform.Find("Label_Dec").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheActivitiesListByTab()
+    {
+        Run(() => Click(Menu, "Activity"));
+        Panel_ActivityEntry panel = UI.GetPanel<Panel_ActivityEntry>();
+        Assert.True(panel.IsVisible());
+    }
+}
