@@ -14,13 +14,6 @@ public class Panel_Stronger : IPanel
     Dictionary<string, GameObject> mPages = new Dictionary<string, GameObject>();
     int mIndex;
 
-    static readonly Dictionary<string, System.Type> PageViews = new Dictionary<string, System.Type>
-    {
-        { "equip", typeof(StrongerEquip) },
-        { "skill", typeof(StrongerSkill) },
-        { "pet", typeof(StrongerPet) },
-    };
-
     public void SetIndex(int index)
     {
         mIndex = index;
@@ -59,17 +52,7 @@ public class Panel_Stronger : IPanel
         {
             Transform page = transform.Find("Pages/" + info.Name);
             if (page != null)
-            {
-                // The page wakes with its view when first shown: the conditions of its kind, else
-                // the ways of its key.
-                page.gameObject.SetActive(false);
-                System.Type view;
-                if (PageViews.TryGetValue(info.Name, out view))
-                    page.GetComponent(view);
-                else
-                    page.GetComponent<StrongerItemGoTo>().Key = info.Name;
                 mPages[info.Name] = page.gameObject;
-            }
             ListItem_StrongerItem tab = UI.CreateListItem<ListItem_StrongerItem>(mGrid.transform, Vector3.zero, null, "UI/ListItem/Stronger/");
             tab.Init(info, SetIndex);
             mTabs.Add(tab);

@@ -87,9 +87,49 @@ public class ShopTests : IDisposable
         return false;
     }
 
+    static bool ToastShows(string text)
+    {
+        foreach (Panel_DungeonToast toast in UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true))
+            if (toast.transform.Find("Label_Description").GetComponent<UILabel>().text == text)
+                return true;
+        return false;
+    }
+
+    static void SetGold(int gold)
+    {
+        PLAYER.CurrentActorInfo.currencies[CurrenciesType.GOLD] = gold;
+    }
+
     static void SetDiamonds(int diamonds)
     {
         PLAYER.CurrentActorInfo.currencies[CurrenciesType.Diamond] = diamonds;
+    }
+
+    [Fact]
+    public void TheWelfareRewardsListAndTheFirstDayIsClaimed()
+    {
+        Run(() => Reply(new PKS_ZC_WELFARE
+        {
+            ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
+            FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY { MaxDay = 1 },
+            GoddessPool = new PKS_ZC_GODDESS_POOL { State = "1|0||" },
+            Level = new PKS_ZC_LEVEL_REWARD(),
+            Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = "2026-12-13 08:00:00" },
+            RedPacketWall = new PKS_ZC_REDPACKET_WALL(),
+            Signing = new PKS_ZC_SIGNING_DAILY { Month = 12 },
+        }));
+        Run(() => Click(Menu, "welfare"));
+        Panel_Welfare panel = UI.GetPanel<Panel_Welfare>();
+        ListItem_Welfare[] days = panel.GetComponentsInChildren<ListItem_Welfare>();
+        Assert.Equal(7, days.Length);
+
+        Run(() =>
+        {
+            Click(days[0], "Btn");
+            Reply(new PKS_ZC_FIRST_SEVEN_DAILY { MaxDay = 1, ReceiveDay = 1 });
+        });
+        Assert.Equal(0, PLAYER.reward7DaysList[0].State);
+        Assert.Equal(2, PLAYER.reward7DaysList[1].State);
     }
 
     [Fact]
@@ -137,6 +177,41 @@ public class ShopTests : IDisposable
         Assert.True(pack.isOpen);
         Assert.Equal(3, pack.star);
         Assert.Equal(20, RedPackManager.OpenNextPackCost);
+    }
+
+    [Fact]
+    public void MailIsListedReadAndItsAttachmentTaken()
+    {
+        PKS_ZC_EMAIL_OPENE_BOX box = new PKS_ZC_EMAIL_OPENE_BOX();
+        box.Emails.Add(new PKS_ZC_EMAIL_ITEM { Uid = 501, Type = 1, Title = "Welcome", SenderName = "GM", SendTime = "2026-12-13 08:00:00" });
+        box.Emails.Add(new PKS_ZC_EMAIL_ITEM { Uid = 502, Type = 0, Title = "News", SenderName = "GM", SendTime = "2026-12-12 08:00:00", IsRead = true });
+        Run(() =>
+        {
+            Click(Menu, "Mail");
+            Reply(box);
+        });
+        Panel_Email panel = UI.GetPanel<Panel_Email>();
+        ListItem_Email[] mails = panel.GetComponentsInChildren<ListItem_Email>();
+        Assert.Equal(2, mails.Length);
+
+        PKS_ZC_EMAIL_READ read = new PKS_ZC_EMAIL_READ { Content = "Here is a gift." };
+        read.ResRewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 500 });
+        Run(() =>
+        {
+            GameObject bg = mails[0].transform.Find("bg").gameObject;
+            UIEventListener.Get(bg).onClick(bg);
+            Reply(read);
+        });
+        IEmail mail = EmailManager.emailList[0];
+        Assert.True(mail.IsRead);
+        Assert.Equal("Here is a gift.", UI.GetUIElement<UILabel>(panel.transform)["Detail"].text);
+
+        Run(() =>
+        {
+            Click(panel, "FuncBtn");
+            Reply(new PKS_ZC_ATTACHMENT_PICKUP { Result = PKS_ZC_ATTACHMENT_PICKUP.Results.RES_SUCC });
+        });
+        Assert.True(mail.IsReceive);
     }
 
     [Fact]
