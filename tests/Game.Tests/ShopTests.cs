@@ -147,7 +147,11 @@ public class ShopTests : IDisposable
         Assert.Equal(2, LuckDraw.Inst.NormalList.Count);
         Assert.Equal("Ann", Assert.Single(LuckDraw.Inst.MsgNormalList.Values).PlayerName);
 
-        Run(() => Reply(new PKS_ZC_GET_TURNTABLE_REWARD { Result = PKS_ZC_GET_TURNTABLE_REWARD.RESULT.OK, Group = LuckDraw.Normal, Id = 1 }));
+        Run(() =>
+        {
+            Click(UI.GetPanel<Panel_LuckyDraw>(), "Start");
+            Reply(new PKS_ZC_GET_TURNTABLE_REWARD { Result = PKS_ZC_GET_TURNTABLE_REWARD.RESULT.OK, Group = LuckDraw.Normal, Id = 1 });
+        });
         Assert.Equal(150, VIPManager.Inst.NormalAccumulate);
     }
 
@@ -263,6 +267,12 @@ public class ShopTests : IDisposable
     {
         Run(() => Click(Menu, "Activity"));
         Panel_ActivityEntry panel = UI.GetPanel<Panel_ActivityEntry>();
-        Assert.True(panel.IsVisible());
+        ListItem_ActivityEntry[] daily = panel.GetComponentsInChildren<ListItem_ActivityEntry>();
+        Assert.Equal(2, daily.Length);
+        Assert.Equal("Treasure Hunt", daily[0].transform.Find("Label_Name").GetComponent<UILabel>().text);
+
+        Run(() => panel.transform.Find("TabGroup/2").GetComponent<UIToggle>().value = true);
+        ListItem_ActivityEntry[] timed = panel.GetComponentsInChildren<ListItem_ActivityEntry>();
+        Assert.Equal("Camp Building", timed[0].transform.Find("Label_Name").GetComponent<UILabel>().text);
     }
 }
