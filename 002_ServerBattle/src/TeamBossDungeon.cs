@@ -25,7 +25,7 @@ public class TeamBossDungeon
         MapID = info.MapID;
         MinLevelReq = info.LevelReq;
         MaxLevelReq = info.DungeonData.GetInt("MaxLevel");
-        MemberCntLimit = info.MaxJoinNum;
+        MemberCntLimit = info.LeastPCCnt;
         BossName = info.Name;
         BossDesc = info.Instruction;
         BossIcon = info.IconName;

@@ -222,14 +222,12 @@ public static class TeamManager
         bool newWave = msg.wave != curWave;
         curWave = msg.wave;
         restScore = msg.restScore;
-        if (UI.IsPanelVisible<Panel_Tower>())
-        {
-            Panel_Tower panel = UI.GetPanel<Panel_Tower>();
-            panel.Refresh();
-            if (newWave)
-                panel.NextWave(msg.second);
-            panel.Warnning();
-        }
+        // The countdown is what shows the tower overlay in the dungeon.
+        Panel_Tower panel = UI.IsPanelVisible<Panel_Tower>() ? UI.GetPanel<Panel_Tower>() : UI.SetVisiblePanel<Panel_Tower>(true);
+        panel.Refresh();
+        if (newWave)
+            panel.NextWave(msg.second);
+        panel.Warnning();
     }
 
     public static void Clear()
