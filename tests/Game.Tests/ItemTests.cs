@@ -1,0 +1,272 @@
+using System;
+using System.IO;
+using Engine.Foundation;
+using Message.Server.Game.Protocol.ZC;
+using UnityEngine;
+using Xunit;
+
+// Items, equipment, pets, mounts, skills and the job change, run in town as a player would: the
+// zone's replies fed to NET's own handlers, the panels' own buttons and list items clicked.
+public class ItemTests : IDisposable
+{
+    // Back to the login, as the disconnect box does: the other tests find the game as it started.
+    public void Dispose()
+    {
+        if (Singleton<GameManager>.inst.CurrentScene() != "Town")
+            return;
+        Singleton<GameManager>.inst.ClearSaveInfo();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+    }
+
+    static void Feed<T>(T msg)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, msg);
+        stream.Position = 0;
+        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
+    }
+
+    // Runs a job and returns what it logged; the job fails on any exception in the log.
+    static string Logged(Action job)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            job();
+            GameHost.Frames(5);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.DoesNotContain("Exception", log.ToString());
+        return log.ToString();
+    }
+
+    // The own character in town, as the zone's entry reply puts it there.
+    static void InTown()
+    {
+        GameHost.Start();
+        if (Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null)
+            return;
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianShi", level = 12, zoneID = 1, posX = 10, posY = 10 };
+        PKS_ZC_Currencies money = new PKS_ZC_Currencies();
+        Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = money } });
+        GameHost.Frames(30);
+        Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
+    }
+
+    static PKS_ZC_ITEM Item(ulong uid, int typeId, int pile = 1)
+    {
+        return new PKS_ZC_ITEM { uid = uid, type_id = typeId, pileNum = pile, equip_index = -1 };
+    }
+
+    static void Items(params PKS_ZC_ITEM[] items)
+    {
+        PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
+        update.items_list.AddRange(items);
+        Feed(update);
+    }
+
+    // A cell or row tapped: its toggle turns on (the prefab hands that to the cell).
+    static void Click(Component cell)
+    {
+        UIToggle toggle = cell.GetComponent<UIToggle>();
+        toggle.value = false;
+        toggle.value = true;
+    }
+
+    // A button of a panel pressed: the sprite that the panel keeps under the key.
+    static void Press(Component panel, string key)
+    {
+        foreach (UISprite sprite in panel.GetComponentsInChildren<UISprite>(true))
+            if (sprite.name.Split('_').Length > 1 && sprite.name.Split('_')[1] == key)
+            {
+                UIEventListener.Get(sprite.gameObject).onClick(sprite.gameObject);
+                return;
+            }
+        Assert.Fail("no button " + key);
+    }
+
+    static string Label(Component panel, string key)
+    {
+        foreach (UILabel label in panel.GetComponentsInChildren<UILabel>(true))
+            if (label.name.Split('_').Length > 1 && label.name.Split('_')[1] == key)
+                return label.text;
+        return null;
+    }
+
+    // The cell showing the item in the bag's grid (inBag) or in the worn slots.
+    static ListItem_ItemNew BagCell(ulong uid, bool inBag = true)
+    {
+        foreach (ListItem_ItemNew cell in UI.GetPanel<Panel_PackageNew>().GetComponentsInChildren<ListItem_ItemNew>())
+            if (cell.mCardInfo != null && cell.mCardInfo.uid == uid && cell.inPackage == inBag)
+                return cell;
+        return null;
+    }
+
+    [Fact]
+    public void TwoItemsShowInTheBagAndACellOpensTheEquipDetailThatEquipsAndUnequips()
+    {
+        InTown();
+        Logged(() =>
+        {
+            Items(Item(81001, 1001), Item(81002, 1002), Item(81003, 3001, 20));
+            UI.SetVisiblePanel<Panel_PackageNew>(true);
+        });
+        Assert.NotNull(BagCell(81002));
+        Assert.NotNull(BagCell(81003));
+
+        Panel_EquipDetail detail = UI.GetPanel<Panel_EquipDetail>();
+        Logged(() =>
+        {
+            Click(BagCell(81001));
+            Assert.True(detail.IsVisible());
+            Press(detail, "Equip");
+            Feed(new PKS_ZC_CARD_EQUIP { card_type_id = 1001, card_uid = 81001, character_uid = PLAYER.current_character_Id, equip_index = 0 });
+        });
+        Assert.True(PLAYER.GetCardByUID(81001).IsEquipped);
+        Assert.Null(BagCell(81001));
+        Assert.False(detail.IsVisible());
+
+        // The worn item's slot opens the same detail, whose button now takes it off.
+        Logged(() =>
+        {
+            Click(BagCell(81001, false));
+            Assert.True(detail.IsVisible());
+            Press(detail, "Equip");
+            Feed(new PKS_ZC_CARD_UNEQUIP { card_uid = 81001, character_uid = PLAYER.current_character_Id, unequip_index = 0 });
+        });
+        Assert.False(PLAYER.GetCardByUID(81001).IsEquipped);
+        Assert.NotNull(BagCell(81001));
+        Assert.False(detail.IsVisible());
+    }
+
+    static void Gold(int value)
+    {
+        PKS_ZC_Currencies money = new PKS_ZC_Currencies();
+        money.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.GOLD, value = value });
+        Feed(money);
+    }
+
+    [Fact]
+    public void TheBagsCombineTakesTheFirstCardAndIsRefusedWithoutGold()
+    {
+        InTown();
+        Items(Item(82001, 3001, 12));
+        UI.SetVisiblePanel<Panel_PackageNew>(true);
+        Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
+        Logged(() =>
+        {
+            Gold(50);
+            Press(UI.GetPanel<Panel_PackageNew>(), "Combine");
+            Assert.True(operation.IsVisible());
+            Press(operation, "Combine");
+        });
+        Assert.True(UI.IsPanelVisible<Panel_BuyCoin>());
+        UI.SetVisiblePanel<Panel_BuyCoin>(false);
+
+        Logged(() =>
+        {
+            Gold(1000);
+            Press(operation, "Combine");
+            PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
+            update.items_list.Add(Item(82001, 3001, 7));
+            update.items_list.Add(Item(82002, 3003, 1));
+            Feed(update);
+            Feed(new PKS_ZC_ITEM_COMBIN { result = PKS_ZC_ITEM_COMBIN.RESULT.SUCCESS });
+        });
+        // The reply reached the panel that asked: the combined card's count is shown anew.
+        Assert.Equal("7", Label(operation, "Count1"));
+        Assert.Equal(1, PLAYER.GetItemNum(3003));
+        operation.SetVisible(false);
+    }
+
+    [Fact]
+    public void TheBagsDecomposeTurnsAnArmourIntoOre()
+    {
+        InTown();
+        Gold(1000);
+        Items(Item(83001, 1002));
+        int ore = PLAYER.GetItemNum(3001);
+        int toasts = UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true).Length;
+        UI.SetVisiblePanel<Panel_PackageNew>(true);
+        Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
+        Logged(() =>
+        {
+            Press(UI.GetPanel<Panel_PackageNew>(), "Decompose");
+            foreach (ListItem_ItemDetail row in operation.GetComponentsInChildren<ListItem_ItemDetail>())
+                if (row.Card.uid == 83001)
+                    Click(row);
+            Assert.StartsWith("Leather", Label(operation, "ItemName1"));
+            Press(operation, "Combine");
+            PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
+            update.items_list.Add(Item(83001, 1002, 0));
+            update.items_list.Add(Item(83002, 3001, 3));
+            Feed(update);
+            Feed(new PKS_ZC_ITEM_UNRAVEL { result = PKS_ZC_ITEM_UNRAVEL.RESULT.SUCCESS });
+        });
+        // The reply reached the panel that asked, which tells of the success.
+        Assert.Equal(toasts + 1, UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true).Length);
+        Assert.Equal(ore + 3, PLAYER.GetItemNum(3001));
+        operation.SetVisible(false);
+    }
+
+    [Fact]
+    public void TheJobsSkillsComeWithTheWorldAndOneIsUpgraded()
+    {
+        InTown();
+        Gold(1000);
+        // The zone's enter-world reply brings the skills of the job's rows.
+        DataProperty.Data job = PLAYER.CurrentActor.jobData;
+        PKS_ZC_ENTER_WORLD world = new PKS_ZC_ENTER_WORLD { MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
+        for (int i = 1; i <= job.GetInt("MaxSkillCnt"); i++)
+            world.Skill.Add(new PKS_ZC_SKILL_EW { Id = job.GetInt("BasicSkill" + i), Level = 1, Cd = "0" });
+        Panel_SkillPreview panel = UI.GetPanel<Panel_SkillPreview>();
+        ListItem_SkillItem slash = null;
+        Logged(() =>
+        {
+            Feed(world);
+            panel.Init(job, Panel_SkillPreview.Mode.Cur);
+            panel.SetVisible(true);
+            slash = panel.GetComponentsInChildren<ListItem_SkillItem>()[0];
+            Assert.Equal("Lv1", Label(slash, "Level"));
+            Press(slash, "LevelUp");
+            Feed(new PKS_ZC_SKILLUP { Result = PKS_ZC_SKILLUP.RESULT.OK, skillid = 100001, skilllevel = 2 });
+        });
+        Assert.Equal(2, PLAYER.GetBasicSkillInfoBySkillID(100001).Level);
+        // The reply reached the row that asked.
+        Assert.Equal("Lv2", Label(slash, "Level"));
+        panel.SetVisible(false);
+    }
+
+    [Fact]
+    public void TheJobChangesIntoTheNextJobOfItsRow()
+    {
+        InTown();
+        Panel_JobChangingNew panel = UI.GetPanel<Panel_JobChangingNew>();
+        ListItem_JobChanging next = null;
+        Logged(() =>
+        {
+            panel.SetVisible(true);
+            foreach (ListItem_JobChanging item in panel.GetComponentsInChildren<ListItem_JobChanging>())
+                if (item.myInfo.JobID == "JianKe")
+                    next = item;
+            Press(next, "Open");
+            Press(panel, "Change");
+            Panel_JobChangingConfirm confirm = UI.GetPanel<Panel_JobChangingConfirm>();
+            Assert.True(confirm.IsVisible());
+            Press(confirm, "Confirm");
+            // The zone answers with the change's result, then with the character in its new job.
+            Feed(new PKS_CC_CHANGEJOB { job = "JianKe", sex = 1, result = PKS_CC_CHANGEJOB.RESULT.SUCCESS });
+            Feed(new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 12, zoneID = 1, posX = 10, posY = 10 });
+        });
+        Assert.Equal("JianKe", PLAYER.CurrentActorInfo.jobID);
+        Assert.Equal("JianKe", JobChangingManager.CurList[JobChangingManager.CurJobIdx].JobID);
+        Assert.False(panel.IsCJPanelVisible);
+        panel.SetVisible(false);
+    }
+}
