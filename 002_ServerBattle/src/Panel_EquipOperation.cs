@@ -57,7 +57,15 @@ public class Panel_EquipOperation : IPanel
         List<CardInfo> cards = EquippedCards();
         if (mCurCard == null || !cards.Exists(c => c.uid == mCurCard.uid))
             mCurCard = cards.Count > 0 ? cards[0] : null;
-        UpdateEquip();
+        // A row picked in the list calls Init again: the rows are rebuilt only when the worn
+        // items changed, so picking one does not make new rows that pick again.
+        if (mEquipItems.Count != cards.Count)
+            UpdateEquip();
+        else
+        {
+            RefreshList();
+            ShowTab();
+        }
     }
 
     /// <summary>Opened from the equipment screen: shows the tab asked for on the selected item.</summary>

@@ -52,9 +52,13 @@ public class ItemTests : IDisposable
         GameHost.Start();
         if (Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null)
             return;
-        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianShi", level = 12, zoneID = 1, posX = 10, posY = 10 };
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianShi", level = 30, zoneID = 1, posX = 10, posY = 10 };
         PKS_ZC_Currencies money = new PKS_ZC_Currencies();
         Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = money } });
+        // The main quest the character is on, as the zone lists it after the entry.
+        PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
+        quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
+        Feed(quests);
         GameHost.Frames(30);
         Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
     }
@@ -100,6 +104,15 @@ public class ItemTests : IDisposable
     }
 
     // The cell showing the item in the bag's grid (inBag) or in the worn slots.
+    // The wait indicator that a request puts up until its reply comes.
+    static bool Waiting()
+    {
+        foreach (Panel_Wait wait in UI.GetRoot().GetComponentsInChildren<Panel_Wait>())
+            if (wait.IsVisible())
+                return true;
+        return false;
+    }
+
     static ListItem_ItemNew BagCell(ulong uid, bool inBag = true)
     {
         foreach (ListItem_ItemNew cell in UI.GetPanel<Panel_PackageNew>().GetComponentsInChildren<ListItem_ItemNew>())
@@ -262,11 +275,56 @@ public class ItemTests : IDisposable
             Press(confirm, "Confirm");
             // The zone answers with the change's result, then with the character in its new job.
             Feed(new PKS_CC_CHANGEJOB { job = "JianKe", sex = 1, result = PKS_CC_CHANGEJOB.RESULT.SUCCESS });
-            Feed(new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 12, zoneID = 1, posX = 10, posY = 10 });
+            Feed(new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 30, zoneID = 1, posX = 10, posY = 10 });
         });
         Assert.Equal("JianKe", PLAYER.CurrentActorInfo.jobID);
         Assert.Equal("JianKe", JobChangingManager.CurList[JobChangingManager.CurJobIdx].JobID);
         Assert.False(panel.IsCJPanelVisible);
         panel.SetVisible(false);
+    }
+
+    // An item worn through the bag: its cell opens the detail, whose button equips it.
+    static Panel_EquipDetail Wear(ulong uid, int typeId, int slot)
+    {
+        Items(Item(uid, typeId));
+        UI.SetVisiblePanel<Panel_PackageNew>(true);
+        Panel_EquipDetail detail = UI.GetPanel<Panel_EquipDetail>();
+        Click(BagCell(uid));
+        Press(detail, "Equip");
+        Feed(new PKS_ZC_CARD_EQUIP { card_type_id = typeId, card_uid = uid, character_uid = PLAYER.current_character_Id, equip_index = slot });
+        GameHost.Frames(2);
+        return detail;
+    }
+
+    [Fact]
+    public void AWornItemIsRefinedInTheWorkshop()
+    {
+        InTown();
+        Gold(1000);
+        Panel_EquipOperation workshop = UI.GetPanel<Panel_EquipOperation>();
+        ListItem_EquipRefine refine = null;
+        Logged(() =>
+        {
+            Items(Item(84002, 3001, 5), Item(84003, 2001, 5));
+            Panel_EquipDetail detail = Wear(84001, 1001, 0);
+            Click(BagCell(84001, false));
+            Press(detail, "Reinforce");
+            Assert.True(workshop.IsVisible());
+            refine = workshop.GetComponentInChildren<ListItem_EquipRefine>();
+            Assert.Equal("Iron Sw.. +1", Label(refine, "RightName"));
+            Press(refine, "ReFine");
+            Assert.True(Waiting());
+            // The zone answers with the refined item, then with the refine's result.
+            PKS_ZC_ITEM refined = Item(84001, 1001);
+            refined.equip_index = 0;
+            refined.Strengthen = new PKS_ZC_ITEM_STRENGTHEN { StrengthenLevel = 1, StarLevel = 1 };
+            Items(refined, Item(84002, 3001, 4), Item(84003, 2001, 4));
+            Feed(new PKS_ZC_EQUIP_STRENGTHEN { ItemUid = 84001, Result = PKS_ZC_EQUIP_STRENGTHEN.RESULT.RESULT_OK });
+        });
+        Assert.False(Waiting());
+        Assert.Equal(1, PLAYER.GetCardByUID(84001).RefineLevel);
+        // The workshop shows the next refine of the item.
+        Assert.Equal("Iron Sw.. +2", Label(refine, "RightName"));
+        workshop.SetVisible(false);
     }
 }
