@@ -50,7 +50,10 @@ public class InputModule : MonoBehaviour
     {
         string text = TextInput.value.Trim();
         if (text == string.Empty)
+        {
+            UI.FloatingBox(TEXT.MESSAGE("InputIsNone"), 100, default(Color), 400, "UI", "Sound/system/button_click_2");
             return;
+        }
         if (ChannelMode)
         {
             ChannelInfo channel = ChatManager.Inst.CurChannel;

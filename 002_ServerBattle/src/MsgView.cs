@@ -48,7 +48,7 @@ public class MsgView : MonoBehaviour
         return mTable;
     }
 
-    /// <summary>Adds the message as a row: a system line for the system channel, a chat row otherwise.</summary>
+    /// <summary>Adds the message as a row: a system line for the system channel, a text or voice row under the sender's header otherwise.</summary>
     public void ShowMsg(MsgBase msg, int index)
     {
         Transform table = GetTable(msg);
@@ -63,8 +63,13 @@ public class MsgView : MonoBehaviour
         }
         else
         {
-            MsgBaseItem item = UI.CreateListItem<MsgBaseItem>(table, Vector3.zero, null, "UI/ListItem/Chat/");
+            MsgBaseItem item;
+            if (msg is VoiceMsgData)
+                item = UI.CreateListItem<MsgVoiceItem>(table, Vector3.zero, null, "UI/ListItem/Chat/");
+            else
+                item = UI.CreateListItem<MsgTextItem>(table, Vector3.zero, null, "UI/ListItem/Chat/");
             item.Data = msg;
+            item.Player = msg.playerInfo;
             row = item.gameObject;
         }
         row.name = index.ToString("D6");

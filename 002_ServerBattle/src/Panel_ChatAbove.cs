@@ -73,6 +73,7 @@ public class Panel_ChatAbove : IPanel
     {
         Transform tab = mTrans.FindChild("Tab");
         UIEventListener.Get(mSprites["Hide"].gameObject).onClick = OnHideClick;
+        UIEventListener.Get(mSprites["Switch"].gameObject).onClick = OnModeClick;
     }
 
     private void InitTab()

@@ -52,7 +52,8 @@ public class VoiceItem : MonoBehaviour
             mUnread.enabled = false;
         ChatSingleton<AudioManager>.instance.PlayAudio(mData, state =>
         {
-            if (state != null && state.isStopped)
+            // The clip is over once it neither plays nor waits for its download: stopped, ended or failed.
+            if (state != null && !state.isPlaying && !state.downloadStart)
             {
                 mPlaying = false;
                 if (mCurrent == this)

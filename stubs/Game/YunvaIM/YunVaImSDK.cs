@@ -1,8 +1,8 @@
 // Stands for the voice-chat SDK's scene object (YunvaIM): recording and playing voice clips. No
 // voice service, microphone or speaker can be had here: a recording keeps its path and length, a
 // clip on this machine "plays" and finishes at once (result 0), a clip only at a URL can't be
-// fetched and finishes with result 1 "not connected". The instance comes from the game's
-// YunvaIM.MonoSingleton. Results are built through
+// fetched and finishes with result 1 "not connected", and an upload answers "not connected" too.
+// The instance comes from the game's YunvaIM.MonoSingleton. Results are built through
 // YunvaMsgBase.GetMsg as the native side would and handed out on the next Update.
 using System;
 using System.Collections.Generic;
@@ -57,6 +57,20 @@ namespace YunvaIM
             YunVaImInterface.parser_set_string(parser, 2, recordPath);
             YunVaImInterface.parser_set_string(parser, 3, recordExt ?? string.Empty);
             Request(ProtocolEnum.IM_RECORD_STOP_RESP, parser, recordResp == null ? (Action<object>)null : data => recordResp((ImRecordStopResp)data));
+        }
+
+        /// <summary>
+        /// Sends a clip up to the voice service for its url; there is no service to reach, so the
+        /// answer on a later frame is result 1 "not connected" with no url.
+        /// </summary>
+        public void UploadFileRequest(string filePath, string fileId, Action<ImUploadFileResp> callback)
+        {
+            uint parser = YunVaImInterface.parser_new();
+            YunVaImInterface.parser_set_integer(parser, 1, 1);
+            YunVaImInterface.parser_set_string(parser, 2, "not connected");
+            YunVaImInterface.parser_set_string(parser, 3, fileId ?? string.Empty);
+            YunVaImInterface.parser_set_string(parser, 4, string.Empty);
+            Request(ProtocolEnum.IM_UPLOAD_FILE_RESP, parser, callback == null ? (Action<object>)null : data => callback((ImUploadFileResp)data));
         }
 
         /// <summary>

@@ -1,0 +1,146 @@
+// Chat, friends, family, camp and wedding in town: the zone's replies fed to NET's own handlers
+// (there is no game server here), the panels' own buttons and inputs, then frames of the loop.
+using System;
+using System.IO;
+using Engine.Foundation;
+using Message.Server.Barrack.Protocol.Client;
+using Message.Server.Game.Protocol.ZC;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests
+{
+    static void Feed<T>(T msg)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, msg);
+        stream.Position = 0;
+        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
+    }
+
+    // Runs the job and gives back what it logged; a job ends with no exception in the log.
+    static string Logged(Action job)
+    {
+        TextWriter output = Console.Out, error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        Console.SetError(log);
+        try
+        {
+            job();
+        }
+        finally
+        {
+            Console.SetOut(output);
+            Console.SetError(error);
+        }
+        Assert.False(log.ToString().Contains("Exception"), log.ToString());
+        return log.ToString();
+    }
+
+    // Clicks the sprite that the panel's script knows by the key.
+    static void Click(Component panel, string key)
+    {
+        UIEventListener.Get(UI.GetUIElement<UISprite>(panel.transform)[key].gameObject).onClick(null);
+    }
+
+    // Into town as a new character, as the barrack and the zone answer.
+    static void InTown()
+    {
+        GameHost.Start();
+        if (Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null)
+            return;
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+        Feed(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        GameHost.Frames(30);
+        Feed(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Mia", jobID = "JianShi", level = 30 } });
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Mia", jobID = "JianShi", level = 30, zoneID = 1, posX = 10, posY = 10 };
+        Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        GameHost.Frames(60);
+        Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
+    }
+
+    // The chat window opened on the map channel, with its input.
+    static InputModule OpenChat()
+    {
+        Click(UI.GetPanel<Panel_Chat>(), "Open");
+        GameHost.Frames(10);
+        Panel_ChatAbove above = UI.GetPanel<Panel_ChatAbove>();
+        UIEventListener.Get(above.transform.Find("Tab/Map").gameObject).onClick(null);
+        Assert.Equal(DEF_CHAT.Type.Map, ChatManager.Inst.CurType);
+        return above.inputModule;
+    }
+
+    static T[] Rows<T>() where T : Component
+    {
+        return ChatManager.Inst.Dic[DEF_CHAT.Type.Map].View.GetComponentsInChildren<T>(true);
+    }
+
+    static void Type(InputModule input, string text)
+    {
+        input.TextInput.value = text;
+        UIEventListener.Get(input.transform.Find("TextInput/Send").gameObject).onClick(null);
+    }
+
+    [Fact]
+    public void ATypedLineGoesOutAndComesBackIntoItsChannelAsARow()
+    {
+        InTown();
+        Logged(() =>
+        {
+            InputModule input = OpenChat();
+            int rows = Rows<MsgBaseItem>().Length;
+            Type(input, "  ");
+            GameHost.Frames(2);
+            Assert.Equal(rows, Rows<MsgBaseItem>().Length);
+            Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true), t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == TEXT.MESSAGE("InputIsNone"));
+
+            Type(input, "hello map");
+            MsgTextItem row = Rows<MsgTextItem>()[^1];
+            Assert.Equal("hello map", row.transform.Find("Text").GetComponent<UILabel>().text);
+            Assert.Contains(TEXT.LABEL("Me"), row.transform.Find("Name").GetComponent<UILabel>().text);
+            Assert.True(row.isSending);
+
+            // The server hands the line back to the channel: the row is sent, no second row comes.
+            PKS_ZC_CHAT_LIST echo = new PKS_ZC_CHAT_LIST();
+            echo.list.Add(new PKS_ZC_CHAT_INFO { uid = PLAYER.current_character_uid, name = "Mia", content = "hello map", chatChannel = (int)DEF_CHAT.Type.Map, level = 30 });
+            Feed(echo);
+            GameHost.Frames(2);
+            Assert.Same(row, Rows<MsgTextItem>()[^1]);
+            Assert.False(row.isSending);
+            Assert.NotEqual(string.Empty, row.TimeStamp);
+        });
+    }
+
+    [Fact]
+    public void AVoiceClipIsSentItsFailureShownAndItPlaysAgainAfterEachEnd()
+    {
+        InTown();
+        Logged(() =>
+        {
+            InputModule input = OpenChat();
+            Click(UI.GetPanel<Panel_ChatAbove>(), "Switch");
+            GameObject voice = input.transform.Find("VoiceInput/Voice").gameObject;
+            UIEventListener.Get(voice).onPress(voice, true);
+            GameHost.Frames(15);
+            UIEventListener.Get(voice).onPress(voice, false);
+            GameHost.Frames(3);
+
+            // The voice service can't be reached: the clip's row shows it undelivered.
+            MsgVoiceItem row = Rows<MsgVoiceItem>()[^1];
+            Assert.True(row.showExclamation);
+            Assert.False(row.isSending);
+
+            // A click plays the clip here, which fails; the next click plays it again instead of stopping it.
+            GameObject bubble = row.transform.Find("Voice").gameObject;
+            UIEventListener.Get(bubble).onClick(bubble);
+            GameHost.Frames(2);
+            UIEventListener.Get(bubble).onClick(bubble);
+            GameHost.Frames(2);
+            YunvaIM.VoiceMsgData clip = (YunvaIM.VoiceMsgData)ChatManager.Inst.Dic[DEF_CHAT.Type.Map].History[^1];
+            Assert.True(clip.hasPlayed);
+            Assert.False(clip.waitForStop);
+        });
+    }
+}
