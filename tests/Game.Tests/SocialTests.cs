@@ -44,12 +44,11 @@ public class SocialTests
         UIEventListener.Get(UI.GetUIElement<UISprite>(panel.transform)[key].gameObject).onClick(null);
     }
 
-    // Into town as a new character, as the barrack and the zone answer.
-    static void InTown()
+    // Runs the job in town, entered as a new character as the barrack and the zone answer, and
+    // goes back to the login after it, as the disconnect box does; the job logs no exception.
+    static void InTown(Action job)
     {
         GameHost.Start();
-        if (Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null)
-            return;
         Singleton<GameManager>.inst.ChangeScene("Login");
         GameHost.Frames(30);
         Feed(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
@@ -59,6 +58,16 @@ public class SocialTests
         Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
         GameHost.Frames(60);
         Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
+        try
+        {
+            Logged(job);
+        }
+        finally
+        {
+            Singleton<GameManager>.inst.ClearSaveInfo();
+            Singleton<GameManager>.inst.ChangeScene("Login");
+            GameHost.Frames(30);
+        }
     }
 
     // The chat window opened on the map channel, with its input.
@@ -86,8 +95,7 @@ public class SocialTests
     [Fact]
     public void ATypedLineGoesOutAndComesBackIntoItsChannelAsARow()
     {
-        InTown();
-        Logged(() =>
+        InTown(() =>
         {
             InputModule input = OpenChat();
             int rows = Rows<MsgBaseItem>().Length;
@@ -116,8 +124,7 @@ public class SocialTests
     [Fact]
     public void AVoiceClipIsSentItsFailureShownAndItPlaysAgainAfterEachEnd()
     {
-        InTown();
-        Logged(() =>
+        InTown(() =>
         {
             InputModule input = OpenChat();
             Click(UI.GetPanel<Panel_ChatAbove>(), "Switch");
