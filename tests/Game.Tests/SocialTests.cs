@@ -41,7 +41,8 @@ public class SocialTests
     // Clicks the sprite that the panel's script knows by the key.
     static void Click(Component panel, string key)
     {
-        UIEventListener.Get(UI.GetUIElement<UISprite>(panel.transform)[key].gameObject).onClick(null);
+        GameObject go = UI.GetUIElement<UISprite>(panel.transform)[key].gameObject;
+        UIEventListener.Get(go).onClick(go);
     }
 
     // Runs the job in town, entered as a new character as the barrack and the zone answer, and
@@ -148,6 +149,60 @@ public class SocialTests
             YunvaIM.VoiceMsgData clip = (YunvaIM.VoiceMsgData)ChatManager.Inst.Dic[DEF_CHAT.Type.Map].History[^1];
             Assert.True(clip.hasPlayed);
             Assert.False(clip.waitForStop);
+        });
+    }
+
+    // Answers the question box showing the text with yes.
+    static void Yes(string text)
+    {
+        foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
+            if (box.transform.Find("Label_Message").GetComponent<UILabel>().text == text)
+                box.OnYes();
+    }
+
+    static ListItem_Friends[] FriendRows(Panel_Friends panel)
+    {
+        return panel.transform.Find("ScrollView/grid").GetComponentsInChildren<ListItem_Friends>(true);
+    }
+
+    [Fact]
+    public void TwoFriendsAreListedOneIsAddedBySearchAndOneDeleted()
+    {
+        InTown(() =>
+        {
+            Panel_Friends panel = UI.GetPanel<Panel_Friends>();
+            panel.SetVisible(true);
+            PKS_ZC_FRIEND_LIST list = new PKS_ZC_FRIEND_LIST();
+            list.list.Add(new FRIEND_SIMPLE_INFO { uid = 41, name = "Ann", jobId = "JianShi", level = 12, isLogin = true });
+            list.list.Add(new FRIEND_SIMPLE_INFO { uid = 42, name = "Bob", jobId = "JianShi", level = 20 });
+            Feed(list);
+            Assert.Equal(new[] { "Ann", "Bob" }, Array.ConvertAll(FriendRows(panel), row => row.transform.Find("Label_Name").GetComponent<UILabel>().text));
+
+            // A name with a word of the word check is not searched; a plain one is, and the player found is added.
+            Click(panel, "Find");
+            UIInput input = panel.transform.Find("FindFriend").GetComponentInChildren<UIInput>();
+            input.value = "shitty";
+            Click(panel, "FindOK");
+            Assert.Equal("shitty", input.value);
+            input.value = "Zed";
+            Click(panel, "FindOK");
+            Feed(new PKS_ZC_SEARCH_FRIEND_INFO { info = new FRIEND_SIMPLE_INFO { uid = 43, name = "Zed", jobId = "JianShi", level = 15 } });
+            ListItem_Friends found = panel.transform.Find("FindFriend/FindResult").GetComponentInChildren<ListItem_Friends>(true);
+            Assert.Equal("Zed", found.transform.Find("Label_Name").GetComponent<UILabel>().text);
+            Click(found, "Func");
+            Feed(new PKS_ZC_ADD_FRIEND { result = PKS_ZC_ADD_FRIEND.Result.SUCCESS });
+            Assert.Equal(43, Friends.allFriends[^1].Uid);
+
+            // The list as the server now sends it; in delete mode Bob's row removes him once the question is answered and the server agrees.
+            Click(panel, "MyFriends");
+            list.list.Add(new FRIEND_SIMPLE_INFO { uid = 43, name = "Zed", jobId = "JianShi", level = 15 });
+            Feed(list);
+            Click(panel, "Delete");
+            ListItem_Friends bob = Array.Find(FriendRows(panel), row => row.transform.Find("Label_Name").GetComponent<UILabel>().text == "Bob");
+            Click(bob, "Func");
+            Yes(TEXT.MESSAGE("DoRemoveFriend"));
+            Feed(new PKS_ZC_REMOVE_FRIEND { result = PKS_ZC_REMOVE_FRIEND.Result.SUCCESS });
+            Assert.Equal(new[] { 41, 43 }, Friends.allFriends.ConvertAll(f => f.Uid));
         });
     }
 }

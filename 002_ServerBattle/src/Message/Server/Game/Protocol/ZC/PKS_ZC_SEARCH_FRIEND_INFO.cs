@@ -5,14 +5,14 @@ namespace Message.Server.Game.Protocol.ZC{
 public class PKS_ZC_SEARCH_FRIEND_INFO : ProtoBuf.IExtensible
 {
 	#region Define
-        private int _info;
+        private FRIEND_SIMPLE_INFO _info;
 	#endregion
 		
 
 	#region Property
 			
-		[ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"info", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-		public int info 
+		[ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"info", DataFormat = ProtoBuf.DataFormat.Default)]
+		public FRIEND_SIMPLE_INFO info 
 		{
 			get { return _info;}
 			set { _info = value;}
