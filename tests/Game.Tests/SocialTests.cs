@@ -57,6 +57,9 @@ public class SocialTests
         Feed(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Mia", jobID = "JianShi", level = 30 } });
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Mia", jobID = "JianShi", level = 30, zoneID = 1, posX = 10, posY = 10 };
         Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        PKS_ZC_Currencies gold = new PKS_ZC_Currencies();
+        gold.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.GOLD, value = 50000 });
+        Feed(gold);
         GameHost.Frames(60);
         Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
         try
@@ -203,6 +206,73 @@ public class SocialTests
             Yes(TEXT.MESSAGE("DoRemoveFriend"));
             Feed(new PKS_ZC_REMOVE_FRIEND { result = PKS_ZC_REMOVE_FRIEND.Result.SUCCESS });
             Assert.Equal(new[] { 41, 43 }, Friends.allFriends.ConvertAll(f => f.Uid));
+        });
+    }
+
+    // The families to join as the server lists them on the family page's request, and the
+    // page's own apply panel. (The camp panel that holds the page can't open on the NGUI
+    // stand-in: its tab group has no toggles.)
+    static Panel_FamilyApply FamilyPage()
+    {
+        FamilyManager.Inst.FamilyList.Clear();
+        FamilyManager.Inst.RequestFamliyPage();
+        PKS_ZC_FAMILY_LIST list = new PKS_ZC_FAMILY_LIST { familyCnt = 2 };
+        list.familyList.Add(new PKS_ZC_FAMILY_SIMPLE_INFO { fid = 1, familyName = "Oaks", level = 1, mamberCount = 5, chiefUid = 51, chiefName = "Ann", chiefJob = "JianShi" });
+        list.familyList.Add(new PKS_ZC_FAMILY_SIMPLE_INFO { fid = 2, familyName = "Pines", level = 2, mamberCount = 9, chiefUid = 52, chiefName = "Bob", chiefJob = "JianShi" });
+        Feed(list);
+        Panel_FamilyApply apply = UI.GetPanel<Panel_FamilyApply>();
+        apply.SetVisible(true);
+        apply.Init(FamilyManager.Inst.GetFamilyList());
+        GameHost.Frames(10);
+        return apply;
+    }
+
+    static PKS_ZC_FAMILY_DETAIL_INFO FamilyOf(int fid, string name, int title)
+    {
+        PKS_ZC_FAMILY_DETAIL_INFO detail = new PKS_ZC_FAMILY_DETAIL_INFO { fid = fid, familyName = name, familyLevel = 1, memberCnt = 1, onlineCnt = 1 };
+        detail.memberList.Add(new PKS_ZC_FAMILY_MEMBER_INFO { uid = PLAYER.current_character_uid, name = "Mia", job = "JianShi", title = title, level = 30, lastLoginTime = "2026-01-01 10:00:00", isOnline = true });
+        return detail;
+    }
+
+    [Fact]
+    public void AFamilyIsCreatedFromTheFamilyPage()
+    {
+        InTown(() =>
+        {
+            Panel_FamilyApply apply = FamilyPage();
+            Assert.Equal(20, FamilyManager.Inst.FamilyList[1].MaxMem);
+            Click(apply, "Create");
+            Panel_FamilyCreate create = UI.GetPanel<Panel_FamilyCreate>();
+            Assert.True(create.IsVisible());
+            create.transform.Find("Title/Input").GetComponent<UIInput>().value = "Willows";
+            create.transform.Find("Word").GetComponent<UIInput>().value = "All welcome";
+            Click(create, "Create");
+            Feed(new PKS_ZC_CREATE_FAMILY { result = 1 });
+            Assert.False(create.IsVisible());
+            Feed(FamilyOf(3, "Willows", (int)FamilyMemberInfo.Type.Top));
+            GameHost.Frames(10);
+            Assert.Equal("Willows", FamilyManager.Inst.CurInfo.Name);
+            Assert.True(FamilyManager.Inst.PlayerIsTop());
+        });
+    }
+
+    [Fact]
+    public void AFamilyAppliedToIsJoinedWhenItAccepts()
+    {
+        InTown(() =>
+        {
+            Panel_FamilyApply apply = FamilyPage();
+            Click(apply, "Apply");
+            PKS_ZC_JOIN_FAMILY join = new PKS_ZC_JOIN_FAMILY { result = 1 };
+            join.list.Add(2);
+            Feed(join);
+            Assert.True(FamilyManager.Inst.FamilyList[2].Applied);
+            Feed(new PKS_ZC_FAMILY_NOTIFY { fild = 2, level = 2 });
+            Feed(FamilyOf(2, "Pines", (int)FamilyMemberInfo.Type.Normal));
+            GameHost.Frames(10);
+            Assert.Equal(2, FamilyManager.Inst.RealTimeFamilyId);
+            Assert.Equal("Pines", FamilyManager.Inst.CurInfo.Name);
+            Assert.NotNull(FamilyManager.Inst.CurMemInfo);
         });
     }
 }
