@@ -9,6 +9,7 @@ namespace UnityEngine
     internal static class Cloner
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        static readonly MethodInfo MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
         internal static GameObject CloneHierarchy(GameObject original)
         {
@@ -73,10 +74,19 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (!all && !f.IsPublic && !f.IsDefined(typeof(SerializeFieldAttribute), true)) continue;
+                    if (!all && ((!f.IsPublic && !f.IsDefined(typeof(SerializeFieldAttribute), true)) || !Serialized(f.FieldType))) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
             }
+        }
+
+        // The kinds of field the engine serializes: values, text, engine objects, arrays and lists, [Serializable] classes
+        // of the game (not a dictionary or a set: the copy keeps its own).
+        static bool Serialized(Type t)
+        {
+            if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsArray) return true;
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return true;
+            return t.IsSerializable && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)
@@ -99,6 +109,20 @@ namespace UnityEngine
                 IList list = (IList)Activator.CreateInstance(value.GetType());
                 foreach (object item in (IList)value) list.Add(Remap(item, map));
                 return list;
+            }
+            // An instance of a [Serializable] class (an NGUI event...) is copied by value, its references pointing into the copy.
+            Type type = value == null ? null : value.GetType();
+            if (type != null && type.IsClass && type.IsSerializable && type.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(type))
+            {
+                object copy = MemberwiseClone.Invoke(value, null);
+                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(Flags))
+                    {
+                        if (f.IsInitOnly || f.IsLiteral) continue;
+                        bool kept = !f.IsDefined(typeof(NonSerializedAttribute), false);
+                        f.SetValue(copy, kept ? Remap(f.GetValue(value), map) : f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                    }
+                return copy;
             }
             return value;
         }
