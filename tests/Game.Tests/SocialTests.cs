@@ -1,0 +1,278 @@
+// Chat, friends, family, camp and wedding in town: the zone's replies fed to NET's own handlers
+// (there is no game server here), the panels' own buttons and inputs, then frames of the loop.
+using System;
+using System.IO;
+using Engine.Foundation;
+using Message.Server.Barrack.Protocol.Client;
+using Message.Server.Game.Protocol.ZC;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests
+{
+    static void Feed<T>(T msg)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, msg);
+        stream.Position = 0;
+        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
+    }
+
+    // Runs the job and gives back what it logged; a job ends with no exception in the log.
+    static string Logged(Action job)
+    {
+        TextWriter output = Console.Out, error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        Console.SetError(log);
+        try
+        {
+            job();
+        }
+        finally
+        {
+            Console.SetOut(output);
+            Console.SetError(error);
+        }
+        Assert.False(log.ToString().Contains("Exception"), log.ToString());
+        return log.ToString();
+    }
+
+    // Clicks the sprite that the panel's script knows by the key.
+    static void Click(Component panel, string key)
+    {
+        GameObject go = UI.GetUIElement<UISprite>(panel.transform)[key].gameObject;
+        UIEventListener.Get(go).onClick(go);
+    }
+
+    // Runs the job in town, entered as a new character as the barrack and the zone answer, and
+    // goes back to the login after it, as the disconnect box does; the job logs no exception.
+    static void InTown(Action job)
+    {
+        GameHost.Start();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+        Feed(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        GameHost.Frames(30);
+        Feed(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Mia", jobID = "JianShi", level = 30 } });
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Mia", jobID = "JianShi", level = 30, zoneID = 1, posX = 10, posY = 10 };
+        Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        PKS_ZC_Currencies gold = new PKS_ZC_Currencies();
+        gold.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.GOLD, value = 50000 });
+        Feed(gold);
+        GameHost.Frames(60);
+        Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
+        try
+        {
+            Logged(job);
+        }
+        finally
+        {
+            Singleton<GameManager>.inst.ClearSaveInfo();
+            Singleton<GameManager>.inst.ChangeScene("Login");
+            GameHost.Frames(30);
+        }
+    }
+
+    // The chat window opened on the map channel, with its input.
+    static InputModule OpenChat()
+    {
+        Click(UI.GetPanel<Panel_Chat>(), "Open");
+        GameHost.Frames(10);
+        Panel_ChatAbove above = UI.GetPanel<Panel_ChatAbove>();
+        UIEventListener.Get(above.transform.Find("Tab/Map").gameObject).onClick(null);
+        Assert.Equal(DEF_CHAT.Type.Map, ChatManager.Inst.CurType);
+        return above.inputModule;
+    }
+
+    static T[] Rows<T>() where T : Component
+    {
+        return ChatManager.Inst.Dic[DEF_CHAT.Type.Map].View.GetComponentsInChildren<T>(true);
+    }
+
+    static void Type(InputModule input, string text)
+    {
+        input.TextInput.value = text;
+        UIEventListener.Get(input.transform.Find("TextInput/Send").gameObject).onClick(null);
+    }
+
+    [Fact]
+    public void ATypedLineGoesOutAndComesBackIntoItsChannelAsARow()
+    {
+        InTown(() =>
+        {
+            InputModule input = OpenChat();
+            int rows = Rows<MsgBaseItem>().Length;
+            Type(input, "  ");
+            GameHost.Frames(2);
+            Assert.Equal(rows, Rows<MsgBaseItem>().Length);
+            Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true), t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == TEXT.MESSAGE("InputIsNone"));
+
+            Type(input, "hello map");
+            MsgTextItem row = Rows<MsgTextItem>()[^1];
+            Assert.Equal("hello map", row.transform.Find("Text").GetComponent<UILabel>().text);
+            Assert.Contains(TEXT.LABEL("Me"), row.transform.Find("Name").GetComponent<UILabel>().text);
+            Assert.True(row.isSending);
+
+            // The server hands the line back to the channel: the row is sent, no second row comes.
+            PKS_ZC_CHAT_LIST echo = new PKS_ZC_CHAT_LIST();
+            echo.list.Add(new PKS_ZC_CHAT_INFO { uid = PLAYER.current_character_uid, name = "Mia", content = "hello map", chatChannel = (int)DEF_CHAT.Type.Map, level = 30 });
+            Feed(echo);
+            GameHost.Frames(2);
+            Assert.Same(row, Rows<MsgTextItem>()[^1]);
+            Assert.False(row.isSending);
+            Assert.NotEqual(string.Empty, row.TimeStamp);
+        });
+    }
+
+    [Fact]
+    public void AVoiceClipIsSentItsFailureShownAndItPlaysAgainAfterEachEnd()
+    {
+        InTown(() =>
+        {
+            InputModule input = OpenChat();
+            Click(UI.GetPanel<Panel_ChatAbove>(), "Switch");
+            GameObject voice = input.transform.Find("VoiceInput/Voice").gameObject;
+            UIEventListener.Get(voice).onPress(voice, true);
+            GameHost.Frames(15);
+            UIEventListener.Get(voice).onPress(voice, false);
+            GameHost.Frames(3);
+
+            // The voice service can't be reached: the clip's row shows it undelivered.
+            MsgVoiceItem row = Rows<MsgVoiceItem>()[^1];
+            Assert.True(row.showExclamation);
+            Assert.False(row.isSending);
+
+            // A click plays the clip here, which fails; the next click plays it again instead of stopping it.
+            GameObject bubble = row.transform.Find("Voice").gameObject;
+            UIEventListener.Get(bubble).onClick(bubble);
+            GameHost.Frames(2);
+            UIEventListener.Get(bubble).onClick(bubble);
+            GameHost.Frames(2);
+            YunvaIM.VoiceMsgData clip = (YunvaIM.VoiceMsgData)ChatManager.Inst.Dic[DEF_CHAT.Type.Map].History[^1];
+            Assert.True(clip.hasPlayed);
+            Assert.False(clip.waitForStop);
+        });
+    }
+
+    // Answers the question box showing the text with yes.
+    static void Yes(string text)
+    {
+        foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
+            if (box.transform.Find("Label_Message").GetComponent<UILabel>().text == text)
+                box.OnYes();
+    }
+
+    static ListItem_Friends[] FriendRows(Panel_Friends panel)
+    {
+        return panel.transform.Find("ScrollView/grid").GetComponentsInChildren<ListItem_Friends>(true);
+    }
+
+    [Fact]
+    public void TwoFriendsAreListedOneIsAddedBySearchAndOneDeleted()
+    {
+        InTown(() =>
+        {
+            Panel_Friends panel = UI.GetPanel<Panel_Friends>();
+            panel.SetVisible(true);
+            PKS_ZC_FRIEND_LIST list = new PKS_ZC_FRIEND_LIST();
+            list.list.Add(new FRIEND_SIMPLE_INFO { uid = 41, name = "Ann", jobId = "JianShi", level = 12, isLogin = true });
+            list.list.Add(new FRIEND_SIMPLE_INFO { uid = 42, name = "Bob", jobId = "JianShi", level = 20 });
+            Feed(list);
+            Assert.Equal(new[] { "Ann", "Bob" }, Array.ConvertAll(FriendRows(panel), row => row.transform.Find("Label_Name").GetComponent<UILabel>().text));
+
+            // A name with a word of the word check is not searched; a plain one is, and the player found is added.
+            Click(panel, "Find");
+            UIInput input = panel.transform.Find("FindFriend").GetComponentInChildren<UIInput>();
+            input.value = "shitty";
+            Click(panel, "FindOK");
+            Assert.Equal("shitty", input.value);
+            input.value = "Zed";
+            Click(panel, "FindOK");
+            Feed(new PKS_ZC_SEARCH_FRIEND_INFO { info = new FRIEND_SIMPLE_INFO { uid = 43, name = "Zed", jobId = "JianShi", level = 15 } });
+            ListItem_Friends found = panel.transform.Find("FindFriend/FindResult").GetComponentInChildren<ListItem_Friends>(true);
+            Assert.Equal("Zed", found.transform.Find("Label_Name").GetComponent<UILabel>().text);
+            Click(found, "Func");
+            Feed(new PKS_ZC_ADD_FRIEND { result = PKS_ZC_ADD_FRIEND.Result.SUCCESS });
+            Assert.Equal(43, Friends.allFriends[^1].Uid);
+
+            // The list as the server now sends it; in delete mode Bob's row removes him once the question is answered and the server agrees.
+            Click(panel, "MyFriends");
+            list.list.Add(new FRIEND_SIMPLE_INFO { uid = 43, name = "Zed", jobId = "JianShi", level = 15 });
+            Feed(list);
+            Click(panel, "Delete");
+            ListItem_Friends bob = Array.Find(FriendRows(panel), row => row.transform.Find("Label_Name").GetComponent<UILabel>().text == "Bob");
+            Click(bob, "Func");
+            Yes(TEXT.MESSAGE("DoRemoveFriend"));
+            Feed(new PKS_ZC_REMOVE_FRIEND { result = PKS_ZC_REMOVE_FRIEND.Result.SUCCESS });
+            Assert.Equal(new[] { 41, 43 }, Friends.allFriends.ConvertAll(f => f.Uid));
+        });
+    }
+
+    // The families to join as the server lists them on the family page's request, and the
+    // page's own apply panel. (The camp panel that holds the page can't open on the NGUI
+    // stand-in: its tab group has no toggles.)
+    static Panel_FamilyApply FamilyPage()
+    {
+        FamilyManager.Inst.FamilyList.Clear();
+        FamilyManager.Inst.RequestFamliyPage();
+        PKS_ZC_FAMILY_LIST list = new PKS_ZC_FAMILY_LIST { familyCnt = 2 };
+        list.familyList.Add(new PKS_ZC_FAMILY_SIMPLE_INFO { fid = 1, familyName = "Oaks", level = 1, mamberCount = 5, chiefUid = 51, chiefName = "Ann", chiefJob = "JianShi" });
+        list.familyList.Add(new PKS_ZC_FAMILY_SIMPLE_INFO { fid = 2, familyName = "Pines", level = 2, mamberCount = 9, chiefUid = 52, chiefName = "Bob", chiefJob = "JianShi" });
+        Feed(list);
+        Panel_FamilyApply apply = UI.GetPanel<Panel_FamilyApply>();
+        apply.SetVisible(true);
+        apply.Init(FamilyManager.Inst.GetFamilyList());
+        GameHost.Frames(10);
+        return apply;
+    }
+
+    static PKS_ZC_FAMILY_DETAIL_INFO FamilyOf(int fid, string name, int title)
+    {
+        PKS_ZC_FAMILY_DETAIL_INFO detail = new PKS_ZC_FAMILY_DETAIL_INFO { fid = fid, familyName = name, familyLevel = 1, memberCnt = 1, onlineCnt = 1 };
+        detail.memberList.Add(new PKS_ZC_FAMILY_MEMBER_INFO { uid = PLAYER.current_character_uid, name = "Mia", job = "JianShi", title = title, level = 30, lastLoginTime = "2026-01-01 10:00:00", isOnline = true });
+        return detail;
+    }
+
+    [Fact]
+    public void AFamilyIsCreatedFromTheFamilyPage()
+    {
+        InTown(() =>
+        {
+            Panel_FamilyApply apply = FamilyPage();
+            Assert.Equal(20, FamilyManager.Inst.FamilyList[1].MaxMem);
+            Click(apply, "Create");
+            Panel_FamilyCreate create = UI.GetPanel<Panel_FamilyCreate>();
+            Assert.True(create.IsVisible());
+            create.transform.Find("Title/Input").GetComponent<UIInput>().value = "Willows";
+            create.transform.Find("Word").GetComponent<UIInput>().value = "All welcome";
+            Click(create, "Create");
+            Feed(new PKS_ZC_CREATE_FAMILY { result = 1 });
+            Assert.False(create.IsVisible());
+            Feed(FamilyOf(3, "Willows", (int)FamilyMemberInfo.Type.Top));
+            GameHost.Frames(10);
+            Assert.Equal("Willows", FamilyManager.Inst.CurInfo.Name);
+            Assert.True(FamilyManager.Inst.PlayerIsTop());
+        });
+    }
+
+    [Fact]
+    public void AFamilyAppliedToIsJoinedWhenItAccepts()
+    {
+        InTown(() =>
+        {
+            Panel_FamilyApply apply = FamilyPage();
+            Click(apply, "Apply");
+            PKS_ZC_JOIN_FAMILY join = new PKS_ZC_JOIN_FAMILY { result = 1 };
+            join.list.Add(2);
+            Feed(join);
+            Assert.True(FamilyManager.Inst.FamilyList[2].Applied);
+            Feed(new PKS_ZC_FAMILY_NOTIFY { fild = 2, level = 2 });
+            Feed(FamilyOf(2, "Pines", (int)FamilyMemberInfo.Type.Normal));
+            GameHost.Frames(10);
+            Assert.Equal(2, FamilyManager.Inst.RealTimeFamilyId);
+            Assert.Equal("Pines", FamilyManager.Inst.CurInfo.Name);
+            Assert.NotNull(FamilyManager.Inst.CurMemInfo);
+        });
+    }
+}
