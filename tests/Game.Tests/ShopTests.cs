@@ -60,12 +60,14 @@ public class ShopTests : IDisposable
         UIEventListener.Get(button).onClick(button);
     }
 
-    // Runs the job and a few frames with the console captured, and fails on an exception in the log.
+    // Runs the job and a few frames with the console captured (Debug.LogException writes to its
+    // error stream), and fails on an exception in the log.
     static string Run(Action job)
     {
-        TextWriter console = Console.Out;
+        TextWriter console = Console.Out, errors = Console.Error;
         StringWriter log = new StringWriter();
         Console.SetOut(log);
+        Console.SetError(log);
         try
         {
             job();
@@ -74,8 +76,9 @@ public class ShopTests : IDisposable
         finally
         {
             Console.SetOut(console);
+            Console.SetError(errors);
         }
-        Assert.DoesNotContain("Exception", log.ToString());
+        Assert.False(log.ToString().Contains("Exception"), log.ToString());
         return log.ToString();
     }
 
