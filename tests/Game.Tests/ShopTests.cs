@@ -109,6 +109,107 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
+    public void TheShopOpensWithItsGoodsSellsOneRefusesMoreThanTheGoldPaysAndRefreshesForDiamonds()
+    {
+        PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-12-14 00:00:00", refreshCost = 20 };
+        open.goods.Add(1);
+        open.goods.Add(2);
+        Run(() =>
+        {
+            Click(Menu, "Shop");
+            Reply(open);
+        });
+        Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
+        // The two goods, then empty cells up to the grid's six.
+        ListItem_Shop[] goods = shop.GetComponentsInChildren<ListItem_Shop>();
+        Assert.Equal(6, goods.Length);
+        Assert.Equal(2, PLAYER.Shoplist[1].Goods.Count);
+        Assert.Equal("100", UI.GetUIElement<UILabel>(goods[0].transform)["Price"].text);
+        Assert.Equal("50", UI.GetUIElement<UILabel>(goods[1].transform)["Price"].text);
+
+        // Gold for one of the first goods (100 gold), not for two.
+        SetGold(150);
+        Panel_ShopDetail detail = UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true);
+        Run(() =>
+        {
+            Click(goods[0], "Bg");
+            Click(detail, "Btn+");
+        });
+        Assert.True(ToastShows(TEXT.MESSAGE("CoinNotEnough")));
+        Assert.Equal("1", detail.transform.Find("Label_BuyCnt").GetComponent<UILabel>().text);
+
+        int before = PLAYER.GetItemNum(2001);
+        PKS_CC_CARD_BUY bought = new PKS_CC_CARD_BUY { result = PKS_CC_CARD_BUY.RESULT.RESULT_OK, shopid = 1, card_type_id = 1, num = 1 };
+        bought.itemsadd.Add(new PKS_ZC_ITEM { uid = 77200, type_id = 2001, pileNum = 5, equip_index = -1 });
+        Run(() =>
+        {
+            Click(detail, "Buy");
+            Reply(bought);
+        });
+        Assert.Equal(before + 5, PLAYER.GetItemNum(2001));
+
+        // The paid refresh: asked, confirmed, and the new goods come.
+        SetDiamonds(50);
+        PKS_ZC_OPEN_SHOP refreshed = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-12-14 00:00:00", refreshCost = 40 };
+        refreshed.goods.Add(2);
+        Run(() =>
+        {
+            Click(shop, "Refresh");
+            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
+                box.OnYes();
+            Reply(refreshed);
+        });
+        Assert.Equal(2, PLAYER.Shoplist[1].Goods[0].TypeId);
+        Assert.Equal(40, (int)PLAYER.Shoplist[1].Refresh().args[0]);
+
+        Run(() => Click(shop, "Close"));
+        Assert.False(shop.IsVisible());
+    }
+
+    [Fact]
+    public void ARechargeReplyRaisesTheVipLevelAndTheLevelsGiftIsClaimed()
+    {
+        Run(() =>
+        {
+            Click(Menu, "VIP");
+            Reply(new PKS_ZC_VIP_RECHARGE { accumulate_total = 100 });
+        });
+        Assert.Equal(2, VIPManager.Inst.VIPLevel);
+
+        Panel_VIP panel = UI.GetPanel<Panel_VIP>();
+        VIPPreview preview = panel.GetComponentInChildren<VIPPreview>(true);
+        Run(() =>
+        {
+            panel.OnPowerClick(null);
+            preview.Init();
+            Click(preview, "Obtain");
+            Reply(new PKS_ZC_GET_VIP_REWARD { Result = PKS_ZC_GET_VIP_REWARD.RESULT.SUCCESS });
+        });
+        Assert.True(VIPManager.Inst.VIP[2].Obtain);
+        Assert.False(VIPManager.Inst.VIP[1].Obtain);
+    }
+
+    [Fact]
+    public void TheGiftPacksListAndTheFirstRechargeGiftIsClaimed()
+    {
+        // The recharge state after the first recharge: its gift waits.
+        Run(() => Reply(new PKS_ZC_VIP_RECHARGE { firstRechage = 0 }));
+        Run(() => Click(Menu, "Recharge"));
+        Panel_WelfareActivity panel = UI.GetPanel<Panel_WelfareActivity>();
+        Assert.True(panel.IsVisible());
+        Assert.Equal(10, panel.GetComponentsInChildren<ListItem_WelfareActivityTog>(true).Length);
+
+        GiftPack1 first = (GiftPack1)GiftPackManager.GetGiftByName("FirReward");
+        Assert.Same(first, GiftPackManager.curGiftPack);
+        Run(() =>
+        {
+            Click(panel, "Gift1Pay");
+            Reply(new PKS_ZC_GET_FIRST_REWARD { Result = 0 });
+        });
+        Assert.Equal(GiftPackBase.StateGot, first.State);
+    }
+
+    [Fact]
     public void TheWelfareRewardsListAndTheFirstDayIsClaimed()
     {
         Run(() => Reply(new PKS_ZC_WELFARE
@@ -246,23 +347,6 @@ public class ShopTests : IDisposable
             Reply(new PKS_ZC_GET_OFFLINE_REWARD { result = 1 });
         });
         Assert.False(panel.IsVisible());
-    }
-
-    [Fact]
-    public void StrongerOpensOnItsFirstPageAndItsWaysShowOnTheirPage()
-    {
-        Run(() => Click(Menu, "Stronger"));
-        Panel_Stronger panel = UI.GetPanel<Panel_Stronger>();
-        Assert.True(panel.transform.Find("Pages/equip").gameObject.activeSelf);
-        // The conditions of the equipment that the character's level has opened (refining).
-        ListItem_StrongerCondition condition = Assert.Single(panel.GetComponentsInChildren<ListItem_StrongerCondition>());
-        Assert.Equal("EquipRefine", condition.transform.Find("Label_Title").GetComponent<UILabel>().text);
-
-        Run(() => panel.SetIndex(4));
-        Assert.False(panel.transform.Find("Pages/equip").gameObject.activeSelf);
-        ListItem_StrongerGoTo[] ways = panel.GetComponentsInChildren<ListItem_StrongerGoTo>();
-        Assert.Equal(3, ways.Length);
-        Assert.Equal("Clear dungeons for experience", ways[0].transform.Find("Label_Dec").GetComponent<UILabel>().text);
     }
 
     [Fact]
