@@ -19,6 +19,12 @@ public class Panel_RedPackWall : MonoBehaviour
         UIEventListener.Get(mSprites["Reset"].gameObject).onClick = OnResetClick;
     }
 
+    /// <summary>The page shown (its holiday tab turned on) shows the wall as it stands.</summary>
+    void OnEnable()
+    {
+        Refresh();
+    }
+
     /// <summary>Lays the packets out in order and shows the counts.</summary>
     public void Refresh()
     {

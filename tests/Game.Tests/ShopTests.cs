@@ -277,6 +277,12 @@ public class ShopTests : IDisposable
         Assert.Equal(0, RedPackManager.OpenNextPackCost);
 
         RedPack pack = RedPackManager.packDic[2];
+        Run(() => Click(Menu, "ChristmasActivity"));
+        Panel_ChristmasActivity holiday = UI.GetPanel<Panel_ChristmasActivity>();
+        Run(() => holiday.transform.Find("TabGroup/Tab4").GetComponent<UIToggle>().value = true);
+        ListItem_RedPack[] packs = holiday.GetComponentsInChildren<ListItem_RedPack>();
+        Assert.Equal(28, packs.Length);
+        // The second packet opened, as its confirmed touch does.
         Run(() =>
         {
             pack.Open();
