@@ -45,6 +45,9 @@ public class Panel_Stronger : IPanel
 
         List<StrongerInfo> pages = new List<StrongerInfo>(StrongerManager.Inst.Dic.Values);
         pages.Sort((a, b) => a.Index.CompareTo(b.Index));
+        // The first page shows on opening.
+        if (pages.Count > 0)
+            mIndex = pages[0].Index;
         foreach (StrongerInfo info in pages)
         {
             Transform page = transform.Find("Pages/" + info.Name);

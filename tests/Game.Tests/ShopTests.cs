@@ -1,0 +1,371 @@
+using System;
+using System.IO;
+using Engine.Foundation;
+using Message.Server.Barrack.Protocol.Client;
+using Message.Server.Game.Protocol.ZC;
+using UnityEngine;
+using Xunit;
+
+// The town's shop, recharge and reward jobs, from the town menu's own buttons: the replies that
+// the zone server sends are fed to NET's own handlers by their message id.
+public class ShopTests : IDisposable
+{
+    public ShopTests()
+    {
+        InTown();
+    }
+
+    // Back to the login, as the disconnect box does, for the tests that follow.
+    public void Dispose()
+    {
+        Singleton<GameManager>.inst.ClearSaveInfo();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+    }
+
+    static void Reply<T>(T msg)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, msg);
+        stream.Position = 0;
+        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
+    }
+
+    // A new character in town, with the quest list and the activity points the zone sends on entering.
+    static void InTown()
+    {
+        GameHost.Start();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+        Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        GameHost.Frames(30);
+        Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Shopper", jobID = "JianShi", level = 10 } });
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Shopper", jobID = "JianShi", level = 10, zoneID = 1, posX = 10, posY = 10 };
+        Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST { ActicityValue = new PKS_ZC_ACTIVITY_VALUE { Num = 40 } };
+        quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
+        Reply(quests);
+        GameHost.Frames(30);
+    }
+
+    static Widget_Function Menu
+    {
+        get { return UI.GetPanel<Panel_PlayerInfoSimple>().function; }
+    }
+
+    // Touches the button that the component's script knows by this key.
+    static void Click(Component root, string key)
+    {
+        GameObject button = UI.GetUIElement<UISprite>(root.transform)[key].gameObject;
+        UIEventListener.Get(button).onClick(button);
+    }
+
+    // Runs the job and a few frames with the console captured (Debug.LogException writes to its
+    // error stream), and fails on an exception in the log.
+    static string Run(Action job)
+    {
+        TextWriter console = Console.Out, errors = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        Console.SetError(log);
+        try
+        {
+            job();
+            GameHost.Frames(5);
+        }
+        finally
+        {
+            Console.SetOut(console);
+            Console.SetError(errors);
+        }
+        Assert.False(log.ToString().Contains("Exception"), log.ToString());
+        return log.ToString();
+    }
+
+    static bool MessageBoxShows(string text)
+    {
+        foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
+            if (box.gameObject.activeInHierarchy && box.transform.Find("Label_Message").GetComponent<UILabel>().text == text)
+                return true;
+        return false;
+    }
+
+    static bool ToastShows(string text)
+    {
+        foreach (Panel_DungeonToast toast in UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true))
+            if (toast.transform.Find("Label_Description").GetComponent<UILabel>().text == text)
+                return true;
+        return false;
+    }
+
+    static void SetGold(int gold)
+    {
+        PLAYER.CurrentActorInfo.currencies[CurrenciesType.GOLD] = gold;
+    }
+
+    static void SetDiamonds(int diamonds)
+    {
+        PLAYER.CurrentActorInfo.currencies[CurrenciesType.Diamond] = diamonds;
+    }
+
+    [Fact]
+    public void TheShopOpensWithItsGoodsSellsOneRefusesMoreThanTheGoldPaysAndRefreshesForDiamonds()
+    {
+        PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-12-14 00:00:00", refreshCost = 20 };
+        open.goods.Add(1);
+        open.goods.Add(2);
+        Run(() =>
+        {
+            Click(Menu, "Shop");
+            Reply(open);
+        });
+        Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
+        // The two goods, then empty cells up to the grid's six.
+        ListItem_Shop[] goods = shop.GetComponentsInChildren<ListItem_Shop>();
+        Assert.Equal(6, goods.Length);
+        Assert.Equal(2, PLAYER.Shoplist[1].Goods.Count);
+        Assert.Equal("100", UI.GetUIElement<UILabel>(goods[0].transform)["Price"].text);
+        Assert.Equal("50", UI.GetUIElement<UILabel>(goods[1].transform)["Price"].text);
+
+        // Gold for one of the first goods (100 gold), not for two.
+        SetGold(150);
+        Panel_ShopDetail detail = UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true);
+        Run(() =>
+        {
+            Click(goods[0], "Bg");
+            Click(detail, "Btn+");
+        });
+        Assert.True(ToastShows(TEXT.MESSAGE("CoinNotEnough")));
+        Assert.Equal("1", detail.transform.Find("Label_BuyCnt").GetComponent<UILabel>().text);
+
+        int before = PLAYER.GetItemNum(2001);
+        PKS_CC_CARD_BUY bought = new PKS_CC_CARD_BUY { result = PKS_CC_CARD_BUY.RESULT.RESULT_OK, shopid = 1, card_type_id = 1, num = 1 };
+        bought.itemsadd.Add(new PKS_ZC_ITEM { uid = 77200, type_id = 2001, pileNum = 5, equip_index = -1 });
+        Run(() =>
+        {
+            Click(detail, "Buy");
+            Reply(bought);
+        });
+        Assert.Equal(before + 5, PLAYER.GetItemNum(2001));
+
+        // The paid refresh: asked, confirmed, and the new goods come.
+        SetDiamonds(50);
+        PKS_ZC_OPEN_SHOP refreshed = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-12-14 00:00:00", refreshCost = 40 };
+        refreshed.goods.Add(2);
+        Run(() =>
+        {
+            Click(shop, "Refresh");
+            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
+                box.OnYes();
+            Reply(refreshed);
+        });
+        Assert.Equal(2, PLAYER.Shoplist[1].Goods[0].TypeId);
+        Assert.Equal(40, (int)PLAYER.Shoplist[1].Refresh().args[0]);
+
+        Run(() => Click(shop, "Close"));
+        Assert.False(shop.IsVisible());
+    }
+
+    [Fact]
+    public void ARechargeReplyRaisesTheVipLevelAndTheLevelsGiftIsClaimed()
+    {
+        Run(() =>
+        {
+            Click(Menu, "VIP");
+            Reply(new PKS_ZC_VIP_RECHARGE { accumulate_total = 100 });
+        });
+        Assert.Equal(2, VIPManager.Inst.VIPLevel);
+
+        Panel_VIP panel = UI.GetPanel<Panel_VIP>();
+        VIPPreview preview = panel.GetComponentInChildren<VIPPreview>(true);
+        Run(() =>
+        {
+            panel.OnPowerClick(null);
+            preview.Init();
+            Click(preview, "Obtain");
+            Reply(new PKS_ZC_GET_VIP_REWARD { Result = PKS_ZC_GET_VIP_REWARD.RESULT.SUCCESS });
+        });
+        Assert.True(VIPManager.Inst.VIP[2].Obtain);
+        Assert.False(VIPManager.Inst.VIP[1].Obtain);
+    }
+
+    [Fact]
+    public void TheGiftPacksListAndTheFirstRechargeGiftIsClaimed()
+    {
+        // The recharge state after the first recharge: its gift waits.
+        Run(() => Reply(new PKS_ZC_VIP_RECHARGE { firstRechage = 0 }));
+        Run(() => Click(Menu, "Recharge"));
+        Panel_WelfareActivity panel = UI.GetPanel<Panel_WelfareActivity>();
+        Assert.True(panel.IsVisible());
+        Assert.Equal(10, panel.GetComponentsInChildren<ListItem_WelfareActivityTog>(true).Length);
+
+        GiftPack1 first = (GiftPack1)GiftPackManager.GetGiftByName("FirReward");
+        Assert.Same(first, GiftPackManager.curGiftPack);
+        Run(() =>
+        {
+            Click(panel, "Gift1Pay");
+            Reply(new PKS_ZC_GET_FIRST_REWARD { Result = 0 });
+        });
+        Assert.Equal(GiftPackBase.StateGot, first.State);
+    }
+
+    [Fact]
+    public void TheWelfareRewardsListAndTheFirstDayIsClaimed()
+    {
+        Run(() => Reply(new PKS_ZC_WELFARE
+        {
+            ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
+            FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY { MaxDay = 1 },
+            GoddessPool = new PKS_ZC_GODDESS_POOL { State = "1|0||" },
+            Level = new PKS_ZC_LEVEL_REWARD(),
+            Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = "2026-12-13 08:00:00" },
+            RedPacketWall = new PKS_ZC_REDPACKET_WALL(),
+            Signing = new PKS_ZC_SIGNING_DAILY { Month = 12 },
+        }));
+        Run(() => Click(Menu, "welfare"));
+        Panel_Welfare panel = UI.GetPanel<Panel_Welfare>();
+        ListItem_Welfare[] days = panel.GetComponentsInChildren<ListItem_Welfare>();
+        Assert.Equal(7, days.Length);
+
+        Run(() =>
+        {
+            Click(days[0], "Btn");
+            Reply(new PKS_ZC_FIRST_SEVEN_DAILY { MaxDay = 1, ReceiveDay = 1 });
+        });
+        Assert.Equal(0, PLAYER.reward7DaysList[0].State);
+        Assert.Equal(2, PLAYER.reward7DaysList[1].State);
+    }
+
+    [Fact]
+    public void ALuckDrawOpensWithItsRewardsAndADrawTakesItsTickets()
+    {
+        VIPManager.Inst.NormalAccumulate = 250;
+        PKS_ZC_TURNTABLE_HISTORY history = new PKS_ZC_TURNTABLE_HISTORY { Group = LuckDraw.Normal };
+        history.Infos.Add(new PKS_ZC_TURNTABLE_ITEM { Id = 2, Name = "Ann" });
+        Run(() =>
+        {
+            Click(Menu, "LuckyDraw");
+            Reply(history);
+        });
+        Assert.True(UI.IsPanelVisible<Panel_LuckyDraw>());
+        Assert.Equal(2, LuckDraw.Inst.NormalList.Count);
+        Assert.Equal("Ann", Assert.Single(LuckDraw.Inst.MsgNormalList.Values).PlayerName);
+
+        Run(() =>
+        {
+            Click(UI.GetPanel<Panel_LuckyDraw>(), "Start");
+            Reply(new PKS_ZC_GET_TURNTABLE_REWARD { Result = PKS_ZC_GET_TURNTABLE_REWARD.RESULT.OK, Group = LuckDraw.Normal, Id = 1 });
+        });
+        Assert.Equal(150, VIPManager.Inst.NormalAccumulate);
+    }
+
+    [Fact]
+    public void ARedPacketOfTheWallOpensForFree()
+    {
+        PKS_ZC_REDPACKET_WALL wall = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2" , HistoryCount = 1 };
+        Run(() => Reply(new PKS_ZC_WELFARE
+        {
+            ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
+            FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY(),
+            GoddessPool = new PKS_ZC_GODDESS_POOL { State = "1|0||" },
+            Level = new PKS_ZC_LEVEL_REWARD(),
+            Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = "2026-12-13 08:00:00" },
+            RedPacketWall = wall,
+            Signing = new PKS_ZC_SIGNING_DAILY { Month = 12 },
+        }));
+        Assert.Equal(28, RedPackManager.packDic.Count);
+        Assert.Equal(0, RedPackManager.OpenNextPackCost);
+
+        RedPack pack = RedPackManager.packDic[2];
+        Run(() => Click(Menu, "ChristmasActivity"));
+        Panel_ChristmasActivity holiday = UI.GetPanel<Panel_ChristmasActivity>();
+        Run(() => holiday.transform.Find("TabGroup/Tab4").GetComponent<UIToggle>().value = true);
+        ListItem_RedPack[] packs = holiday.GetComponentsInChildren<ListItem_RedPack>();
+        Assert.Equal(28, packs.Length);
+        // The second packet opened, as its confirmed touch does.
+        Run(() =>
+        {
+            pack.Open();
+            Reply(new PKS_ZC_GET_REDPACKET_WALL { Result = PKS_ZC_GET_REDPACKET_WALL.RESULT.SUCCESS, Info = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2|2:3", HistoryCount = 2, DaylyCount = 1 } });
+        });
+        Assert.True(pack.isOpen);
+        Assert.Equal(3, pack.star);
+        Assert.Equal(20, RedPackManager.OpenNextPackCost);
+    }
+
+    [Fact]
+    public void MailIsListedReadAndItsAttachmentTaken()
+    {
+        PKS_ZC_EMAIL_OPENE_BOX box = new PKS_ZC_EMAIL_OPENE_BOX();
+        box.Emails.Add(new PKS_ZC_EMAIL_ITEM { Uid = 501, Type = 1, Title = "Welcome", SenderName = "GM", SendTime = "2026-12-13 08:00:00" });
+        box.Emails.Add(new PKS_ZC_EMAIL_ITEM { Uid = 502, Type = 0, Title = "News", SenderName = "GM", SendTime = "2026-12-12 08:00:00", IsRead = true });
+        Run(() =>
+        {
+            Click(Menu, "Mail");
+            Reply(box);
+        });
+        Panel_Email panel = UI.GetPanel<Panel_Email>();
+        ListItem_Email[] mails = panel.GetComponentsInChildren<ListItem_Email>();
+        Assert.Equal(2, mails.Length);
+
+        PKS_ZC_EMAIL_READ read = new PKS_ZC_EMAIL_READ { Content = "Here is a gift." };
+        read.ResRewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 500 });
+        Run(() =>
+        {
+            GameObject bg = mails[0].transform.Find("bg").gameObject;
+            UIEventListener.Get(bg).onClick(bg);
+            Reply(read);
+        });
+        IEmail mail = EmailManager.emailList[0];
+        Assert.True(mail.IsRead);
+        Assert.Equal("Here is a gift.", UI.GetUIElement<UILabel>(panel.transform)["Detail"].text);
+
+        Run(() =>
+        {
+            Click(panel, "FuncBtn");
+            Reply(new PKS_ZC_ATTACHMENT_PICKUP { Result = PKS_ZC_ATTACHMENT_PICKUP.Results.RES_SUCC });
+        });
+        Assert.True(mail.IsReceive);
+    }
+
+    [Fact]
+    public void OfflineExpIsClaimedFreeAndThePaidClaimWantsTheVipsDiamonds()
+    {
+        Run(() =>
+        {
+            Reply(new PKS_ZC_OFFLINE_REWARD_INFO { rewardCount = 3, totalOfflineMinuntes = 180, offlineMinutes = 60 });
+            GameHost.Frames(30);
+        });
+        Panel_OfflineExp panel = UI.GetPanel<Panel_OfflineExp>();
+        Assert.True(panel.IsVisible());
+        // Three pieces at the VIP level's price each.
+        int price = 3 * PLAYER.CurrentActorInfo.VIPData.GetInt("OfflineRewardDiamond");
+        Assert.True(price > 0);
+        Assert.Equal(price.ToString(), panel.transform.Find("Label_Diamond").GetComponent<UILabel>().text);
+
+        SetDiamonds(price - 1);
+        Run(() => Click(panel, "DiamondBtn"));
+        Assert.True(MessageBoxShows(TEXT.MESSAGE("NOTENOUGH_DIAMOND")));
+
+        Run(() =>
+        {
+            Click(panel, "FreeBtn");
+            Reply(new PKS_ZC_GET_OFFLINE_REWARD { result = 1 });
+        });
+        Assert.False(panel.IsVisible());
+    }
+
+    [Fact]
+    public void TheActivitiesListByTab()
+    {
+        Run(() => Click(Menu, "Activity"));
+        Panel_ActivityEntry panel = UI.GetPanel<Panel_ActivityEntry>();
+        ListItem_ActivityEntry[] daily = panel.GetComponentsInChildren<ListItem_ActivityEntry>();
+        Assert.Equal(2, daily.Length);
+        Assert.Equal("Treasure Hunt", daily[0].transform.Find("Label_Name").GetComponent<UILabel>().text);
+
+        Run(() => panel.transform.Find("TabGroup/2").GetComponent<UIToggle>().value = true);
+        ListItem_ActivityEntry[] timed = panel.GetComponentsInChildren<ListItem_ActivityEntry>();
+        Assert.Equal("Camp Building", timed[0].transform.Find("Label_Name").GetComponent<UILabel>().text);
+    }
+}
