@@ -93,6 +93,28 @@ public class ScreenTests
     }
 
     [Fact]
+    public void TheCreateScreenSwitchesToTheFemaleJobsAndRollsTheDice()
+    {
+        Barracks barracks = null;
+        string log = Logged(() =>
+        {
+            Login();
+            barracks = UI.GetPanel<Panel_CreateCharacter>().GetComponent<Barracks>();
+            Click(Array.Find(barracks.btnList, b => b.name == "BtnFeMale"));
+            Click(Array.Find(barracks.btnList, b => b.name == "Shazi"));
+            GameHost.Frames(10);
+        });
+        NoException(log);
+        Assert.Equal(1f, barracks.sexCheck_icon[1].alpha);
+        Assert.Equal(0f, barracks.sexCheck_icon[0].alpha);
+        ListItem_Job[] jobs = barracks.baseJobGrid.GetComponentsInChildren<ListItem_Job>();
+        Assert.Equal(JobChangingManager.BaseJobFList.Count, jobs.Length);
+        Assert.All(jobs, job => Assert.Equal(2, job.MyInfo.Gender));
+        // The dice turns and comes to rest.
+        Assert.Equal("button_shaizi", barracks.Sz.spriteName);
+    }
+
+    [Fact]
     public void TheTabbedScreensOpenFromTheirButtonsOnTheirFirstTab()
     {
         string log = Logged(() =>
@@ -139,7 +161,7 @@ public class ScreenTests
                 LeaveTown();
             }
         });
-        Assert.NotNull(log);
+        NoException(log);
     }
 
     [Fact]
@@ -177,7 +199,7 @@ public class ScreenTests
                 LeaveTown();
             }
         });
-        Assert.NotNull(log);
+        NoException(log);
     }
 
     [Fact]
@@ -200,6 +222,6 @@ public class ScreenTests
                 LeaveTown();
             }
         });
-        Assert.NotNull(log);
+        NoException(log);
     }
 }
