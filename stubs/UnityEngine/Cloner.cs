@@ -86,7 +86,7 @@ namespace UnityEngine
         {
             if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsArray) return true;
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return true;
-            return t.IsSerializable && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
+            return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)
@@ -112,7 +112,7 @@ namespace UnityEngine
             }
             // An instance of a [Serializable] class (an NGUI event...) is copied by value, its references pointing into the copy.
             Type type = value == null ? null : value.GetType();
-            if (type != null && type.IsClass && type.IsSerializable && type.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(type))
+            if (type != null && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(type))
             {
                 object copy = MemberwiseClone.Invoke(value, null);
                 for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
