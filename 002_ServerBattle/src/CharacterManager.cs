@@ -279,6 +279,8 @@ public class CharacterManager : Singleton<CharacterManager>
             temp.Remove(info.id);
             action();
         }
+        // Built and shown: its gauge, minimap icon and first state (OnDestroyActor undoes it).
+        actor.OnActivated();
     }
 
     private void DestroyActorObject(int id)

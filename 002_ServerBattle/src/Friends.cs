@@ -104,8 +104,11 @@ public static class Friends
         }
         // Online friends first, then by level.
         allFriends.Sort((a, b) => a.IsLogin != b.IsLogin ? (a.IsLogin ? -1 : 1) : b.Level.CompareTo(a.Level));
-        if (mFriendListCallback != null)
-            mFriendListCallback(msg);
+        // The callback answers its own request only: a later list may find its panel gone.
+        Callback_Request<PKS_ZC_FRIEND_LIST> callback = mFriendListCallback;
+        mFriendListCallback = null;
+        if (callback != null)
+            callback(msg);
     }
 
     public static void GetNearBy(Callback_Request<PKS_ZC_PLAYER_NEARBY> callback)
@@ -138,8 +141,10 @@ public static class Friends
         ReceiveHeartCnt = msg.receiveCnt;
         mHasNewHeart = false;
         SortHearList();
-        if (mHeartListCallback != null)
-            mHeartListCallback(msg);
+        Callback_Request<PKS_ZC_HEART_LIST> callback = mHeartListCallback;
+        mHeartListCallback = null;
+        if (callback != null)
+            callback(msg);
     }
 
     /// <summary>Hearts to collect first, then hearts to return, then the done ones.</summary>

@@ -61,6 +61,9 @@ public class SocialTests
         gold.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.GOLD, value = 50000 });
         Feed(gold);
         GameHost.Frames(60);
+        PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
+        quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
+        Feed(quests);
         Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
         try
         {
@@ -206,6 +209,12 @@ public class SocialTests
             Yes(TEXT.MESSAGE("DoRemoveFriend"));
             Feed(new PKS_ZC_REMOVE_FRIEND { result = PKS_ZC_REMOVE_FRIEND.Result.SUCCESS });
             Assert.Equal(new[] { 41, 43 }, Friends.allFriends.ConvertAll(f => f.Uid));
+            // The panel asks for the list again and shows it without him.
+            PKS_ZC_FRIEND_LIST after = new PKS_ZC_FRIEND_LIST();
+            after.list.Add(list.list[0]);
+            after.list.Add(list.list[2]);
+            Feed(after);
+            Assert.Equal(new[] { "Ann", "Zed" }, Array.ConvertAll(FriendRows(panel), row => row.transform.Find("Label_Name").GetComponent<UILabel>().text));
         });
     }
 
@@ -273,6 +282,47 @@ public class SocialTests
             Assert.Equal(2, FamilyManager.Inst.RealTimeFamilyId);
             Assert.Equal("Pines", FamilyManager.Inst.CurInfo.Name);
             Assert.NotNull(FamilyManager.Inst.CurMemInfo);
+        });
+    }
+
+    [Fact]
+    public void ACampChosenOnTheCampSelectionIsJoinedWhenTheServerAgrees()
+    {
+        InTown(() =>
+        {
+            Panel_CampSelect select = UI.GetPanel<Panel_CampSelect>();
+            select.Init();
+            select.SetVisible(true);
+            Assert.Equal("The Freedom alliance", select.transform.Find("Label_Detail1").GetComponent<UILabel>().text);
+            Click(select, "selectL");
+            foreach (Panel_MessageBoxInfo1 box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBoxInfo1>(true))
+                box.OnYes();
+            Feed(new PKS_ZC_JOININ_CAMP { CampId = 1, Result = true });
+            GameHost.Frames(10);
+            Assert.Equal(Util.CampType.camp1, PLAYER.CurrentActorInfo.Camp);
+            Assert.Equal(4, CampManager.CurCamp.totemList.Count);
+            Assert.False(select.IsVisible());
+        });
+    }
+
+    [Fact]
+    public void TheWeddingPanelOpensAndSendsItsRequest()
+    {
+        InTown(() =>
+        {
+            Panel_Wedding wedding = UI.GetPanel<Panel_Wedding>();
+            wedding.SetVisible(true);
+            GameHost.Frames(5);
+            Assert.True(wedding.IsVisible());
+
+            // A barrage line goes out and the input empties; the same line again is refused.
+            UIInput input = UI.GetUIElement<UILabel>(wedding.transform)["Input"].GetComponent<UIInput>();
+            input.value = "Congratulations";
+            Click(wedding, "SendBtn");
+            Assert.Equal(string.Empty, input.value);
+            input.value = "Congratulations";
+            Click(wedding, "SendBtn");
+            Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true), t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == TEXT.MESSAGE("BarrageRepeat"));
         });
     }
 }
