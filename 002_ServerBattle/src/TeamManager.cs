@@ -413,6 +413,9 @@ public static class TeamManager
                 team.SetMember(new TeamMember(member, member.uid == info.captainUid));
             teamList.Add(team);
         }
+        // The teams of a team dungeon are shown in its lobby.
+        if (!UI.IsPanelVisible<Panel_TeamNormalDungeon>() && PLAYER.GetTeamDungeon(NewTeamType) != null)
+            UI.SetVisiblePanel<Panel_TeamNormalDungeon>(true);
         RefreshUI();
     }
 

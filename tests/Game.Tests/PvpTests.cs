@@ -1,0 +1,227 @@
+// The arena, rank, boss, team dungeon, tower and wonderland jobs, from the town at level 40 with a
+// quest list: the zone's replies fed to NET's own handlers by their message id, the panels' own
+// buttons and frames of the loop; then the rules they rest on.
+using System;
+using System.IO;
+using System.Linq;
+using Engine.Foundation;
+using Message.Server.Barrack.Protocol.Client;
+using Message.Server.Game.Protocol.ZC;
+using UnityEngine;
+using Xunit;
+
+public class PvpTests : IDisposable
+{
+    static void Feed<T>(T msg)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, msg);
+        stream.Position = 0;
+        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
+    }
+
+    // A new character of level 40 enters the town and gets its quest list.
+    static void InTown()
+    {
+        GameHost.Start();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+        Feed(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        GameHost.Frames(30);
+        Feed(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = "Nova", jobID = "JianShi", level = 40 } });
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 5, uid = 21, name = "Nova", jobID = "JianShi", level = 40, zoneID = 1, posX = 10, posY = 10 };
+        Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        GameHost.Frames(30);
+        PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
+        quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
+        Feed(quests);
+        GameHost.Frames(5);
+        Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
+    }
+
+    // Back to the login, as the disconnect box does, so the other tests find the game as the start left it.
+    public void Dispose()
+    {
+        UI.CloseAllPanel(true);
+        Singleton<GameManager>.inst.ClearSaveInfo();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        GameHost.Frames(30);
+    }
+
+    // Runs the step with the console captured and returns what the game logged.
+    static string Logged(Action step)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            step();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
+    static UILabel Label(Component panel, string key)
+    {
+        return UI.GetUIElement<UILabel>(panel.transform)[key];
+    }
+
+    static void Click(GameObject go)
+    {
+        UIEventListener.Get(go).onClick(go);
+    }
+
+    static CHALLENGER_INFO Challenger(int uid, int rank)
+    {
+        return new CHALLENGER_INFO { uid = uid, rank = rank, name = "P" + uid, jobId = "JianShi", level = 40, power = 1000 + uid };
+    }
+
+    [Fact]
+    public void TheRankPanelListsTheBoardsOfItsModeAndABoardFillsWithTheRanksSent()
+    {
+        InTown();
+        Panel_Ranks panel = UI.GetPanel<Panel_Ranks>();
+        string log = Logged(() =>
+        {
+            panel.SetMode(Panel_Ranks.Mode.Family);
+            panel.SetVisible(true);
+            GameHost.Frames(3);
+            ListItem_RankTop[] tops = panel.GetComponentsInChildren<ListItem_RankTop>(true);
+            Assert.Equal(new[] { "Family", "FamilyWeek", "FamilyDungeon" }, tops.Select(t => t.Info.Name).ToArray());
+            Assert.Equal(new[] { "Freedom", "Royal" }, tops[0].Info.Children.Keys.ToArray());
+            panel.SetVisible(false);
+
+            // The honour board of the free camp: the ranks the server sends fill its list.
+            panel.SetMode(Panel_Ranks.Mode.Honor);
+            panel.SetVisible(true);
+            Assert.Equal("HonorBattle", Assert.Single(panel.GetComponentsInChildren<ListItem_RankTop>(true)).Info.Name);
+            panel.SetSelect("HonorBattle", "HonorFreedom", "HonorBattle");
+            PKS_ZC_CAMP_HONOR_BATTLE_RANK ranks = new PKS_ZC_CAMP_HONOR_BATTLE_RANK { rankCount = 2, myRank = new PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo { name = "Nova", job = "JianShi", faceUrl = "", rank = 2, score = 80, camp = 1 } };
+            ranks.rankList.Add(new PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo { name = "Ann", job = "JianShi", faceUrl = "", rank = 1, score = 90, killCnt = 9, camp = 1 });
+            ranks.rankList.Add(new PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo { name = "Nova", job = "JianShi", faceUrl = "", rank = 2, score = 80, killCnt = 7, camp = 1 });
+            Feed(ranks);
+            GameHost.Frames(3);
+        });
+        Assert.Equal(2, panel.GetComponentsInChildren<ListItem_HonorRankRes>().Length);
+        Assert.DoesNotContain("Exception", log);
+    }
+
+    [Fact]
+    public void ATeamDungeonListsItsDungeonsOpensThePickedOnesLobbyAndTheCaptainAsksToEnter()
+    {
+        InTown();
+        Panel_TeamDungeonItem panel = UI.GetPanel<Panel_TeamDungeonItem>();
+        ListItem_TeamDungeonItem[] items = null;
+        Panel_TeamNormalDungeon lobby = null;
+        string log = Logged(() =>
+        {
+            panel.SetVisible(true);
+            panel.Init((int)PLAYER.DungeonType.TeamNormal1);
+            GameHost.Frames(3);
+            items = panel.GetComponentsInChildren<ListItem_TeamDungeonItem>();
+            Click(items[1].GetComponentInChildren<UITexture>().gameObject);
+            Assert.Equal(902, TeamManager.NewTeamType);
+
+            // The player's team for it, and the lobby's teams as the server lists them.
+            Feed(new PKS_ZC_CREATE_TEAM { teamID = 8, teamType = 902, captainUid = PLAYER.current_character_uid });
+            PKS_ZC_TEAM_TYPE_LIST teams = new PKS_ZC_TEAM_TYPE_LIST();
+            PKS_ZC_TEAM_INFO mine = new PKS_ZC_TEAM_INFO { teamID = 8, teamType = 902, captainUid = PLAYER.current_character_uid };
+            mine.members.Add(new PKS_ZC_TEAM_MEMBER { uid = PLAYER.current_character_uid, charName = "Nova", job = "JianShi", level = 40, isOnline = true, faceUrl = "" });
+            mine.members.Add(new PKS_ZC_TEAM_MEMBER { uid = 56, charName = "Bob", job = "JianShi", level = 38, isOnline = true, faceUrl = "" });
+            teams.teams.Add(mine);
+            Feed(teams);
+            GameHost.Frames(3);
+            lobby = UI.GetPanel<Panel_TeamNormalDungeon>();
+            Assert.True(lobby.IsVisible());
+            PKS_ZC_Currencies counts = new PKS_ZC_Currencies();
+            counts.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.TeamNormalDungeonCount_1, value = 2 });
+            Feed(counts);
+            ListItem_DungeonTeam row = Assert.Single(lobby.GetComponentsInChildren<ListItem_DungeonTeam>());
+            Click(UI.GetUIElement<UISprite>(row.transform)["Entry"].gameObject);
+        });
+        Assert.Equal(new[] { "Goblin Cave", "Spider Nest" }, items.Select(i => Label(i, "Name").text).ToArray());
+        Assert.Equal(90002, TeamManager.dungeonID);
+        Assert.NotNull(UI.GetRoot().GetComponentInChildren<Panel_Wait>());
+        Assert.DoesNotContain("Exception", log);
+        Feed(new PKS_ZC_QUIT_TEAM());
+    }
+
+    [Fact]
+    public void TheTowerShowsItsWaveCountdownAndThenItsResult()
+    {
+        InTown();
+        PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 92301, startTime = "" };
+        msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies(), nature = new PKS_ZC_NATURELIST { InstanceId = 5 } };
+        msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 5, jobID = "JianShi", name = "Nova", faceUrl = "", level = 40, posX = 5, posY = 5 };
+        Feed(msg);
+        GameHost.Frames(60);
+        Assert.Equal(23, PLAYER.CurDungeonInfo.DungeonType);
+
+        Feed(new PKS_ZC_DUNGEON_COUNT_DOWN { wave = 1, second = 10, restScore = 18 });
+        GameHost.Frames(35);
+        Panel_Tower tower = UI.GetPanel<Panel_Tower>();
+        Assert.True(tower.IsVisible());
+        Assert.Equal("9", Label(tower, "Time").text);
+        Assert.Equal(string.Format(TEXT.LABEL("TowerEscCnt"), 2, 20), Label(tower, "Title1").text);
+        Assert.Equal(string.Format(TEXT.LABEL("TowerWaveCnt"), 1, 10), Label(tower, "Title2").text);
+
+        PKS_ZC_DUNGEON_REWARD res = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarState = "", teamBossReward = new PKS_ZC_DUNGEON_REWARD.TeamBossRewardInfo { heroName = "" }, teamDefendReward = new TEAM_DEFEND_EXT_REWARD { Count = 10, Kill = 30, Score = 15 } };
+        res.teamDefendReward.rankList.Add(new PKS_ZC_DAMAGE_RANK { uid = PLAYER.current_character_uid, name = "Nova", rank = 1, damage = 30 });
+        res.teamDefendReward.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 500 });
+        Feed(res);
+        GameHost.Frames(5);
+        Panel_TowerResult result = UI.GetPanel<Panel_TowerResult>();
+        Assert.True(result.IsVisible());
+        Assert.True(TeamManager.Result.IsWin);
+        Assert.Equal(TEXT.LABEL("TowerMyKill") + 30, Label(result, "MyKill").text);
+    }
+
+    // Stage 1 (dungeons 11 and 12) passed: stage 2 is the one in progress.
+    static void WonderlandState()
+    {
+        PKS_ZC_WONDERLAND_STATE state = new PKS_ZC_WONDERLAND_STATE { ChallengeCount = 3, RewardCount = 2, RedemptionNumber = 0, MonsterState = "00" };
+        PKS_ZC_WONDERLAND_STAGE stage = new PKS_ZC_WONDERLAND_STAGE { Stage = 1, TotalStarCount = 6, BoxReward = "100" };
+        stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 11, StarCount = 3, StarState = "0111" });
+        stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 12, StarCount = 3, StarState = "0111" });
+        state.Stages.Add(stage);
+        Feed(state);
+    }
+
+    [Fact]
+    public void TheWonderlandMapOpensOnTheStageInProgressEntersItAndPraysAtThePassedStage()
+    {
+        InTown();
+        string log = Logged(() =>
+        {
+            WonderlandState();
+            Panel_WonderLandMap map = UI.SetVisiblePanel<Panel_WonderLandMap>(true);
+            map.Invalidate();
+            GameHost.Frames(3);
+            Assert.Equal(1, map.curstage);
+
+            Click(UI.GetUIElement<UISprite>(map.transform)["Enter"].gameObject);
+            GameHost.Frames(3);
+            Panel_WonderLandStage stage = UI.GetPanel<Panel_WonderLandStage>();
+            Assert.True(stage.IsVisible());
+            Click(UI.GetUIElement<UISprite>(stage.transform)["Enter"].gameObject);
+            Assert.Equal(21, PLAYER.CurWLDungeonInfo.ID);
+            stage.SetVisible(false);
+
+            Panel_WonderLandPray pray = UI.SetVisiblePanel<Panel_WonderLandPray>(true);
+            GameHost.Frames(3);
+            Click(UI.GetUIElement<UISprite>(pray.transform)["Pray"].gameObject);
+            Feed(new PKS_ZC_WONDERLAND_PRAYER { Result = PKS_ZC_WONDERLAND_PRAYER.RESULT.SUCCESS, PrayDegree = 2, RewardCount = 1, RedemptionNumber = 0, MonsterState = "10" });
+            GameHost.Frames(3);
+            Assert.True(pray.AlreadyPrayed);
+            pray.SetVisible(false);
+            map.SetVisible(false);
+        });
+        Assert.Equal(1, PLAYER.PrayCnt);
+        Assert.Equal(1, PLAYER.GetPrayMapID());
+        Assert.DoesNotContain("Exception", log);
+    }
+}
