@@ -81,6 +81,91 @@ public class PvpTests : IDisposable
     }
 
     [Fact]
+    public void TheArenaOpensWithItsChallengersRefusesATopThreePlayerAndShowsAWonChallenge()
+    {
+        InTown();
+        Panel_Arena arena = null;
+        string log = Logged(() =>
+        {
+            Feed(new PKS_ZC_JJC_ENABLE { result = PKS_ZC_JJC_ENABLE.Result.Yes, Rank = 10 });
+            PKS_ZC_JJC_ENTER enter = new PKS_ZC_JJC_ENTER { rank = 10, highestRank = 8, yesterdayRank = 12, challengedTime = 1 };
+            for (int i = 1; i <= 3; i++)
+                enter.topList.Add(Challenger(100 + i, i));
+            for (int i = 0; i < 3; i++)
+                enter.challengerList.Add(Challenger(200 + i, 5 + i));
+            Feed(enter);
+            GameHost.Frames(10);
+            arena = UI.GetPanel<Panel_Arena>();
+            Assert.True(arena.IsVisible());
+            Assert.Equal(4, PLAYER.challengeCnt);
+            Assert.Equal(5, PLAYER.challengeCntMax);
+            ListItem_ChallengeActor[] slots = arena.GetComponentsInChildren<ListItem_ChallengeActor>(true);
+            Assert.Equal(new[] { "P101", "P102", "P103", "P200", "P201", "P202" }, slots.Select(s => s.myActorInfo.name).ToArray());
+
+            // A top-three player is only shown: the fight button is off.
+            UISprite fight = UI.GetUIElement<UISprite>(arena.transform)["Fight"];
+            Click(slots[0].gameObject);
+            Assert.False(fight.collider.enabled);
+            arena.OnInfoBackBtnClick(null);
+
+            // A challenger is fought and the won challenge shown.
+            Click(slots[4].gameObject);
+            Assert.True(fight.collider.enabled);
+            Click(fight.gameObject);
+            PKS_ZC_JJC_CHALLENGE_RESULT result = new PKS_ZC_JJC_CHALLENGE_RESULT { result = PKS_ZC_JJC_CHALLENGE_RESULT.RESULT.SUCCESS, isWin = 1 };
+            result.Ids.AddRange(new[] { 3, 37 });
+            result.Nums.AddRange(new[] { 500, 20 });
+            Feed(result);
+            GameHost.Frames(5);
+        });
+        Assert.True(UI.IsPanelVisible<Panel_ArenaResult>());
+        Assert.Equal(3, PLAYER.challengeCnt);
+        Assert.DoesNotContain("Exception", log);
+    }
+
+    static bool Toasted(string text)
+    {
+        return UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true).Any(t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == text);
+    }
+
+    [Fact]
+    public void TheWorldBossListShowsTheBossesOfALevelGroupAndItsEntryAsksToEnterForTheTeam()
+    {
+        InTown();
+        Panel_WorldBoss panel = UI.GetPanel<Panel_WorldBoss>();
+        Panel_WorldBossEntry entry = UI.GetPanel<Panel_WorldBossEntry>();
+        string log = Logged(() =>
+        {
+            panel.SetVisible(true);
+            GameHost.Frames(3);
+            ListItem_WorldBoss[] items = panel.GetComponentsInChildren<ListItem_WorldBoss>(true);
+            Assert.Equal(new[] { "Frost GiantSlimeWood", "Flame DrakeSlimeWood" }, items.Select(i => Label(i, "Name").text).ToArray());
+            Click(UI.GetUIElement<UISprite>(items[0].transform)["Go"].gameObject);
+            GameHost.Frames(3);
+            Assert.False(panel.IsVisible());
+
+            entry.SetVisible(true);
+            GameHost.Frames(3);
+            Assert.EndsWith("Lv.30-49", Label(entry, "Entry").text);
+            GameObject enter = UI.GetUIElement<UISprite>(entry.transform)["Entry"].gameObject;
+            Click(enter);
+            Assert.True(Toasted(TEXT.MESSAGE("Team_FAIL_NO_TEAM")));
+
+            // In a camp, captain of a team of two: the entry is asked for and the server's refusal shown.
+            Feed(new PKS_ZC_JOININ_CAMP { CampId = 1, Result = true });
+            Feed(new PKS_ZC_CREATE_TEAM { teamID = 9, teamType = 121, captainUid = PLAYER.current_character_uid });
+            Feed(new PKS_ZC_TEAM_MEMBER { uid = 56, charName = "Bob", job = "JianShi", level = 38, isOnline = true, faceUrl = "" });
+            Click(enter);
+            Feed(new PKS_ZC_ENTER_TEAM_BOSS_DUNGEON { result = 28 });
+            GameHost.Frames(3);
+        });
+        Assert.Equal("Frost Giant", PLAYER.curTBDInfo.BossName);
+        Assert.True(Toasted(TEXT.MESSAGE("TeamBossFull")));
+        Assert.DoesNotContain("Exception", log);
+        Feed(new PKS_ZC_QUIT_TEAM());
+    }
+
+    [Fact]
     public void TheRankPanelListsTheBoardsOfItsModeAndABoardFillsWithTheRanksSent()
     {
         InTown();
