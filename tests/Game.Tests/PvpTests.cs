@@ -239,30 +239,35 @@ public class PvpTests : IDisposable
     public void TheTowerShowsItsWaveCountdownAndThenItsResult()
     {
         InTown();
-        PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 92301, startTime = "" };
-        msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies(), nature = new PKS_ZC_NATURELIST { InstanceId = 5 } };
-        msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 5, jobID = "JianShi", name = "Nova", faceUrl = "", level = 40, posX = 5, posY = 5 };
-        Feed(msg);
-        GameHost.Frames(60);
-        Assert.Equal(23, PLAYER.CurDungeonInfo.DungeonType);
+        Panel_TowerResult result = null;
+        string log = Logged(() =>
+        {
+            PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 92301, startTime = "" };
+            msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies(), nature = new PKS_ZC_NATURELIST { InstanceId = 5 } };
+            msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 5, jobID = "JianShi", name = "Nova", faceUrl = "", level = 40, posX = 5, posY = 5 };
+            Feed(msg);
+            GameHost.Frames(60);
+            Assert.Equal(23, PLAYER.CurDungeonInfo.DungeonType);
 
-        Feed(new PKS_ZC_DUNGEON_COUNT_DOWN { wave = 1, second = 10, restScore = 18 });
-        GameHost.Frames(35);
-        Panel_Tower tower = UI.GetPanel<Panel_Tower>();
-        Assert.True(tower.IsVisible());
-        Assert.Equal("9", Label(tower, "Time").text);
-        Assert.Equal(string.Format(TEXT.LABEL("TowerEscCnt"), 2, 20), Label(tower, "Title1").text);
-        Assert.Equal(string.Format(TEXT.LABEL("TowerWaveCnt"), 1, 10), Label(tower, "Title2").text);
+            Feed(new PKS_ZC_DUNGEON_COUNT_DOWN { wave = 1, second = 10, restScore = 18 });
+            GameHost.Frames(35);
+            Panel_Tower tower = UI.GetPanel<Panel_Tower>();
+            Assert.True(tower.IsVisible());
+            Assert.Equal("9", Label(tower, "Time").text);
+            Assert.Equal(string.Format(TEXT.LABEL("TowerEscCnt"), 2, 20), Label(tower, "Title1").text);
+            Assert.Equal(string.Format(TEXT.LABEL("TowerWaveCnt"), 1, 10), Label(tower, "Title2").text);
 
-        PKS_ZC_DUNGEON_REWARD res = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarState = "", teamBossReward = new PKS_ZC_DUNGEON_REWARD.TeamBossRewardInfo { heroName = "" }, teamDefendReward = new TEAM_DEFEND_EXT_REWARD { Count = 10, Kill = 30, Score = 15 } };
-        res.teamDefendReward.rankList.Add(new PKS_ZC_DAMAGE_RANK { uid = PLAYER.current_character_uid, name = "Nova", rank = 1, damage = 30 });
-        res.teamDefendReward.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 500 });
-        Feed(res);
-        GameHost.Frames(5);
-        Panel_TowerResult result = UI.GetPanel<Panel_TowerResult>();
+            PKS_ZC_DUNGEON_REWARD res = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarState = "", teamBossReward = new PKS_ZC_DUNGEON_REWARD.TeamBossRewardInfo { heroName = "" }, teamDefendReward = new TEAM_DEFEND_EXT_REWARD { Count = 10, Kill = 30, Score = 15 } };
+            res.teamDefendReward.rankList.Add(new PKS_ZC_DAMAGE_RANK { uid = PLAYER.current_character_uid, name = "Nova", rank = 1, damage = 30 });
+            res.teamDefendReward.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 500 });
+            Feed(res);
+            GameHost.Frames(5);
+            result = UI.GetPanel<Panel_TowerResult>();
+        });
         Assert.True(result.IsVisible());
         Assert.True(TeamManager.Result.IsWin);
         Assert.Equal(TEXT.LABEL("TowerMyKill") + 30, Label(result, "MyKill").text);
+        Assert.DoesNotContain("Exception", log);
     }
 
     // Stage 1 (dungeons 11 and 12) passed: stage 2 is the one in progress.
