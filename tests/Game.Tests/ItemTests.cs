@@ -327,4 +327,57 @@ public class ItemTests : IDisposable
         Assert.Equal("Iron Sw.. +2", Label(refine, "RightName"));
         workshop.SetVisible(false);
     }
+
+    static PKS_ZC_PET_LIST PetList(params PKS_ZC_PET[] pets)
+    {
+        PKS_ZC_PET_LIST list = new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00" };
+        list.Pets.AddRange(pets);
+        return list;
+    }
+
+    [Fact]
+    public void APetIsFedUpALevelAndSentToFight()
+    {
+        InTown();
+        PKS_ZC_PET kitty = new PKS_ZC_PET { Uid = 85001, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+        Feed(PetList(kitty));
+        Items(Item(85002, 3101, 5));
+        PetInfoNew pet = PLAYER.m_pet_list.Find(p => p.Uid == 85001);
+        Panel_PetDetail detail = UI.GetPanel<Panel_PetDetail>();
+        Panel_PetLevel feeding = UI.GetPanel<Panel_PetLevel>();
+        Logged(() =>
+        {
+            detail.Init(pet);
+            detail.SetVisible(true);
+            Press(detail, "LevelUp");
+            Assert.True(feeding.IsVisible());
+            Press(feeding.GetComponentInChildren<ListItem_PetLevelMaterial>(), "Func");
+            Assert.True(Waiting());
+            // The zone answers with the fed pet, then with the feeding's result.
+            kitty.Level = 2;
+            PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
+            update.Pets.Add(kitty);
+            Feed(update);
+            Items(Item(85002, 3101, 4));
+            Feed(new PKS_ZC_PET_GAIN_EXP { Result = PKS_ZC_PET_GAIN_EXP.RESULT.OK });
+        });
+        Assert.False(Waiting());
+        Assert.Equal(2, pet.Level);
+        Assert.Equal("[b]Lv.2[/b]", Label(feeding, "Level"));
+
+        Logged(() =>
+        {
+            Press(feeding, "Close");
+            Assert.True(detail.IsVisible());
+            Press(detail, "Equip");
+            kitty.EquipIndex = 0;
+            PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
+            update.Pets.Add(kitty);
+            Feed(update);
+            Feed(new PKS_ZC_PET_FIGHTING { Result = PKS_ZC_PET_FIGHTING.RESULT.SUCCEEDED });
+        });
+        Assert.True(pet.IsEquip);
+        Assert.Contains(pet, PLAYER.EquipPetList);
+        detail.SetVisible(false);
+    }
 }

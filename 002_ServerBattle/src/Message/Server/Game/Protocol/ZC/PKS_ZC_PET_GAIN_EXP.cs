@@ -34,7 +34,11 @@ public class PKS_ZC_PET_GAIN_EXP : ProtoBuf.IExtensible
 		{
 			
 			[ProtoBuf.ProtoEnum(Name=@"FAIL", Value=0)]
-			FAIL = 0
+			FAIL = 0,
+
+			
+			[ProtoBuf.ProtoEnum(Name=@"OK", Value=1)]
+			OK = 1
 			}
 	
 	#endregion
