@@ -311,6 +311,8 @@ public static partial class PLAYER
 
     public static void ClearPetList()
     {
+        foreach (PetInfo info in m_petInfo_list)
+            info.Reset();
         m_petInfo_list.Clear();
     }
 
@@ -326,7 +328,9 @@ public static partial class PLAYER
         PetInfo info = GetPetById(pet.TypeId);
         if (info == null)
         {
-            info = new PetInfo(DataListManager.inst.GetData("PetMounts", pet.TypeId));
+            // The mount screen lists PetTree's mounts: the held one is that same object.
+            IPetInfo known;
+            info = PetTree.Pets.TryGetValue(pet.TypeId, out known) && known is PetInfo ? (PetInfo)known : new PetInfo(DataListManager.inst.GetData("PetMounts", pet.TypeId));
             m_petInfo_list.Add(info);
         }
         info.Init(pet);

@@ -734,6 +734,7 @@ public static partial class PLAYER
                 mount.TypeId = p.TypeId;
                 mount.EquipIndex = p.EquipIndex;
                 mount.Level = p.Level;
+                mount.Uid = p.Uid;
                 AddPet(mount);
                 NoticeManager.Inst.ShowDailyNotice(DailyNoticeType.Pet, GetPetById(mount.TypeId).Name);
             }

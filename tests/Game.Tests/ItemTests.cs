@@ -380,4 +380,28 @@ public class ItemTests : IDisposable
         Assert.Contains(pet, PLAYER.EquipPetList);
         detail.SetVisible(false);
     }
+
+    [Fact]
+    public void AHeldMountIsRidden()
+    {
+        InTown();
+        PKS_ZC_PET_LIST list = PetList();
+        list.Mounts.Add(new PKS_ZC_MOUNT_PET { Uid = 86001, TypeId = 50000001, Level = 1, EquipIndex = -1 });
+        Feed(list);
+        Panel_MountNew mounts = UI.GetPanel<Panel_MountNew>();
+        Logged(() =>
+        {
+            mounts.SetVisible(true);
+            Assert.True(PLAYER.curPetInfo.IsHave);
+            Press(mounts, "GreenBtn");
+            // The zone answers with the mount now ridden, then with the ride's result.
+            PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
+            update.Pets.Add(new PKS_ZC_PET { Uid = 86001, TypeId = 50000001, Type = 3, Level = 1, PileNum = 1, EquipIndex = 0 });
+            Feed(update);
+            Feed(new PKS_ZC_PET_MOUNTS { Result = PKS_ZC_PET_MOUNTS.RESULT.SUCCESS });
+        });
+        Assert.Equal(50000001, PLAYER.GetCurEquipPetInfo().ID);
+        Assert.Equal(50000001, PLAYER.CurrentActorInfo.mountId);
+        mounts.SetVisible(false);
+    }
 }

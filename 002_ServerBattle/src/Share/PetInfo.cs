@@ -129,6 +129,7 @@ namespace Share
         public void Init(PKS_ZC_MOUNT_PET pet)
         {
             level = pet.Level;
+            petUid = pet.Uid;
             isEquip = pet.EquipIndex == -1 ? 0 : 1;
             isHave = true;
         }

@@ -8,6 +8,7 @@ public class PKS_ZC_MOUNT_PET : ProtoBuf.IExtensible
         private int _EquipIndex;
 		private int _Level;
 		private int _TypeId;
+		private ulong _Uid;
 	#endregion
 		
 
@@ -32,6 +33,13 @@ public class PKS_ZC_MOUNT_PET : ProtoBuf.IExtensible
 		{
 			get { return _TypeId;}
 			set { _TypeId = value;}
+		}
+			
+		[ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"Uid", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+		public ulong Uid 
+		{
+			get { return _Uid;}
+			set { _Uid = value;}
 		}
 	#endregion
 	
