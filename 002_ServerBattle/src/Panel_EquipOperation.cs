@@ -264,7 +264,8 @@ public class Panel_EquipOperation : IPanel
 
     void OnTabClick(GameObject go)
     {
-        Mode mode = (Mode)int.Parse(go.name.Substring(3));
+        // The tab's name ends in its mode's number ("Sprite_Tab4").
+        Mode mode = (Mode)int.Parse(go.name.Substring(go.name.LastIndexOf("Tab") + 3));
         if (!IsTabOpen(mode))
         {
             UI.FloatingBox(string.Format(TEXT.MESSAGE("FunctionOpenLevelLimit"), Util.Verification.GetLimitLevel(LimitOf(mode))));

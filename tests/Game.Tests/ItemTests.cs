@@ -404,4 +404,45 @@ public class ItemTests : IDisposable
         Assert.Equal(50000001, PLAYER.CurrentActorInfo.mountId);
         mounts.SetVisible(false);
     }
+
+    // A worn item's first baptize tier, its three stats still empty (id and value -1).
+    static PKS_ZC_BAPTIZE_NatureGrade EmptyTier()
+    {
+        PKS_ZC_BAPTIZE_NatureGrade tier = new PKS_ZC_BAPTIZE_NatureGrade();
+        for (int i = 0; i < 3; i++)
+            tier.Natures.Add(new PKS_ZC_BAPTIZE_Nature { id = -1, value = -1 });
+        return tier;
+    }
+
+    [Fact]
+    public void AWornItemIsBaptizedInTheWorkshop()
+    {
+        InTown();
+        Panel_EquipOperation workshop = UI.GetPanel<Panel_EquipOperation>();
+        ListItem_EquipBaptize baptize = null;
+        PKS_ZC_ITEM armour = Item(87001, 1002);
+        armour.equip_index = 2;
+        armour.Strengthen = new PKS_ZC_ITEM_STRENGTHEN { StrengthenLevel = 0, StarLevel = 1 };
+        armour.Strengthen.baptizes.Add(EmptyTier());
+        Logged(() =>
+        {
+            Items(Item(87002, 3001, 5));
+            Panel_EquipDetail detail = Wear(87001, 1002, 2);
+            Items(armour);
+            GameHost.Frames(2);
+            Click(BagCell(87001, false));
+            Press(detail, "Reinforce");
+            Press(workshop, "Tab4");
+            baptize = workshop.GetComponentInChildren<ListItem_EquipBaptize>();
+            Assert.Equal(TEXT.LABEL("BaptizeEmpty"), Label(baptize, "Attribute0"));
+            Press(baptize, "BaptizeOne");
+            // The zone answers with the baptized item, then with the baptize's result.
+            armour.Strengthen.baptizes[0].Natures[0] = new PKS_ZC_BAPTIZE_Nature { id = 2, value = 4 };
+            Items(armour, Item(87002, 3001, 4));
+            Feed(new PKS_ZC_EQUIP_BATPIZE { Result = 1 });
+        });
+        Assert.Equal(2, PLAYER.GetCardByUID(87001).baptizeList[0].Natures[0].id);
+        Assert.Contains("Attack", Label(baptize, "Attribute0"));
+        workshop.SetVisible(false);
+    }
 }
