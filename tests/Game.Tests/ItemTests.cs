@@ -445,4 +445,29 @@ public class ItemTests : IDisposable
         Assert.Contains("Attack", Label(baptize, "Attribute0"));
         workshop.SetVisible(false);
     }
+
+    [Fact]
+    public void AMouldsDetailForgesItsSword()
+    {
+        InTown();
+        Gold(1000);
+        Items(Item(88001, 71001, 1), Item(88002, 3001, 6), Item(88003, 2001, 1));
+        UI.SetVisiblePanel<Panel_PackageNew>(true);
+        Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
+        Logged(() =>
+        {
+            Click(BagCell(88001));
+            Press(UI.GetPanel<Panel_ItemDetail>(), "Func");
+            Assert.True(operation.IsVisible());
+            Assert.StartsWith("Iron Sw", Label(operation, "EquipName"));
+            Press(operation, "Forge");
+            // The zone answers with the forged sword and the used materials, then with the result.
+            Items(Item(88004, 1001), Item(88001, 71001, 0), Item(88002, 3001, 1), Item(88003, 2001, 0));
+            Feed(new PKS_ZC_ITEM_FORGE { result = PKS_ZC_ITEM_FORGE.RESULT.SUCCESS });
+            GameHost.Frames(90);
+        });
+        Assert.NotNull(PLAYER.GetCardByUID(88004));
+        // The forge's success was told and its screen closed.
+        Assert.False(operation.IsVisible());
+    }
 }
