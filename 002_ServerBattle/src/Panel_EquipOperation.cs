@@ -6,7 +6,8 @@ using Share;
 /// <summary>
 /// Equipment workshop: the equipped items on the left (ListItem_ItemDetail, one per worn slot) and
 /// four tabs on the right for the selected item: refine (ListItem_EquipRefine), raise star
-/// (ListItem_EquipRaiseStar), inlay (its sockets as ListItem_EquipJewel) and baptize
+/// (ListItem_EquipRaiseStar), inlay (its sockets as ListItem_EquipJewel, the jewels that fit as
+/// ListItem_JewelDetail) and baptize
 /// (ListItem_EquipBaptize on mBaptize). SpecifyTab, set before Init, picks the tab to open on;
 /// a tab opens once its function is unlocked.
 /// </summary>
@@ -217,6 +218,19 @@ public class Panel_EquipOperation : IPanel
             else if (vip)
                 sockets[i].Init(mCurCard, mCurCard.jewelVIPList[i - mCurCard.jewelList.Count], i - mCurCard.jewelList.Count, true, total++);
         }
+        // The jewels that fit the item, a row each: a tap inlays it in the first empty socket.
+        Transform jewels = mInlay.transform.Find("JewelList/Grid");
+        while (jewels.childCount > 0)
+            DestroyImmediate(jewels.GetChild(0).gameObject);
+        List<ulong> listed = new List<ulong>();
+        foreach (CardInfo jewel in PLAYER.GetSuitbleJewelList(mCurCard))
+        {
+            if (listed.Contains(jewel.uid))
+                continue;
+            listed.Add(jewel.uid);
+            UI.CreateListItem<ListItem_JewelDetail>(jewels, Vector3.zero).Init(mCurCard, jewel);
+        }
+        jewels.GetComponent<UIGrid>().Reposition();
     }
 
     public void UpdateBaptizeValues()

@@ -68,6 +68,12 @@ public class ItemTests : IDisposable
         return new PKS_ZC_ITEM { uid = uid, type_id = typeId, pileNum = pile, equip_index = -1 };
     }
 
+    // The bag's one stack of a material.
+    static PKS_ZC_ITEM Stack(int typeId, int pile)
+    {
+        return Item((ulong)(900000 + typeId), typeId, pile);
+    }
+
     static void Items(params PKS_ZC_ITEM[] items)
     {
         PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
@@ -127,11 +133,11 @@ public class ItemTests : IDisposable
         InTown();
         Logged(() =>
         {
-            Items(Item(81001, 1001), Item(81002, 1002), Item(81003, 3001, 20));
+            Items(Item(81001, 1001), Item(81002, 1002), Stack(3001, 20));
             UI.SetVisiblePanel<Panel_PackageNew>(true);
         });
         Assert.NotNull(BagCell(81002));
-        Assert.NotNull(BagCell(81003));
+        Assert.NotNull(BagCell(903001));
 
         Panel_EquipDetail detail = UI.GetPanel<Panel_EquipDetail>();
         Logged(() =>
@@ -169,7 +175,7 @@ public class ItemTests : IDisposable
     public void TheBagsCombineTakesTheFirstCardAndIsRefusedWithoutGold()
     {
         InTown();
-        Items(Item(82001, 3001, 12));
+        Items(Stack(3001, 12));
         UI.SetVisiblePanel<Panel_PackageNew>(true);
         Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
         Logged(() =>
@@ -187,8 +193,8 @@ public class ItemTests : IDisposable
             Gold(1000);
             Press(operation, "Combine");
             PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
-            update.items_list.Add(Item(82001, 3001, 7));
-            update.items_list.Add(Item(82002, 3003, 1));
+            update.items_list.Add(Stack(3001, 7));
+            update.items_list.Add(Stack(3003, 1));
             Feed(update);
             Feed(new PKS_ZC_ITEM_COMBIN { result = PKS_ZC_ITEM_COMBIN.RESULT.SUCCESS });
         });
@@ -218,7 +224,7 @@ public class ItemTests : IDisposable
             Press(operation, "Combine");
             PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
             update.items_list.Add(Item(83001, 1002, 0));
-            update.items_list.Add(Item(83002, 3001, 3));
+            update.items_list.Add(Stack(3001, ore + 3));
             Feed(update);
             Feed(new PKS_ZC_ITEM_UNRAVEL { result = PKS_ZC_ITEM_UNRAVEL.RESULT.SUCCESS });
         });
@@ -305,7 +311,7 @@ public class ItemTests : IDisposable
         ListItem_EquipRefine refine = null;
         Logged(() =>
         {
-            Items(Item(84002, 3001, 5), Item(84003, 2001, 5));
+            Items(Stack(3001, 5), Stack(2001, 5));
             Panel_EquipDetail detail = Wear(84001, 1001, 0);
             Click(BagCell(84001, false));
             Press(detail, "Reinforce");
@@ -318,7 +324,7 @@ public class ItemTests : IDisposable
             PKS_ZC_ITEM refined = Item(84001, 1001);
             refined.equip_index = 0;
             refined.Strengthen = new PKS_ZC_ITEM_STRENGTHEN { StrengthenLevel = 1, StarLevel = 1 };
-            Items(refined, Item(84002, 3001, 4), Item(84003, 2001, 4));
+            Items(refined, Stack(3001, 4), Stack(2001, 4));
             Feed(new PKS_ZC_EQUIP_STRENGTHEN { ItemUid = 84001, Result = PKS_ZC_EQUIP_STRENGTHEN.RESULT.RESULT_OK });
         });
         Assert.False(Waiting());
@@ -341,7 +347,7 @@ public class ItemTests : IDisposable
         InTown();
         PKS_ZC_PET kitty = new PKS_ZC_PET { Uid = 85001, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
         Feed(PetList(kitty));
-        Items(Item(85002, 3101, 5));
+        Items(Stack(3101, 5));
         PetInfoNew pet = PLAYER.m_pet_list.Find(p => p.Uid == 85001);
         Panel_PetDetail detail = UI.GetPanel<Panel_PetDetail>();
         Panel_PetLevel feeding = UI.GetPanel<Panel_PetLevel>();
@@ -358,7 +364,7 @@ public class ItemTests : IDisposable
             PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
             update.Pets.Add(kitty);
             Feed(update);
-            Items(Item(85002, 3101, 4));
+            Items(Stack(3101, 4));
             Feed(new PKS_ZC_PET_GAIN_EXP { Result = PKS_ZC_PET_GAIN_EXP.RESULT.OK });
         });
         Assert.False(Waiting());
@@ -426,7 +432,7 @@ public class ItemTests : IDisposable
         armour.Strengthen.baptizes.Add(EmptyTier());
         Logged(() =>
         {
-            Items(Item(87002, 3001, 5));
+            Items(Stack(3001, 5));
             Panel_EquipDetail detail = Wear(87001, 1002, 2);
             Items(armour);
             GameHost.Frames(2);
@@ -438,7 +444,7 @@ public class ItemTests : IDisposable
             Press(baptize, "BaptizeOne");
             // The zone answers with the baptized item, then with the baptize's result.
             armour.Strengthen.baptizes[0].Natures[0] = new PKS_ZC_BAPTIZE_Nature { id = 2, value = 4 };
-            Items(armour, Item(87002, 3001, 4));
+            Items(armour, Stack(3001, 4));
             Feed(new PKS_ZC_EQUIP_BATPIZE { Result = 1 });
         });
         Assert.Equal(2, PLAYER.GetCardByUID(87001).baptizeList[0].Natures[0].id);
@@ -451,7 +457,7 @@ public class ItemTests : IDisposable
     {
         InTown();
         Gold(1000);
-        Items(Item(88001, 71001, 1), Item(88002, 3001, 6), Item(88003, 2001, 1));
+        Items(Item(88001, 71001, 1), Stack(3001, 6), Stack(2001, 1));
         UI.SetVisiblePanel<Panel_PackageNew>(true);
         Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
         Logged(() =>
@@ -462,12 +468,50 @@ public class ItemTests : IDisposable
             Assert.StartsWith("Iron Sw", Label(operation, "EquipName"));
             Press(operation, "Forge");
             // The zone answers with the forged sword and the used materials, then with the result.
-            Items(Item(88004, 1001), Item(88001, 71001, 0), Item(88002, 3001, 1), Item(88003, 2001, 0));
+            Items(Item(88004, 1001), Item(88001, 71001, 0), Stack(3001, 1), Stack(2001, 0));
             Feed(new PKS_ZC_ITEM_FORGE { result = PKS_ZC_ITEM_FORGE.RESULT.SUCCESS });
             GameHost.Frames(90);
         });
         Assert.NotNull(PLAYER.GetCardByUID(88004));
         // The forge's success was told and its screen closed.
         Assert.False(operation.IsVisible());
+    }
+
+    [Fact]
+    public void AWornItemGainsAStarAndAJewelInTheWorkshop()
+    {
+        InTown();
+        Gold(100000);
+        Panel_EquipOperation workshop = UI.GetPanel<Panel_EquipOperation>();
+        ListItem_EquipJewel socket = null;
+        Logged(() =>
+        {
+            Items(Stack(3001, 20), Stack(2001, 2));
+            Panel_EquipDetail detail = Wear(89001, 1001, 0);
+            Click(BagCell(89001, false));
+            Press(detail, "Reinforce");
+            Press(workshop, "Tab2");
+            Press(workshop.GetComponentInChildren<ListItem_EquipRaiseStar>(), "Raise");
+            Assert.True(Waiting());
+            PKS_ZC_ITEM starred = Item(89001, 1001);
+            starred.equip_index = 0;
+            starred.Strengthen = new PKS_ZC_ITEM_STRENGTHEN { StrengthenLevel = 0, StarLevel = 2 };
+            starred.Strengthen.Mosaics.AddRange(new[] { 0, 0 });
+            Items(starred, Stack(3001, 18));
+            Feed(new PKS_ZC_EQUIP_STAR { ItemUid = 89001, Result = PKS_ZC_EQUIP_STAR.RESULT.SUCCESS });
+            Assert.False(Waiting());
+
+            // The inlay tab lists the ruby that fits the sword; a tap inlays it.
+            Press(workshop, "Tab3");
+            Press(workshop.GetComponentInChildren<ListItem_JewelDetail>(), "Icon");
+            starred.Strengthen.Mosaics[0] = 2001;
+            Items(starred, Stack(2001, 1));
+            Feed(new PKS_ZC_EQUIP_MOSAIC { Result = 0 });
+            socket = workshop.GetComponentInChildren<ListItem_EquipJewel>();
+        });
+        Assert.Equal(2, PLAYER.GetCardByUID(89001).Star);
+        Assert.Equal(2001, PLAYER.GetCardByUID(89001).jewelList[0].type_id);
+        Assert.Equal("Ruby Chip", Label(socket, "Name"));
+        workshop.SetVisible(false);
     }
 }
