@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the art (not written) that must hold more than a blank placeholder gives: a prefab's
 // wiring beyond the script its path names, or the kind of an asset that is not a prefab. The asset loaded from
-// Resources path P is built as the description Resources/Art/P.xml says, when there is one; what it does not describe
+// Resources path P is built as the description Resources/Prefab/P.xml says, when there is one; what it does not describe
 // stays blank and is made on demand as for every placeholder. The description is plain XML:
 //   <material/>                                  the asset is a material (a blank one)
 //   <prefab>                                     the prefab's root object
@@ -12,6 +12,7 @@
 //       <set field="onChange" call=".:ShowTab"/> an event (a list of EventDelegate): the method of the script at the path
 //     </component>
 //     <object name="TabGroup">...</object>       a child, made in the order given, with its own parts and children
+//                                                (active="false": the child starts hidden)
 //   </prefab>
 using System;
 using System.Collections;
@@ -23,14 +24,14 @@ using System.Xml.Linq;
 
 namespace UnityEngine
 {
-    internal static class ArtDescription
+    internal static class PrefabDescription
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         // The description of the asset at the Resources path, or null.
         internal static XElement Load(string path)
         {
-            string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Art", path + ".xml");
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Prefab", path + ".xml");
             return File.Exists(file) ? XElement.Load(file) : null;
         }
 
@@ -51,7 +52,9 @@ namespace UnityEngine
             {
                 if (e.Name == "object")
                 {
-                    Build(go.transform.Find((string)e.Attribute("name")).gameObject, e, root, sets);
+                    GameObject child = go.transform.Find((string)e.Attribute("name")).gameObject;
+                    if ((string)e.Attribute("active") == "false") child.SetActive(false);
+                    Build(child, e, root, sets);
                     continue;
                 }
                 if (e.Name != "component") continue;
