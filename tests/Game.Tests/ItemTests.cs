@@ -27,8 +27,8 @@ public class ItemTests : IDisposable
         Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
     }
 
-    // Runs a job and returns what it logged; the job fails on any exception in the log.
-    static string Logged(Action job)
+    // Runs a job and the frames after it; the job fails on any exception in the log.
+    static void Logged(Action job)
     {
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
@@ -43,7 +43,6 @@ public class ItemTests : IDisposable
             Console.SetOut(console);
         }
         Assert.DoesNotContain("Exception", log.ToString());
-        return log.ToString();
     }
 
     // The own character in town, as the zone's entry reply puts it there.
@@ -109,7 +108,6 @@ public class ItemTests : IDisposable
         return null;
     }
 
-    // The cell showing the item in the bag's grid (inBag) or in the worn slots.
     // The wait indicator that a request puts up until its reply comes.
     static bool Waiting()
     {
@@ -119,6 +117,7 @@ public class ItemTests : IDisposable
         return false;
     }
 
+    // The cell showing the item in the bag's grid (inBag) or in the worn slots.
     static ListItem_ItemNew BagCell(ulong uid, bool inBag = true)
     {
         foreach (ListItem_ItemNew cell in UI.GetPanel<Panel_PackageNew>().GetComponentsInChildren<ListItem_ItemNew>())
