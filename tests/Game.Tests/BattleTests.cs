@@ -20,14 +20,6 @@ public class BattleTests
     private const int SLASH = 100001;
     private const int STUN = 100004; // Skill row naming the StunSkill class
 
-    private static void Feed<T>(T msg)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, msg);
-        stream.Position = 0;
-        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
-    }
-
     private static void Send<T>(T msg)
     {
         ServerEntry.inst.Client.Read(Id<T>.Value, msg);
@@ -49,10 +41,10 @@ public class BattleTests
         msg.myself.nature = new PKS_ZC_NATURELIST { InstanceId = 1 };
         foreach (int[] s in new[] { new[] { NatureType.PRO_MAX_HP, 1000 }, new[] { NatureType.CAL_HP, 1000 }, new[] { NatureType.PRO_ATK, atk }, new[] { NatureType.PRO_HIT, 100 } })
             msg.myself.nature.list.Add(new PKS_ZC_NATURE { key = s[0], value = s[1] });
-        Feed(msg);
+        GameHost.Reply(msg);
         PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST(); // the zone's quest list: the first main quest
         quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
-        Feed(quests);
+        GameHost.Reply(quests);
         for (int i = 0; i < 300 && !ServerEntry.inst.IsStart; i++)
             GameHost.Frames(1);
         Assert.True(ServerEntry.inst.IsStart);
@@ -60,7 +52,7 @@ public class BattleTests
         {
             PKS_ZC_DUNGEON_MONSTER_REWARDS list = new PKS_ZC_DUNGEON_MONSTER_REWARDS();
             list.monsterRewardList.AddRange(rewards);
-            Feed(list);
+            GameHost.Reply(list);
         }
         PlayerChar pc = ServerEntry.inst.Client.Pc;
         for (int i = 0; i < 300 && pc.CurrentMap.MonsterList.Count == 0; i++)
@@ -299,18 +291,18 @@ public class BattleTests
             // The game server's answer to the end request: the stage's rewards.
             PKS_ZC_DUNGEON_REWARD end = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = 3, StarState = "3" };
             end.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3001, Number = 2 });
-            Feed(end);
+            GameHost.Reply(end);
             GameHost.Frames(30);
             Assert.True(UI.IsPanelVisible<Panel_DungeonRes>());
             PKS_ZC_DUNGEON_LOTTERY_LIST cards = new PKS_ZC_DUNGEON_LOTTERY_LIST();
             cards.itemList.AddRange(new[] { 3001, 3003, 2001, 1001 });
-            Feed(cards);
+            GameHost.Reply(cards);
             for (int i = 0; i < 600 && !UI.IsPanelVisible<Panel_DungeonResCard>(); i++)
                 GameHost.Frames(1);
             Assert.True(UI.IsPanelVisible<Panel_DungeonResCard>());
             Panel_DungeonResCard panel = UI.GetPanel<Panel_DungeonResCard>();
             panel.transform.Find("Card2").gameObject.SendMessage("OnClick"); // the first card is free
-            Feed(new PKS_ZC_DUNGEON_LOTTERY_REWARD { itemId = 3003, step = 1 });
+            GameHost.Reply(new PKS_ZC_DUNGEON_LOTTERY_REWARD { itemId = 3003, step = 1 });
             GameHost.Frames(10);
             Assert.Equal("50", panel.transform.Find("Label_Cost1").GetComponent<UILabel>().text); // the second costs 50 (DungeonLotteryConfig)
         }

@@ -13,14 +13,6 @@ public class EntryTests
 {
     const int ME = 5, ELDER = 300;
 
-    static void Reply<T>(T msg)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, msg);
-        stream.Position = 0;
-        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
-    }
-
     // Runs the job with the error log captured, leaves for the login and asserts that no
     // exception reached the log.
     static void Job(Action steps)
@@ -51,7 +43,7 @@ public class EntryTests
         GameHost.Start();
         Singleton<GameManager>.inst.ChangeScene("Login");
         GameHost.Frames(30);
-        Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        GameHost.Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
         GameHost.Frames(30);
     }
 
@@ -62,22 +54,22 @@ public class EntryTests
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = ME, uid = 21, name = name, jobID = "JianShi", level = 1, zoneID = 1, posX = 10, posY = 10 };
         PKS_ZC_NATURELIST nature = new PKS_ZC_NATURELIST { InstanceId = ME };
         nature.list.Add(new PKS_ZC_NATURE { key = NatureType.speed, value = 300 });
-        Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = nature, currencies = new PKS_ZC_Currencies() } });
+        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = nature, currencies = new PKS_ZC_Currencies() } });
         PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
         foreach (int id in questIds)
             quests.MainList.Add(new PKS_ZC_QUEST { quest_id = id });
-        Reply(quests);
+        GameHost.Reply(quests);
         GameHost.Frames(90);
         PKS_ZC_NPC_INFOList npcs = new PKS_ZC_NPC_INFOList();
         npcs.npc_list.Add(new PKS_ZC_NPC_INFO { instance_id = ELDER, npcName = "Elder", x = 16, y = 10 });
-        Reply(npcs);
+        GameHost.Reply(npcs);
         GameHost.Frames(5);
     }
 
     static void ToTown(params int[] questIds)
     {
         ToCreateScreen();
-        Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = "Nova", jobID = "JianShi", level = 1 } });
+        GameHost.Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = "Nova", jobID = "JianShi", level = 1 } });
         EnterTown("Nova", questIds);
     }
 
@@ -106,7 +98,7 @@ public class EntryTests
             Click(create);
             Assert.True(UI.GetRoot().GetComponentInChildren<Panel_Wait>().IsVisible());
 
-            Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = name, jobID = "JianShi", level = 1 } });
+            GameHost.Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = name, jobID = "JianShi", level = 1 } });
             EnterTown(name, 1);
             Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
             Assert.Equal(name, PLAYER.CurrentActor.Info.name);
@@ -128,7 +120,7 @@ public class EntryTests
             Assert.True(ZooUtil.GetDistance(me.Pos, elder.Pos) < start - 1);
 
             // The zone's answer to the move the player sent.
-            Reply(new PKS_ZC_FieldObject_MOVE { instance_id = ME, position = new PKS_ZC_VEC2 { x = me.Pos.x, y = me.Pos.y }, destination = new PKS_ZC_VEC2 { x = 12, y = 14 }, duration = 1f, speed_scale = 1 });
+            GameHost.Reply(new PKS_ZC_FieldObject_MOVE { instance_id = ME, position = new PKS_ZC_VEC2 { x = me.Pos.x, y = me.Pos.y }, destination = new PKS_ZC_VEC2 { x = 12, y = 14 }, duration = 1f, speed_scale = 1 });
             GameHost.Frames(60);
             Assert.InRange(me.Pos.x, 11.9f, 12.1f);
             Assert.InRange(me.Pos.y, 13.9f, 14.1f);
@@ -153,7 +145,7 @@ public class EntryTests
             Assert.False(item.quest.Pressed);
 
             // Beside the NPC, the zone sends its talk: the NPC's dialog opens under its name.
-            Reply(new PKS_ZC_INTERACTION { sender_instance_id = ELDER, message = "NPC_QuestInfo", argString = string.Empty, argInt = 3 });
+            GameHost.Reply(new PKS_ZC_INTERACTION { sender_instance_id = ELDER, message = "NPC_QuestInfo", argString = string.Empty, argInt = 3 });
             GameHost.Frames(90);
             Panel_Interaction_Info dialog = UI.GetPanel<Panel_Interaction_Info>();
             Assert.True(dialog.IsVisible());
@@ -169,7 +161,7 @@ public class EntryTests
         Job(() =>
         {
             ToTown(2);
-            Reply(new PKS_ZC_GUIDE_INFO { GuideId = 100 }); // Guide row 10, not yet shown
+            GameHost.Reply(new PKS_ZC_GUIDE_INFO { GuideId = 100 }); // Guide row 10, not yet shown
             GameHost.Frames(30);
             GuideInfo guide = Singleton<GuideManager>.inst.CurGuideInfo;
             Assert.Equal(1, guide.ID);

@@ -7,19 +7,11 @@ using Xunit;
 // layer hands them over (there is no game server here).
 public class FeatureTests
 {
-    static void Feed<T>(T msg)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, msg);
-        stream.Position = 0;
-        Assert.True(NET.ParseServerMsg(Engine.Foundation.Id<T>.Value, stream));
-    }
-
     // The own character's info, as the zone sends it on entering.
     static void EnterAsHero()
     {
         if (PLAYER.CurrentActorInfo == null)
-            Feed(new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 900, name = "Hero", jobID = "JianShi", level = 5 });
+            GameHost.Reply(new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 900, name = "Hero", jobID = "JianShi", level = 5 });
     }
 
     [Fact]
@@ -35,15 +27,15 @@ public class FeatureTests
         // A reply for a group the table does not hold changes nothing.
         PKS_BC_SERVER_LIST stray = new PKS_BC_SERVER_LIST { recommendMainId = 9 };
         stray.list.Add(new PKS_BC_SERVER_LIST.ServerInfo { mainid = 9 });
-        Feed(stray);
+        GameHost.Reply(stray);
         Assert.Equal(1, ServerManager.Instance.GetRecommand().ID);
 
         PKS_BC_SERVER_LIST reply = new PKS_BC_SERVER_LIST { recommendMainId = 2 };
         reply.list.Add(new PKS_BC_SERVER_LIST.ServerInfo { mainid = 2, state = (int)ServerItem.State.Busy });
-        Feed(reply);
+        GameHost.Reply(reply);
 
         // The last-servers reply (none yet) opens the list on the recommended server's group.
-        Feed(new PKS_BC_LAST_MAIN_IDS());
+        GameHost.Reply(new PKS_BC_LAST_MAIN_IDS());
         Panel_ServerList panel = UI.GetPanel<Panel_ServerList>();
         Assert.True(panel.IsVisible());
         ListItem_ServerItem[] items = panel.GetComponentsInChildren<ListItem_ServerItem>(true);
@@ -63,11 +55,11 @@ public class FeatureTests
         PKS_ZC_ITEM item = new PKS_ZC_ITEM { uid = 77001, type_id = 2001, pileNum = 3, equip_index = -1 };
         PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
         update.items_list.Add(item);
-        Feed(update);
+        GameHost.Reply(update);
         Assert.Equal(before + 3, PLAYER.GetItemNum(2001));
 
         item.pileNum = 0;
-        Feed(update);
+        GameHost.Reply(update);
         Assert.Null(PLAYER.GetCardByUID(77001));
         Assert.Equal(before, PLAYER.GetItemNum(2001));
     }
@@ -78,13 +70,13 @@ public class FeatureTests
         GameHost.Start();
         PKS_ZC_QUEST_LIST list = new PKS_ZC_QUEST_LIST();
         list.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
-        Feed(list);
+        GameHost.Reply(list);
         Assert.Equal(1, QuestManager.curMainQuest.ID);
         Assert.Single(QuestManager.questDic);
         Assert.True(PLAYER.IsQuestMonster("11001"));
 
         list.MainList[0].is_complete = true;
-        Feed(list);
+        GameHost.Reply(list);
         Assert.False(PLAYER.IsQuestMonster("11001"));
     }
 
@@ -95,7 +87,7 @@ public class FeatureTests
         PKS_ZC_PET_LIST list = new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00" };
         list.Pets.Add(new PKS_ZC_PET { Uid = 5001, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1 });
         list.Pets.Add(new PKS_ZC_PET { Uid = 5002, TypeId = 40000002, Type = 2, Level = 1, PileNum = 4, EquipIndex = -1 });
-        Feed(list);
+        GameHost.Reply(list);
         Assert.Equal(5001UL, Assert.Single(PLAYER.m_pet_list).Uid);
         Assert.Equal(4, Assert.Single(PLAYER.pet_piece_list).PieceCount);
     }
@@ -106,7 +98,7 @@ public class FeatureTests
         GameHost.Start();
         PKS_ZC_CHAT_LIST list = new PKS_ZC_CHAT_LIST();
         list.list.Add(new PKS_ZC_CHAT_INFO { uid = 4242, name = "Ann", content = "hello", chatChannel = (int)DEF_CHAT.Type.Team, level = 3 });
-        Feed(list);
+        GameHost.Reply(list);
         Assert.Equal("hello", ((YunvaIM.TextMsgData)ChatManager.Inst.Dic[DEF_CHAT.Type.Team].History[^1]).text);
         Assert.Equal("hello", ((YunvaIM.TextMsgData)ChatManager.Inst.Dic[DEF_CHAT.Type.All].History[^1]).text);
     }
@@ -118,7 +110,7 @@ public class FeatureTests
         PKS_ZC_FRIEND_LIST list = new PKS_ZC_FRIEND_LIST();
         list.list.Add(new FRIEND_SIMPLE_INFO { uid = 1, name = "Off", level = 50, isLogin = false });
         list.list.Add(new FRIEND_SIMPLE_INFO { uid = 2, name = "On", level = 10, isLogin = true });
-        Feed(list);
+        GameHost.Reply(list);
         Assert.Equal(2, Friends.allFriends[0].Uid);
     }
 
@@ -142,12 +134,12 @@ public class FeatureTests
     {
         GameHost.Start();
         EnterAsHero();
-        Feed(new PKS_ZC_CREATE_TEAM { teamID = 7, teamType = 1, captainUid = PLAYER.current_character_uid });
-        Feed(new PKS_ZC_TEAM_MEMBER { uid = 55, charName = "Bob", level = 9 });
+        GameHost.Reply(new PKS_ZC_CREATE_TEAM { teamID = 7, teamType = 1, captainUid = PLAYER.current_character_uid });
+        GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = 55, charName = "Bob", level = 9 });
         Assert.True(TeamManager.IsCaptain);
         Assert.Equal("Bob", TeamManager.myTeam.GetMemberName(55));
 
-        Feed(new PKS_ZC_QUIT_TEAM());
+        GameHost.Reply(new PKS_ZC_QUIT_TEAM());
         Assert.False(TeamManager.InTeam);
     }
 
@@ -158,14 +150,14 @@ public class FeatureTests
         EnterAsHero();
         PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-01-02 00:00:00", refreshCost = 20 };
         open.goods.Add(1);
-        Feed(open);
+        GameHost.Reply(open);
         IGoods goods = Assert.Single(PLAYER.Shoplist[1].Goods);
         Assert.Equal(100, goods.Price);
 
         int before = PLAYER.GetItemNum(2001);
         PKS_CC_CARD_BUY bought = new PKS_CC_CARD_BUY { result = PKS_CC_CARD_BUY.RESULT.RESULT_OK, shopid = 1, card_type_id = 1, num = 5 };
         bought.itemsadd.Add(new PKS_ZC_ITEM { uid = 77100, type_id = 2001, pileNum = 5, equip_index = -1 });
-        Feed(bought);
+        GameHost.Reply(bought);
         Assert.Equal(before + 5, PLAYER.GetItemNum(2001));
     }
 }

@@ -1,5 +1,7 @@
 // Test helper: starts the game as the Launcher does (main camera, GameManager, frames of the
 // Unity stand-in's loop). The game keeps its state in statics, so every test shares one start.
+using System.IO;
+using Engine.Foundation;
 using UnityEngine;
 using Xunit;
 
@@ -30,5 +32,14 @@ internal static class GameHost
     public static void Frames(int count)
     {
         Host.Run(count, 1f / 30f);
+    }
+
+    // A server's reply, fed to NET's own handler by its message id as the network layer does.
+    public static void Reply<T>(T msg)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, msg);
+        stream.Position = 0;
+        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
     }
 }

@@ -19,14 +19,6 @@ public class ItemTests : IDisposable
         GameHost.Frames(30);
     }
 
-    static void Feed<T>(T msg)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, msg);
-        stream.Position = 0;
-        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
-    }
-
     // Runs a job and the frames after it; the job fails on any exception in the log.
     static void Logged(Action job)
     {
@@ -53,11 +45,11 @@ public class ItemTests : IDisposable
             return;
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianShi", level = 30, zoneID = 1, posX = 10, posY = 10 };
         PKS_ZC_Currencies money = new PKS_ZC_Currencies();
-        Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = money } });
+        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = money } });
         // The main quest the character is on, as the zone lists it after the entry.
         PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
         quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
-        Feed(quests);
+        GameHost.Reply(quests);
         GameHost.Frames(30);
         Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
     }
@@ -77,7 +69,7 @@ public class ItemTests : IDisposable
     {
         PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
         update.items_list.AddRange(items);
-        Feed(update);
+        GameHost.Reply(update);
     }
 
     // A cell or row tapped: its toggle turns on (the prefab hands that to the cell).
@@ -144,7 +136,7 @@ public class ItemTests : IDisposable
             Click(BagCell(81001));
             Assert.True(detail.IsVisible());
             Press(detail, "Equip");
-            Feed(new PKS_ZC_CARD_EQUIP { card_type_id = 1001, card_uid = 81001, character_uid = PLAYER.current_character_Id, equip_index = 0 });
+            GameHost.Reply(new PKS_ZC_CARD_EQUIP { card_type_id = 1001, card_uid = 81001, character_uid = PLAYER.current_character_Id, equip_index = 0 });
         });
         Assert.True(PLAYER.GetCardByUID(81001).IsEquipped);
         Assert.Null(BagCell(81001));
@@ -156,7 +148,7 @@ public class ItemTests : IDisposable
             Click(BagCell(81001, false));
             Assert.True(detail.IsVisible());
             Press(detail, "Equip");
-            Feed(new PKS_ZC_CARD_UNEQUIP { card_uid = 81001, character_uid = PLAYER.current_character_Id, unequip_index = 0 });
+            GameHost.Reply(new PKS_ZC_CARD_UNEQUIP { card_uid = 81001, character_uid = PLAYER.current_character_Id, unequip_index = 0 });
         });
         Assert.False(PLAYER.GetCardByUID(81001).IsEquipped);
         Assert.NotNull(BagCell(81001));
@@ -167,7 +159,7 @@ public class ItemTests : IDisposable
     {
         PKS_ZC_Currencies money = new PKS_ZC_Currencies();
         money.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.GOLD, value = value });
-        Feed(money);
+        GameHost.Reply(money);
     }
 
     [Fact]
@@ -194,8 +186,8 @@ public class ItemTests : IDisposable
             PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
             update.items_list.Add(Stack(3001, 7));
             update.items_list.Add(Stack(3003, 1));
-            Feed(update);
-            Feed(new PKS_ZC_ITEM_COMBIN { result = PKS_ZC_ITEM_COMBIN.RESULT.SUCCESS });
+            GameHost.Reply(update);
+            GameHost.Reply(new PKS_ZC_ITEM_COMBIN { result = PKS_ZC_ITEM_COMBIN.RESULT.SUCCESS });
         });
         // The reply reached the panel that asked: the combined card's count is shown anew.
         Assert.Equal("7", Label(operation, "Count1"));
@@ -224,8 +216,8 @@ public class ItemTests : IDisposable
             PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
             update.items_list.Add(Item(83001, 1002, 0));
             update.items_list.Add(Stack(3001, ore + 3));
-            Feed(update);
-            Feed(new PKS_ZC_ITEM_UNRAVEL { result = PKS_ZC_ITEM_UNRAVEL.RESULT.SUCCESS });
+            GameHost.Reply(update);
+            GameHost.Reply(new PKS_ZC_ITEM_UNRAVEL { result = PKS_ZC_ITEM_UNRAVEL.RESULT.SUCCESS });
         });
         // The reply reached the panel that asked, which tells of the success.
         Assert.Equal(toasts + 1, UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true).Length);
@@ -247,13 +239,13 @@ public class ItemTests : IDisposable
         ListItem_SkillItem slash = null;
         Logged(() =>
         {
-            Feed(world);
+            GameHost.Reply(world);
             panel.Init(job, Panel_SkillPreview.Mode.Cur);
             panel.SetVisible(true);
             slash = panel.GetComponentsInChildren<ListItem_SkillItem>()[0];
             Assert.Equal("Lv1", Label(slash, "Level"));
             Press(slash, "LevelUp");
-            Feed(new PKS_ZC_SKILLUP { Result = PKS_ZC_SKILLUP.RESULT.OK, skillid = 100001, skilllevel = 2 });
+            GameHost.Reply(new PKS_ZC_SKILLUP { Result = PKS_ZC_SKILLUP.RESULT.OK, skillid = 100001, skilllevel = 2 });
         });
         Assert.Equal(2, PLAYER.GetBasicSkillInfoBySkillID(100001).Level);
         // The reply reached the row that asked.
@@ -279,8 +271,8 @@ public class ItemTests : IDisposable
             Assert.True(confirm.IsVisible());
             Press(confirm, "Confirm");
             // The zone answers with the change's result, then with the character in its new job.
-            Feed(new PKS_CC_CHANGEJOB { job = "JianKe", sex = 1, result = PKS_CC_CHANGEJOB.RESULT.SUCCESS });
-            Feed(new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 30, zoneID = 1, posX = 10, posY = 10 });
+            GameHost.Reply(new PKS_CC_CHANGEJOB { job = "JianKe", sex = 1, result = PKS_CC_CHANGEJOB.RESULT.SUCCESS });
+            GameHost.Reply(new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 30, zoneID = 1, posX = 10, posY = 10 });
         });
         Assert.Equal("JianKe", PLAYER.CurrentActorInfo.jobID);
         Assert.Equal("JianKe", JobChangingManager.CurList[JobChangingManager.CurJobIdx].JobID);
@@ -296,7 +288,7 @@ public class ItemTests : IDisposable
         Panel_EquipDetail detail = UI.GetPanel<Panel_EquipDetail>();
         Click(BagCell(uid));
         Press(detail, "Equip");
-        Feed(new PKS_ZC_CARD_EQUIP { card_type_id = typeId, card_uid = uid, character_uid = PLAYER.current_character_Id, equip_index = slot });
+        GameHost.Reply(new PKS_ZC_CARD_EQUIP { card_type_id = typeId, card_uid = uid, character_uid = PLAYER.current_character_Id, equip_index = slot });
         GameHost.Frames(2);
         return detail;
     }
@@ -324,7 +316,7 @@ public class ItemTests : IDisposable
             refined.equip_index = 0;
             refined.Strengthen = new PKS_ZC_ITEM_STRENGTHEN { StrengthenLevel = 1, StarLevel = 1 };
             Items(refined, Stack(3001, 4), Stack(2001, 4));
-            Feed(new PKS_ZC_EQUIP_STRENGTHEN { ItemUid = 84001, Result = PKS_ZC_EQUIP_STRENGTHEN.RESULT.RESULT_OK });
+            GameHost.Reply(new PKS_ZC_EQUIP_STRENGTHEN { ItemUid = 84001, Result = PKS_ZC_EQUIP_STRENGTHEN.RESULT.RESULT_OK });
         });
         Assert.False(Waiting());
         Assert.Equal(1, PLAYER.GetCardByUID(84001).RefineLevel);
@@ -345,7 +337,7 @@ public class ItemTests : IDisposable
     {
         InTown();
         PKS_ZC_PET kitty = new PKS_ZC_PET { Uid = 85001, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
-        Feed(PetList(kitty));
+        GameHost.Reply(PetList(kitty));
         Items(Stack(3101, 5));
         PetInfoNew pet = PLAYER.m_pet_list.Find(p => p.Uid == 85001);
         Panel_PetDetail detail = UI.GetPanel<Panel_PetDetail>();
@@ -362,9 +354,9 @@ public class ItemTests : IDisposable
             kitty.Level = 2;
             PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
             update.Pets.Add(kitty);
-            Feed(update);
+            GameHost.Reply(update);
             Items(Stack(3101, 4));
-            Feed(new PKS_ZC_PET_GAIN_EXP { Result = PKS_ZC_PET_GAIN_EXP.RESULT.OK });
+            GameHost.Reply(new PKS_ZC_PET_GAIN_EXP { Result = PKS_ZC_PET_GAIN_EXP.RESULT.OK });
         });
         Assert.False(Waiting());
         Assert.Equal(2, pet.Level);
@@ -378,8 +370,8 @@ public class ItemTests : IDisposable
             kitty.EquipIndex = 0;
             PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
             update.Pets.Add(kitty);
-            Feed(update);
-            Feed(new PKS_ZC_PET_FIGHTING { Result = PKS_ZC_PET_FIGHTING.RESULT.SUCCEEDED });
+            GameHost.Reply(update);
+            GameHost.Reply(new PKS_ZC_PET_FIGHTING { Result = PKS_ZC_PET_FIGHTING.RESULT.SUCCEEDED });
         });
         Assert.True(pet.IsEquip);
         Assert.Contains(pet, PLAYER.EquipPetList);
@@ -392,7 +384,7 @@ public class ItemTests : IDisposable
         InTown();
         PKS_ZC_PET_LIST list = PetList();
         list.Mounts.Add(new PKS_ZC_MOUNT_PET { Uid = 86001, TypeId = 50000001, Level = 1, EquipIndex = -1 });
-        Feed(list);
+        GameHost.Reply(list);
         Panel_MountNew mounts = UI.GetPanel<Panel_MountNew>();
         Logged(() =>
         {
@@ -402,8 +394,8 @@ public class ItemTests : IDisposable
             // The zone answers with the mount now ridden, then with the ride's result.
             PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
             update.Pets.Add(new PKS_ZC_PET { Uid = 86001, TypeId = 50000001, Type = 3, Level = 1, PileNum = 1, EquipIndex = 0 });
-            Feed(update);
-            Feed(new PKS_ZC_PET_MOUNTS { Result = PKS_ZC_PET_MOUNTS.RESULT.SUCCESS });
+            GameHost.Reply(update);
+            GameHost.Reply(new PKS_ZC_PET_MOUNTS { Result = PKS_ZC_PET_MOUNTS.RESULT.SUCCESS });
         });
         Assert.Equal(50000001, PLAYER.GetCurEquipPetInfo().ID);
         Assert.Equal(50000001, PLAYER.CurrentActorInfo.mountId);
@@ -444,7 +436,7 @@ public class ItemTests : IDisposable
             // The zone answers with the baptized item, then with the baptize's result.
             armour.Strengthen.baptizes[0].Natures[0] = new PKS_ZC_BAPTIZE_Nature { id = 2, value = 4 };
             Items(armour, Stack(3001, 4));
-            Feed(new PKS_ZC_EQUIP_BATPIZE { Result = 1 });
+            GameHost.Reply(new PKS_ZC_EQUIP_BATPIZE { Result = 1 });
         });
         Assert.Equal(2, PLAYER.GetCardByUID(87001).baptizeList[0].Natures[0].id);
         Assert.Contains("Attack", Label(baptize, "Attribute0"));
@@ -468,7 +460,7 @@ public class ItemTests : IDisposable
             Press(operation, "Forge");
             // The zone answers with the forged sword and the used materials, then with the result.
             Items(Item(88004, 1001), Item(88001, 71001, 0), Stack(3001, 1), Stack(2001, 0));
-            Feed(new PKS_ZC_ITEM_FORGE { result = PKS_ZC_ITEM_FORGE.RESULT.SUCCESS });
+            GameHost.Reply(new PKS_ZC_ITEM_FORGE { result = PKS_ZC_ITEM_FORGE.RESULT.SUCCESS });
             GameHost.Frames(90);
         });
         Assert.NotNull(PLAYER.GetCardByUID(88004));
@@ -497,7 +489,7 @@ public class ItemTests : IDisposable
             starred.Strengthen = new PKS_ZC_ITEM_STRENGTHEN { StrengthenLevel = 0, StarLevel = 2 };
             starred.Strengthen.Mosaics.AddRange(new[] { 0, 0 });
             Items(starred, Stack(3001, 18));
-            Feed(new PKS_ZC_EQUIP_STAR { ItemUid = 89001, Result = PKS_ZC_EQUIP_STAR.RESULT.SUCCESS });
+            GameHost.Reply(new PKS_ZC_EQUIP_STAR { ItemUid = 89001, Result = PKS_ZC_EQUIP_STAR.RESULT.SUCCESS });
             Assert.False(Waiting());
 
             // The inlay tab lists the ruby that fits the sword; a tap inlays it.
@@ -505,7 +497,7 @@ public class ItemTests : IDisposable
             Press(workshop.GetComponentInChildren<ListItem_JewelDetail>(), "Icon");
             starred.Strengthen.Mosaics[0] = 2001;
             Items(starred, Stack(2001, 1));
-            Feed(new PKS_ZC_EQUIP_MOSAIC { Result = 0 });
+            GameHost.Reply(new PKS_ZC_EQUIP_MOSAIC { Result = 0 });
             socket = workshop.GetComponentInChildren<ListItem_EquipJewel>();
         });
         Assert.Equal(2, PLAYER.GetCardByUID(89001).Star);

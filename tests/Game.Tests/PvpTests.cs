@@ -12,29 +12,21 @@ using Xunit;
 
 public class PvpTests : IDisposable
 {
-    static void Feed<T>(T msg)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, msg);
-        stream.Position = 0;
-        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
-    }
-
     // A new character of level 40 enters the town and gets its quest list.
     static void InTown()
     {
         GameHost.Start();
         Singleton<GameManager>.inst.ChangeScene("Login");
         GameHost.Frames(30);
-        Feed(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        GameHost.Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
         GameHost.Frames(30);
-        Feed(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = "Nova", jobID = "JianShi", level = 40 } });
+        GameHost.Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = "Nova", jobID = "JianShi", level = 40 } });
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 5, uid = 21, name = "Nova", jobID = "JianShi", level = 40, zoneID = 1, posX = 10, posY = 10 };
-        Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
         GameHost.Frames(30);
         PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
         quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
-        Feed(quests);
+        GameHost.Reply(quests);
         GameHost.Frames(5);
         Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
     }
@@ -87,13 +79,13 @@ public class PvpTests : IDisposable
         Panel_Arena arena = null;
         string log = Logged(() =>
         {
-            Feed(new PKS_ZC_JJC_ENABLE { result = PKS_ZC_JJC_ENABLE.Result.Yes, Rank = 10 });
+            GameHost.Reply(new PKS_ZC_JJC_ENABLE { result = PKS_ZC_JJC_ENABLE.Result.Yes, Rank = 10 });
             PKS_ZC_JJC_ENTER enter = new PKS_ZC_JJC_ENTER { rank = 10, highestRank = 8, yesterdayRank = 12, challengedTime = 1 };
             for (int i = 1; i <= 3; i++)
                 enter.topList.Add(Challenger(100 + i, i));
             for (int i = 0; i < 3; i++)
                 enter.challengerList.Add(Challenger(200 + i, 5 + i));
-            Feed(enter);
+            GameHost.Reply(enter);
             GameHost.Frames(10);
             arena = UI.GetPanel<Panel_Arena>();
             Assert.True(arena.IsVisible());
@@ -115,7 +107,7 @@ public class PvpTests : IDisposable
             PKS_ZC_JJC_CHALLENGE_RESULT result = new PKS_ZC_JJC_CHALLENGE_RESULT { result = PKS_ZC_JJC_CHALLENGE_RESULT.RESULT.SUCCESS, isWin = 1 };
             result.Ids.AddRange(new[] { 3, 37 });
             result.Nums.AddRange(new[] { 500, 20 });
-            Feed(result);
+            GameHost.Reply(result);
             GameHost.Frames(5);
         });
         Assert.True(UI.IsPanelVisible<Panel_ArenaResult>());
@@ -152,17 +144,17 @@ public class PvpTests : IDisposable
             Assert.True(Toasted(TEXT.MESSAGE("Team_FAIL_NO_TEAM")));
 
             // In a camp, captain of a team of two: the entry is asked for and the server's refusal shown.
-            Feed(new PKS_ZC_JOININ_CAMP { CampId = 1, Result = true });
-            Feed(new PKS_ZC_CREATE_TEAM { teamID = 9, teamType = 121, captainUid = PLAYER.current_character_uid });
-            Feed(new PKS_ZC_TEAM_MEMBER { uid = 56, charName = "Bob", job = "JianShi", level = 38, isOnline = true, faceUrl = "" });
+            GameHost.Reply(new PKS_ZC_JOININ_CAMP { CampId = 1, Result = true });
+            GameHost.Reply(new PKS_ZC_CREATE_TEAM { teamID = 9, teamType = 121, captainUid = PLAYER.current_character_uid });
+            GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = 56, charName = "Bob", job = "JianShi", level = 38, isOnline = true, faceUrl = "" });
             Click(enter);
-            Feed(new PKS_ZC_ENTER_TEAM_BOSS_DUNGEON { result = 28 });
+            GameHost.Reply(new PKS_ZC_ENTER_TEAM_BOSS_DUNGEON { result = 28 });
             GameHost.Frames(3);
         });
         Assert.Equal("Frost Giant", PLAYER.curTBDInfo.BossName);
         Assert.True(Toasted(TEXT.MESSAGE("TeamBossFull")));
         Assert.DoesNotContain("Exception", log);
-        Feed(new PKS_ZC_QUIT_TEAM());
+        GameHost.Reply(new PKS_ZC_QUIT_TEAM());
     }
 
     [Fact]
@@ -188,7 +180,7 @@ public class PvpTests : IDisposable
             PKS_ZC_CAMP_HONOR_BATTLE_RANK ranks = new PKS_ZC_CAMP_HONOR_BATTLE_RANK { rankCount = 2, myRank = new PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo { name = "Nova", job = "JianShi", faceUrl = "", rank = 2, score = 80, camp = 1 } };
             ranks.rankList.Add(new PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo { name = "Ann", job = "JianShi", faceUrl = "", rank = 1, score = 90, killCnt = 9, camp = 1 });
             ranks.rankList.Add(new PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo { name = "Nova", job = "JianShi", faceUrl = "", rank = 2, score = 80, killCnt = 7, camp = 1 });
-            Feed(ranks);
+            GameHost.Reply(ranks);
             GameHost.Frames(3);
         });
         Assert.Equal(2, panel.GetComponentsInChildren<ListItem_HonorRankRes>().Length);
@@ -212,19 +204,19 @@ public class PvpTests : IDisposable
             Assert.Equal(902, TeamManager.NewTeamType);
 
             // The player's team for it, and the lobby's teams as the server lists them.
-            Feed(new PKS_ZC_CREATE_TEAM { teamID = 8, teamType = 902, captainUid = PLAYER.current_character_uid });
+            GameHost.Reply(new PKS_ZC_CREATE_TEAM { teamID = 8, teamType = 902, captainUid = PLAYER.current_character_uid });
             PKS_ZC_TEAM_TYPE_LIST teams = new PKS_ZC_TEAM_TYPE_LIST();
             PKS_ZC_TEAM_INFO mine = new PKS_ZC_TEAM_INFO { teamID = 8, teamType = 902, captainUid = PLAYER.current_character_uid };
             mine.members.Add(new PKS_ZC_TEAM_MEMBER { uid = PLAYER.current_character_uid, charName = "Nova", job = "JianShi", level = 40, isOnline = true, faceUrl = "" });
             mine.members.Add(new PKS_ZC_TEAM_MEMBER { uid = 56, charName = "Bob", job = "JianShi", level = 38, isOnline = true, faceUrl = "" });
             teams.teams.Add(mine);
-            Feed(teams);
+            GameHost.Reply(teams);
             GameHost.Frames(3);
             lobby = UI.GetPanel<Panel_TeamNormalDungeon>();
             Assert.True(lobby.IsVisible());
             PKS_ZC_Currencies counts = new PKS_ZC_Currencies();
             counts.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.TeamNormalDungeonCount_1, value = 2 });
-            Feed(counts);
+            GameHost.Reply(counts);
             ListItem_DungeonTeam row = Assert.Single(lobby.GetComponentsInChildren<ListItem_DungeonTeam>());
             Click(UI.GetUIElement<UISprite>(row.transform)["Entry"].gameObject);
         });
@@ -232,7 +224,7 @@ public class PvpTests : IDisposable
         Assert.Equal(90002, TeamManager.dungeonID);
         Assert.NotNull(UI.GetRoot().GetComponentInChildren<Panel_Wait>());
         Assert.DoesNotContain("Exception", log);
-        Feed(new PKS_ZC_QUIT_TEAM());
+        GameHost.Reply(new PKS_ZC_QUIT_TEAM());
     }
 
     [Fact]
@@ -245,11 +237,11 @@ public class PvpTests : IDisposable
             PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 92301, startTime = "" };
             msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies(), nature = new PKS_ZC_NATURELIST { InstanceId = 5 } };
             msg.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 5, jobID = "JianShi", name = "Nova", faceUrl = "", level = 40, posX = 5, posY = 5 };
-            Feed(msg);
+            GameHost.Reply(msg);
             GameHost.Frames(60);
             Assert.Equal(23, PLAYER.CurDungeonInfo.DungeonType);
 
-            Feed(new PKS_ZC_DUNGEON_COUNT_DOWN { wave = 1, second = 10, restScore = 18 });
+            GameHost.Reply(new PKS_ZC_DUNGEON_COUNT_DOWN { wave = 1, second = 10, restScore = 18 });
             GameHost.Frames(35);
             Panel_Tower tower = UI.GetPanel<Panel_Tower>();
             Assert.True(tower.IsVisible());
@@ -260,7 +252,7 @@ public class PvpTests : IDisposable
             PKS_ZC_DUNGEON_REWARD res = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarState = "", teamBossReward = new PKS_ZC_DUNGEON_REWARD.TeamBossRewardInfo { heroName = "" }, teamDefendReward = new TEAM_DEFEND_EXT_REWARD { Count = 10, Kill = 30, Score = 15 } };
             res.teamDefendReward.rankList.Add(new PKS_ZC_DAMAGE_RANK { uid = PLAYER.current_character_uid, name = "Nova", rank = 1, damage = 30 });
             res.teamDefendReward.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 500 });
-            Feed(res);
+            GameHost.Reply(res);
             GameHost.Frames(5);
             result = UI.GetPanel<Panel_TowerResult>();
         });
@@ -278,7 +270,7 @@ public class PvpTests : IDisposable
         stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 11, StarCount = 3, StarState = "0111" });
         stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 12, StarCount = 3, StarState = "0111" });
         state.Stages.Add(stage);
-        Feed(state);
+        GameHost.Reply(state);
     }
 
     [Fact]
@@ -304,7 +296,7 @@ public class PvpTests : IDisposable
             Panel_WonderLandPray pray = UI.SetVisiblePanel<Panel_WonderLandPray>(true);
             GameHost.Frames(3);
             Click(UI.GetUIElement<UISprite>(pray.transform)["Pray"].gameObject);
-            Feed(new PKS_ZC_WONDERLAND_PRAYER { Result = PKS_ZC_WONDERLAND_PRAYER.RESULT.SUCCESS, PrayDegree = 2, RewardCount = 1, RedemptionNumber = 0, MonsterState = "10" });
+            GameHost.Reply(new PKS_ZC_WONDERLAND_PRAYER { Result = PKS_ZC_WONDERLAND_PRAYER.RESULT.SUCCESS, PrayDegree = 2, RewardCount = 1, RedemptionNumber = 0, MonsterState = "10" });
             GameHost.Frames(3);
             Assert.True(pray.AlreadyPrayed);
             pray.SetVisible(false);

@@ -10,14 +10,6 @@ using Xunit;
 // handlers (as the network layer does), the panels' own buttons, then frames of the loop.
 public class SceneTests
 {
-    static void Reply<T>(T msg)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, msg);
-        stream.Position = 0;
-        NET.ParseServerMsg(Id<T>.Value, stream);
-    }
-
     static void Login(params int[] uids)
     {
         GameHost.Start();
@@ -27,7 +19,7 @@ public class SceneTests
         PKS_BC_USER_LOGIN login = new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" };
         foreach (int uid in uids)
             login.character_list.Add(new PKS_BC_CHARACTER_INFO { uid = uid, charName = "Hero", jobID = "JianShi", level = 1 });
-        Reply(login);
+        GameHost.Reply(login);
         GameHost.Frames(30);
     }
 
@@ -67,9 +59,9 @@ public class SceneTests
     {
         Login();
         Assert.Equal("CreateCharacter", Scene());
-        Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = "Nova", jobID = "JianShi", level = 1 } });
+        GameHost.Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = "Nova", jobID = "JianShi", level = 1 } });
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 5, uid = 21, name = "Nova", jobID = "JianShi", level = 1, zoneID = 1, posX = 10, posY = 10 };
-        Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
         GameHost.Frames(30);
 
         Assert.Equal("Town", Scene());

@@ -11,14 +11,6 @@ using Xunit;
 // screen makes is answered, and no exception reaches the log.
 public class ScreenTests
 {
-    static void Reply<T>(T msg)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, msg);
-        stream.Position = 0;
-        NET.ParseServerMsg(Id<T>.Value, stream);
-    }
-
     // Runs the steps with the console captured; returns what was logged.
     static string Logged(Action steps)
     {
@@ -52,7 +44,7 @@ public class ScreenTests
         PKS_BC_USER_LOGIN login = new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" };
         foreach (int uid in uids)
             login.character_list.Add(new PKS_BC_CHARACTER_INFO { uid = uid, charName = "Ivo", jobID = "JianShi", level = 60 });
-        Reply(login);
+        GameHost.Reply(login);
         GameHost.Frames(30);
     }
 
@@ -64,10 +56,10 @@ public class ScreenTests
         PKS_ZC_Currencies money = new PKS_ZC_Currencies();
         money.list.Add(new PKS_ZC_Coin { type = 3, value = 1000 });
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Ivo", jobID = "JianShi", level = 60, zoneID = 1, posX = 10, posY = 10 };
-        Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = money } });
+        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = money } });
         PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
         quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
-        Reply(quests);
+        GameHost.Reply(quests);
         // The loading screen goes a second after the town is loaded.
         GameHost.Frames(60);
         return UI.GetPanel<Panel_PlayerInfoSimple>();
@@ -177,7 +169,7 @@ public class ScreenTests
                 Assert.True(shop.IsVisible());
                 PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-01-02 00:00:00", refreshCost = 20 };
                 open.goods.Add(1);
-                Reply(open);
+                GameHost.Reply(open);
                 GameHost.Frames(3);
 
                 // The goods and the empty places after them.

@@ -23,28 +23,20 @@ public class ShopTests : IDisposable
         GameHost.Frames(30);
     }
 
-    static void Reply<T>(T msg)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, msg);
-        stream.Position = 0;
-        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
-    }
-
     // A new character in town, with the quest list and the activity points the zone sends on entering.
     static void InTown()
     {
         GameHost.Start();
         Singleton<GameManager>.inst.ChangeScene("Login");
         GameHost.Frames(30);
-        Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        GameHost.Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
         GameHost.Frames(30);
-        Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Shopper", jobID = "JianShi", level = 10 } });
+        GameHost.Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Shopper", jobID = "JianShi", level = 10 } });
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Shopper", jobID = "JianShi", level = 10, zoneID = 1, posX = 10, posY = 10 };
-        Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
         PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST { ActicityValue = new PKS_ZC_ACTIVITY_VALUE { Num = 40 } };
         quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
-        Reply(quests);
+        GameHost.Reply(quests);
         GameHost.Frames(30);
     }
 
@@ -117,7 +109,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(Menu, "Shop");
-            Reply(open);
+            GameHost.Reply(open);
         });
         Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
         // The two goods, then empty cells up to the grid's six.
@@ -144,7 +136,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(detail, "Buy");
-            Reply(bought);
+            GameHost.Reply(bought);
         });
         Assert.Equal(before + 5, PLAYER.GetItemNum(2001));
 
@@ -157,7 +149,7 @@ public class ShopTests : IDisposable
             Click(shop, "Refresh");
             foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
                 box.OnYes();
-            Reply(refreshed);
+            GameHost.Reply(refreshed);
         });
         Assert.Equal(2, PLAYER.Shoplist[1].Goods[0].TypeId);
         Assert.Equal(40, (int)PLAYER.Shoplist[1].Refresh().args[0]);
@@ -172,7 +164,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(Menu, "VIP");
-            Reply(new PKS_ZC_VIP_RECHARGE { accumulate_total = 100 });
+            GameHost.Reply(new PKS_ZC_VIP_RECHARGE { accumulate_total = 100 });
         });
         Assert.Equal(2, VIPManager.Inst.VIPLevel);
 
@@ -183,7 +175,7 @@ public class ShopTests : IDisposable
             panel.OnPowerClick(null);
             preview.Init();
             Click(preview, "Obtain");
-            Reply(new PKS_ZC_GET_VIP_REWARD { Result = PKS_ZC_GET_VIP_REWARD.RESULT.SUCCESS });
+            GameHost.Reply(new PKS_ZC_GET_VIP_REWARD { Result = PKS_ZC_GET_VIP_REWARD.RESULT.SUCCESS });
         });
         Assert.True(VIPManager.Inst.VIP[2].Obtain);
         Assert.False(VIPManager.Inst.VIP[1].Obtain);
@@ -193,7 +185,7 @@ public class ShopTests : IDisposable
     public void TheGiftPacksListAndTheFirstRechargeGiftIsClaimed()
     {
         // The recharge state after the first recharge: its gift waits.
-        Run(() => Reply(new PKS_ZC_VIP_RECHARGE { firstRechage = 0 }));
+        Run(() => GameHost.Reply(new PKS_ZC_VIP_RECHARGE { firstRechage = 0 }));
         Run(() => Click(Menu, "Recharge"));
         Panel_WelfareActivity panel = UI.GetPanel<Panel_WelfareActivity>();
         Assert.True(panel.IsVisible());
@@ -204,7 +196,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(panel, "Gift1Pay");
-            Reply(new PKS_ZC_GET_FIRST_REWARD { Result = 0 });
+            GameHost.Reply(new PKS_ZC_GET_FIRST_REWARD { Result = 0 });
         });
         Assert.Equal(GiftPackBase.StateGot, first.State);
     }
@@ -212,7 +204,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void TheWelfareRewardsListAndTheFirstDayIsClaimed()
     {
-        Run(() => Reply(new PKS_ZC_WELFARE
+        Run(() => GameHost.Reply(new PKS_ZC_WELFARE
         {
             ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
             FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY { MaxDay = 1 },
@@ -230,7 +222,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(days[0], "Btn");
-            Reply(new PKS_ZC_FIRST_SEVEN_DAILY { MaxDay = 1, ReceiveDay = 1 });
+            GameHost.Reply(new PKS_ZC_FIRST_SEVEN_DAILY { MaxDay = 1, ReceiveDay = 1 });
         });
         Assert.Equal(0, PLAYER.reward7DaysList[0].State);
         Assert.Equal(2, PLAYER.reward7DaysList[1].State);
@@ -245,7 +237,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(Menu, "LuckyDraw");
-            Reply(history);
+            GameHost.Reply(history);
         });
         Assert.True(UI.IsPanelVisible<Panel_LuckyDraw>());
         Assert.Equal(2, LuckDraw.Inst.NormalList.Count);
@@ -254,7 +246,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(UI.GetPanel<Panel_LuckyDraw>(), "Start");
-            Reply(new PKS_ZC_GET_TURNTABLE_REWARD { Result = PKS_ZC_GET_TURNTABLE_REWARD.RESULT.OK, Group = LuckDraw.Normal, Id = 1 });
+            GameHost.Reply(new PKS_ZC_GET_TURNTABLE_REWARD { Result = PKS_ZC_GET_TURNTABLE_REWARD.RESULT.OK, Group = LuckDraw.Normal, Id = 1 });
         });
         Assert.Equal(150, VIPManager.Inst.NormalAccumulate);
     }
@@ -263,7 +255,7 @@ public class ShopTests : IDisposable
     public void ARedPacketOfTheWallOpensForFree()
     {
         PKS_ZC_REDPACKET_WALL wall = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2" , HistoryCount = 1 };
-        Run(() => Reply(new PKS_ZC_WELFARE
+        Run(() => GameHost.Reply(new PKS_ZC_WELFARE
         {
             ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
             FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY(),
@@ -286,7 +278,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             pack.Open();
-            Reply(new PKS_ZC_GET_REDPACKET_WALL { Result = PKS_ZC_GET_REDPACKET_WALL.RESULT.SUCCESS, Info = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2|2:3", HistoryCount = 2, DaylyCount = 1 } });
+            GameHost.Reply(new PKS_ZC_GET_REDPACKET_WALL { Result = PKS_ZC_GET_REDPACKET_WALL.RESULT.SUCCESS, Info = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2|2:3", HistoryCount = 2, DaylyCount = 1 } });
         });
         Assert.True(pack.isOpen);
         Assert.Equal(3, pack.star);
@@ -302,7 +294,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(Menu, "Mail");
-            Reply(box);
+            GameHost.Reply(box);
         });
         Panel_Email panel = UI.GetPanel<Panel_Email>();
         ListItem_Email[] mails = panel.GetComponentsInChildren<ListItem_Email>();
@@ -314,7 +306,7 @@ public class ShopTests : IDisposable
         {
             GameObject bg = mails[0].transform.Find("bg").gameObject;
             UIEventListener.Get(bg).onClick(bg);
-            Reply(read);
+            GameHost.Reply(read);
         });
         IEmail mail = EmailManager.emailList[0];
         Assert.True(mail.IsRead);
@@ -323,7 +315,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(panel, "FuncBtn");
-            Reply(new PKS_ZC_ATTACHMENT_PICKUP { Result = PKS_ZC_ATTACHMENT_PICKUP.Results.RES_SUCC });
+            GameHost.Reply(new PKS_ZC_ATTACHMENT_PICKUP { Result = PKS_ZC_ATTACHMENT_PICKUP.Results.RES_SUCC });
         });
         Assert.True(mail.IsReceive);
     }
@@ -333,7 +325,7 @@ public class ShopTests : IDisposable
     {
         Run(() =>
         {
-            Reply(new PKS_ZC_OFFLINE_REWARD_INFO { rewardCount = 3, totalOfflineMinuntes = 180, offlineMinutes = 60 });
+            GameHost.Reply(new PKS_ZC_OFFLINE_REWARD_INFO { rewardCount = 3, totalOfflineMinuntes = 180, offlineMinutes = 60 });
             GameHost.Frames(30);
         });
         Panel_OfflineExp panel = UI.GetPanel<Panel_OfflineExp>();
@@ -350,7 +342,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(panel, "FreeBtn");
-            Reply(new PKS_ZC_GET_OFFLINE_REWARD { result = 1 });
+            GameHost.Reply(new PKS_ZC_GET_OFFLINE_REWARD { result = 1 });
         });
         Assert.False(panel.IsVisible());
     }

@@ -10,14 +10,6 @@ using Xunit;
 
 public class SocialTests
 {
-    static void Feed<T>(T msg)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, msg);
-        stream.Position = 0;
-        Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
-    }
-
     // Runs the job and gives back what it logged; a job ends with no exception in the log.
     static string Logged(Action job)
     {
@@ -52,18 +44,18 @@ public class SocialTests
         GameHost.Start();
         Singleton<GameManager>.inst.ChangeScene("Login");
         GameHost.Frames(30);
-        Feed(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        GameHost.Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
         GameHost.Frames(30);
-        Feed(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Mia", jobID = "JianShi", level = 30 } });
+        GameHost.Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Mia", jobID = "JianShi", level = 30 } });
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Mia", jobID = "JianShi", level = 30, zoneID = 1, posX = 10, posY = 10 };
-        Feed(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
         PKS_ZC_Currencies gold = new PKS_ZC_Currencies();
         gold.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.GOLD, value = 50000 });
-        Feed(gold);
+        GameHost.Reply(gold);
         GameHost.Frames(60);
         PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
         quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
-        Feed(quests);
+        GameHost.Reply(quests);
         Assert.Equal("Town", Singleton<GameManager>.inst.CurrentScene());
         try
         {
@@ -120,7 +112,7 @@ public class SocialTests
             // The server hands the line back to the channel: the row is sent, no second row comes.
             PKS_ZC_CHAT_LIST echo = new PKS_ZC_CHAT_LIST();
             echo.list.Add(new PKS_ZC_CHAT_INFO { uid = PLAYER.current_character_uid, name = "Mia", content = "hello map", chatChannel = (int)DEF_CHAT.Type.Map, level = 30 });
-            Feed(echo);
+            GameHost.Reply(echo);
             GameHost.Frames(2);
             Assert.Same(row, Rows<MsgTextItem>()[^1]);
             Assert.False(row.isSending);
@@ -181,7 +173,7 @@ public class SocialTests
             PKS_ZC_FRIEND_LIST list = new PKS_ZC_FRIEND_LIST();
             list.list.Add(new FRIEND_SIMPLE_INFO { uid = 41, name = "Ann", jobId = "JianShi", level = 12, isLogin = true });
             list.list.Add(new FRIEND_SIMPLE_INFO { uid = 42, name = "Bob", jobId = "JianShi", level = 20 });
-            Feed(list);
+            GameHost.Reply(list);
             Assert.Equal(new[] { "Ann", "Bob" }, Array.ConvertAll(FriendRows(panel), row => row.transform.Find("Label_Name").GetComponent<UILabel>().text));
 
             // A name with a word of the word check is not searched; a plain one is, and the player found is added.
@@ -192,28 +184,28 @@ public class SocialTests
             Assert.Equal("shitty", input.value);
             input.value = "Zed";
             Click(panel, "FindOK");
-            Feed(new PKS_ZC_SEARCH_FRIEND_INFO { info = new FRIEND_SIMPLE_INFO { uid = 43, name = "Zed", jobId = "JianShi", level = 15 } });
+            GameHost.Reply(new PKS_ZC_SEARCH_FRIEND_INFO { info = new FRIEND_SIMPLE_INFO { uid = 43, name = "Zed", jobId = "JianShi", level = 15 } });
             ListItem_Friends found = panel.transform.Find("FindFriend/FindResult").GetComponentInChildren<ListItem_Friends>(true);
             Assert.Equal("Zed", found.transform.Find("Label_Name").GetComponent<UILabel>().text);
             Click(found, "Func");
-            Feed(new PKS_ZC_ADD_FRIEND { result = PKS_ZC_ADD_FRIEND.Result.SUCCESS });
+            GameHost.Reply(new PKS_ZC_ADD_FRIEND { result = PKS_ZC_ADD_FRIEND.Result.SUCCESS });
             Assert.Equal(43, Friends.allFriends[^1].Uid);
 
             // The list as the server now sends it; in delete mode Bob's row removes him once the question is answered and the server agrees.
             Click(panel, "MyFriends");
             list.list.Add(new FRIEND_SIMPLE_INFO { uid = 43, name = "Zed", jobId = "JianShi", level = 15 });
-            Feed(list);
+            GameHost.Reply(list);
             Click(panel, "Delete");
             ListItem_Friends bob = Array.Find(FriendRows(panel), row => row.transform.Find("Label_Name").GetComponent<UILabel>().text == "Bob");
             Click(bob, "Func");
             Yes(TEXT.MESSAGE("DoRemoveFriend"));
-            Feed(new PKS_ZC_REMOVE_FRIEND { result = PKS_ZC_REMOVE_FRIEND.Result.SUCCESS });
+            GameHost.Reply(new PKS_ZC_REMOVE_FRIEND { result = PKS_ZC_REMOVE_FRIEND.Result.SUCCESS });
             Assert.Equal(new[] { 41, 43 }, Friends.allFriends.ConvertAll(f => f.Uid));
             // The panel asks for the list again and shows it without him.
             PKS_ZC_FRIEND_LIST after = new PKS_ZC_FRIEND_LIST();
             after.list.Add(list.list[0]);
             after.list.Add(list.list[2]);
-            Feed(after);
+            GameHost.Reply(after);
             Assert.Equal(new[] { "Ann", "Zed" }, Array.ConvertAll(FriendRows(panel), row => row.transform.Find("Label_Name").GetComponent<UILabel>().text));
         });
     }
@@ -228,7 +220,7 @@ public class SocialTests
         PKS_ZC_FAMILY_LIST list = new PKS_ZC_FAMILY_LIST { familyCnt = 2 };
         list.familyList.Add(new PKS_ZC_FAMILY_SIMPLE_INFO { fid = 1, familyName = "Oaks", level = 1, mamberCount = 5, chiefUid = 51, chiefName = "Ann", chiefJob = "JianShi" });
         list.familyList.Add(new PKS_ZC_FAMILY_SIMPLE_INFO { fid = 2, familyName = "Pines", level = 2, mamberCount = 9, chiefUid = 52, chiefName = "Bob", chiefJob = "JianShi" });
-        Feed(list);
+        GameHost.Reply(list);
         Panel_FamilyApply apply = UI.GetPanel<Panel_FamilyApply>();
         apply.SetVisible(true);
         apply.Init(FamilyManager.Inst.GetFamilyList());
@@ -256,9 +248,9 @@ public class SocialTests
             create.transform.Find("Title/Input").GetComponent<UIInput>().value = "Willows";
             create.transform.Find("Word").GetComponent<UIInput>().value = "All welcome";
             Click(create, "Create");
-            Feed(new PKS_ZC_CREATE_FAMILY { result = 1 });
+            GameHost.Reply(new PKS_ZC_CREATE_FAMILY { result = 1 });
             Assert.False(create.IsVisible());
-            Feed(FamilyOf(3, "Willows", (int)FamilyMemberInfo.Type.Top));
+            GameHost.Reply(FamilyOf(3, "Willows", (int)FamilyMemberInfo.Type.Top));
             GameHost.Frames(10);
             Assert.Equal("Willows", FamilyManager.Inst.CurInfo.Name);
             Assert.True(FamilyManager.Inst.PlayerIsTop());
@@ -274,10 +266,10 @@ public class SocialTests
             Click(apply, "Apply");
             PKS_ZC_JOIN_FAMILY join = new PKS_ZC_JOIN_FAMILY { result = 1 };
             join.list.Add(2);
-            Feed(join);
+            GameHost.Reply(join);
             Assert.True(FamilyManager.Inst.FamilyList[2].Applied);
-            Feed(new PKS_ZC_FAMILY_NOTIFY { fild = 2, level = 2 });
-            Feed(FamilyOf(2, "Pines", (int)FamilyMemberInfo.Type.Normal));
+            GameHost.Reply(new PKS_ZC_FAMILY_NOTIFY { fild = 2, level = 2 });
+            GameHost.Reply(FamilyOf(2, "Pines", (int)FamilyMemberInfo.Type.Normal));
             GameHost.Frames(10);
             Assert.Equal(2, FamilyManager.Inst.RealTimeFamilyId);
             Assert.Equal("Pines", FamilyManager.Inst.CurInfo.Name);
@@ -297,7 +289,7 @@ public class SocialTests
             Click(select, "selectL");
             foreach (Panel_MessageBoxInfo1 box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBoxInfo1>(true))
                 box.OnYes();
-            Feed(new PKS_ZC_JOININ_CAMP { CampId = 1, Result = true });
+            GameHost.Reply(new PKS_ZC_JOININ_CAMP { CampId = 1, Result = true });
             GameHost.Frames(10);
             Assert.Equal(Util.CampType.camp1, PLAYER.CurrentActorInfo.Camp);
             Assert.Equal(4, CampManager.CurCamp.totemList.Count);
