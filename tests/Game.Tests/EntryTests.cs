@@ -17,19 +17,18 @@ public class EntryTests
     // exception reached the log.
     static void Job(Action steps)
     {
-        TextWriter error = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetError(log);
-        try
+        string log = GameHost.Logged(() =>
         {
-            steps();
-        }
-        finally
-        {
-            Leave();
-            Console.SetError(error);
-        }
-        Assert.DoesNotContain("Exception", log.ToString());
+            try
+            {
+                steps();
+            }
+            finally
+            {
+                Leave();
+            }
+        });
+        Assert.DoesNotContain("Exception", log);
     }
 
     static void Click(GameObject button)

@@ -1,5 +1,6 @@
 // Test helper: starts the game as the Launcher does (main camera, GameManager, frames of the
 // Unity stand-in's loop). The game keeps its state in statics, so every test shares one start.
+using System;
 using System.IO;
 using Engine.Foundation;
 using UnityEngine;
@@ -41,5 +42,25 @@ internal static class GameHost
         ProtoBuf.Serializer.Serialize(stream, msg);
         stream.Position = 0;
         Assert.True(NET.ParseServerMsg(Id<T>.Value, stream));
+    }
+
+    // Runs the steps with the console captured (Debug.LogException writes to its error stream);
+    // returns what was logged.
+    public static string Logged(Action steps)
+    {
+        TextWriter output = Console.Out, error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        Console.SetError(log);
+        try
+        {
+            steps();
+        }
+        finally
+        {
+            Console.SetOut(output);
+            Console.SetError(error);
+        }
+        return log.ToString();
     }
 }

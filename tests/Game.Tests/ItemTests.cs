@@ -22,19 +22,12 @@ public class ItemTests : IDisposable
     // Runs a job and the frames after it; the job fails on any exception in the log.
     static void Logged(Action job)
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
+        string log = GameHost.Logged(() =>
         {
             job();
             GameHost.Frames(5);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.DoesNotContain("Exception", log.ToString());
+        });
+        Assert.False(log.Contains("Exception"), log);
     }
 
     // The own character in town, as the zone's entry reply puts it there.

@@ -11,25 +11,6 @@ using Xunit;
 // screen makes is answered, and no exception reaches the log.
 public class ScreenTests
 {
-    // Runs the steps with the console captured; returns what was logged.
-    static string Logged(Action steps)
-    {
-        TextWriter output = Console.Out, error = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        Console.SetError(log);
-        try
-        {
-            steps();
-        }
-        finally
-        {
-            Console.SetOut(output);
-            Console.SetError(error);
-        }
-        return log.ToString();
-    }
-
     static void Click(GameObject button)
     {
         button.SendMessage("OnClick");
@@ -88,7 +69,7 @@ public class ScreenTests
     public void TheCreateScreenSwitchesToTheFemaleJobsAndRollsTheDice()
     {
         Barracks barracks = null;
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             Login();
             barracks = UI.GetPanel<Panel_CreateCharacter>().GetComponent<Barracks>();
@@ -109,7 +90,7 @@ public class ScreenTests
     [Fact]
     public void TheTabbedScreensOpenFromTheirButtonsOnTheirFirstTab()
     {
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             Panel_PlayerInfoSimple hud = EnterTown();
             try
@@ -159,7 +140,7 @@ public class ScreenTests
     [Fact]
     public void TheShopShowsItsClerkItsGoodsAndTheirDetail()
     {
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             Panel_PlayerInfoSimple hud = EnterTown();
             try
@@ -197,7 +178,7 @@ public class ScreenTests
     [Fact]
     public void TheMountScreenShowsTheStatsOfTheFirstMount()
     {
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             Panel_PlayerInfoSimple hud = EnterTown();
             try

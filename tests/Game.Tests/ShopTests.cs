@@ -56,22 +56,13 @@ public class ShopTests : IDisposable
     // error stream), and fails on an exception in the log.
     static string Run(Action job)
     {
-        TextWriter console = Console.Out, errors = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        Console.SetError(log);
-        try
+        string log = GameHost.Logged(() =>
         {
             job();
             GameHost.Frames(5);
-        }
-        finally
-        {
-            Console.SetOut(console);
-            Console.SetError(errors);
-        }
-        Assert.False(log.ToString().Contains("Exception"), log.ToString());
-        return log.ToString();
+        });
+        Assert.False(log.Contains("Exception"), log);
+        return log;
     }
 
     static bool MessageBoxShows(string text)

@@ -13,21 +13,9 @@ public class SocialTests
     // Runs the job and gives back what it logged; a job ends with no exception in the log.
     static string Logged(Action job)
     {
-        TextWriter output = Console.Out, error = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        Console.SetError(log);
-        try
-        {
-            job();
-        }
-        finally
-        {
-            Console.SetOut(output);
-            Console.SetError(error);
-        }
-        Assert.False(log.ToString().Contains("Exception"), log.ToString());
-        return log.ToString();
+        string log = GameHost.Logged(job);
+        Assert.False(log.Contains("Exception"), log);
+        return log;
     }
 
     // Clicks the sprite that the panel's script knows by the key.
