@@ -40,23 +40,6 @@ public class PvpTests : IDisposable
         GameHost.Frames(30);
     }
 
-    // Runs the step with the console captured and returns what the game logged.
-    static string Logged(Action step)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            step();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return log.ToString();
-    }
-
     static UILabel Label(Component panel, string key)
     {
         return UI.GetUIElement<UILabel>(panel.transform)[key];
@@ -77,7 +60,7 @@ public class PvpTests : IDisposable
     {
         InTown();
         Panel_Arena arena = null;
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             GameHost.Reply(new PKS_ZC_JJC_ENABLE { result = PKS_ZC_JJC_ENABLE.Result.Yes, Rank = 10 });
             PKS_ZC_JJC_ENTER enter = new PKS_ZC_JJC_ENTER { rank = 10, highestRank = 8, yesterdayRank = 12, challengedTime = 1 };
@@ -112,7 +95,7 @@ public class PvpTests : IDisposable
         });
         Assert.True(UI.IsPanelVisible<Panel_ArenaResult>());
         Assert.Equal(3, PLAYER.challengeCnt);
-        Assert.DoesNotContain("Exception", log);
+        Assert.False(log.Contains("Exception"), log);
     }
 
     static bool Toasted(string text)
@@ -126,7 +109,7 @@ public class PvpTests : IDisposable
         InTown();
         Panel_WorldBoss panel = UI.GetPanel<Panel_WorldBoss>();
         Panel_WorldBossEntry entry = UI.GetPanel<Panel_WorldBossEntry>();
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             panel.SetVisible(true);
             GameHost.Frames(3);
@@ -153,7 +136,7 @@ public class PvpTests : IDisposable
         });
         Assert.Equal("Frost Giant", PLAYER.curTBDInfo.BossName);
         Assert.True(Toasted(TEXT.MESSAGE("TeamBossFull")));
-        Assert.DoesNotContain("Exception", log);
+        Assert.False(log.Contains("Exception"), log);
         GameHost.Reply(new PKS_ZC_QUIT_TEAM());
     }
 
@@ -162,7 +145,7 @@ public class PvpTests : IDisposable
     {
         InTown();
         Panel_Ranks panel = UI.GetPanel<Panel_Ranks>();
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             panel.SetMode(Panel_Ranks.Mode.Family);
             panel.SetVisible(true);
@@ -184,7 +167,7 @@ public class PvpTests : IDisposable
             GameHost.Frames(3);
         });
         Assert.Equal(2, panel.GetComponentsInChildren<ListItem_HonorRankRes>().Length);
-        Assert.DoesNotContain("Exception", log);
+        Assert.False(log.Contains("Exception"), log);
     }
 
     [Fact]
@@ -194,7 +177,7 @@ public class PvpTests : IDisposable
         Panel_TeamDungeonItem panel = UI.GetPanel<Panel_TeamDungeonItem>();
         ListItem_TeamDungeonItem[] items = null;
         Panel_TeamNormalDungeon lobby = null;
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             panel.SetVisible(true);
             panel.Init((int)PLAYER.DungeonType.TeamNormal1);
@@ -223,7 +206,7 @@ public class PvpTests : IDisposable
         Assert.Equal(new[] { "Goblin Cave", "Spider Nest" }, items.Select(i => Label(i, "Name").text).ToArray());
         Assert.Equal(90002, TeamManager.dungeonID);
         Assert.NotNull(UI.GetRoot().GetComponentInChildren<Panel_Wait>());
-        Assert.DoesNotContain("Exception", log);
+        Assert.False(log.Contains("Exception"), log);
         GameHost.Reply(new PKS_ZC_QUIT_TEAM());
     }
 
@@ -232,7 +215,7 @@ public class PvpTests : IDisposable
     {
         InTown();
         Panel_TowerResult result = null;
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             PKS_ZC_ENTER_DUNGEON msg = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, DungeonId = 92301, startTime = "" };
             msg.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies(), nature = new PKS_ZC_NATURELIST { InstanceId = 5 } };
@@ -259,7 +242,7 @@ public class PvpTests : IDisposable
         Assert.True(result.IsVisible());
         Assert.True(TeamManager.Result.IsWin);
         Assert.Equal(TEXT.LABEL("TowerMyKill") + 30, Label(result, "MyKill").text);
-        Assert.DoesNotContain("Exception", log);
+        Assert.False(log.Contains("Exception"), log);
     }
 
     // Stage 1 (dungeons 11 and 12) passed: stage 2 is the one in progress.
@@ -277,7 +260,7 @@ public class PvpTests : IDisposable
     public void TheWonderlandMapOpensOnTheStageInProgressEntersItAndPraysAtThePassedStage()
     {
         InTown();
-        string log = Logged(() =>
+        string log = GameHost.Logged(() =>
         {
             WonderlandState();
             Panel_WonderLandMap map = UI.SetVisiblePanel<Panel_WonderLandMap>(true);
@@ -304,6 +287,6 @@ public class PvpTests : IDisposable
         });
         Assert.Equal(1, PLAYER.PrayCnt);
         Assert.Equal(1, PLAYER.GetPrayMapID());
-        Assert.DoesNotContain("Exception", log);
+        Assert.False(log.Contains("Exception"), log);
     }
 }
