@@ -1,5 +1,6 @@
 // Stands for NGUI's UIAtlas: a component that holds the sprites of one atlas; GetSprite finds a
-// sprite by name (null when the atlas has no such sprite).
+// sprite by name (null when the atlas has no such sprite). A placeholder atlas stands for art that
+// is not here: it holds a blank sprite of each name asked for.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -19,6 +20,12 @@ public class UIAtlas : MonoBehaviour
             {
                 return sprite;
             }
+        }
+        if (gameObject.placeholder)
+        {
+            UISpriteData blank = new UISpriteData { name = name };
+            spriteList.Add(blank);
+            return blank;
         }
         return null;
     }

@@ -351,4 +351,18 @@ public class ShopTests : IDisposable
         ListItem_ActivityEntry[] timed = panel.GetComponentsInChildren<ListItem_ActivityEntry>();
         Assert.Equal("Camp Building", timed[0].transform.Find("Label_Name").GetComponent<UILabel>().text);
     }
+
+    [Fact]
+    public void StrongerOpensOnItsFirstPageAndItsWaysShowOnTheirPage()
+    {
+        Run(() => Click(Menu, "Stronger"));
+        Panel_Stronger panel = UI.GetPanel<Panel_Stronger>();
+        Assert.True(panel.transform.Find("Pages/equip").gameObject.activeSelf);
+
+        Run(() => panel.SetIndex(4));
+        Assert.False(panel.transform.Find("Pages/equip").gameObject.activeSelf);
+        ListItem_StrongerGoTo[] ways = panel.GetComponentsInChildren<ListItem_StrongerGoTo>();
+        Assert.Equal(3, ways.Length);
+        Assert.Equal("Clear dungeons for experience", ways[0].transform.Find("Label_Dec").GetComponent<UILabel>().text);
+    }
 }
