@@ -1,7 +1,7 @@
 // The engine's screen and touch, typed: lines read from standard input on a background reader are
 // carried out between frames. `look` prints the visible panels, under each its active labels'
-// text, its inputs and the paths of the objects that take a click; `tap PATH` sends OnClick to the
-// active object at that path; `type PATH TEXT` sets that UIInput's value; `quit` ends.
+// text, its inputs and the paths of the objects that take a click; `tap PATH` touches the active
+// object at that path as NGUI's camera would (OnPress true, OnPress false, OnClick); `type PATH TEXT` sets that UIInput's value; `quit` ends.
 // A path is the panel's object name and the names below it; `Name#2` is the second of that name.
 using System;
 using System.Collections.Concurrent;
@@ -91,14 +91,16 @@ internal static class Typed
         }
     }
 
-    // The script answers OnClick: a button, a listener with a click handler, a toggle, or the
-    // game's own script.
+    // The script answers OnClick or OnPress: a button, a listener with a click or press handler, a
+    // toggle, or the game's own script.
     private static bool TakesClick(MonoBehaviour script)
     {
         UIEventListener listener = script as UIEventListener;
         if (listener != null)
-            return listener.onClick != null;
-        return script.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null) != null;
+            return listener.onClick != null || listener.onPress != null;
+        const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        return script.GetType().GetMethod("OnClick", flags, null, System.Type.EmptyTypes, null) != null
+            || script.GetType().GetMethod("OnPress", flags, null, new[] { typeof(bool) }, null) != null;
     }
 
     private static string PathOf(IPanel panel, Transform t)
@@ -151,8 +153,14 @@ internal static class Typed
     private static void Tap(string path)
     {
         GameObject go = Find(path);
-        if (go != null)
-            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        if (go == null)
+            return;
+        UICamera.currentTouch.current = go;
+        UICamera.currentTouch.pressed = go;
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        UICamera.currentTouch.pressed = null;
     }
 
     private static void Type(string path, string text)

@@ -33,6 +33,8 @@ namespace GameServer
         public int DungeonUid;
         public readonly Dictionary<int, int> Currencies = new Dictionary<int, int>();
         public readonly Dictionary<int, int> DungeonEntries = new Dictionary<int, int>();
+        // The stars of each dungeon passed.
+        public readonly Dictionary<int, int> DungeonStars = new Dictionary<int, int>();
         public readonly List<PKS_ZC_ITEM> Items = new List<PKS_ZC_ITEM>();
     }
 

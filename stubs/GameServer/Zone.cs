@@ -1,6 +1,6 @@
 // Stand-in for the game's zone server: enter world with the barrack's pass (the character, its
-// items and the job's skills, the zone with its stats and currencies, the quests with the first
-// main quest, the pets), map loading done, moves, a dungeon that the client plays on its local
+// items and the job's skills, the zone with its stats and currencies, the dungeons passed, the
+// quests with the first main quest, the pets), map loading done, moves, a dungeon that the client plays on its local
 // battle server (entry, end, leaving) and chat. Replies are built from the requests, the character
 // kept in memory and the shipped tables.
 using System;
@@ -71,6 +71,17 @@ namespace GameServer
             link.Send(reply);
 
             link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });
+
+            // The dungeons it has passed, with their stars and the entries left.
+            PKS_ZC_DUNGEONSTATES dungeons = new PKS_ZC_DUNGEONSTATES();
+            foreach (KeyValuePair<int, int> passed in c.DungeonStars)
+            {
+                Data stage = Row("Stage", passed.Key);
+                int entries;
+                c.DungeonEntries.TryGetValue(passed.Key, out entries);
+                dungeons.DungeonStates.Add(new PKS_ZC_DUNGEON_STATE { DungeonUid = passed.Key, StarCount = passed.Value, StarState = passed.Value.ToString(), CurrentNumber = (stage == null ? 0 : stage.GetInt("EnterCount")) - entries });
+            }
+            link.Send(dungeons);
 
             PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
             int main = FirstMainQuest();
@@ -227,6 +238,7 @@ namespace GameServer
             };
             double distance = Math.Sqrt((x - c.X) * (x - c.X) + (y - c.Y) * (y - c.Y));
             move.duration = (float)(speed * 0.001 * distance);
+            Log.Write(c.Info.charName + " walks from (" + c.X + ", " + c.Y + ") to (" + x + ", " + y + ")");
             c.X = x;
             c.Y = y;
             link.Send(move);
@@ -293,6 +305,12 @@ namespace GameServer
                 int id, number;
                 if (pair.Length == 2 && int.TryParse(pair[0], out id) && int.TryParse(pair[1], out number))
                     reply.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = id, Number = number });
+            }
+            lock (world)
+            {
+                int stars;
+                c.DungeonStars.TryGetValue(c.DungeonId, out stars);
+                c.DungeonStars[c.DungeonId] = Math.Max(stars, reply.StarCount);
             }
             Log.Write(c.Info.charName + " ended dungeon " + c.DungeonId + " with " + req.stars + " stars");
             link.Send(reply);

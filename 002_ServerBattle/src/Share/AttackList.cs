@@ -29,7 +29,7 @@ namespace Share
                 if (chain == null || chain.Count == 0)
                 {
                     chain = new List<int>();
-                    Data job = owner == null ? null : DataListManager.inst.GetData("Job", owner.Job);
+                    Data job = owner == null ? null : DataListManager.inst.GetData("Job", owner.jobID);
                     if (job != null)
                     {
                         foreach (string id in job.GetString("ATTACK").Split('-'))
