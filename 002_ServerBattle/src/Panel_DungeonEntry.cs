@@ -500,7 +500,8 @@ public class Panel_DungeonEntry : IPanel
 		rewardSource = mInfo.Reward;
 		for (int i = 0; i < rewardSource.Count; i++)
 		{
-			PLAYER.RewardInfo rewardInfo = PLAYER.ParseReward(rewardSource[i]);
+			// The stage keeps its rewards as their ids (PLAYER.GetRewardList).
+			PLAYER.RewardInfo rewardInfo = PLAYER.ParseReward(rewardSource[i], 0);
 			// Only item and pet rewards get an icon. Other reward types are skipped, though they
 			// still count in the bag-space check.
 			if (!(rewardInfo.Type == PLAYER.RewardInfo.RewardType.ITEM ||

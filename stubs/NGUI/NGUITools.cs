@@ -62,10 +62,11 @@ public static class NGUITools
     {
         for (Transform t = trans; t != null; t = t.parent)
         {
-            T comp = t.GetComponent<T>();
-            if (comp != null)
+            // The parts the object has (a search: a placeholder makes none for it).
+            Component[] comps = t.gameObject.GetComponents(typeof(T));
+            if (comps.Length > 0)
             {
-                return comp;
+                return (T)(object)comps[0];
             }
         }
         return default(T);

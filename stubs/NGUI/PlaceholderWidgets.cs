@@ -143,7 +143,7 @@ internal static class PlaceholderWidgets
     static bool NumberJoined(MethodBase m, byte[] il, List<KeyValuePair<OpCode, int>> code, int at)
     {
         bool number = false;
-        for (int i = at + 1; i < code.Count && i <= at + 5; i++)
+        for (int i = at + 1; i < code.Count && i <= at + 8; i++)
         {
             OpCode op = code[i].Key;
             if (op.OperandType != OperandType.InlineMethod && op.OperandType != OperandType.InlineType) continue;
