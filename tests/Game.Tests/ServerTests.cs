@@ -65,6 +65,7 @@ public class ServerTests
             Assert.NotNull(PLAYER.GetBasicSkillInfoBySkillID(100001)); // the swordsman's first skill (Job BasicSkill1)
             Assert.Equal(120, PLAYER.Currrencise[CurrenciesType.Physical, null]); // RecoveryConfig's stamina ceiling
             Assert.Equal(1, QuestManager.curMainQuest.ID);
+            Assert.Equal(100001, PLAYER.CurrentActorInfo.AttackInfo.FirID); // the attack chain of its job (Job ATTACK)
         }
         finally
         {
