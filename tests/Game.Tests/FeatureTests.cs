@@ -1,4 +1,3 @@
-using System.IO;
 using Message.Server.Barrack.Protocol.Client;
 using Message.Server.Game.Protocol.ZC;
 using Xunit;

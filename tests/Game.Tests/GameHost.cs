@@ -3,6 +3,8 @@
 using System;
 using System.IO;
 using Engine.Foundation;
+using Message.Server.Barrack.Protocol.Client;
+using Message.Server.Game.Protocol.ZC;
 using UnityEngine;
 using Xunit;
 
@@ -62,5 +64,19 @@ internal static class GameHost
             Console.SetError(error);
         }
         return log.ToString();
+    }
+
+    // A new account's login, its character's creation and the zone's entry reply, as the barrack
+    // and the zone answer them: the character is placed in the town.
+    public static void NewCharacterEntersTheTown(int id, int uid, string name, int level)
+    {
+        Start();
+        Singleton<GameManager>.inst.ChangeScene("Login");
+        Frames(30);
+        Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        Frames(30);
+        Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = uid, charName = name, jobID = "JianShi", level = level } });
+        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = id, uid = uid, name = name, jobID = "JianShi", level = level, zoneID = 1, posX = 10, posY = 10 };
+        Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Engine.Foundation;
 using Message.Server.Game.Protocol.ZC;
 using UnityEngine;

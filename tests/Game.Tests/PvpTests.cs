@@ -2,10 +2,8 @@
 // quest list: the zone's replies fed to NET's own handlers by their message id, the panels' own
 // buttons and frames of the loop; then the rules they rest on.
 using System;
-using System.IO;
 using System.Linq;
 using Engine.Foundation;
-using Message.Server.Barrack.Protocol.Client;
 using Message.Server.Game.Protocol.ZC;
 using UnityEngine;
 using Xunit;
@@ -15,14 +13,7 @@ public class PvpTests : IDisposable
     // A new character of level 40 enters the town and gets its quest list.
     static void InTown()
     {
-        GameHost.Start();
-        Singleton<GameManager>.inst.ChangeScene("Login");
-        GameHost.Frames(30);
-        GameHost.Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
-        GameHost.Frames(30);
-        GameHost.Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 21, charName = "Nova", jobID = "JianShi", level = 40 } });
-        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 5, uid = 21, name = "Nova", jobID = "JianShi", level = 40, zoneID = 1, posX = 10, posY = 10 };
-        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        GameHost.NewCharacterEntersTheTown(5, 21, "Nova", 40);
         GameHost.Frames(30);
         PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
         quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });

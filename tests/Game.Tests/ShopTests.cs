@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using Engine.Foundation;
-using Message.Server.Barrack.Protocol.Client;
 using Message.Server.Game.Protocol.ZC;
 using UnityEngine;
 using Xunit;
@@ -26,14 +24,7 @@ public class ShopTests : IDisposable
     // A new character in town, with the quest list and the activity points the zone sends on entering.
     static void InTown()
     {
-        GameHost.Start();
-        Singleton<GameManager>.inst.ChangeScene("Login");
-        GameHost.Frames(30);
-        GameHost.Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
-        GameHost.Frames(30);
-        GameHost.Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Shopper", jobID = "JianShi", level = 10 } });
-        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Shopper", jobID = "JianShi", level = 10, zoneID = 1, posX = 10, posY = 10 };
-        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        GameHost.NewCharacterEntersTheTown(6, 31, "Shopper", 10);
         PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST { ActicityValue = new PKS_ZC_ACTIVITY_VALUE { Num = 40 } };
         quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
         GameHost.Reply(quests);

@@ -1,9 +1,7 @@
 // Chat, friends, family, camp and wedding in town: the zone's replies fed to NET's own handlers
 // (there is no game server here), the panels' own buttons and inputs, then frames of the loop.
 using System;
-using System.IO;
 using Engine.Foundation;
-using Message.Server.Barrack.Protocol.Client;
 using Message.Server.Game.Protocol.ZC;
 using UnityEngine;
 using Xunit;
@@ -29,14 +27,7 @@ public class SocialTests
     // goes back to the login after it, as the disconnect box does; the job logs no exception.
     static void InTown(Action job)
     {
-        GameHost.Start();
-        Singleton<GameManager>.inst.ChangeScene("Login");
-        GameHost.Frames(30);
-        GameHost.Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
-        GameHost.Frames(30);
-        GameHost.Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = 31, charName = "Mia", jobID = "JianShi", level = 30 } });
-        PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 6, uid = 31, name = "Mia", jobID = "JianShi", level = 30, zoneID = 1, posX = 10, posY = 10 };
-        GameHost.Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+        GameHost.NewCharacterEntersTheTown(6, 31, "Mia", 30);
         PKS_ZC_Currencies gold = new PKS_ZC_Currencies();
         gold.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.GOLD, value = 50000 });
         GameHost.Reply(gold);
