@@ -345,6 +345,45 @@ public class BattleTests
         finally { Leave(); }
     }
 
+    // The HUD's auto-hunt toggle walks the player along the zone's DungeonPos to the monsters
+    // and fights them with the job's skill slots and attacks, through the local battle.
+    [Fact]
+    public void TheAutoHuntToggleWalksThePlayerToTheMonstersAndFightsThem()
+    {
+        GameHost.Start();
+        PKS_ZC_ENTER_WORLD world = new PKS_ZC_ENTER_WORLD { MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
+        foreach (int skill in Share.SkillInfo.GetBasicSkillIDsByJob("JianShi")) // the job's skills, as the zone sends them
+            world.Skill.Add(new PKS_ZC_SKILL_EW { Id = skill, Level = 1, Cd = "0" });
+        GameHost.Reply(world);
+        PlayerChar pc = Enter();
+        UnityEngine.GameObject toggle = UI.GetPanel<Panel_PlayerInfoSimple>().action.transform.Find("Toggle_AutoHunt").gameObject;
+        HashSet<Monster> seen = new HashSet<Monster>();
+        Func<bool> hurt = () =>
+        {
+            seen.UnionWith(pc.CurrentMap.MonsterList.Values);
+            return seen.Any(m => m.Nature.CAL_HP < m.Nature.PRO_MAX_HP);
+        };
+        try
+        {
+            string log = GameHost.Logged(() =>
+            {
+                toggle.SendMessage("OnClick");
+                for (int i = 0; i < 20 && !hurt(); i++)
+                    Run(1);
+            });
+            Assert.True(PLAYER.auto_hunt);
+            Assert.True(Vec2.GetRangePower(pc.Position, new Vec2(5, 5)) > 9);
+            Assert.True(hurt());
+            Assert.DoesNotContain("Exception", log);
+        }
+        finally
+        {
+            toggle.SendMessage("OnClick");
+            Leave();
+        }
+        Assert.False(PLAYER.auto_hunt);
+    }
+
     [Fact]
     public void LeavingTheDungeonReleasesTheLocalBattle()
     {
