@@ -38,11 +38,7 @@ public class EntryTests
     // An account with no character: the login reply opens the create screen.
     static void ToCreateScreen()
     {
-        GameHost.Start();
-        Singleton<GameManager>.inst.ChangeScene("Login");
-        GameHost.Frames(30);
-        GameHost.Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
-        GameHost.Frames(30);
+        GameHost.Login(null, 0);
     }
 
     // The zone's answer to the created character: the entry and its quests, then, the map

@@ -66,15 +66,25 @@ internal static class GameHost
         return log.ToString();
     }
 
-    // A new account's login, its character's creation and the zone's entry reply, as the barrack
-    // and the zone answer them: the character is placed in the town.
-    public static void NewCharacterEntersTheTown(int id, int uid, string name, int level)
+    // The barrack's login reply on the login scene (another test may have left it), listing the
+    // account's characters of that name and level: none opens the create screen, one the barracks.
+    public static void Login(string name, int level, params int[] uids)
     {
         Start();
         Singleton<GameManager>.inst.ChangeScene("Login");
         Frames(30);
-        Reply(new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" });
+        PKS_BC_USER_LOGIN login = new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" };
+        foreach (int uid in uids)
+            login.character_list.Add(new PKS_BC_CHARACTER_INFO { uid = uid, charName = name, jobID = "JianShi", level = level });
+        Reply(login);
         Frames(30);
+    }
+
+    // A new account's login, its character's creation and the zone's entry reply, as the barrack
+    // and the zone answer them: the character is placed in the town.
+    public static void NewCharacterEntersTheTown(int id, int uid, string name, int level)
+    {
+        Login(name, level);
         Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = uid, charName = name, jobID = "JianShi", level = level } });
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = id, uid = uid, name = name, jobID = "JianShi", level = level, zoneID = 1, posX = 10, posY = 10 };
         Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });

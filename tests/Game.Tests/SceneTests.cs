@@ -12,15 +12,7 @@ public class SceneTests
 {
     static void Login(params int[] uids)
     {
-        GameHost.Start();
-        // Another test may have left the login scene: the reply is read there.
-        Singleton<GameManager>.inst.ChangeScene("Login");
-        GameHost.Frames(30);
-        PKS_BC_USER_LOGIN login = new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" };
-        foreach (int uid in uids)
-            login.character_list.Add(new PKS_BC_CHARACTER_INFO { uid = uid, charName = "Hero", jobID = "JianShi", level = 1 });
-        GameHost.Reply(login);
-        GameHost.Frames(30);
+        GameHost.Login("Hero", 1, uids);
     }
 
     static string Scene()

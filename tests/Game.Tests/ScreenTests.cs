@@ -1,6 +1,5 @@
 using System;
 using Engine.Foundation;
-using Message.Server.Barrack.Protocol.Client;
 using Message.Server.Game.Protocol.ZC;
 using UnityEngine;
 using Xunit;
@@ -18,14 +17,7 @@ public class ScreenTests
     // An account with no character opens the create screen, one with a character the barracks.
     static void Login(params int[] uids)
     {
-        GameHost.Start();
-        Singleton<GameManager>.inst.ChangeScene("Login");
-        GameHost.Frames(30);
-        PKS_BC_USER_LOGIN login = new PKS_BC_USER_LOGIN { result = PKS_BC_USER_LOGIN.RESULT.SUCCESS, account_uid = 7, account_id = "tester" };
-        foreach (int uid in uids)
-            login.character_list.Add(new PKS_BC_CHARACTER_INFO { uid = uid, charName = "Ivo", jobID = "JianShi", level = 60 });
-        GameHost.Reply(login);
-        GameHost.Frames(30);
+        GameHost.Login("Ivo", 60, uids);
     }
 
     // The character enters the town with gold and its first main quest; returns the HUD.
