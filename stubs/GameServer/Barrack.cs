@@ -7,7 +7,7 @@ using Message.Server.Barrack.Protocol.Client;
 
 namespace GameServer
 {
-    public class Barrack
+    public partial class Barrack
     {
         private readonly World world;
         private readonly Port zone;

@@ -7,7 +7,7 @@ using Message.Server.Game.Protocol.ZC;
 
 namespace GameServer
 {
-    public class Account
+    public partial class Account
     {
         public int Uid;
         public string Id;
@@ -15,7 +15,7 @@ namespace GameServer
         public readonly List<Character> Characters = new List<Character>();
     }
 
-    public class Character
+    public partial class Character
     {
         public PKS_BC_CHARACTER_INFO Info;
         public Account Account;
@@ -38,7 +38,7 @@ namespace GameServer
         public readonly List<PKS_ZC_ITEM> Items = new List<PKS_ZC_ITEM>();
     }
 
-    public class World
+    public partial class World
     {
         private readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
         private readonly Dictionary<string, Character> passes = new Dictionary<string, Character>();

@@ -12,7 +12,7 @@ using Util;
 
 namespace GameServer
 {
-    public class Zone
+    public partial class Zone
     {
         private readonly World world;
 
@@ -27,7 +27,29 @@ namespace GameServer
             port.On<PKS_CZ_DUNGEON_END>(OnDungeonEnd);
             port.On<PKS_CZ_LEAVE_DUNGEON>(OnLeaveDungeon);
             port.On<PKS_CZ_CHAT>(OnChat);
+            // Each area's requests, from a file of its own.
+            TownHandlers(port);
+            DungeonHandlers(port);
+            ItemHandlers(port);
+            SocialHandlers(port);
+            PvpHandlers(port);
+            ShopHandlers(port);
         }
+
+        partial void TownHandlers(Port port);
+        partial void DungeonHandlers(Port port);
+        partial void ItemHandlers(Port port);
+        partial void SocialHandlers(Port port);
+        partial void PvpHandlers(Port port);
+        partial void ShopHandlers(Port port);
+
+        // What each area pushes to a character entering the world.
+        partial void TownAtEntry(Link link, Character c);
+        partial void DungeonAtEntry(Link link, Character c);
+        partial void ItemsAtEntry(Link link, Character c);
+        partial void SocialAtEntry(Link link, Character c);
+        partial void PvpAtEntry(Link link, Character c);
+        partial void ShopAtEntry(Link link, Character c);
 
         private static Data Row(string table, int id)
         {
@@ -101,6 +123,12 @@ namespace GameServer
                 LegendPetState = "0|" + created,
                 PcCreateTime = created,
             });
+            TownAtEntry(link, c);
+            DungeonAtEntry(link, c);
+            ItemsAtEntry(link, c);
+            SocialAtEntry(link, c);
+            PvpAtEntry(link, c);
+            ShopAtEntry(link, c);
             Log.Write(c.Info.charName + " entered the world in zone " + c.ZoneId);
         }
 
