@@ -25,6 +25,7 @@ public class FrameWork_Zone : IFrameWork
         UI.SetVisiblePanel<Panel_PlayerInfoSimple>(true);
         UI.SetVisiblePanel<Panel_MiniMap>(true);
         UI.SetVisiblePanel<Panel_Attack>(true);
+        UI.SetVisiblePanel<Panel_Chat>(true);
         Panel_Joystick joystick = UI.SetVisiblePanel<Panel_Joystick>(true);
         if (joystick != null)
             joystick.Enable = true;

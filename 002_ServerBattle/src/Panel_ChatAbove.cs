@@ -74,6 +74,16 @@ public class Panel_ChatAbove : IPanel
         Transform tab = mTrans.FindChild("Tab");
         UIEventListener.Get(mSprites["Hide"].gameObject).onClick = OnHideClick;
         UIEventListener.Get(mSprites["Switch"].gameObject).onClick = OnModeClick;
+        UIEventListener.Get(mSprites["Setting"].gameObject).onClick = OnSettingClick;
+        UIEventListener.Get(mSprites["Friend"].gameObject).onClick = OnFriendClick;
+        UIEventListener.Get(mSprites["Emoticon"].gameObject).onClick = OnEmoticonClick;
+    }
+
+    // The emoticons to type into this panel's input.
+    private void OnEmoticonClick(GameObject go)
+    {
+        UI.GetPanel<Panel_ChatEmoticon>().SetShowMode(true);
+        UI.SetVisiblePanel<Panel_ChatEmoticon>(true);
     }
 
     private void InitTab()

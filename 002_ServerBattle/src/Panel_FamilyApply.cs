@@ -219,7 +219,9 @@ public class Panel_FamilyApply:IPanel
 
     public void RefreshGrid()
     {
-        StartCoroutine(DoGridRepos(mNormalGrid));
+        // The page may have been left for the family's own page meanwhile; a hidden grid waits.
+        if (gameObject.activeInHierarchy)
+            StartCoroutine(DoGridRepos(mNormalGrid));
     }
 
     /// <summary>

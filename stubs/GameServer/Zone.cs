@@ -362,7 +362,7 @@ namespace GameServer
             link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });
         }
 
-        // The line goes back to its channel, from its sender.
+        // The line goes to every character on its channel, its sender's included, from its sender.
         private void OnChat(Link link, PKS_CZ_CHAT req)
         {
             Character c = link.Character;
@@ -378,8 +378,12 @@ namespace GameServer
                 level = c.Info.level,
                 name = c.Info.charName,
                 uid = c.Info.uid,
+                camp = c.Camp,
             });
-            link.Send(reply);
+            List<Link> hearers = Hearers(c, req);
+            Log.Write(c.Info.charName + " says on channel " + req.chatChannel + " to " + hearers.Count + ": " + req.content);
+            foreach (Link hearer in hearers)
+                hearer.Send(reply);
         }
     }
 }

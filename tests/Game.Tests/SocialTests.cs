@@ -181,6 +181,7 @@ public class SocialTests
             GameHost.Reply(new PKS_ZC_REMOVE_FRIEND { result = PKS_ZC_REMOVE_FRIEND.Result.SUCCESS });
             Assert.Equal(new[] { 41, 43 }, Friends.allFriends.ConvertAll(f => f.Uid));
             // The panel asks for the list again and shows it without him.
+            GameHost.Frames(2);
             PKS_ZC_FRIEND_LIST after = new PKS_ZC_FRIEND_LIST();
             after.list.Add(list.list[0]);
             after.list.Add(list.list[2]);

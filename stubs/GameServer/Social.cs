@@ -1,0 +1,562 @@
+// Stand-in for the game's zone server, its social part: chat lines to every character on the
+// channel (map, camp, family, team, world, whisper), friends (list, search by name, add, remove,
+// hearts with the limits of FriendConfig), the camp join (Camp), families (the page of families
+// to join, create with FamilyConfig's cost, apply, the chief's list of applicants, the member's
+// family with its FamilyLevel), teams (create, invite, the invited's answer, the members) and the
+// lover card of the wedding page. Every account's characters are found, and those online reached
+// on their own link.
+using System;
+using System.Collections.Generic;
+using DataProperty;
+using Message.Server.Game.Protocol.CZ;
+using Message.Server.Game.Protocol.ZC;
+
+namespace GameServer
+{
+    public partial class Character
+    {
+        public int Camp;
+        public readonly HashSet<Character> Friends = new HashSet<Character>();
+        // The friends it has sent a heart to, and those that sent it one.
+        public readonly HashSet<Character> HeartsSent = new HashSet<Character>();
+        public readonly HashSet<Character> HeartsFrom = new HashSet<Character>();
+        public Family Family;
+        public Team Team;
+        public DateTime LastLogin = DateTime.Now;
+    }
+
+    public class Family
+    {
+        public int Id;
+        public string Name;
+        public string Declaration;
+        public int Level = 1;
+        public int Camp;
+        public Character Chief;
+        public readonly List<Character> Members = new List<Character>();
+        public readonly Dictionary<Character, DateTime> Applicants = new Dictionary<Character, DateTime>();
+    }
+
+    public class Team
+    {
+        public int Id;
+        public int Type;
+        public Character Captain;
+        public readonly List<Character> Members = new List<Character>();
+    }
+
+    public partial class World
+    {
+        private readonly Dictionary<Character, Link> online = new Dictionary<Character, Link>();
+        public readonly List<Family> Families = new List<Family>();
+
+        public void Online(Character c, Link link)
+        {
+            lock (this)
+                online[c] = link;
+        }
+
+        /// <summary>The link of the character, while it is in the world.</summary>
+        public Link LinkOf(Character c)
+        {
+            lock (this)
+            {
+                Link link;
+                return c != null && online.TryGetValue(c, out link) && link.Character == c ? link : null;
+            }
+        }
+
+        /// <summary>The links of the characters in the world.</summary>
+        public List<Link> Links()
+        {
+            lock (this)
+            {
+                List<Link> links = new List<Link>();
+                foreach (KeyValuePair<Character, Link> pair in online)
+                    if (pair.Value.Character == pair.Key)
+                        links.Add(pair.Value);
+                return links;
+            }
+        }
+
+        /// <summary>Any account's character, by its uid or by its name.</summary>
+        public Character Find(int uid, string name = null)
+        {
+            lock (this)
+            {
+                foreach (Account account in accounts.Values)
+                    foreach (Character c in account.Characters)
+                        if (name == null ? c.Info.uid == uid : c.Info.charName == name)
+                            return c;
+                return null;
+            }
+        }
+    }
+
+    public partial class Zone
+    {
+        private static Data FriendConfig
+        {
+            get { return Row("FriendConfig", 1); }
+        }
+
+        partial void SocialHandlers(Port port)
+        {
+            port.On<PKS_CZ_FRIEND_LIST>(OnFriendList);
+            port.On<PKS_CZ_HEART_LIST>(OnHeartList);
+            port.On<PKS_CZ_SEARCH_FRIEND>(OnSearchFriend);
+            port.On<PKS_CZ_ADD_FRIEND>(OnAddFriend);
+            port.On<PKS_CZ_REMOVE_FRIEND>(OnRemoveFriend);
+            port.On<PKS_CZ_SEND_HEART>(OnSendHeart);
+            port.On<PKS_CZ_JOININ_CAMP>(OnJoinCamp);
+            port.On<PKS_CZ_FAMILY_INFO>(OnFamilyInfo);
+            port.On<PKS_CZ_CREATE_FAMILY>(OnCreateFamily);
+            port.On<PKS_CZ_JOIN_FAMILY>(OnJoinFamily);
+            port.On<PKS_CZ_FAMILY_APPLY_LIST>(OnFamilyApplyList);
+            port.On<PKS_CZ_CREATE_TEAM>(OnCreateTeam);
+            port.On<PKS_CZ_INVITE_JOIN_TEAM>(OnInviteJoinTeam);
+            port.On<PKS_CZ_ANSWER_INVITE_JOIN_TEAM>(OnAnswerInviteJoinTeam);
+            port.On<PKS_CZ_LOVER_GET_LOVER_CARDINFO>(OnLoverCardInfo);
+        }
+
+        partial void SocialAtEntry(Link link, Character c)
+        {
+            c.LastLogin = DateTime.Now;
+            world.Online(c, link);
+        }
+
+        // Who hears a line: the sender, and on the map those in its zone, on the camp, family and
+        // team channels their fellows, on a whisper the one it names, on the world channel all.
+        private static bool Hears(Character from, Character to, PKS_CZ_CHAT line)
+        {
+            if (to == from)
+                return true;
+            switch ((DEF_CHAT.Type)line.chatChannel)
+            {
+                case DEF_CHAT.Type.Map: return to.ZoneId == from.ZoneId;
+                case DEF_CHAT.Type.Camp: return from.Camp != 0 && to.Camp == from.Camp;
+                case DEF_CHAT.Type.Family: return from.Family != null && to.Family == from.Family;
+                case DEF_CHAT.Type.Team: return from.Team != null && to.Team == from.Team;
+                case DEF_CHAT.Type.All: return true;
+                case DEF_CHAT.Type.Personal: return to.Info.uid == line.param;
+                default: return false;
+            }
+        }
+
+        private List<Link> Hearers(Character from, PKS_CZ_CHAT line)
+        {
+            List<Link> hearers = new List<Link>();
+            lock (world)
+                foreach (Link other in world.Links())
+                    if (Hears(from, other.Character, line))
+                        hearers.Add(other);
+            return hearers;
+        }
+
+        private FRIEND_SIMPLE_INFO FriendInfo(Character c, Character of)
+        {
+            Data job = Row("Job", of.Info.jobID);
+            return new FRIEND_SIMPLE_INFO
+            {
+                uid = of.Info.uid,
+                name = of.Info.charName,
+                level = of.Info.level,
+                jobId = job == null ? string.Empty : job.Name,
+                faceUrl = of.Info.faceUrl ?? string.Empty,
+                isLogin = world.LinkOf(of) != null,
+                isSendHeart = c.HeartsSent.Contains(of),
+                isReceiveHeart = c.HeartsFrom.Contains(of),
+                lastLoginTime = of.LastLogin.ToString("yyyy-MM-dd HH:mm:ss"),
+                lastSendTime = string.Empty,
+            };
+        }
+
+        private void OnFriendList(Link link, PKS_CZ_FRIEND_LIST req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_FRIEND_LIST reply = new PKS_ZC_FRIEND_LIST();
+            lock (world)
+                foreach (Character friend in c.Friends)
+                    reply.list.Add(FriendInfo(c, friend));
+            link.Send(reply);
+        }
+
+        // The friends with the hearts sent and received, against FriendConfig's daily limits.
+        private void OnHeartList(Link link, PKS_CZ_HEART_LIST req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_HEART_LIST reply = new PKS_ZC_HEART_LIST();
+            lock (world)
+            {
+                foreach (Character friend in c.Friends)
+                    reply.list.Add(FriendInfo(c, friend));
+                reply.sendCnt = c.HeartsSent.Count;
+                reply.receiveCnt = c.HeartsFrom.Count;
+            }
+            link.Send(reply);
+        }
+
+        // Another character by its exact name; none for its own name or a name nobody has.
+        private void OnSearchFriend(Link link, PKS_CZ_SEARCH_FRIEND req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Character found = world.Find(0, req.Name ?? string.Empty);
+            PKS_ZC_SEARCH_FRIEND_INFO reply = new PKS_ZC_SEARCH_FRIEND_INFO();
+            if (found != null && found != c)
+                lock (world)
+                    reply.info = FriendInfo(c, found);
+            Log.Write(c.Info.charName + " searches for " + req.Name + ": " + (reply.info == null ? "nobody" : "found"));
+            link.Send(reply);
+        }
+
+        private void OnAddFriend(Link link, PKS_CZ_ADD_FRIEND req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Character friend = world.Find(req.friend_uid);
+            Data config = FriendConfig;
+            PKS_ZC_ADD_FRIEND reply = new PKS_ZC_ADD_FRIEND { friendUid = req.friend_uid, result = PKS_ZC_ADD_FRIEND.Result.FAILED };
+            lock (world)
+            {
+                if (friend != null && friend != c && !c.Friends.Contains(friend) && (config == null || c.Friends.Count < config.GetInt("FriendsMax")))
+                {
+                    c.Friends.Add(friend);
+                    reply.result = PKS_ZC_ADD_FRIEND.Result.SUCCESS;
+                }
+            }
+            Log.Write(c.Info.charName + " adds friend " + req.friend_uid + ": " + reply.result);
+            link.Send(reply);
+        }
+
+        private void OnRemoveFriend(Link link, PKS_CZ_REMOVE_FRIEND req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Character friend = world.Find(req.friend_uid);
+            lock (world)
+            {
+                if (friend == null || !c.Friends.Remove(friend))
+                {
+                    Log.Write(c.Info.charName + " removes " + req.friend_uid + ", who is no friend");
+                    return;
+                }
+                c.HeartsSent.Remove(friend);
+            }
+            Log.Write(c.Info.charName + " removes friend " + friend.Info.charName);
+            link.Send(new PKS_ZC_REMOVE_FRIEND { result = PKS_ZC_REMOVE_FRIEND.Result.SUCCESS });
+        }
+
+        // A heart to a friend, once, within FriendConfig's SendHeartLimit; the friend online is told.
+        private void OnSendHeart(Link link, PKS_CZ_SEND_HEART req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Character friend = world.Find(req.friend_uid);
+            Data config = FriendConfig;
+            PKS_ZC_SEND_HEART reply = new PKS_ZC_SEND_HEART { result = PKS_ZC_SEND_HEART.RESULT.FAILED };
+            lock (world)
+            {
+                if (friend == null || !c.Friends.Contains(friend))
+                    reply.result = PKS_ZC_SEND_HEART.RESULT.DELETED;
+                else if (!c.HeartsSent.Contains(friend) && (config == null || c.HeartsSent.Count < config.GetInt("SendHeartLimit")))
+                {
+                    c.HeartsSent.Add(friend);
+                    friend.HeartsFrom.Add(c);
+                    reply.result = PKS_ZC_SEND_HEART.RESULT.SUCCESS;
+                }
+            }
+            Log.Write(c.Info.charName + " sends a heart to " + req.friend_uid + ": " + reply.result);
+            link.Send(reply);
+            Link other = reply.result == PKS_ZC_SEND_HEART.RESULT.SUCCESS ? world.LinkOf(friend) : null;
+            if (other != null)
+                other.Send(new PKS_ZC_NOTIFY_HEART { name = c.Info.charName });
+        }
+
+        // A camp of the Camp table (0: the one with fewer members), once.
+        private void OnJoinCamp(Link link, PKS_CZ_JOININ_CAMP req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_JOININ_CAMP reply = new PKS_ZC_JOININ_CAMP { CampId = req.CampId };
+            lock (world)
+            {
+                if (req.CampId == 0)
+                {
+                    Dictionary<int, int> members = new Dictionary<int, int>();
+                    foreach (Data camp in Rows("Camp"))
+                        members[camp.ID] = 0;
+                    foreach (Link other in world.Links())
+                        if (members.ContainsKey(other.Character.Camp))
+                            members[other.Character.Camp]++;
+                    foreach (KeyValuePair<int, int> camp in members)
+                        if (reply.CampId == 0 || camp.Value < members[reply.CampId])
+                            reply.CampId = camp.Key;
+                }
+                reply.Result = c.Camp == 0 && Row("Camp", reply.CampId) != null;
+                if (reply.Result)
+                    c.Camp = reply.CampId;
+            }
+            Log.Write(c.Info.charName + " joins camp " + reply.CampId + ": " + reply.Result);
+            link.Send(reply);
+        }
+
+        private static string Time(DateTime time)
+        {
+            return time.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
+        private static string JobName(Character c)
+        {
+            Data job = Row("Job", c.Info.jobID);
+            return job == null ? string.Empty : job.Name;
+        }
+
+        // A member's family with its members, or the families of its camp to join.
+        private void OnFamilyInfo(Link link, PKS_CZ_FAMILY_INFO req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            lock (world)
+            {
+                Family family = c.Family;
+                if (family != null)
+                {
+                    link.Send(new PKS_ZC_FAMILY_NOTIFY { fild = family.Id, level = family.Level, title = family.Chief == c ? 1 : 0, hasApplication = family.Chief == c && family.Applicants.Count > 0 });
+                    PKS_ZC_FAMILY_DETAIL_INFO detail = new PKS_ZC_FAMILY_DETAIL_INFO { fid = family.Id, familyName = family.Name, familyLevel = family.Level, declaration = family.Declaration ?? string.Empty, notice = string.Empty, memberCnt = family.Members.Count };
+                    foreach (Character m in family.Members)
+                    {
+                        bool on = world.LinkOf(m) != null;
+                        if (on)
+                            detail.onlineCnt++;
+                        detail.memberList.Add(new PKS_ZC_FAMILY_MEMBER_INFO { uid = m.Info.uid, name = m.Info.charName, job = JobName(m), level = m.Info.level, title = (int)(m == family.Chief ? FamilyMemberInfo.Type.Top : FamilyMemberInfo.Type.Normal), lastLoginTime = Time(m.LastLogin), isOnline = on, faceUrl = m.Info.faceUrl ?? string.Empty });
+                    }
+                    Log.Write(c.Info.charName + " is shown its family " + family.Name + ": " + detail.memberCnt + " members");
+                    link.Send(detail);
+                    return;
+                }
+                PKS_ZC_FAMILY_LIST list = new PKS_ZC_FAMILY_LIST();
+                foreach (Family f in world.Families)
+                {
+                    if (f.Camp != c.Camp)
+                        continue;
+                    list.familyCnt++;
+                    list.familyList.Add(new PKS_ZC_FAMILY_SIMPLE_INFO { fid = f.Id, familyName = f.Name, declaration = f.Declaration ?? string.Empty, level = f.Level, mamberCount = f.Members.Count, chiefUid = f.Chief.Info.uid, chiefName = f.Chief.Info.charName, chiefJob = JobName(f.Chief), chiefFaceUrl = f.Chief.Info.faceUrl ?? string.Empty, applied = f.Applicants.ContainsKey(c), rank = list.familyCnt });
+                }
+                Log.Write(c.Info.charName + " is shown " + list.familyCnt + " families to join");
+                link.Send(list);
+            }
+        }
+
+        // A family of a new name, for FamilyConfig's CreateCost in gold; the creator is its chief.
+        private void OnCreateFamily(Link link, PKS_CZ_CREATE_FAMILY req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Data config = Row("FamilyConfig", 1);
+            int cost = config == null ? 0 : config.GetInt("CreateCost"), gold;
+            string name = (req.name ?? string.Empty).Trim();
+            PKS_ZC_CREATE_FAMILY reply = new PKS_ZC_CREATE_FAMILY();
+            lock (world)
+            {
+                c.Currencies.TryGetValue((int)CurrenciesType.GOLD, out gold);
+                if (name.Length == 0)
+                    reply.result = 40;
+                else if (world.Families.Exists(f => f.Name == name))
+                    reply.result = 42;
+                else if (c.Family != null || gold < cost)
+                    reply.result = 2;
+                else
+                {
+                    Family family = new Family { Id = world.NextUid(), Name = name, Declaration = req.declaration, Camp = c.Camp, Chief = c };
+                    family.Members.Add(c);
+                    world.Families.Add(family);
+                    foreach (Family f in world.Families)
+                        f.Applicants.Remove(c);
+                    c.Family = family;
+                    if (cost > 0)
+                        c.Currencies[(int)CurrenciesType.GOLD] = gold - cost;
+                    reply.result = 1;
+                }
+            }
+            Log.Write(c.Info.charName + " creates family " + name + ": " + reply.result);
+            link.Send(reply);
+        }
+
+        // An application to the family (fid 0: to every family of its camp); the chief online is told.
+        private void OnJoinFamily(Link link, PKS_CZ_JOIN_FAMILY req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_JOIN_FAMILY reply = new PKS_ZC_JOIN_FAMILY();
+            List<Character> chiefs = new List<Character>();
+            lock (world)
+            {
+                if (c.Family == null)
+                    foreach (Family f in world.Families)
+                    {
+                        if ((req.fid != 0 && f.Id != req.fid) || f.Camp != c.Camp || f.Members.Count >= MaxMembers(f))
+                            continue;
+                        f.Applicants[c] = DateTime.Now;
+                        reply.list.Add(f.Id);
+                        chiefs.Add(f.Chief);
+                    }
+                reply.result = reply.list.Count > 0 ? 1 : 2;
+            }
+            Log.Write(c.Info.charName + " applies to family " + req.fid + ": " + (reply.list.Count > 0 ? string.Join(",", reply.list) : "refused"));
+            link.Send(reply);
+            foreach (Character chief in chiefs)
+            {
+                Link other = world.LinkOf(chief);
+                if (other != null)
+                    lock (world)
+                        other.Send(new PKS_ZC_FAMILY_NOTIFY { fild = chief.Family.Id, level = chief.Family.Level, title = 1, hasApplication = true });
+            }
+        }
+
+        private static int MaxMembers(Family f)
+        {
+            Data level = Row("FamilyLevel", f.Level);
+            return level == null ? 0 : level.GetInt("MemberCount");
+        }
+
+        // The chief's list of those who applied.
+        private void OnFamilyApplyList(Link link, PKS_CZ_FAMILY_APPLY_LIST req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_FAMILY_APPLY_LIST reply = new PKS_ZC_FAMILY_APPLY_LIST();
+            lock (world)
+                if (c.Family != null && c.Family.Chief == c)
+                    foreach (KeyValuePair<Character, DateTime> apply in c.Family.Applicants)
+                        reply.list.Add(new PKS_ZC_FAMILY_APPLICATION_INFO { uid = apply.Key.Info.uid, name = apply.Key.Info.charName, job = JobName(apply.Key), level = apply.Key.Info.level, applyTime = Time(apply.Value), faceUrl = apply.Key.Info.faceUrl ?? string.Empty });
+            reply.applyCount = reply.list.Count;
+            Log.Write(c.Info.charName + " lists the family's applicants: " + reply.applyCount);
+            link.Send(reply);
+        }
+
+        private static PKS_ZC_TEAM_MEMBER Member(Character m, bool isOnline)
+        {
+            return new PKS_ZC_TEAM_MEMBER { uid = m.Info.uid, charName = m.Info.charName, level = m.Info.level, job = JobName(m), isOnline = isOnline, faceUrl = m.Info.faceUrl ?? string.Empty };
+        }
+
+        private Team MakeTeam(Character captain, int type)
+        {
+            Team team = new Team { Id = world.NextUid(), Type = type, Captain = captain };
+            team.Members.Add(captain);
+            captain.Team = team;
+            return team;
+        }
+
+        private void OnCreateTeam(Link link, PKS_CZ_CREATE_TEAM req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_CREATE_TEAM reply = new PKS_ZC_CREATE_TEAM { teamType = req.teamType, captainUid = c.Info.uid };
+            lock (world)
+            {
+                if (c.Team != null)
+                    reply.result = 1;
+                else
+                    reply.teamID = MakeTeam(c, req.teamType).Id;
+            }
+            Log.Write(c.Info.charName + " creates team " + reply.teamID + ": " + reply.result);
+            link.Send(reply);
+            if (reply.result == 0)
+                link.Send(Member(c, true));
+        }
+
+        // The captain's invitation to a character online and in no team; one with no team makes
+        // one by inviting.
+        private void OnInviteJoinTeam(Link link, PKS_CZ_INVITE_JOIN_TEAM req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Character invited = world.Find(req.inviteUid);
+            Link other = world.LinkOf(invited);
+            PKS_ZC_INVITE_JOIN_TEAM reply = new PKS_ZC_INVITE_JOIN_TEAM { inviteUid = req.inviteUid };
+            Team made = null;
+            lock (world)
+            {
+                if (other == null || invited == c || invited.Team != null)
+                    reply.result = 1;
+                else if (c.Team != null && c.Team.Captain != c)
+                    reply.result = 2;
+                else if (c.Team == null)
+                    made = MakeTeam(c, 0);
+            }
+            Log.Write(c.Info.charName + " invites " + req.inviteUid + " to a team: " + reply.result);
+            if (made != null)
+            {
+                link.Send(new PKS_ZC_CREATE_TEAM { teamID = made.Id, teamType = made.Type, captainUid = c.Info.uid });
+                link.Send(Member(c, true));
+            }
+            link.Send(reply);
+            if (reply.result == 0)
+                other.Send(new PKS_ZC_ASK_INVITE_JOIN_TEAM { captainUid = c.Info.uid, captainName = c.Info.charName, captainLevel = c.Info.level });
+        }
+
+        // The invited's answer: agreed, it joins the captain's team and each member learns of the others.
+        private void OnAnswerInviteJoinTeam(Link link, PKS_CZ_ANSWER_INVITE_JOIN_TEAM req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Character captain = world.Find(req.captainUid);
+            Link captainLink = world.LinkOf(captain);
+            Team team = null;
+            lock (world)
+            {
+                if (req.agree && captain != null && captain.Team != null && captain.Team.Captain == captain && c.Team == null)
+                {
+                    team = captain.Team;
+                    team.Members.Add(c);
+                    c.Team = team;
+                }
+            }
+            Log.Write(c.Info.charName + " answers " + req.captainUid + "'s invitation: " + (team != null ? "joins team " + team.Id : "no"));
+            if (captainLink != null)
+                captainLink.Send(new PKS_ZC_ANSWER_INVITE_JOIN_TEAM { agree = team != null, inviterName = c.Info.charName, inviterLevel = c.Info.level });
+            if (team == null)
+                return;
+            link.Send(new PKS_ZC_CREATE_TEAM { teamID = team.Id, teamType = team.Type, captainUid = captain.Info.uid });
+            List<Character> members;
+            lock (world)
+                members = new List<Character>(team.Members);
+            foreach (Character m in members)
+            {
+                Link to = world.LinkOf(m);
+                if (to == null)
+                    continue;
+                foreach (Character each in members)
+                    if (m == c || each == c)
+                        to.Send(Member(each, world.LinkOf(each) != null));
+            }
+        }
+
+        // The lover card of the wedding page: no marriage is kept here, so no lover.
+        private void OnLoverCardInfo(Link link, PKS_CZ_LOVER_GET_LOVER_CARDINFO req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Log.Write(c.Info.charName + " asks for its lover card: not married");
+            link.Send(new PKS_ZC_LOVER_GET_LOVER_CARDINFO { loverCardId = string.Empty, loverName = string.Empty, jobID = string.Empty, weddingTime = string.Empty, faceUrl = string.Empty });
+        }
+    }
+}
