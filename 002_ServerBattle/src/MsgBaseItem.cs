@@ -32,6 +32,9 @@ public class MsgBaseItem : WinItem
 			mData = value;
 			mData.sendCallback = this.OnSendCallback;
 			OnDataSet();
+			// A line received from another is not sent from here: its row shows when it came.
+			if (mData.isLeft)
+				TimeStamp = mData.RecTime.ToString("HH:mm");
 		}
 	}
 

@@ -99,6 +99,59 @@ public class SocialTests
         });
     }
 
+    // Cora's line as the server hands it on; the channel's tab is picked, so its view shows it.
+    static void LineFromCora(DEF_CHAT.Type channel, string text)
+    {
+        PKS_ZC_CHAT_LIST lines = new PKS_ZC_CHAT_LIST();
+        lines.list.Add(new PKS_ZC_CHAT_INFO { uid = 77, name = "Cora", content = text, chatChannel = (int)channel, level = 12 });
+        GameHost.Reply(lines);
+        UIEventListener.Get(UI.GetPanel<Panel_ChatAbove>().transform.Find("Tab/" + channel).gameObject).onClick(null);
+        GameHost.Frames(2);
+    }
+
+    static MsgTextItem LastRow(DEF_CHAT.Type channel)
+    {
+        return ChatManager.Inst.Dic[channel].View.GetComponentsInChildren<MsgTextItem>(true)[^1];
+    }
+
+    [Fact]
+    public void AnotherPlayersLinesComeIntoTheirChannelsWithTheirSenderAndTime()
+    {
+        InTown(() =>
+        {
+            // The chat bar stands in town, and opens the chat window.
+            Assert.True(UI.IsPanelVisible<Panel_Chat>());
+            OpenChat();
+            LineFromCora(DEF_CHAT.Type.Camp, "hi camp");
+            LineFromCora(DEF_CHAT.Type.Team, "hi team");
+            foreach (DEF_CHAT.Type channel in new[] { DEF_CHAT.Type.Camp, DEF_CHAT.Type.Team })
+            {
+                MsgTextItem row = LastRow(channel);
+                Assert.Equal(channel == DEF_CHAT.Type.Camp ? "hi camp" : "hi team", row.transform.Find("Text").GetComponent<UILabel>().text);
+                Assert.Contains("Cora", row.transform.Find("Name").GetComponent<UILabel>().text);
+                Assert.False(row.isSending);
+                Assert.NotEqual(string.Empty, row.TimeStamp);
+            }
+        });
+    }
+
+    [Fact]
+    public void AnEmoticonPickedFromTheChatGoesIntoTheLine()
+    {
+        InTown(() =>
+        {
+            InputModule input = OpenChat();
+            Click(UI.GetPanel<Panel_ChatAbove>(), "Emoticon");
+            Panel_ChatEmoticon picker = UI.GetPanel<Panel_ChatEmoticon>();
+            Assert.True(picker.IsVisible());
+            GameObject face = picker.transform.Find("_Group_Emoticon").GetChild(1).Find("Sprite_icon").gameObject;
+            UIEventListener.Get(face).onClick(face);
+            Assert.Equal("#02", input.TextInput.value);
+            Assert.False(picker.IsVisible());
+            input.TextInput.value = string.Empty;
+        });
+    }
+
     [Fact]
     public void AVoiceClipIsSentItsFailureShownAndItPlaysAgainAfterEachEnd()
     {
@@ -170,10 +223,14 @@ public class SocialTests
             GameHost.Reply(new PKS_ZC_ADD_FRIEND { result = PKS_ZC_ADD_FRIEND.Result.SUCCESS });
             Assert.Equal(43, Friends.allFriends[^1].Uid);
 
-            // The list as the server now sends it; in delete mode Bob's row removes him once the question is answered and the server agrees.
+            // The list as the server now sends it; a heart goes to Ann from her row; in delete mode Bob's row removes him once the question is answered and the server agrees.
             Click(panel, "MyFriends");
             list.list.Add(new FRIEND_SIMPLE_INFO { uid = 43, name = "Zed", jobId = "JianShi", level = 15 });
             GameHost.Reply(list);
+            int hearts = Friends.SendHeartCnt;
+            Click(FriendRows(panel)[0], "Func");
+            GameHost.Reply(new PKS_ZC_SEND_HEART { result = PKS_ZC_SEND_HEART.RESULT.SUCCESS });
+            Assert.Equal(hearts + 1, Friends.SendHeartCnt);
             Click(panel, "Delete");
             ListItem_Friends bob = Array.Find(FriendRows(panel), row => row.transform.Find("Label_Name").GetComponent<UILabel>().text == "Bob");
             Click(bob, "Func");
@@ -225,6 +282,8 @@ public class SocialTests
             Click(apply, "Create");
             Panel_FamilyCreate create = UI.GetPanel<Panel_FamilyCreate>();
             Assert.True(create.IsVisible());
+            Click(create, "Create");
+            Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true), t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == TEXT.MESSAGE("FamilyNameLenError"));
             create.transform.Find("Title/Input").GetComponent<UIInput>().value = "Willows";
             create.transform.Find("Word").GetComponent<UIInput>().value = "All welcome";
             Click(create, "Create");
@@ -258,6 +317,25 @@ public class SocialTests
     }
 
     [Fact]
+    public void TheChiefFindsWhoAppliedInTheApplyList()
+    {
+        InTown(() =>
+        {
+            FamilyPage();
+            GameHost.Reply(FamilyOf(3, "Willows", (int)FamilyMemberInfo.Type.Top));
+            Panel_FamilyDetail detail = UI.GetPanel<Panel_FamilyDetail>();
+            Click(detail, "ApplyList");
+            PKS_ZC_FAMILY_APPLY_LIST applied = new PKS_ZC_FAMILY_APPLY_LIST { applyCount = 1 };
+            applied.list.Add(new PKS_ZC_FAMILY_APPLICATION_INFO { uid = 77, name = "Cora", job = "JianShi", level = 12, applyTime = "2026-01-01 10:00:00" });
+            GameHost.Reply(applied);
+            Panel_FamilyApplyList list = UI.GetPanel<Panel_FamilyApplyList>();
+            Assert.True(list.IsVisible());
+            Assert.Contains(list.GetComponentsInChildren<UILabel>(), label => label.text == "Cora");
+            list.SetVisible(false);
+        });
+    }
+
+    [Fact]
     public void ACampChosenOnTheCampSelectionIsJoinedWhenTheServerAgrees()
     {
         InTown(() =>
@@ -268,7 +346,7 @@ public class SocialTests
             Assert.Equal("The Freedom alliance", select.transform.Find("Label_Detail1").GetComponent<UILabel>().text);
             Click(select, "selectL");
             foreach (Panel_MessageBoxInfo1 box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBoxInfo1>(true))
-                box.OnYes();
+                box.transform.Find("Button_Yes").gameObject.SendMessage("OnClick");
             GameHost.Reply(new PKS_ZC_JOININ_CAMP { CampId = 1, Result = true });
             GameHost.Frames(10);
             Assert.Equal(Util.CampType.camp1, PLAYER.CurrentActorInfo.Camp);
@@ -295,6 +373,64 @@ public class SocialTests
             input.value = "Congratulations";
             Click(wedding, "SendBtn");
             Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true), t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == TEXT.MESSAGE("BarrageRepeat"));
+        });
+    }
+
+    [Fact]
+    public void APlayerInvitedFromItsChatLineJoinsTheTeamAndIsListed()
+    {
+        InTown(() =>
+        {
+            try
+            {
+                OpenChat();
+                LineFromCora(DEF_CHAT.Type.Team, "hi");
+                GameObject head = LastRow(DEF_CHAT.Type.Team).transform.Find("HeadIcon").gameObject;
+                UIEventListener.Get(head).onClick(head);
+                Panel_Communicate menu = UI.GetPanel<Panel_Communicate>();
+                Assert.True(menu.IsVisible());
+                Click(menu, "InviteTeam");
+                Assert.False(menu.IsVisible());
+
+                // The server makes the team with the captain in it, then Cora agrees and joins.
+                int me = PLAYER.current_character_uid;
+                GameHost.Reply(new PKS_ZC_CREATE_TEAM { teamID = 5, captainUid = me });
+                GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = me, charName = "Mia", level = 30, job = "JianShi", isOnline = true });
+                GameHost.Reply(new PKS_ZC_ANSWER_INVITE_JOIN_TEAM { agree = true, inviterName = "Cora", inviterLevel = 12 });
+                GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = 77, charName = "Cora", level = 12, job = "JianShi", isOnline = true });
+                GameHost.Frames(5);
+                Assert.True(TeamManager.IsCaptain);
+                Assert.Equal(2, TeamManager.myTeam.memberList.Count);
+                Widget_TeamItem slot = UI.GetPanel<Panel_PlayerInfoSimple>().GetComponentInChildren<Widget_TeamItem>();
+                Assert.Equal(77, slot.member.uid);
+                Assert.True(slot.gameObject.activeInHierarchy);
+            }
+            finally
+            {
+                TeamManager.Clear();
+            }
+        });
+    }
+
+    [Fact]
+    public void TheWeddingPageShowsTheLoverCardOrThatThereIsNone()
+    {
+        InTown(() =>
+        {
+            Panel_Camp camp = UI.GetPanel<Panel_Camp>();
+            camp.Init(2);
+            camp.SetVisible(true);
+            GameHost.Frames(5);
+            GameHost.Reply(new PKS_ZC_LOVER_GET_LOVER_CARDINFO { loverCardId = string.Empty });
+            Click(camp, "LoversGift");
+            Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true), t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == TEXT.MESSAGE("NoMarriedCertificate"));
+
+            GameHost.Reply(new PKS_ZC_LOVER_GET_LOVER_CARDINFO { loverCardId = "101", loverName = "Cora", jobID = "JianShi", weddingTime = "2026-01-01 10:00:00", happinessValue = 3 });
+            Click(camp, "LoversGift");
+            Panel_MarriageCertificate card = UI.GetPanel<Panel_MarriageCertificate>();
+            Assert.True(card.IsVisible());
+            card.SetVisible(false);
+            camp.SetVisible(false);
         });
     }
 }
