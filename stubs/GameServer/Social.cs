@@ -2,7 +2,7 @@
 // channel (map, camp, family, team, world, whisper), friends (list, search by name, add, remove,
 // hearts with the limits of FriendConfig), the camp join (Camp), families (the page of families
 // to join, create with FamilyConfig's cost, apply, the chief's list of applicants, the member's
-// family with its FamilyLevel), teams (create, invite, the invited's answer, the members) and the
+// family with its FamilyLevel, the blessing for FamilyBlessRest's price), teams (create, invite, the invited's answer, the members) and the
 // lover card of the wedding page. Every account's characters are found, and those online reached
 // on their own link.
 using System;
@@ -23,6 +23,8 @@ namespace GameServer
         public Family Family;
         public Team Team;
         public DateTime LastLogin = DateTime.Now;
+        public int Blessings;
+        public int Contribution;
     }
 
     public class Family
@@ -113,6 +115,7 @@ namespace GameServer
             port.On<PKS_CZ_CREATE_FAMILY>(OnCreateFamily);
             port.On<PKS_CZ_JOIN_FAMILY>(OnJoinFamily);
             port.On<PKS_CZ_FAMILY_APPLY_LIST>(OnFamilyApplyList);
+            port.On<PKS_CZ_FAMILY_BLESS>(OnFamilyBless);
             port.On<PKS_CZ_CREATE_TEAM>(OnCreateTeam);
             port.On<PKS_CZ_INVITE_JOIN_TEAM>(OnInviteJoinTeam);
             port.On<PKS_CZ_ANSWER_INVITE_JOIN_TEAM>(OnAnswerInviteJoinTeam);
@@ -339,7 +342,8 @@ namespace GameServer
                         bool on = world.LinkOf(m) != null;
                         if (on)
                             detail.onlineCnt++;
-                        detail.memberList.Add(new PKS_ZC_FAMILY_MEMBER_INFO { uid = m.Info.uid, name = m.Info.charName, job = JobName(m), level = m.Info.level, title = (int)(m == family.Chief ? FamilyMemberInfo.Type.Top : FamilyMemberInfo.Type.Normal), lastLoginTime = Time(m.LastLogin), isOnline = on, faceUrl = m.Info.faceUrl ?? string.Empty });
+                        detail.contribution += m.Contribution;
+                        detail.memberList.Add(new PKS_ZC_FAMILY_MEMBER_INFO { uid = m.Info.uid, contributed = m.Contribution, name = m.Info.charName, job = JobName(m), level = m.Info.level, title = (int)(m == family.Chief ? FamilyMemberInfo.Type.Top : FamilyMemberInfo.Type.Normal), lastLoginTime = Time(m.LastLogin), isOnline = on, faceUrl = m.Info.faceUrl ?? string.Empty });
                     }
                     Log.Write(c.Info.charName + " is shown its family " + family.Name + ": " + detail.memberCnt + " members");
                     link.Send(detail);
@@ -445,6 +449,33 @@ namespace GameServer
                         reply.list.Add(new PKS_ZC_FAMILY_APPLICATION_INFO { uid = apply.Key.Info.uid, name = apply.Key.Info.charName, job = JobName(apply.Key), level = apply.Key.Info.level, applyTime = Time(apply.Value), faceUrl = apply.Key.Info.faceUrl ?? string.Empty });
             reply.applyCount = reply.list.Count;
             Log.Write(c.Info.charName + " lists the family's applicants: " + reply.applyCount);
+            link.Send(reply);
+        }
+
+        // The member's next blessing of the day, for the gold or diamonds of its FamilyBlessRest row,
+        // gives the contribution of that row.
+        private void OnFamilyBless(Link link, PKS_CZ_FAMILY_BLESS req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_FAMILY_BLESS reply = new PKS_ZC_FAMILY_BLESS();
+            lock (world)
+            {
+                Data price = Row("FamilyBlessRest", c.Blessings + 1);
+                int currency = (int)(req.useDiamond ? CurrenciesType.Diamond : CurrenciesType.GOLD), held;
+                int cost = price == null ? 0 : price.GetInt(req.useDiamond ? "diamond" : "gold");
+                c.Currencies.TryGetValue(currency, out held);
+                if (c.Family != null && price != null && held >= cost)
+                {
+                    c.Currencies[currency] = held - cost;
+                    c.Blessings++;
+                    reply.contribution = price.GetInt(req.useDiamond ? "diamondContributeAdd" : "goldContributeAdd");
+                    c.Contribution += reply.contribution;
+                    reply.result = 1;
+                }
+            }
+            Log.Write(c.Info.charName + " blesses the family: " + (reply.result == 1 ? "+" + reply.contribution : "refused"));
             link.Send(reply);
         }
 
