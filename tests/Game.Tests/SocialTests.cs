@@ -185,9 +185,9 @@ public class SocialTests
     // Answers the question box showing the text with yes.
     static void Yes(string text)
     {
-        foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
-            if (box.transform.Find("Label_Message").GetComponent<UILabel>().text == text)
-                box.OnYes();
+        Panel_MessageBox box = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true), b => b.IsVisible() && b.transform.Find("Label_Message").GetComponent<UILabel>().text == text);
+        Assert.NotNull(box);
+        box.OnYes();
     }
 
     static ListItem_Friends[] FriendRows(Panel_Friends panel)
