@@ -2,9 +2,9 @@
 // channel (map, camp, family, team, world, whisper), friends (list, search by name, add, remove,
 // hearts with the limits of FriendConfig), the camp join (Camp), families (the page of families
 // to join, create with FamilyConfig's cost, apply, the chief's list of applicants, the member's
-// family with its FamilyLevel, the blessing for FamilyBlessRest's price), teams (create, invite, the invited's answer, the members) and the
-// lover card of the wedding page. Every account's characters are found, and those online reached
-// on their own link.
+// family with its FamilyLevel, the blessing for FamilyBlessRest's price), teams (create, invite,
+// the invited's answer, the members, leaving) and the lover card of the wedding page. Every
+// account's characters are found, and those online reached on their own link.
 using System;
 using System.Collections.Generic;
 using DataProperty;
@@ -51,6 +51,7 @@ namespace GameServer
     {
         private readonly Dictionary<Character, Link> online = new Dictionary<Character, Link>();
         public readonly List<Family> Families = new List<Family>();
+        public readonly List<Team> Teams = new List<Team>();
 
         public void Online(Character c, Link link)
         {
@@ -119,6 +120,7 @@ namespace GameServer
             port.On<PKS_CZ_CREATE_TEAM>(OnCreateTeam);
             port.On<PKS_CZ_INVITE_JOIN_TEAM>(OnInviteJoinTeam);
             port.On<PKS_CZ_ANSWER_INVITE_JOIN_TEAM>(OnAnswerInviteJoinTeam);
+            port.On<PKS_CZ_QUIT_TEAM>(OnQuitTeam);
             port.On<PKS_CZ_LOVER_GET_LOVER_CARDINFO>(OnLoverCardInfo);
         }
 
@@ -489,6 +491,7 @@ namespace GameServer
             Team team = new Team { Id = world.NextUid(), Type = type, Captain = captain };
             team.Members.Add(captain);
             captain.Team = team;
+            world.Teams.Add(team);
             return team;
         }
 
@@ -577,6 +580,38 @@ namespace GameServer
                 foreach (Character each in members)
                     if (m == c || each == c)
                         to.Send(Member(each, world.LinkOf(each) != null));
+            }
+        }
+
+        // The member leaves; the first one left takes over from a captain who leaves, and the
+        // others online are told.
+        private void OnQuitTeam(Link link, PKS_CZ_QUIT_TEAM req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Team team = c.Team;
+            List<Character> others;
+            lock (world)
+            {
+                if (team != null)
+                {
+                    team.Members.Remove(c);
+                    c.Team = null;
+                    if (team.Captain == c && team.Members.Count > 0)
+                        team.Captain = team.Members[0];
+                    if (team.Members.Count == 0)
+                        world.Teams.Remove(team);
+                }
+                others = team == null ? new List<Character>() : new List<Character>(team.Members);
+            }
+            Log.Write(c.Info.charName + " leaves " + (team == null ? "no team" : "team " + team.Id));
+            link.Send(new PKS_ZC_QUIT_TEAM { result = team == null ? 1 : 0 });
+            foreach (Character m in others)
+            {
+                Link to = world.LinkOf(m);
+                if (to != null)
+                    to.Send(new PKS_ZC_MEMBER_QUIT_TEAM { memberUid = c.Info.uid, captainUid = team.Captain.Info.uid });
             }
         }
 
