@@ -63,8 +63,8 @@ public class PvpTests : IDisposable
             GameHost.Frames(10);
             arena = UI.GetPanel<Panel_Arena>();
             Assert.True(arena.IsVisible());
-            Assert.Equal(4, PLAYER.challengeCnt);
-            Assert.Equal(5, PLAYER.challengeCntMax);
+            Assert.Equal(1, PLAYER.challengeCnt);
+            Assert.Equal(2, PLAYER.challengeCntMax);
             ListItem_ChallengeActor[] slots = arena.GetComponentsInChildren<ListItem_ChallengeActor>(true);
             Assert.Equal(new[] { "P101", "P102", "P103", "P200", "P201", "P202" }, slots.Select(s => s.myActorInfo.name).ToArray());
 
@@ -85,7 +85,7 @@ public class PvpTests : IDisposable
             GameHost.Frames(5);
         });
         Assert.True(UI.IsPanelVisible<Panel_ArenaResult>());
-        Assert.Equal(3, PLAYER.challengeCnt);
+        Assert.Equal(0, PLAYER.challengeCnt);
         Assert.False(log.Contains("Exception"), log);
     }
 

@@ -1,0 +1,305 @@
+// Stand-in for the game's zone server, its arena, rank, world boss, team dungeon, tower and wonderland
+// part: the arena (its opening, the ladder of the world's characters with the top three and the
+// challengers above, the rank list, the fight records, the bought challenges, a challenge fought in
+// the arena dungeon and decided by the two characters' levels, with the Jjc table's rewards), the
+// wonderland (its state at entry: the trials passed and the entries left of WonderlandConfig; a
+// trial of the Wonderland table entered on the client's local battle server). Replies are built
+// from the requests, the characters kept in memory and the shipped tables.
+using System;
+using System.Collections.Generic;
+using DataProperty;
+using Message.Server.Game.Protocol.CZ;
+using Message.Server.Game.Protocol.ZC;
+
+namespace GameServer
+{
+    public partial class Character
+    {
+        // The arena: challenges fought and bought today, the best rank reached, the opponent of the
+        // fight under way and the fights on record.
+        public int ArenaChallenges;
+        public int ArenaBought;
+        public int ArenaHighest;
+        public Character ArenaOpponent;
+        public readonly List<PKS_ZC_JJC_SHOW_VS_RECORD.Record> ArenaRecords = new List<PKS_ZC_JJC_SHOW_VS_RECORD.Record>();
+        // The wonderland: trials entered today, the stars of each trial passed.
+        public int WonderlandEntries;
+        public readonly Dictionary<int, int> WonderlandStars = new Dictionary<int, int>();
+    }
+
+    public partial class World
+    {
+        // The arena's ladder: rank n is ArenaLadder[n - 1].
+        public readonly List<Character> ArenaLadder = new List<Character>();
+
+        // The ladder with every character of the world on it, those not yet on it at its end in
+        // the order they were made.
+        public List<Character> Ladder()
+        {
+            lock (this)
+            {
+                List<Character> newcomers = new List<Character>();
+                foreach (Account account in accounts.Values)
+                    foreach (Character c in account.Characters)
+                        if (!ArenaLadder.Contains(c))
+                            newcomers.Add(c);
+                newcomers.Sort((a, b) => a.Created.CompareTo(b.Created));
+                ArenaLadder.AddRange(newcomers);
+                return ArenaLadder;
+            }
+        }
+    }
+
+    public partial class Zone
+    {
+        partial void PvpHandlers(Port port)
+        {
+            port.On<PKS_CZ_JJC_ENABLE>(OnArenaEnable);
+            port.On<PKS_CZ_JJC_ENTER>(OnArenaEnter);
+            port.On<PKS_CZ_JJC_REFRESH_CHALLENGER>(OnArenaRefresh);
+            port.On<PKS_CZ_JJC_SHOW_RANK>(OnArenaRanks);
+            port.On<PKS_CZ_JJC_SHOW_VS_RECORD>(OnArenaRecords);
+            port.On<PKS_CZ_JJC_BUY_CHALLENGE>(OnArenaBuy);
+            port.On<PKS_CZ_JJC_CHALLENGE_PC>(OnArenaChallenge);
+            // The arena's fight is decided once its map is loaded.
+            port.On<PKS_CZ_MAP_LOADING_DONE>((link, req) =>
+            {
+                OnMapLoadingDone(link, req);
+                if (link.Character != null && link.Character.ArenaOpponent != null)
+                    ArenaResult(link, link.Character);
+            });
+        }
+
+        partial void PvpAtEntry(Link link, Character c)
+        {
+            link.Send(WonderlandState(c));
+        }
+
+        private static Data Arena
+        {
+            get { return Row("Jjc", 0); }
+        }
+
+        private int ArenaRank(Character c)
+        {
+            return world.Ladder().IndexOf(c) + 1;
+        }
+
+        private void OnArenaEnable(Link link, PKS_CZ_JJC_ENABLE req)
+        {
+            if (link.Character == null)
+                return;
+            int rank;
+            lock (world)
+                rank = ArenaRank(link.Character);
+            link.Send(new PKS_ZC_JJC_ENABLE { result = PKS_ZC_JJC_ENABLE.Result.Yes, Rank = rank });
+        }
+
+        // The character's rank, the top three and the challengers above it.
+        private void OnArenaEnter(Link link, PKS_CZ_JJC_ENTER req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_JJC_ENTER reply = new PKS_ZC_JJC_ENTER();
+            lock (world)
+            {
+                reply.rank = reply.yesterdayRank = ArenaRank(c);
+                if (c.ArenaHighest == 0 || reply.rank < c.ArenaHighest)
+                    c.ArenaHighest = reply.rank;
+                reply.highestRank = c.ArenaHighest;
+                reply.challengedTime = c.ArenaChallenges;
+                List<Character> ladder = world.Ladder();
+                for (int i = 0; i < 3 && i < ladder.Count; i++)
+                    reply.topList.Add(Challenger(ladder[i], i + 1));
+                Challengers(c, reply.challengerList);
+            }
+            Log.Write(c.Info.charName + " opens the arena at rank " + reply.rank + " with " + reply.challengerList.Count + " challengers");
+            link.Send(reply);
+        }
+
+        private void OnArenaRefresh(Link link, PKS_CZ_JJC_REFRESH_CHALLENGER req)
+        {
+            if (link.Character == null)
+                return;
+            PKS_ZC_JJC_REFRESH_CHALLENGER reply = new PKS_ZC_JJC_REFRESH_CHALLENGER();
+            Challengers(link.Character, reply.challengerList);
+            link.Send(reply);
+        }
+
+        // The three ranked just above the character (below it, for the first).
+        private void Challengers(Character c, List<CHALLENGER_INFO> list)
+        {
+            lock (world)
+            {
+                List<Character> ladder = world.Ladder();
+                int rank = ladder.IndexOf(c) + 1;
+                int first = Math.Max(1, rank == 1 ? 2 : rank - 3);
+                for (int r = first; r < first + 3 && r <= ladder.Count; r++)
+                    if (r != rank)
+                        list.Add(Challenger(ladder[r - 1], r));
+            }
+        }
+
+        private static CHALLENGER_INFO Challenger(Character c, int rank)
+        {
+            return new CHALLENGER_INFO { uid = c.Info.uid, rank = rank, name = c.Info.charName, jobId = c.Info.jobID, level = c.Info.level };
+        }
+
+        private void OnArenaRanks(Link link, PKS_CZ_JJC_SHOW_RANK req)
+        {
+            PKS_ZC_JJC_SHOW_RANK reply = new PKS_ZC_JJC_SHOW_RANK();
+            lock (world)
+                foreach (Character c in world.Ladder())
+                    reply.rank_info_list.Add(new PKS_ZC_JJC_PC_RANK_INFO { pc_uid = c.Info.uid, name = c.Info.charName, level = c.Info.level, Job = c.Info.jobID, faceUrl = c.Info.faceUrl ?? string.Empty });
+            link.Send(reply);
+        }
+
+        private void OnArenaRecords(Link link, PKS_CZ_JJC_SHOW_VS_RECORD req)
+        {
+            if (link.Character == null)
+                return;
+            PKS_ZC_JJC_SHOW_VS_RECORD reply = new PKS_ZC_JJC_SHOW_VS_RECORD();
+            lock (world)
+                reply.recordList.AddRange(link.Character.ArenaRecords);
+            link.Send(reply);
+        }
+
+        // A challenge more, at the Jjc table's fee for the next one bought, paid in diamonds.
+        private void OnArenaBuy(Link link, PKS_CZ_JJC_BUY_CHALLENGE req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_JJC_BUY_CHALLENGE reply = new PKS_ZC_JJC_BUY_CHALLENGE();
+            lock (world)
+            {
+                string fee = Arena.GetString("FreqFee" + (c.ArenaBought + 1));
+                int cost = string.IsNullOrEmpty(fee) ? -1 : int.Parse(fee.Split(':')[1]);
+                Data diamond = Row("Currencies", "Diamond");
+                int diamonds;
+                c.Currencies.TryGetValue(diamond.ID, out diamonds);
+                if (cost < 0)
+                    reply.result = PKS_ZC_JJC_BUY_CHALLENGE.RESULT.IS_BUY_LIMIT;
+                else if (cost != req.cost_diamond)
+                    reply.result = PKS_ZC_JJC_BUY_CHALLENGE.RESULT.WRONG_COST_DIAMOND;
+                else if (diamonds < cost)
+                    reply.result = PKS_ZC_JJC_BUY_CHALLENGE.RESULT.NOT_ENOUGH_DIAMOND;
+                else
+                {
+                    c.Currencies[diamond.ID] = diamonds - cost;
+                    c.ArenaBought++;
+                    c.ArenaChallenges--;
+                }
+            }
+            Log.Write(c.Info.charName + " buys an arena challenge for " + req.cost_diamond + " diamonds: " + reply.result);
+            link.Send(reply);
+        }
+
+        // Into the arena dungeon (the Stage row of the arena's type) against a character on the
+        // ladder, while challenges are left.
+        private void OnArenaChallenge(Link link, PKS_CZ_JJC_CHALLENGE_PC req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Data stage = null;
+            foreach (Data row in Rows("Stage"))
+                if (stage == null && row.GetInt("Type") == 3)
+                    stage = row;
+            Data zone = stage == null ? null : Row("Zone", stage.GetInt("Scene"));
+            PKS_ZC_JJC_CHALLENGE_RESULT refusal = new PKS_ZC_JJC_CHALLENGE_RESULT();
+            lock (world)
+            {
+                Character opponent = world.Ladder().Find(o => o.Info.uid == req.challenge_uid && o != c);
+                if (c.ArenaChallenges >= Arena.GetInt("ChallengeTimePerDay"))
+                    refusal.result = PKS_ZC_JJC_CHALLENGE_RESULT.RESULT.CHALLENGED_TIME;
+                else if (opponent == null)
+                    refusal.result = PKS_ZC_JJC_CHALLENGE_RESULT.RESULT.WRONG_UID;
+                else if (zone == null || c.DungeonUid != 0)
+                    refusal.result = PKS_ZC_JJC_CHALLENGE_RESULT.RESULT.ERROR;
+                else
+                {
+                    c.ArenaChallenges++;
+                    c.ArenaOpponent = opponent;
+                    c.FieldZoneId = c.ZoneId;
+                    c.FieldX = c.X;
+                    c.FieldY = c.Y;
+                    c.DungeonId = stage.ID;
+                    c.DungeonUid = world.NextUid();
+                    Place(c, zone);
+                }
+            }
+            Log.Write(c.Info.charName + " challenges " + req.challenge_uid + " in the arena: " + (c.ArenaOpponent == null ? refusal.result.ToString() : "dungeon " + c.DungeonId));
+            if (c.ArenaOpponent == null)
+            {
+                link.Send(refusal);
+                return;
+            }
+            link.Send(new PKS_ZC_ENTER_DUNGEON { Result = PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS, Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Arena, DungeonId = c.DungeonId, DungeonUid = c.DungeonUid, Channel = 1, startTime = string.Empty, myself = AllInfo(c) });
+        }
+
+        // The higher level wins, the challenger on a tie; a winner ranked below takes the loser's
+        // rank. Both keep a record; the challenger gets the Jjc table's win or lose reward.
+        private void ArenaResult(Link link, Character c)
+        {
+            PKS_ZC_JJC_CHALLENGE_RESULT reply = new PKS_ZC_JJC_CHALLENGE_RESULT { result = PKS_ZC_JJC_CHALLENGE_RESULT.RESULT.SUCCESS };
+            lock (world)
+            {
+                Character opponent = c.ArenaOpponent;
+                c.ArenaOpponent = null;
+                List<Character> ladder = world.Ladder();
+                int rank = ladder.IndexOf(c), other = ladder.IndexOf(opponent);
+                bool win = c.Info.level >= opponent.Info.level;
+                reply.isWin = win ? 1 : 0;
+                if (win && other < rank)
+                {
+                    ladder[other] = c;
+                    ladder[rank] = opponent;
+                    c.ArenaHighest = Math.Min(c.ArenaHighest == 0 ? other + 1 : c.ArenaHighest, other + 1);
+                }
+                string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                int change = win && other < rank ? rank - other : 0;
+                c.ArenaRecords.Add(Record(opponent, c.ArenaRecords.Count, change, now));
+                opponent.ArenaRecords.Add(Record(c, opponent.ArenaRecords.Count, -change, now));
+                foreach (string part in Arena.GetString(win ? "WinReward" : "LoseReward").Split('|'))
+                {
+                    string[] pair = part.Split(':');
+                    int id = int.Parse(pair[0]), number = int.Parse(pair[1]);
+                    int had;
+                    c.Currencies.TryGetValue(id, out had);
+                    c.Currencies[id] = had + number;
+                    reply.Ids.Add(id);
+                    reply.Nums.Add(number);
+                }
+                Log.Write(c.Info.charName + (win ? " beats " : " loses to ") + opponent.Info.charName + " in the arena, now rank " + (ladder.IndexOf(c) + 1));
+            }
+            link.Send(reply);
+        }
+
+        private static PKS_ZC_JJC_SHOW_VS_RECORD.Record Record(Character other, int index, int rankChange, string time)
+        {
+            return new PKS_ZC_JJC_SHOW_VS_RECORD.Record { uid = other.Info.uid, name = other.Info.charName, level = other.Info.level, jobId = other.Info.jobID, faceUrl = other.Info.faceUrl ?? string.Empty, index = index, rankChange = rankChange, time = time };
+        }
+
+        // The trials passed, by realm (the Wonderland rows' AreaID), and the entries left of
+        // WonderlandConfig; no pray is earned.
+        private static PKS_ZC_WONDERLAND_STATE WonderlandState(Character c)
+        {
+            Data config = Row("WonderlandConfig", 1);
+            PKS_ZC_WONDERLAND_STATE state = new PKS_ZC_WONDERLAND_STATE { ChallengeCount = (config == null ? 0 : config.GetInt("UnrealChalFreq")) - c.WonderlandEntries, MonsterState = string.Empty };
+            SortedDictionary<int, PKS_ZC_WONDERLAND_STAGE> stages = new SortedDictionary<int, PKS_ZC_WONDERLAND_STAGE>();
+            foreach (KeyValuePair<int, int> passed in c.WonderlandStars)
+            {
+                int area = Row("Wonderland", passed.Key).GetInt("AreaID");
+                PKS_ZC_WONDERLAND_STAGE stage;
+                if (!stages.TryGetValue(area, out stage))
+                    stages[area] = stage = new PKS_ZC_WONDERLAND_STAGE { Stage = area, BoxReward = string.Empty };
+                stage.TotalStarCount += passed.Value;
+                stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = passed.Key, StarCount = passed.Value, StarState = passed.Value.ToString() });
+            }
+            state.Stages.AddRange(stages.Values);
+            return state;
+        }
+    }
+}
