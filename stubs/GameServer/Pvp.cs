@@ -282,6 +282,42 @@ namespace GameServer
             return new PKS_ZC_JJC_SHOW_VS_RECORD.Record { uid = other.Info.uid, name = other.Info.charName, level = other.Info.level, jobId = other.Info.jobID, faceUrl = other.Info.faceUrl ?? string.Empty, index = index, rankChange = rankChange, time = time };
         }
 
+        // A wonderland trial (a Wonderland row), while entries are left: the character stands on the
+        // begin position of the trial's zone, and the client plays it on its local battle server.
+        private void EnterOtherDungeon(Link link, PKS_CZ_ENTER_DUNGEON req)
+        {
+            Character c = link.Character;
+            Data trial = Row("Wonderland", req.DungeonId);
+            Data zone = trial == null ? null : Row("Zone", trial.GetInt("Scene"));
+            Data config = Row("WonderlandConfig", 1);
+            if (c == null)
+                return;
+            PKS_ZC_ENTER_DUNGEON reply = new PKS_ZC_ENTER_DUNGEON { DungeonId = req.DungeonId, Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Wonderland, startTime = string.Empty };
+            lock (world)
+            {
+                if (zone == null || c.DungeonUid != 0)
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_DUNGEON;
+                else if (c.WonderlandEntries >= config.GetInt("UnrealChalFreq"))
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_NUMBER;
+                else
+                {
+                    c.WonderlandEntries++;
+                    c.FieldZoneId = c.ZoneId;
+                    c.FieldX = c.X;
+                    c.FieldY = c.Y;
+                    c.DungeonId = req.DungeonId;
+                    c.DungeonUid = world.NextUid();
+                    Place(c, zone);
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS;
+                    reply.Channel = 1;
+                    reply.DungeonUid = c.DungeonUid;
+                    reply.myself = AllInfo(c);
+                }
+            }
+            Log.Write(c.Info.charName + " enters wonderland trial " + req.DungeonId + ": " + reply.Result);
+            link.Send(reply);
+        }
+
         // The trials passed, by realm (the Wonderland rows' AreaID), and the entries left of
         // WonderlandConfig; no pray is earned.
         private static PKS_ZC_WONDERLAND_STATE WonderlandState(Character c)
