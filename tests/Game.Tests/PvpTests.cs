@@ -47,7 +47,7 @@ public class PvpTests : IDisposable
     }
 
     [Fact]
-    public void TheArenaOpensWithItsChallengersRefusesATopThreePlayerAndShowsAWonChallenge()
+    public void TheArenaOpensWithItsChallengersRefusesATopThreePlayerFightsAChallengerInItsDungeonAndShowsTheWin()
     {
         InTown();
         Panel_Arena arena = null;
@@ -78,6 +78,13 @@ public class PvpTests : IDisposable
             Click(slots[4].gameObject);
             Assert.True(fight.collider.enabled);
             Click(fight.gameObject);
+            // The challenge enters the arena dungeon (Stage's row of type 3) before its result.
+            PKS_ZC_ENTER_DUNGEON dungeon = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Arena, DungeonId = 30001, DungeonUid = 4, startTime = "" };
+            dungeon.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies(), nature = new PKS_ZC_NATURELIST { InstanceId = 5 } };
+            dungeon.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 5, jobID = "JianShi", name = "Nova", faceUrl = "", level = 40, posX = 5, posY = 5 };
+            GameHost.Reply(dungeon);
+            GameHost.Frames(60);
+            Assert.Equal(3, PLAYER.CurDungeonInfo.DungeonType);
             PKS_ZC_JJC_CHALLENGE_RESULT result = new PKS_ZC_JJC_CHALLENGE_RESULT { result = PKS_ZC_JJC_CHALLENGE_RESULT.RESULT.SUCCESS, isWin = 1 };
             result.Ids.AddRange(new[] { 3, 37 });
             result.Nums.AddRange(new[] { 500, 20 });
@@ -86,6 +93,9 @@ public class PvpTests : IDisposable
         });
         Assert.True(UI.IsPanelVisible<Panel_ArenaResult>());
         Assert.Equal(0, PLAYER.challengeCnt);
+        // Its back leaves the arena dungeon.
+        log += GameHost.Logged(() => Click(UI.GetPanel<Panel_ArenaResult>().transform.Find("Sprite_Mask").gameObject));
+        Assert.False(JJCManager.inst.isJJC);
         Assert.False(log.Contains("Exception"), log);
     }
 
@@ -112,7 +122,7 @@ public class PvpTests : IDisposable
 
             entry.SetVisible(true);
             GameHost.Frames(3);
-            Assert.EndsWith("Lv.30-49", Label(entry, "Entry").text);
+            Assert.EndsWith("Lv.1-49", Label(entry, "Entry").text);
             GameObject enter = UI.GetUIElement<UISprite>(entry.transform)["Entry"].gameObject;
             Click(enter);
             Assert.True(Toasted(TEXT.MESSAGE("Team_FAIL_NO_TEAM")));
