@@ -7,6 +7,7 @@
 // from the requests, the characters kept in memory and the shipped tables.
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using DataProperty;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
@@ -61,13 +62,28 @@ namespace GameServer
             port.On<PKS_CZ_JJC_SHOW_VS_RECORD>(OnArenaRecords);
             port.On<PKS_CZ_JJC_BUY_CHALLENGE>(OnArenaBuy);
             port.On<PKS_CZ_JJC_CHALLENGE_PC>(OnArenaChallenge);
-            // The arena's fight is decided once its map is loaded.
-            port.On<PKS_CZ_MAP_LOADING_DONE>((link, req) =>
-            {
-                OnMapLoadingDone(link, req);
-                if (link.Character != null && link.Character.ArenaOpponent != null)
-                    ArenaResult(link, link.Character);
-            });
+            port.On<PKS_CZ_TEAM_TYPE_LIST>(OnTeamTypeList);
+        }
+
+        // The team the character is in, as the lobby lists it; left null without one. The teams
+        // are the social part's (CREATE_TEAM and the invites), which fills this in.
+        partial void TeamInfo(Character c, ref PKS_ZC_TEAM_INFO team);
+
+        // The lobby of a team dungeon, world boss or tower (the team type is its Stage's Scene):
+        // the teams of that type, by their captains.
+        private void OnTeamTypeList(Link link, PKS_CZ_TEAM_TYPE_LIST req)
+        {
+            PKS_ZC_TEAM_TYPE_LIST reply = new PKS_ZC_TEAM_TYPE_LIST();
+            lock (world)
+                foreach (Character c in world.Ladder())
+                {
+                    PKS_ZC_TEAM_INFO team = null;
+                    TeamInfo(c, ref team);
+                    if (team != null && team.captainUid == c.Info.uid && team.teamType == req.teamType)
+                        reply.teams.Add(team);
+                }
+            Log.Write("team list of type " + req.teamType + ": " + reply.teams.Count + " teams");
+            link.Send(reply);
         }
 
         partial void PvpAtEntry(Link link, Character c)
@@ -237,6 +253,8 @@ namespace GameServer
                 return;
             }
             link.Send(new PKS_ZC_ENTER_DUNGEON { Result = PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS, Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Arena, DungeonId = c.DungeonId, DungeonUid = c.DungeonUid, Channel = 1, startTime = string.Empty, myself = AllInfo(c) });
+            // The fight lasts the Jjc table's FightSeconds.
+            Task.Delay(Arena.GetInt("FightSeconds") * 1000).ContinueWith(_ => ArenaResult(link, c));
         }
 
         // The higher level wins, the challenger on a tie; a winner ranked below takes the loser's
@@ -282,26 +300,57 @@ namespace GameServer
             return new PKS_ZC_JJC_SHOW_VS_RECORD.Record { uid = other.Info.uid, name = other.Info.charName, level = other.Info.level, jobId = other.Info.jobID, faceUrl = other.Info.faceUrl ?? string.Empty, index = index, rankChange = rankChange, time = time };
         }
 
-        // A wonderland trial (a Wonderland row), while entries are left: the character stands on the
-        // begin position of the trial's zone, and the client plays it on its local battle server.
+        // The Stage types of this part: the team dungeons, the world bosses and the tower.
+        private static readonly int[] TeamStages = { 9, 10, 11, 12, 23 };
+
+        private static bool IsOtherDungeon(PKS_CZ_ENTER_DUNGEON req)
+        {
+            Data stage = Row("Stage", req.DungeonId);
+            return req.Type != PKS_CZ_ENTER_DUNGEON.DungeonIdType.Dungeon || (stage != null && Array.IndexOf(TeamStages, stage.GetInt("Type")) >= 0);
+        }
+
+        // A wonderland trial (a Wonderland row) while WonderlandConfig's entries last, or a team
+        // dungeon, world boss or tower (a Stage row) asked by the captain of a team of its
+        // LeastPcCount, all of its RoleLv, with its stamina and entries: the character stands on
+        // the begin position of the zone (its Scene), and the client plays it. In the tower the
+        // waves of TowerConfig follow.
         private void EnterOtherDungeon(Link link, PKS_CZ_ENTER_DUNGEON req)
         {
             Character c = link.Character;
-            Data trial = Row("Wonderland", req.DungeonId);
-            Data zone = trial == null ? null : Row("Zone", trial.GetInt("Scene"));
-            Data config = Row("WonderlandConfig", 1);
+            bool trial = req.Type == PKS_CZ_ENTER_DUNGEON.DungeonIdType.Wonderland;
+            Data row = Row(trial ? "Wonderland" : "Stage", req.DungeonId);
+            Data zone = row == null ? null : Row("Zone", row.GetInt("Scene"));
             if (c == null)
                 return;
-            PKS_ZC_ENTER_DUNGEON reply = new PKS_ZC_ENTER_DUNGEON { DungeonId = req.DungeonId, Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Wonderland, startTime = string.Empty };
+            PKS_ZC_ENTER_DUNGEON reply = new PKS_ZC_ENTER_DUNGEON { DungeonId = req.DungeonId, Type = trial ? PKS_ZC_ENTER_DUNGEON.DungeonType.Wonderland : PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, startTime = string.Empty };
+            PKS_ZC_TEAM_INFO team = null;
+            TeamInfo(c, ref team);
+            Data physical = Row("Currencies", "Physical");
             lock (world)
             {
+                int stamina = 0, entries;
+                c.Currencies.TryGetValue(physical.ID, out stamina);
+                c.DungeonEntries.TryGetValue(req.DungeonId, out entries);
                 if (zone == null || c.DungeonUid != 0)
                     reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_DUNGEON;
-                else if (c.WonderlandEntries >= config.GetInt("UnrealChalFreq"))
+                else if (trial ? c.WonderlandEntries >= Row("WonderlandConfig", 1).GetInt("UnrealChalFreq") : entries >= row.GetInt("EnterCount"))
                     reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_NUMBER;
+                else if (!trial && team == null)
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_TEAM;
+                else if (!trial && team.captainUid != c.Info.uid)
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NOT_TEAM_CAPTAIN;
+                else if (!trial && team.members.Count < row.GetInt("LeastPcCount"))
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_TEAM_MEMBER_COUNT;
+                else if (!trial && team.members.Exists(m => m.level < row.GetInt("RoleLv")))
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_MEMBER_LEVEL;
+                else if (stamina < row.GetInt("PowerCost"))
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_STAMINA;
                 else
                 {
-                    c.WonderlandEntries++;
+                    if (trial)
+                        c.WonderlandEntries++;
+                    c.DungeonEntries[req.DungeonId] = entries + 1;
+                    c.Currencies[physical.ID] = stamina - row.GetInt("PowerCost");
                     c.FieldZoneId = c.ZoneId;
                     c.FieldX = c.X;
                     c.FieldY = c.Y;
@@ -314,8 +363,22 @@ namespace GameServer
                     reply.myself = AllInfo(c);
                 }
             }
-            Log.Write(c.Info.charName + " enters wonderland trial " + req.DungeonId + ": " + reply.Result);
+            Log.Write(c.Info.charName + " enters " + (trial ? "wonderland trial " : "team dungeon ") + req.DungeonId + ": " + reply.Result);
             link.Send(reply);
+            if (reply.Result == PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS && !trial && row.GetInt("Type") == 23)
+                TowerWaves(link, c, c.DungeonUid, 1);
+        }
+
+        // Each wave of the tower's TotalWave comes after the WaveSeconds of the one before, while the
+        // character stays in it; the score left to lose is TotalScore's.
+        private void TowerWaves(Link link, Character c, int dungeonUid, int wave)
+        {
+            Data tower = Row("TowerConfig", 1);
+            if (c.DungeonUid != dungeonUid || wave > tower.GetInt("TotalWave"))
+                return;
+            Log.Write(c.Info.charName + " meets tower wave " + wave);
+            link.Send(new PKS_ZC_DUNGEON_COUNT_DOWN { wave = wave, second = tower.GetInt("WaveSeconds"), restScore = tower.GetInt("TotalScore") });
+            Task.Delay(tower.GetInt("WaveSeconds") * 1000).ContinueWith(_ => TowerWaves(link, c, dungeonUid, wave + 1));
         }
 
         // The trials passed, by realm (the Wonderland rows' AreaID), and the entries left of

@@ -276,7 +276,7 @@ namespace GameServer
         // EnterCount; the character stands on the begin position of the dungeon's zone.
         private void OnEnterDungeon(Link link, PKS_CZ_ENTER_DUNGEON req)
         {
-            if (req.Type != PKS_CZ_ENTER_DUNGEON.DungeonIdType.Dungeon) { EnterOtherDungeon(link, req); return; }
+            if (IsOtherDungeon(req)) { EnterOtherDungeon(link, req); return; }
             Character c = link.Character;
             if (c == null)
                 return;
