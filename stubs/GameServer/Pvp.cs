@@ -63,6 +63,32 @@ namespace GameServer
             port.On<PKS_CZ_JJC_BUY_CHALLENGE>(OnArenaBuy);
             port.On<PKS_CZ_JJC_CHALLENGE_PC>(OnArenaChallenge);
             port.On<PKS_CZ_TEAM_TYPE_LIST>(OnTeamTypeList);
+            port.On<PKS_CZ_CAMP_HONOR_BATTLE_RANK>(OnHonorRanks);
+        }
+
+        // The camp the character joined, 0 for none; the social part (JOININ_CAMP) fills it in.
+        partial void CampOf(Character c, ref int camp);
+
+        // The honour board of a camp: its characters, twenty a page, by their honour battle score
+        // (none is fought here, so all stand at 0, in the order they were made).
+        private void OnHonorRanks(Link link, PKS_CZ_CAMP_HONOR_BATTLE_RANK req)
+        {
+            PKS_ZC_CAMP_HONOR_BATTLE_RANK reply = new PKS_ZC_CAMP_HONOR_BATTLE_RANK();
+            lock (world)
+            {
+                List<Character> board = world.Ladder().FindAll(c => { int camp = 0; CampOf(c, ref camp); return camp != 0 && camp == req.camp; });
+                reply.rankCount = board.Count;
+                for (int i = 0; i < board.Count; i++)
+                {
+                    PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo info = new PKS_ZC_CAMP_HONOR_BATTLE_RANK.RankInfo { name = board[i].Info.charName, job = board[i].Info.jobID, faceUrl = board[i].Info.faceUrl ?? string.Empty, rank = i + 1, camp = req.camp };
+                    if (i / 20 == req.page)
+                        reply.rankList.Add(info);
+                    if (board[i] == link.Character)
+                        reply.myRank = info;
+                }
+            }
+            Log.Write("honour board of camp " + req.camp + ", page " + req.page + ": " + reply.rankList.Count + " of " + reply.rankCount);
+            link.Send(reply);
         }
 
         // The team the character is in, as the lobby lists it; left null without one. The teams
