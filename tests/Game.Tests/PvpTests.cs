@@ -74,6 +74,13 @@ public class PvpTests : IDisposable
             Assert.False(fight.collider.enabled);
             arena.OnInfoBackBtnClick(null);
 
+            // The rules list today's rewards around the rank, a JJCReward row each.
+            Click(UI.GetUIElement<UISprite>(arena.transform)["RuleDetail"].gameObject);
+            ListItem_ArenaRewardGroup[] today = arena.transform.Find("RulePanel/RuleList/ScrollView/RewardTodayGrid").GetComponentsInChildren<ListItem_ArenaRewardGroup>();
+            Assert.Equal(6, today.Length);
+            Assert.Equal(2, today[5].myGrid.transform.childCount);
+            Click(UI.GetUIElement<UISprite>(arena.transform)["RuleMask"].gameObject);
+
             // A challenger is fought and the won challenge shown.
             Click(slots[4].gameObject);
             Assert.True(fight.collider.enabled);
@@ -180,8 +187,13 @@ public class PvpTests : IDisposable
         Panel_TeamNormalDungeon lobby = null;
         string log = GameHost.Logged(() =>
         {
-            panel.SetVisible(true);
-            panel.Init((int)PLAYER.DungeonType.TeamNormal1);
+            // The battle menu's team tile lists the difficulties; the easy one opens its dungeons.
+            UI.SetVisiblePanel<Panel_Battle>(true);
+            Click(UI.GetPanel<Panel_Battle>().transform.Find("ListItem_DungeonEntry_Team/Texture").gameObject);
+            Panel_TeamDungeon list = UI.GetPanel<Panel_TeamDungeon>();
+            Assert.Equal(3, list.GetComponentsInChildren<ListItem_TeamDungeonEntry>().Length);
+            Click(list.transform.Find("ListItem_TeamDungeonEntry_Normal1/Texture").gameObject);
+            Assert.True(panel.IsVisible());
             GameHost.Frames(3);
             items = panel.GetComponentsInChildren<ListItem_TeamDungeonItem>();
             Click(items[1].GetComponentInChildren<UITexture>().gameObject);
