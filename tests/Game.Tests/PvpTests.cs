@@ -47,7 +47,7 @@ public class PvpTests : IDisposable
     }
 
     [Fact]
-    public void TheArenaOpensWithItsChallengersRefusesATopThreePlayerAndShowsAWonChallenge()
+    public void TheArenaOpensWithItsChallengersRefusesATopThreePlayerFightsAChallengerInItsDungeonAndShowsTheWin()
     {
         InTown();
         Panel_Arena arena = null;
@@ -63,8 +63,8 @@ public class PvpTests : IDisposable
             GameHost.Frames(10);
             arena = UI.GetPanel<Panel_Arena>();
             Assert.True(arena.IsVisible());
-            Assert.Equal(4, PLAYER.challengeCnt);
-            Assert.Equal(5, PLAYER.challengeCntMax);
+            Assert.Equal(1, PLAYER.challengeCnt);
+            Assert.Equal(2, PLAYER.challengeCntMax);
             ListItem_ChallengeActor[] slots = arena.GetComponentsInChildren<ListItem_ChallengeActor>(true);
             Assert.Equal(new[] { "P101", "P102", "P103", "P200", "P201", "P202" }, slots.Select(s => s.myActorInfo.name).ToArray());
 
@@ -74,10 +74,24 @@ public class PvpTests : IDisposable
             Assert.False(fight.collider.enabled);
             arena.OnInfoBackBtnClick(null);
 
+            // The rules list today's rewards around the rank, a JJCReward row each.
+            Click(UI.GetUIElement<UISprite>(arena.transform)["RuleDetail"].gameObject);
+            ListItem_ArenaRewardGroup[] today = arena.transform.Find("RulePanel/RuleList/ScrollView/RewardTodayGrid").GetComponentsInChildren<ListItem_ArenaRewardGroup>();
+            Assert.Equal(6, today.Length);
+            Assert.Equal(2, today[5].myGrid.transform.childCount);
+            Click(UI.GetUIElement<UISprite>(arena.transform)["RuleMask"].gameObject);
+
             // A challenger is fought and the won challenge shown.
             Click(slots[4].gameObject);
             Assert.True(fight.collider.enabled);
             Click(fight.gameObject);
+            // The challenge enters the arena dungeon (Stage's row of type 3) before its result.
+            PKS_ZC_ENTER_DUNGEON dungeon = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Arena, DungeonId = 30001, DungeonUid = 4, startTime = "" };
+            dungeon.myself = new PKS_ZC_CHAR_ALL_INFO { stat = new PKS_ZC_CHARACTER_STAT(), currencies = new PKS_ZC_Currencies(), nature = new PKS_ZC_NATURELIST { InstanceId = 5 } };
+            dungeon.myself.info = new PKS_ZC_CHARACTER_INFO { uid = PLAYER.current_character_uid, id = 5, jobID = "JianShi", name = "Nova", faceUrl = "", level = 40, posX = 5, posY = 5 };
+            GameHost.Reply(dungeon);
+            GameHost.Frames(60);
+            Assert.Equal(3, PLAYER.CurDungeonInfo.DungeonType);
             PKS_ZC_JJC_CHALLENGE_RESULT result = new PKS_ZC_JJC_CHALLENGE_RESULT { result = PKS_ZC_JJC_CHALLENGE_RESULT.RESULT.SUCCESS, isWin = 1 };
             result.Ids.AddRange(new[] { 3, 37 });
             result.Nums.AddRange(new[] { 500, 20 });
@@ -85,7 +99,10 @@ public class PvpTests : IDisposable
             GameHost.Frames(5);
         });
         Assert.True(UI.IsPanelVisible<Panel_ArenaResult>());
-        Assert.Equal(3, PLAYER.challengeCnt);
+        Assert.Equal(0, PLAYER.challengeCnt);
+        // Its back leaves the arena dungeon.
+        log += GameHost.Logged(() => Click(UI.GetPanel<Panel_ArenaResult>().transform.Find("Sprite_Mask").gameObject));
+        Assert.False(JJCManager.inst.isJJC);
         Assert.False(log.Contains("Exception"), log);
     }
 
@@ -112,7 +129,7 @@ public class PvpTests : IDisposable
 
             entry.SetVisible(true);
             GameHost.Frames(3);
-            Assert.EndsWith("Lv.30-49", Label(entry, "Entry").text);
+            Assert.EndsWith("Lv.1-49", Label(entry, "Entry").text);
             GameObject enter = UI.GetUIElement<UISprite>(entry.transform)["Entry"].gameObject;
             Click(enter);
             Assert.True(Toasted(TEXT.MESSAGE("Team_FAIL_NO_TEAM")));
@@ -170,8 +187,13 @@ public class PvpTests : IDisposable
         Panel_TeamNormalDungeon lobby = null;
         string log = GameHost.Logged(() =>
         {
-            panel.SetVisible(true);
-            panel.Init((int)PLAYER.DungeonType.TeamNormal1);
+            // The battle menu's team tile lists the difficulties; the easy one opens its dungeons.
+            UI.SetVisiblePanel<Panel_Battle>(true);
+            Click(UI.GetPanel<Panel_Battle>().transform.Find("ListItem_DungeonEntry_Team/Texture").gameObject);
+            Panel_TeamDungeon list = UI.GetPanel<Panel_TeamDungeon>();
+            Assert.Equal(3, list.GetComponentsInChildren<ListItem_TeamDungeonEntry>().Length);
+            Click(list.transform.Find("ListItem_TeamDungeonEntry_Normal1/Texture").gameObject);
+            Assert.True(panel.IsVisible());
             GameHost.Frames(3);
             items = panel.GetComponentsInChildren<ListItem_TeamDungeonItem>();
             Click(items[1].GetComponentInChildren<UITexture>().gameObject);
