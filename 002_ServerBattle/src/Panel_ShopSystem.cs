@@ -470,6 +470,8 @@ public class Panel_ShopSystem : IPanel
     public void OnRefresh()
     {
         UI.ReleaseWait();
+        if (curShop.RefreshType == 2)
+            mLabels["RefreshTimeValue"].text = curShop.NextRefreshTime;
         if (gameObject.activeSelf)
         {
             ClearGrid();
