@@ -23,6 +23,8 @@ public class ListItem_Welfare1 : MonoBehaviour
     public void Init(WelfareSign data)
     {
         mData = data;
+        // UI.CreateListItem sets the item's own click after Awake; the day answers it from here.
+        UIEventListener.Get(gameObject).onClick = OnClick;
         mLabels["Day"].text = string.Format(TEXT.LABEL("WelfareDay"), data.Id);
         Panel_Discount.CreateRewardList(grid, new List<PLAYER.RewardInfo> { data.Reward }, data.State == 1);
         mSprites["Double"].enabled = data.VipLevel > 0;

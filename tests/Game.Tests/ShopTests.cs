@@ -211,6 +211,34 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
+    public void TheSignInPageOpensOnTodaysDayAndItsTouchSignsIn()
+    {
+        Run(() => GameHost.Reply(new PKS_ZC_WELFARE
+        {
+            ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
+            FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY(),
+            GoddessPool = new PKS_ZC_GODDESS_POOL(),
+            Level = new PKS_ZC_LEVEL_REWARD(),
+            Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = "2026-12-13 08:00:00" },
+            RedPacketWall = new PKS_ZC_REDPACKET_WALL(),
+            Signing = new PKS_ZC_SIGNING_DAILY { Month = 12, MaxDay = 1 },
+        }));
+        Run(() => Click(Menu, "welfare"));
+        Panel_Welfare panel = UI.GetPanel<Panel_Welfare>();
+        Run(() => panel.transform.Find("TabGroup/Tab2").GetComponent<UIToggle>().value = true);
+        ListItem_Welfare1 today = panel.GetComponentsInChildren<ListItem_Welfare1>()[0];
+        Run(() =>
+        {
+            UIEventListener.Get(today.gameObject).onClick(today.gameObject);
+            Assert.Same(PLAYER.rewardSignList[0], PLAYER.curSign);
+            GameHost.Reply(new PKS_ZC_SIGNING_DAILY { Month = 12, MaxDay = 1, ReceiveDay = 1 });
+        });
+        Assert.Null(PLAYER.curSign);
+        Assert.Equal(0, PLAYER.rewardSignList[0].State);
+        Run(() => Click(panel, "Close"));
+    }
+
+    [Fact]
     public void ALuckDrawOpensWithItsRewardsAndADrawTakesItsTickets()
     {
         VIPManager.Inst.NormalAccumulate = 250;
