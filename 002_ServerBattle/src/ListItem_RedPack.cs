@@ -43,6 +43,8 @@ public class ListItem_RedPack : MonoBehaviour {
 
 	public void Init(RedPack pack){
 		myPack = pack;
+		// UI.CreateListItem sets the item's own click after Awake; the packet answers it from here.
+		UIEventListener.Get(this.gameObject).onClick = OnBtnClick;
 		Refresh ();
 	}
 

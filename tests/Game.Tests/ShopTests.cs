@@ -284,10 +284,13 @@ public class ShopTests : IDisposable
         Run(() => holiday.transform.Find("TabGroup/Tab4").GetComponent<UIToggle>().value = true);
         ListItem_RedPack[] packs = holiday.GetComponentsInChildren<ListItem_RedPack>();
         Assert.Equal(28, packs.Length);
-        // The second packet opened, as its confirmed touch does.
+        // The second packet touched and its box confirmed.
         Run(() =>
         {
-            pack.Open();
+            UIEventListener.Get(packs[1].gameObject).onClick(packs[1].gameObject);
+            Assert.True(MessageBoxShows(string.Format(TEXT.MESSAGE("RedPackOpenConfirm").Replace(TEXT.LABEL("Coin4"), string.Empty), TEXT.LABEL("Free"))));
+            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
+                box.OnYes();
             GameHost.Reply(new PKS_ZC_GET_REDPACKET_WALL { Result = PKS_ZC_GET_REDPACKET_WALL.RESULT.SUCCESS, Info = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2|2:3", HistoryCount = 2, DaylyCount = 1 } });
         });
         Assert.True(pack.isOpen);
