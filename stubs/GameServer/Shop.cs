@@ -27,7 +27,8 @@ namespace GameServer
         public int SignDays;
         public DateTime SignedOn;
         public DateTime OnlineSince;
-        // The end of its last stay in the world as the zone saw it; the offline minutes not yet claimed.
+        // When it last entered the world (the zone is not told when a client goes): the minutes
+        // since count as offline at the next entry; the offline minutes not yet claimed.
         public DateTime LastSeen;
         public int OfflineMinutes;
         public int NormalDrawPoints;
@@ -689,7 +690,7 @@ namespace GameServer
 
         // ---------------------------------------------------------------- offline exp
 
-        // A piece a minute offline: free at the Offline row of its level, or for the VIP level's
+        // A piece a minute offline (counted between two entries): free at the Offline row of its level, or for the VIP level's
         // OfflineRewardDiamond a piece at its OfflineRewardRatio (result 25: diamonds lacking).
         private void OnOfflineReward(Link link, PKS_CZ_GET_OFFLINE_REWARD req)
         {
