@@ -109,6 +109,7 @@ namespace GameServer
     public class Port
     {
         private static Dictionary<uint, string> names;
+        private static readonly object Serial = new object();
 
         private readonly string title;
         private readonly TcpListener listener;
@@ -193,7 +194,10 @@ namespace GameServer
             }
             try
             {
-                handler(link, body);
+                // One request at a time, on both ports: the shipped tables load on first use, which
+                // is not safe from two links' threads at once.
+                lock (Serial)
+                    handler(link, body);
             }
             catch (Exception e)
             {

@@ -66,9 +66,6 @@ namespace GameServer
             port.On<PKS_CZ_CAMP_HONOR_BATTLE_RANK>(OnHonorRanks);
         }
 
-        // The camp the character joined, 0 for none; the social part (JOININ_CAMP) fills it in.
-        partial void CampOf(Character c, ref int camp);
-
         // The honour board of a camp: its characters, twenty a page, by their honour battle score
         // (none is fought here, so all stand at 0, in the order they were made).
         private void OnHonorRanks(Link link, PKS_CZ_CAMP_HONOR_BATTLE_RANK req)
@@ -76,7 +73,7 @@ namespace GameServer
             PKS_ZC_CAMP_HONOR_BATTLE_RANK reply = new PKS_ZC_CAMP_HONOR_BATTLE_RANK();
             lock (world)
             {
-                List<Character> board = world.Ladder().FindAll(c => { int camp = 0; CampOf(c, ref camp); return camp != 0 && camp == req.camp; });
+                List<Character> board = world.Ladder().FindAll(c => c.Camp != 0 && c.Camp == req.camp);
                 reply.rankCount = board.Count;
                 for (int i = 0; i < board.Count; i++)
                 {
@@ -91,9 +88,17 @@ namespace GameServer
             link.Send(reply);
         }
 
-        // The team the character is in, as the lobby lists it; left null without one. The teams
-        // are the social part's (CREATE_TEAM and the invites), which fills this in.
-        partial void TeamInfo(Character c, ref PKS_ZC_TEAM_INFO team);
+        // The team the character is in (Social.cs: CREATE_TEAM and the invites), as the lobby
+        // lists it; null without one.
+        private PKS_ZC_TEAM_INFO TeamInfo(Character c)
+        {
+            if (c.Team == null)
+                return null;
+            PKS_ZC_TEAM_INFO team = new PKS_ZC_TEAM_INFO { teamID = c.Team.Id, teamType = c.Team.Type, captainUid = c.Team.Captain.Info.uid };
+            foreach (Character m in c.Team.Members)
+                team.members.Add(Member(m, world.LinkOf(m) != null));
+            return team;
+        }
 
         // The lobby of a team dungeon, world boss or tower (the team type is its Stage's Scene):
         // the teams of that type, by their captains.
@@ -103,8 +108,7 @@ namespace GameServer
             lock (world)
                 foreach (Character c in world.Ladder())
                 {
-                    PKS_ZC_TEAM_INFO team = null;
-                    TeamInfo(c, ref team);
+                    PKS_ZC_TEAM_INFO team = TeamInfo(c);
                     if (team != null && team.captainUid == c.Info.uid && team.teamType == req.teamType)
                         reply.teams.Add(team);
                 }
@@ -349,8 +353,7 @@ namespace GameServer
             if (c == null)
                 return;
             PKS_ZC_ENTER_DUNGEON reply = new PKS_ZC_ENTER_DUNGEON { DungeonId = req.DungeonId, Type = trial ? PKS_ZC_ENTER_DUNGEON.DungeonType.Wonderland : PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon, startTime = string.Empty };
-            PKS_ZC_TEAM_INFO team = null;
-            TeamInfo(c, ref team);
+            PKS_ZC_TEAM_INFO team = TeamInfo(c);
             Data physical = Row("Currencies", "Physical");
             lock (world)
             {

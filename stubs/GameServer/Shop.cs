@@ -59,7 +59,6 @@ namespace GameServer
     {
         // RES_TYPE (the mail's coin ids) to the Currencies row of the same coin.
         private static readonly string[] ResCoins = { null, "Gold", "Diamond", "Prestige" };
-        private const string Time = "yyyy-MM-dd HH:mm:ss";
         private static readonly Random random = new Random();
         // The prizes drawn of each luck draw group, by whom, for its history.
         private static readonly Dictionary<int, List<PKS_ZC_TURNTABLE_ITEM>> draws = new Dictionary<int, List<PKS_ZC_TURNTABLE_ITEM>>();
@@ -101,7 +100,7 @@ namespace GameServer
                 FirstSeven = SevenDays(c),
                 GoddessPool = new PKS_ZC_GODDESS_POOL { State = string.Empty },
                 Level = new PKS_ZC_LEVEL_REWARD { ReceiveLevel = c.LevelRewardTaken },
-                Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = now.ToString(Time) },
+                Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = Time(now) },
                 RedPacketWall = RedPacketWall(c),
                 Signing = Signing(c),
             });
@@ -158,7 +157,7 @@ namespace GameServer
             if (c == null || shop == null)
                 return;
             int cost = shop.GetInt("RefreshCost");
-            PKS_ZC_OPEN_SHOP reply = new PKS_ZC_OPEN_SHOP { shop_type = shop.ID, refreshCost = cost, nextRefreshTime = DateTime.Today.AddDays(1).ToString(Time) };
+            PKS_ZC_OPEN_SHOP reply = new PKS_ZC_OPEN_SHOP { shop_type = shop.ID, refreshCost = cost, nextRefreshTime = Time(DateTime.Today.AddDays(1)) };
             lock (world)
             {
                 if (req.shoudongRefresh)
@@ -637,7 +636,7 @@ namespace GameServer
                         Type = mail.Coins.Count + mail.Items.Count > 0 ? 1 : 0,
                         Title = mail.Title,
                         SenderName = mail.Sender,
-                        SendTime = mail.Sent.ToString(Time),
+                        SendTime = Time(mail.Sent),
                         IsRead = mail.IsRead,
                         IsReceive = mail.IsReceive,
                     });
