@@ -319,13 +319,15 @@ namespace GameServer
             link.Send(reply);
         }
 
-        // The stage's rewards ("id:count|..."), with the stars the client counted.
+        // The stage's rewards ("id:count|..."), with the stars of the mask the client counted,
+        // and then the stage's reward cards.
         private void OnDungeonEnd(Link link, PKS_CZ_DUNGEON_END req)
         {
             Character c = link.Character;
             if (c == null || c.DungeonUid == 0 || req.DungeonUid != c.DungeonUid)
                 return;
-            PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = Math.Max(req.stars, 0), StarState = req.stars.ToString() };
+            int mask = Math.Max(req.stars, 0);
+            PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = StarCount(mask), StarState = StarState(mask) };
             Data stage = Row("Stage", c.DungeonId);
             foreach (string part in (stage == null ? string.Empty : stage.GetString("Reward")).Split('|'))
             {
@@ -340,8 +342,12 @@ namespace GameServer
                 c.DungeonStars.TryGetValue(c.DungeonId, out stars);
                 c.DungeonStars[c.DungeonId] = Math.Max(stars, reply.StarCount);
             }
-            Log.Write(c.Info.charName + " ended dungeon " + c.DungeonId + " with " + req.stars + " stars");
+            Log.Write(c.Info.charName + " ended dungeon " + c.DungeonId + " with " + reply.StarCount + " stars");
             link.Send(reply);
+            PKS_ZC_DUNGEON_LOTTERY_LIST cards;
+            lock (world)
+                cards = Lottery(c, stage);
+            link.Send(cards);
         }
 
         // Back to the field zone and position the character left for the dungeon.

@@ -1,0 +1,97 @@
+// Stand-in for the game's zone server, its dungeon part: the reward cards of a dungeon's end (the
+// stage's DungeonLotteryConfig row: its cards, and the cost of each turn), and the skill slots
+// (PKS_CZ_SKILLBOTTON: a skill of the job's, from Job and SkillExpand, on a button). The fight itself,
+// and a revive in it, are played on the client's local battle server.
+using System;
+using System.Collections.Generic;
+using DataProperty;
+using Message.Server.Game.Protocol.CZ;
+using Message.Server.Game.Protocol.ZC;
+
+namespace GameServer
+{
+    public partial class Character
+    {
+        // The reward cards of the dungeon just ended that are not turned yet, and the turns taken.
+        public readonly List<int> LotteryCards = new List<int>();
+        public int LotteryStep;
+    }
+
+    public partial class Zone
+    {
+        private static readonly Random draw = new Random();
+
+        partial void DungeonHandlers(Port port)
+        {
+            port.On<PKS_CZ_DUNGEON_LOTTERY>(OnLottery);
+        }
+
+        // The client counts its stars as a mask: bit 0 for the pass, bits 1 and 2 for the stage's
+        // first two star conditions. The count is the bits set; the state is one '1' or '0' a bit.
+        private static int StarCount(int mask)
+        {
+            int count = 0;
+            for (int i = 0; i < 3; i++)
+                if ((mask & (1 << i)) != 0)
+                    count++;
+            return count;
+        }
+
+        private static string StarState(int mask)
+        {
+            char[] state = new char[3];
+            for (int i = 0; i < 3; i++)
+                state[i] = (mask & (1 << i)) != 0 ? '1' : '0';
+            return new string(state);
+        }
+
+        // The cards of the stage's storeGroup row, shown face up before they are turned.
+        private static PKS_ZC_DUNGEON_LOTTERY_LIST Lottery(Character c, Data stage)
+        {
+            PKS_ZC_DUNGEON_LOTTERY_LIST list = new PKS_ZC_DUNGEON_LOTTERY_LIST();
+            Data config = stage == null ? null : Row("DungeonLotteryConfig", stage.GetInt("storeGroup"));
+            c.LotteryCards.Clear();
+            c.LotteryStep = 0;
+            foreach (string card in (config == null ? string.Empty : config.GetString("cards")).Split('|'))
+            {
+                int id;
+                if (int.TryParse(card, out id))
+                    c.LotteryCards.Add(id);
+            }
+            list.itemList.AddRange(c.LotteryCards);
+            return list;
+        }
+
+        // A turn: the next tier of the row's cost ("currency:amount|..."; currency 0 is free) is
+        // taken, and one of the cards left is given.
+        private void OnLottery(Link link, PKS_CZ_DUNGEON_LOTTERY req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Data stage = Row("Stage", c.DungeonId);
+            Data config = stage == null ? null : Row("DungeonLotteryConfig", stage.GetInt("storeGroup"));
+            string[] costs = config == null ? new string[0] : config.GetString("cost").Split('|');
+            string[] cost = req.step >= 1 && req.step <= costs.Length ? costs[req.step - 1].Split(':') : null;
+            PKS_ZC_DUNGEON_LOTTERY_REWARD reply = null;
+            lock (world)
+            {
+                int type = cost == null ? 0 : int.Parse(cost[0]), amount = cost == null ? 0 : int.Parse(cost[1]), have;
+                c.Currencies.TryGetValue(type, out have);
+                if (cost != null && req.step == c.LotteryStep + 1 && c.LotteryCards.Count > 0 && (type == 0 || have >= amount))
+                {
+                    if (type != 0)
+                        c.Currencies[type] = have - amount;
+                    int card = c.LotteryCards[draw.Next(c.LotteryCards.Count)];
+                    c.LotteryCards.Remove(card);
+                    c.LotteryStep = req.step;
+                    c.Items.Add(new PKS_ZC_ITEM { uid = (ulong)world.NextUid(), type_id = card, pileNum = 1, owner_uid = c.Info.uid, equip_index = -1 });
+                    reply = new PKS_ZC_DUNGEON_LOTTERY_REWARD { itemId = card, step = req.step };
+                }
+            }
+            Log.Write(c.Info.charName + " turns reward card " + req.step + ": " + (reply == null ? "refused" : "card " + reply.itemId));
+            if (reply != null)
+                link.Send(reply);
+        }
+    }
+}
