@@ -384,6 +384,46 @@ public class BattleTests
         Assert.False(PLAYER.auto_hunt);
     }
 
+    // Killed by a monster, the player is shown the dead panel: its paid revive is refused without
+    // diamonds; the recall's revive reaches the local battle, whose player comes back with full
+    // hp, as the client's actor does, and hurts a monster again.
+    [Fact]
+    public void APlayerKilledInTheDungeonIsRevivedByTheLocalBattleAndFightsAgain()
+    {
+        PlayerChar pc = Enter();
+        try
+        {
+            string log = GameHost.Logged(() =>
+            {
+                Monster m = FirstMonster(pc);
+                Walk(m.Position.x - 1, m.Position.y);
+                pc.Nature.CAL_HP = 1;
+                Cast(pc, m);
+                for (int i = 0; i < 10 && !UI.IsPanelVisible<Panel_Dead>(); i++)
+                    Run(1);
+                Assert.True(pc.IsState_Dead);
+                Assert.True(UI.IsPanelVisible<Panel_Dead>());
+                Panel_Dead dead = UI.GetPanel<Panel_Dead>();
+                dead.transform.Find("Sprite_Revive").gameObject.SendMessage("OnClick");
+                GameHost.Frames(5);
+                Assert.True(UI.IsPanelVisible<Panel_Dead>()); // 20 diamonds (Revive Cost) lacking
+                dead.transform.Find("Sprite_Recall").gameObject.SendMessage("OnClick");
+                GameHost.Frames(10);
+                Assert.False(UI.IsPanelVisible<Panel_Dead>());
+                Assert.False(pc.IsState_Dead);
+                Assert.Equal(pc.Nature.PRO_MAX_HP, pc.Nature.CAL_HP);
+                Assert.False(PLAYER.CurrentActor.IsDead);
+                m = pc.CurrentMap.MonsterList.Values.First(x => !x.IsState_Dead);
+                Walk(m.Position.x - 1, m.Position.y);
+                int hp = m.Nature.CAL_HP;
+                Cast(pc, m, 100002); // Cleave: Slash cools down
+                Assert.True(m.Nature.CAL_HP < hp);
+            });
+            Assert.DoesNotContain("Exception", log);
+        }
+        finally { Leave(); }
+    }
+
     [Fact]
     public void LeavingTheDungeonReleasesTheLocalBattle()
     {

@@ -124,6 +124,22 @@ namespace ServerBattle
             serverResponsers.Add(Id<PKS_CZ_CHARACTER_MOVE>.Value, OnResponse_CharacterMove);
             serverResponsers.Add(Id<PKS_CZ_MAP_LOADING_DONE>.Value, OnResponse_Maploading);
             serverResponsers.Add(1001u, OnResponse_DungeonEnd);
+            serverResponsers.Add(Id<PKS_CZ_REVIVE>.Value, OnResponse_Revive);
+        }
+
+        // A dead player comes back where it fell, with its full hp.
+        void OnResponse_Revive(object stream)
+        {
+            PKS_ZC_REVIVE msg = new PKS_ZC_REVIVE { instance_id = pc.Instance_id, result = 21 };
+            if (pc.State == CharacterState.dead)
+            {
+                pc.AddHP(pc.Nature.PRO_MAX_HP);
+                pc.ChangeState(CharacterState.IDLE, true);
+                msg.result = 1;
+                msg.revivePosX = pc.Position.x;
+                msg.revivePosY = pc.Position.y;
+            }
+            Write(msg);
         }
 
         void OnResponse_DungeonEnd(object stream) {
