@@ -44,7 +44,11 @@ public class Widget_LeaveDungeon : MonoBehaviour
         UI.MessageBox_YesNo(TEXT.MESSAGE("LeaveDungeonConfirm"), "MESSAGE_YES", "MESSAGE_NO", isYes =>
         {
             if (isYes && PLAYER.CurDungeonInfo != null)
+            {
+                PLAYER.DisableAutoHuntMode();
+                PLAYER.ResetAuto(false);
                 PLAYER.SendDungeonLeave();
+            }
         });
     }
 
