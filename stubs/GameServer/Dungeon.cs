@@ -15,6 +15,8 @@ namespace GameServer
         // The reward cards of the dungeon just ended that are not turned yet, and the turns taken.
         public readonly List<int> LotteryCards = new List<int>();
         public int LotteryStep;
+        // The skill of each of the six skill slots (buttons 1 to 6), filled at first entry.
+        public readonly List<int> SkillSlots = new List<int>();
     }
 
     public partial class Zone
@@ -24,6 +26,7 @@ namespace GameServer
         partial void DungeonHandlers(Port port)
         {
             port.On<PKS_CZ_DUNGEON_LOTTERY>(OnLottery);
+            port.On<PKS_CZ_SKILLBOTTON>(OnSkillButton);
         }
 
         // The client counts its stars as a mask: bit 0 for the pass, bits 1 and 2 for the stage's
@@ -92,6 +95,57 @@ namespace GameServer
             Log.Write(c.Info.charName + " turns reward card " + req.step + ": " + (reply == null ? "refused" : "card " + reply.itemId));
             if (reply != null)
                 link.Send(reply);
+        }
+
+        // The skills that a job's tables give it: its Job BasicSkill1-N, then the SkillExpand rows
+        // whose JobLimit names it.
+        private static List<int> JobSkills(string job)
+        {
+            List<int> skills = new List<int>(Share.SkillInfo.GetBasicSkillIDsByJob(job));
+            foreach (Data row in Rows("SkillExpand"))
+                if (row.GetString("JobLimit") == job && Row("Skill", row.ID) != null && !skills.Contains(row.ID))
+                    skills.Add(row.ID);
+            return skills;
+        }
+
+        // The character's six slots, at first its job's first six skills.
+        private static List<int> SkillSlots(Character c)
+        {
+            lock (c.SkillSlots)
+            {
+                if (c.SkillSlots.Count == 0 && Row("Job", c.Info.jobID) != null)
+                {
+                    List<int> skills = JobSkills(c.Info.jobID);
+                    c.SkillSlots.AddRange(skills.GetRange(0, Math.Min(6, skills.Count)));
+                }
+                return new List<int>(c.SkillSlots);
+            }
+        }
+
+        // A skill of the character's job put on a slot (1 to 6); the slots come back.
+        private void OnSkillButton(Link link, PKS_CZ_SKILLBOTTON req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            List<int> slots = SkillSlots(c);
+            if (req.activebtn < 1 || req.activebtn > slots.Count || !JobSkills(c.Info.jobID).Contains(req.skillid_btn1))
+            {
+                Log.Write(c.Info.charName + " cannot put skill " + req.skillid_btn1 + " on slot " + req.activebtn);
+                return;
+            }
+            lock (c.SkillSlots)
+            {
+                int from = c.SkillSlots.IndexOf(req.skillid_btn1);
+                if (from >= 0)
+                    c.SkillSlots[from] = c.SkillSlots[req.activebtn - 1];
+                c.SkillSlots[req.activebtn - 1] = req.skillid_btn1;
+                slots = new List<int>(c.SkillSlots);
+            }
+            while (slots.Count < 6)
+                slots.Add(0);
+            Log.Write(c.Info.charName + " puts skill " + req.skillid_btn1 + " on slot " + req.activebtn);
+            link.Send(new PKS_ZC_SKILL_LIST { SkillId1 = slots[0], SkillId2 = slots[1], SkillId3 = slots[2], SkillId4 = slots[3], SkillId5 = slots[4], SkillId6 = slots[5] });
         }
     }
 }

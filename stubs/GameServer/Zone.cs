@@ -87,9 +87,8 @@ namespace GameServer
 
             PKS_ZC_ENTER_WORLD reply = new PKS_ZC_ENTER_WORLD { result = 0, MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
             reply.items_list.AddRange(c.Items);
-            if (Row("Job", c.Info.jobID) != null)
-                foreach (int skill in Share.SkillInfo.GetBasicSkillIDsByJob(c.Info.jobID))
-                    reply.Skill.Add(new PKS_ZC_SKILL_EW { Id = skill, Level = 1, Cd = "0" });
+            foreach (int skill in SkillSlots(c))
+                reply.Skill.Add(new PKS_ZC_SKILL_EW { Id = skill, Level = 1, Cd = "0" });
             link.Send(reply);
 
             link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });

@@ -384,6 +384,40 @@ public class BattleTests
         Assert.False(PLAYER.auto_hunt);
     }
 
+    // A job's skills as the zone gives them (its basics, then its SkillExpand rows): one beyond
+    // the six slots is put on the fifth by the game's own request and the zone's answer, and the
+    // fifth button casts it on the local battle, for two jobs.
+    [Fact]
+    public void ASkillOfTwoJobsPutOnASlotIsCastFromItsButton()
+    {
+        foreach (string job in new[] { "MoFaS", "GongJianS" })
+        {
+            GameHost.NewCharacterEntersTheTown(1, 26, "Slotter", 10);
+            GameHost.Frames(30);
+            List<int> skills = Share.SkillInfo.GetBasicSkillIDsByJob(job).Concat(DataProperty.DataListManager.inst.GetDataList("SkillExpand").Select(p => p.Value)
+                .Where(d => d.GetString("JobLimit") == job).Select(d => d.ID)).Distinct().ToList();
+            PKS_ZC_ENTER_WORLD world = new PKS_ZC_ENTER_WORLD { MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
+            foreach (int id in skills.Take(6))
+                world.Skill.Add(new PKS_ZC_SKILL_EW { Id = id, Level = 1, Cd = "0" });
+            GameHost.Reply(world);
+            int skill = skills[6];
+            PLAYER.Request_SkillInventoryEquipSkill(5, skill);
+            GameHost.Reply(new PKS_ZC_SKILL_LIST { SkillId1 = skills[0], SkillId2 = skills[1], SkillId3 = skills[2], SkillId4 = skills[3], SkillId5 = skill, SkillId6 = skills[5] });
+            Assert.Equal(skill, PLAYER.GetBasicSkillInfoBySlot(4).skillID);
+            PlayerChar pc = EnterAs(job, 60);
+            try
+            {
+                Monster m = FirstMonster(pc);
+                Walk(m.Position.x - 1, m.Position.y);
+                PLAYER.CurrentActor.SetTarget(Singleton<CharacterManager>.inst.GetActorInfo(m.Instance_id));
+                UI.GetPanel<Panel_Attack>().transform.Find("Skill4/Sprite_Icon").gameObject.SendMessage("OnClick");
+                GameHost.Frames(36);
+                Assert.False(pc.GetPcSkill(skill).CheckCoolTime()); // cast: its cooldown runs
+            }
+            finally { Leave(); }
+        }
+    }
+
     // Killed by a monster, the player is shown the dead panel: its paid revive is refused without
     // diamonds; the recall's revive reaches the local battle, whose player comes back with full
     // hp, as the client's actor does, and hurts a monster again.
