@@ -458,6 +458,24 @@ public class BattleTests
         finally { Leave(); }
     }
 
+    // Leaving by the HUD's leave button, confirmed, during the auto-hunt stops the hunt, so the
+    // town's HUD does not go on searching for enemies.
+    [Fact]
+    public void LeavingDuringTheAutoHuntStopsIt()
+    {
+        Enter();
+        Panel_PlayerInfoSimple hud = UI.GetPanel<Panel_PlayerInfoSimple>();
+        hud.action.transform.Find("Toggle_AutoHunt").gameObject.SendMessage("OnClick");
+        Assert.True(PLAYER.auto_hunt);
+        hud.GetComponentInChildren<Widget_LeaveDungeon>().transform.Find("Sprite_Leave").gameObject.SendMessage("OnClick");
+        foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
+            if (box.IsVisible() && box.transform.Find("Label_Message").GetComponent<UILabel>().text == TEXT.MESSAGE("LeaveDungeonConfirm"))
+                box.OnYes();
+        GameHost.Frames(1);
+        Assert.False(PLAYER.auto_hunt);
+        Assert.False(ServerEntry.inst.IsStart);
+    }
+
     [Fact]
     public void LeavingTheDungeonReleasesTheLocalBattle()
     {
