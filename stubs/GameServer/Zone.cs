@@ -87,9 +87,8 @@ namespace GameServer
 
             PKS_ZC_ENTER_WORLD reply = new PKS_ZC_ENTER_WORLD { result = 0, MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
             reply.items_list.AddRange(c.Items);
-            if (Row("Job", c.Info.jobID) != null)
-                foreach (int skill in Share.SkillInfo.GetBasicSkillIDsByJob(c.Info.jobID))
-                    reply.Skill.Add(new PKS_ZC_SKILL_EW { Id = skill, Level = 1, Cd = "0" });
+            foreach (int skill in SkillSlots(c))
+                reply.Skill.Add(new PKS_ZC_SKILL_EW { Id = skill, Level = 1, Cd = "0" });
             link.Send(reply);
 
             link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });
@@ -320,13 +319,15 @@ namespace GameServer
             link.Send(reply);
         }
 
-        // The stage's rewards ("id:count|..."), with the stars the client counted.
+        // The stage's rewards ("id:count|..."), with the stars of the mask the client counted,
+        // and then the stage's reward cards.
         private void OnDungeonEnd(Link link, PKS_CZ_DUNGEON_END req)
         {
             Character c = link.Character;
             if (c == null || c.DungeonUid == 0 || req.DungeonUid != c.DungeonUid)
                 return;
-            PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = Math.Max(req.stars, 0), StarState = req.stars.ToString() };
+            int mask = Math.Max(req.stars, 0);
+            PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = StarCount(mask), StarState = StarState(mask) };
             Data stage = Row("Stage", c.DungeonId);
             foreach (string part in (stage == null ? string.Empty : stage.GetString("Reward")).Split('|'))
             {
@@ -341,8 +342,12 @@ namespace GameServer
                 c.DungeonStars.TryGetValue(c.DungeonId, out stars);
                 c.DungeonStars[c.DungeonId] = Math.Max(stars, reply.StarCount);
             }
-            Log.Write(c.Info.charName + " ended dungeon " + c.DungeonId + " with " + req.stars + " stars");
+            Log.Write(c.Info.charName + " ended dungeon " + c.DungeonId + " with " + reply.StarCount + " stars");
             link.Send(reply);
+            PKS_ZC_DUNGEON_LOTTERY_LIST cards;
+            lock (world)
+                cards = Lottery(c, stage);
+            link.Send(cards);
         }
 
         // Back to the field zone and position the character left for the dungeon.

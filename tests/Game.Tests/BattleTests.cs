@@ -384,6 +384,98 @@ public class BattleTests
         Assert.False(PLAYER.auto_hunt);
     }
 
+    // A job's skills as the zone gives them (its basics, then its SkillExpand rows): one beyond
+    // the six slots is put on the fifth by the game's own request and the zone's answer, and the
+    // fifth button casts it on the local battle, for two jobs.
+    [Fact]
+    public void ASkillOfTwoJobsPutOnASlotIsCastFromItsButton()
+    {
+        foreach (string job in new[] { "MoFaS", "GongJianS" })
+        {
+            GameHost.NewCharacterEntersTheTown(1, 26, "Slotter", 10);
+            GameHost.Frames(30);
+            List<int> skills = Share.SkillInfo.GetBasicSkillIDsByJob(job).Concat(DataProperty.DataListManager.inst.GetDataList("SkillExpand").Select(p => p.Value)
+                .Where(d => d.GetString("JobLimit") == job).Select(d => d.ID)).Distinct().ToList();
+            PKS_ZC_ENTER_WORLD world = new PKS_ZC_ENTER_WORLD { MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
+            foreach (int id in skills.Take(6))
+                world.Skill.Add(new PKS_ZC_SKILL_EW { Id = id, Level = 1, Cd = "0" });
+            GameHost.Reply(world);
+            int skill = skills[6];
+            PLAYER.Request_SkillInventoryEquipSkill(5, skill);
+            GameHost.Reply(new PKS_ZC_SKILL_LIST { SkillId1 = skills[0], SkillId2 = skills[1], SkillId3 = skills[2], SkillId4 = skills[3], SkillId5 = skill, SkillId6 = skills[5] });
+            Assert.Equal(skill, PLAYER.GetBasicSkillInfoBySlot(4).skillID);
+            PlayerChar pc = EnterAs(job, 60);
+            try
+            {
+                Monster m = FirstMonster(pc);
+                Walk(m.Position.x - 1, m.Position.y);
+                PLAYER.CurrentActor.SetTarget(Singleton<CharacterManager>.inst.GetActorInfo(m.Instance_id));
+                UI.GetPanel<Panel_Attack>().transform.Find("Skill4/Sprite_Icon").gameObject.SendMessage("OnClick");
+                GameHost.Frames(36);
+                Assert.False(pc.GetPcSkill(skill).CheckCoolTime()); // cast: its cooldown runs
+            }
+            finally { Leave(); }
+        }
+    }
+
+    // Killed by a monster, the player is shown the dead panel: its paid revive is refused without
+    // diamonds; the recall's revive reaches the local battle, whose player comes back with full
+    // hp, as the client's actor does, and hurts a monster again.
+    [Fact]
+    public void APlayerKilledInTheDungeonIsRevivedByTheLocalBattleAndFightsAgain()
+    {
+        PlayerChar pc = Enter();
+        try
+        {
+            string log = GameHost.Logged(() =>
+            {
+                Monster m = FirstMonster(pc);
+                Walk(m.Position.x - 1, m.Position.y);
+                pc.Nature.CAL_HP = 1;
+                Cast(pc, m);
+                for (int i = 0; i < 10 && !UI.IsPanelVisible<Panel_Dead>(); i++)
+                    Run(1);
+                Assert.True(pc.IsState_Dead);
+                Assert.True(UI.IsPanelVisible<Panel_Dead>());
+                Panel_Dead dead = UI.GetPanel<Panel_Dead>();
+                dead.transform.Find("Sprite_Revive").gameObject.SendMessage("OnClick");
+                GameHost.Frames(5);
+                Assert.True(UI.IsPanelVisible<Panel_Dead>()); // 20 diamonds (Revive Cost) lacking
+                dead.transform.Find("Sprite_Recall").gameObject.SendMessage("OnClick");
+                GameHost.Frames(10);
+                Assert.False(UI.IsPanelVisible<Panel_Dead>());
+                Assert.False(pc.IsState_Dead);
+                Assert.Equal(pc.Nature.PRO_MAX_HP, pc.Nature.CAL_HP);
+                Assert.False(PLAYER.CurrentActor.IsDead);
+                m = pc.CurrentMap.MonsterList.Values.First(x => !x.IsState_Dead);
+                Walk(m.Position.x - 1, m.Position.y);
+                int hp = m.Nature.CAL_HP;
+                Cast(pc, m, 100002); // Cleave: Slash cools down
+                Assert.True(m.Nature.CAL_HP < hp);
+            });
+            Assert.DoesNotContain("Exception", log);
+        }
+        finally { Leave(); }
+    }
+
+    // Leaving by the HUD's leave button, confirmed, during the auto-hunt stops the hunt, so the
+    // town's HUD does not go on searching for enemies.
+    [Fact]
+    public void LeavingDuringTheAutoHuntStopsIt()
+    {
+        Enter();
+        Panel_PlayerInfoSimple hud = UI.GetPanel<Panel_PlayerInfoSimple>();
+        hud.action.transform.Find("Toggle_AutoHunt").gameObject.SendMessage("OnClick");
+        Assert.True(PLAYER.auto_hunt);
+        hud.GetComponentInChildren<Widget_LeaveDungeon>().transform.Find("Sprite_Leave").gameObject.SendMessage("OnClick");
+        foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
+            if (box.IsVisible() && box.transform.Find("Label_Message").GetComponent<UILabel>().text == TEXT.MESSAGE("LeaveDungeonConfirm"))
+                box.OnYes();
+        GameHost.Frames(1);
+        Assert.False(PLAYER.auto_hunt);
+        Assert.False(ServerEntry.inst.IsStart);
+    }
+
     [Fact]
     public void LeavingTheDungeonReleasesTheLocalBattle()
     {
