@@ -1,0 +1,676 @@
+// Stand-in for the game's item, pet, mount, skill and job servers: equip and unequip, use
+// (ItemUse), sell (Card Cost), combine (CardCombin), refine (EquipRefine), raise star
+// (EquipRaiseStar), inlay (EquipMosaic), the pet draw (PetConfig, Pet), a pet to fight, fed
+// (PetLevel) and raised a star (PetRaiseStar), mounts unlocked (PetMounts) and ridden, a skill
+// levelled (SkillCost) and the job changed (Job). Each request is answered from the character kept
+// in memory: costs taken, items given and taken, levels raised, refusals where it lacks what the
+// row asks. Grant adds a reward (an item, a currency, experience with its level-ups of exp type1).
+using System;
+using System.Collections.Generic;
+using DataProperty;
+using Message.Server.Game.Protocol.CZ;
+using Message.Server.Game.Protocol.ZC;
+
+namespace GameServer
+{
+    public partial class Character
+    {
+        public readonly List<PKS_ZC_PET> Pets = new List<PKS_ZC_PET>();
+        public readonly List<PKS_ZC_MOUNT_PET> Mounts = new List<PKS_ZC_MOUNT_PET>();
+        public readonly Dictionary<int, int> SkillLevels = new Dictionary<int, int>();
+        // The free pet draws left (PetConfig FruitFreeNum until the first draw).
+        public int FruitFree = -1;
+    }
+
+    public partial class Zone
+    {
+        private const int Gold = (int)CurrenciesType.GOLD;
+        private static readonly Random Dice = new Random();
+
+        partial void ItemHandlers(Port port)
+        {
+            port.On<PKS_CZ_CARD_EQUIP>(OnEquip);
+            port.On<PKS_CZ_CARD_UNEQUIP>(OnUnequip);
+            port.On<PKS_CZ_ITEM_USE>(OnItemUse);
+            port.On<PKS_CZ_ITEM_SELL>(OnItemSell);
+            port.On<PKS_CZ_ITEM_COMBIN>(OnItemCombine);
+            port.On<PKS_CZ_EQUIP_STRENGTHEN>(OnRefine);
+            port.On<PKS_CZ_EQUIP_STAR>(OnRaiseStar);
+            port.On<PKS_CZ_EQUIP_MOSAIC>(OnInlay);
+            port.On<PKS_CZ_PET_TREASURE>(OnPetDraw);
+            port.On<PKS_CZ_PET_FIGHTING>(OnPetFight);
+            port.On<PKS_CZ_PET_GAIN_EXP>(OnPetFeed);
+            port.On<PKS_CZ_PET_RAISE_STAR>(OnPetRaiseStar);
+            port.On<PKS_CZ_ACTIVATE_MOUNTS>(OnActivateMount);
+            port.On<PKS_CZ_PET_MOUNTS>(OnRide);
+            port.On<PKS_CZ_SKILLUP>(OnSkillUp);
+            port.On<PKS_CC_CHANGEJOB>(OnChangeJob);
+        }
+
+        // The pets and mounts it keeps, and the levels of its skills, anew at each entry.
+        partial void ItemsAtEntry(Link link, Character c)
+        {
+            if (c.Pets.Count == 0 && c.Mounts.Count == 0)
+                return;
+            PKS_ZC_UPDATE_PET_LIST pets = new PKS_ZC_UPDATE_PET_LIST();
+            pets.Pets.AddRange(c.Pets);
+            link.Send(pets);
+            PKS_ZC_UPDATE_MOUNT_PET_LIST mounts = new PKS_ZC_UPDATE_MOUNT_PET_LIST();
+            mounts.Pets.AddRange(c.Mounts);
+            link.Send(mounts);
+        }
+
+        private static int Have(Character c, int typeId)
+        {
+            int n = 0;
+            foreach (PKS_ZC_ITEM item in c.Items)
+                if (item.type_id == typeId && item.equip_index < 0)
+                    n += item.pileNum;
+            return n;
+        }
+
+        private static int Coins(Character c, int type)
+        {
+            int n;
+            c.Currencies.TryGetValue(type, out n);
+            return n;
+        }
+
+        private static bool Pay(Character c, int gold, params int[] itemCounts)
+        {
+            if (Coins(c, Gold) < gold)
+                return false;
+            for (int i = 0; i + 1 < itemCounts.Length; i += 2)
+                if (itemCounts[i] > 0 && Have(c, itemCounts[i]) < itemCounts[i + 1])
+                    return false;
+            c.Currencies[Gold] = Coins(c, Gold) - gold;
+            for (int i = 0; i + 1 < itemCounts.Length; i += 2)
+                if (itemCounts[i] > 0)
+                    Take(c, itemCounts[i], itemCounts[i + 1]);
+            return true;
+        }
+
+        // Takes count of a type from its unworn stacks; a stack emptied is sent with pile 0 and dropped.
+        private static void Take(Character c, int typeId, int count)
+        {
+            foreach (PKS_ZC_ITEM item in c.Items)
+            {
+                if (count <= 0)
+                    break;
+                if (item.type_id != typeId || item.equip_index >= 0 || item.pileNum <= 0)
+                    continue;
+                int n = Math.Min(count, item.pileNum);
+                item.pileNum -= n;
+                count -= n;
+                c.Changed.Add(item);
+            }
+            c.Items.RemoveAll(item => item.pileNum <= 0);
+        }
+
+        /// <summary>A reward: a currency of the Currencies table (experience levels the character
+        /// up), else an item of the Card table, piled up to its pileMaxNum.</summary>
+        public void Grant(Character c, int id, int count)
+        {
+            if (count <= 0)
+                return;
+            if (Row("Currencies", id) != null)
+            {
+                c.Currencies[id] = Coins(c, id) + count;
+                if (id == (int)CurrenciesType.Exp)
+                    while (Row("exp", 1) != null && Row("exp", 1).GetInt("level" + c.Info.level) > 0
+                        && Coins(c, id) >= Row("exp", 1).GetInt("level" + c.Info.level))
+                    {
+                        c.Currencies[id] -= Row("exp", 1).GetInt("level" + c.Info.level);
+                        c.Info.level++;
+                        c.LevelledUp = true;
+                    }
+                return;
+            }
+            Data card = Row("Card", id);
+            if (card == null)
+                return;
+            int max = Math.Max(1, card.GetInt("pileMaxNum"));
+            foreach (PKS_ZC_ITEM item in c.Items)
+                if (item.type_id == id && item.equip_index < 0 && item.pileNum < max && count > 0)
+                {
+                    int n = Math.Min(count, max - item.pileNum);
+                    item.pileNum += n;
+                    count -= n;
+                    c.Changed.Add(item);
+                }
+            while (count > 0)
+            {
+                int n = Math.Min(count, max);
+                PKS_ZC_ITEM item = new PKS_ZC_ITEM { uid = (ulong)world.NextUid(), type_id = id, pileNum = n, equip_index = -1, owner_uid = c.Info.uid };
+                c.Items.Add(item);
+                c.Changed.Add(item);
+                count -= n;
+            }
+        }
+
+        // What changed goes to the client: the items, the currencies, a new level.
+        private static void Flush(Link link, Character c)
+        {
+            if (c.Changed.Count > 0)
+            {
+                PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
+                update.items_list.AddRange(c.Changed);
+                c.Changed.Clear();
+                link.Send(update);
+            }
+            PKS_ZC_Currencies money = new PKS_ZC_Currencies();
+            foreach (KeyValuePair<int, int> coin in c.Currencies)
+                money.list.Add(new PKS_ZC_Coin { type = coin.Key, value = coin.Value });
+            link.Send(money);
+            if (c.LevelledUp)
+            {
+                c.LevelledUp = false;
+                PKS_ZC_CHAR_ALL_INFO all = AllInfo(c);
+                link.Send(new PKS_ZC_LEVELUP { instance_id = c.InstanceId, info = all.info, stat = all.stat, nature = all.nature });
+            }
+        }
+
+        private static PKS_ZC_ITEM Find(Character c, ulong uid)
+        {
+            return c.Items.Find(item => item.uid == uid);
+        }
+
+        // The item's refine, star and sockets (EquipQuality Punch), made at its first change.
+        private static PKS_ZC_ITEM_STRENGTHEN Strengthen(PKS_ZC_ITEM item)
+        {
+            if (item.Strengthen == null)
+            {
+                item.Strengthen = new PKS_ZC_ITEM_STRENGTHEN { StarLevel = 1 };
+                Data card = Row("Card", item.type_id);
+                Data quality = card == null ? null : Row("EquipQuality", card.GetInt("Quality"));
+                for (int i = 0; quality != null && i < quality.GetInt("Punch"); i++)
+                    item.Strengthen.Mosaics.Add(0);
+            }
+            return item.Strengthen;
+        }
+
+        // Worn in the slot of its ItemType; what the slot held comes off.
+        private void OnEquip(Link link, PKS_CZ_CARD_EQUIP req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_CARD_EQUIP reply = new PKS_ZC_CARD_EQUIP { card_uid = req.card_uid, character_uid = c.InstanceId };
+            lock (world)
+            {
+                PKS_ZC_ITEM item = Find(c, req.card_uid);
+                Data card = item == null ? null : Row("Card", item.type_id);
+                if (card == null || card.GetInt("Type") != 4 || card.GetInt("levelLimit") > c.Info.level)
+                    reply.result = PKS_ZC_CARD_EQUIP.RESULT.FAILED_NOTFOUND_CARD;
+                else
+                {
+                    int slot = card.GetInt("ItemType");
+                    PKS_ZC_ITEM worn = c.Items.Find(other => other.equip_index == slot);
+                    if (worn != null)
+                    {
+                        worn.equip_index = -1;
+                        link.Send(new PKS_ZC_CARD_UNEQUIP { card_uid = worn.uid, character_uid = c.InstanceId, unequip_index = slot });
+                    }
+                    item.equip_index = slot;
+                    reply.card_type_id = item.type_id;
+                    reply.equip_index = slot;
+                }
+            }
+            Log.Write(c.Info.charName + " equips " + req.card_uid + ": " + reply.result);
+            link.Send(reply);
+        }
+
+        private void OnUnequip(Link link, PKS_CZ_CARD_UNEQUIP req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_CARD_UNEQUIP reply = new PKS_ZC_CARD_UNEQUIP { card_uid = req.card_uid, character_uid = c.InstanceId };
+            lock (world)
+            {
+                PKS_ZC_ITEM item = Find(c, req.card_uid);
+                if (item == null || item.equip_index < 0)
+                    reply.result = PKS_ZC_CARD_UNEQUIP.RESULT.FAILED_NOTFOUND_CARD;
+                else
+                {
+                    reply.unequip_index = item.equip_index;
+                    item.equip_index = -1;
+                }
+            }
+            Log.Write(c.Info.charName + " unequips " + req.card_uid + ": " + reply.result);
+            link.Send(reply);
+        }
+
+        // The ItemUse row's rewards, "id:type:min:max:ratio", each by its ratio in 100.
+        private void OnItemUse(Link link, PKS_CZ_ITEM_USE req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_ITEM_USE reply = new PKS_ZC_ITEM_USE { InstanceId = c.InstanceId };
+            lock (world)
+            {
+                PKS_ZC_ITEM item = Find(c, req.Uid);
+                Data card = item == null ? null : Row("Card", item.type_id);
+                Data use = item == null ? null : Row("ItemUse", item.type_id);
+                int num = Math.Max(1, req.Num);
+                if (card == null || item.pileNum < num)
+                    reply.Result = PKS_ZC_ITEM_USE.RESULT.FAILED_NOTFOUND_ITEM;
+                else if (use == null)
+                    reply.Result = PKS_ZC_ITEM_USE.RESULT.FAILED_CANNOTUSETHIS;
+                else if (card.GetInt("levelLimit") > c.Info.level)
+                    reply.Result = PKS_ZC_ITEM_USE.RESULT.FAILED_LEVELLIMIT;
+                else
+                {
+                    reply.TypeId = item.type_id;
+                    Take(c, item.type_id, num);
+                    for (int i = 0; i < num; i++)
+                        foreach (string part in use.GetString("Reward").Split('|'))
+                        {
+                            string[] f = part.Split(':');
+                            if (f.Length < 5 || Dice.Next(100) >= int.Parse(f[4]))
+                                continue;
+                            int count = Dice.Next(int.Parse(f[2]), int.Parse(f[3]) + 1);
+                            Grant(c, int.Parse(f[0]), count);
+                            reply.Ids.Add(int.Parse(f[0]));
+                            reply.Nums.Add(count);
+                        }
+                    Flush(link, c);
+                }
+            }
+            Log.Write(c.Info.charName + " uses " + req.Uid + ": " + reply.Result);
+            link.Send(reply);
+        }
+
+        // Sold for the Card row's Cost a piece, in its SaleType currency; nothing worn is sold.
+        private void OnItemSell(Link link, PKS_CZ_ITEM_SELL req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_ITEM_SELL reply = new PKS_ZC_ITEM_SELL();
+            lock (world)
+            {
+                List<PKS_ZC_ITEM> sold = new List<PKS_ZC_ITEM>();
+                foreach (ulong uid in req.Uids)
+                {
+                    PKS_ZC_ITEM item = Find(c, uid);
+                    if (item != null && item.equip_index >= 0)
+                        reply.Result = PKS_ZC_ITEM_SELL.RESULT.FAILED_EQUIPED_ITEM;
+                    else if (item != null)
+                        sold.Add(item);
+                }
+                if (reply.Result == PKS_ZC_ITEM_SELL.RESULT.RESULT_OK)
+                {
+                    foreach (PKS_ZC_ITEM item in sold)
+                    {
+                        Data card = Row("Card", item.type_id);
+                        Grant(c, card.GetInt("SaleType"), card.GetInt("Cost") * item.pileNum);
+                        item.pileNum = 0;
+                        c.Changed.Add(item);
+                        c.Items.Remove(item);
+                    }
+                    Flush(link, c);
+                }
+            }
+            Log.Write(c.Info.charName + " sells " + req.Uids.Count + " items: " + reply.Result);
+            link.Send(reply);
+        }
+
+        // Number of the CardCombin row's card from its materials and price.
+        private void OnItemCombine(Link link, PKS_CZ_ITEM_COMBIN req)
+        {
+            Character c = link.Character;
+            Data row = Row("CardCombin", req.TypeId);
+            if (c == null || row == null || req.Number <= 0)
+                return;
+            bool done;
+            lock (world)
+            {
+                int n = req.Number;
+                done = Pay(c, row.GetInt("price") * n, row.GetInt("item1"), row.GetInt("count1") * n,
+                    row.GetInt("item2"), row.GetInt("count2") * n, row.GetInt("item3"), row.GetInt("count3") * n);
+                if (done)
+                {
+                    Grant(c, req.TypeId, row.GetInt("item_cnt") * n);
+                    Flush(link, c);
+                }
+            }
+            Log.Write(c.Info.charName + " combines " + req.Number + " of " + req.TypeId + ": " + (done ? "done" : "lacks the materials or gold"));
+            if (done)
+                link.Send(new PKS_ZC_ITEM_COMBIN { result = PKS_ZC_ITEM_COMBIN.RESULT.SUCCESS });
+        }
+
+        // The EquipRefine row of its refine level, up to the Card row's Refine_Max_Lv.
+        private void OnRefine(Link link, PKS_CZ_EQUIP_STRENGTHEN req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            bool done = false;
+            lock (world)
+            {
+                PKS_ZC_ITEM item = Find(c, req.ItemUid);
+                Data card = item == null ? null : Row("Card", item.type_id);
+                Data row = card == null ? null : Row("EquipRefine", Strengthen(item).StrengthenLevel);
+                if (row != null && item.Strengthen.StrengthenLevel < card.GetInt("Refine_Max_Lv")
+                    && Pay(c, row.GetInt("Cost"), row.GetInt("ItemID1"), row.GetInt("Num1"), row.GetInt("ItemID2"), row.GetInt("Num2")))
+                {
+                    item.Strengthen.StrengthenLevel++;
+                    c.Changed.Add(item);
+                    Flush(link, c);
+                    done = true;
+                }
+            }
+            Log.Write(c.Info.charName + " refines " + req.ItemUid + ": " + (done ? "done" : "refused"));
+            if (done)
+                link.Send(new PKS_ZC_EQUIP_STRENGTHEN { ItemUid = req.ItemUid, Result = PKS_ZC_EQUIP_STRENGTHEN.RESULT.RESULT_OK });
+        }
+
+        // The EquipRaiseStar row of its star, up to the Card row's MaxRaiseStar.
+        private void OnRaiseStar(Link link, PKS_CZ_EQUIP_STAR req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            bool done = false;
+            lock (world)
+            {
+                PKS_ZC_ITEM item = Find(c, req.ItemUid);
+                Data card = item == null ? null : Row("Card", item.type_id);
+                Data row = card == null ? null : Row("EquipRaiseStar", Strengthen(item).StarLevel);
+                if (row != null && item.Strengthen.StarLevel < card.GetInt("MaxRaiseStar")
+                    && Pay(c, row.GetInt("Cost"), row.GetInt("ItemID"), row.GetInt("Num")))
+                {
+                    item.Strengthen.StarLevel++;
+                    c.Changed.Add(item);
+                    Flush(link, c);
+                    done = true;
+                }
+            }
+            Log.Write(c.Info.charName + " raises the star of " + req.ItemUid + ": " + (done ? "done" : "refused"));
+            if (done)
+                link.Send(new PKS_ZC_EQUIP_STAR { ItemUid = req.ItemUid, Result = PKS_ZC_EQUIP_STAR.RESULT.SUCCESS });
+        }
+
+        // A jewel of the bag into a socket; the jewel it held goes back to the bag.
+        private void OnInlay(Link link, PKS_CZ_EQUIP_MOSAIC req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            int result = 1;
+            lock (world)
+            {
+                PKS_ZC_ITEM item = Find(c, req.ItemUid);
+                List<int> sockets = item == null ? null : Strengthen(item).Mosaics;
+                if (sockets != null && req.SlotId >= 0 && req.SlotId < sockets.Count && Pay(c, 0, req.GemId, 1))
+                {
+                    Grant(c, sockets[req.SlotId], 1);
+                    sockets[req.SlotId] = req.GemId;
+                    c.Changed.Add(item);
+                    Flush(link, c);
+                    result = 0;
+                }
+            }
+            Log.Write(c.Info.charName + " inlays " + req.GemId + " into " + req.ItemUid + ": " + (result == 0 ? "done" : "refused"));
+            link.Send(new PKS_ZC_EQUIP_MOSAIC { Result = result });
+        }
+
+        private static PKS_ZC_PET FindPet(Character c, ulong uid)
+        {
+            return c.Pets.Find(p => p.Uid == uid);
+        }
+
+        private static void SendPets(Link link, params PKS_ZC_PET[] pets)
+        {
+            PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
+            update.Pets.AddRange(pets);
+            link.Send(update);
+        }
+
+        // The fruit draw of PetConfig: free while FruitFreeNum lasts, else FruitCostOne (or
+        // FruitCostTen for ten) gold; each draw a pet of the Pet table.
+        private void OnPetDraw(Link link, PKS_CZ_PET_TREASURE req)
+        {
+            Character c = link.Character;
+            Data config = Row("PetConfig", 1);
+            if (c == null || config == null)
+                return;
+            PKS_ZC_PET_TREASURE reply = new PKS_ZC_PET_TREASURE { Result = PKS_ZC_PET_TREASURE.RESULT.FAIL };
+            lock (world)
+            {
+                if (c.FruitFree < 0)
+                    c.FruitFree = config.GetInt("FruitFreeNum");
+                int count = req.BuyNum == 10 ? 10 : 1;
+                int cost = req.IsFree ? 0 : config.GetInt(count == 10 ? "FruitCostTen" : "FruitCostOne");
+                List<Data> pool = new List<Data>();
+                foreach (Data row in Rows("Pet"))
+                    if (row.GetInt("SubType") == 1)
+                        pool.Add(row);
+                if (!req.IsDiamond && (!req.IsFree || c.FruitFree > 0) && pool.Count > 0 && Pay(c, cost))
+                {
+                    if (req.IsFree)
+                        c.FruitFree--;
+                    List<PKS_ZC_PET> drawn = new List<PKS_ZC_PET>();
+                    for (int i = 0; i < count; i++)
+                    {
+                        Data pet = pool[Dice.Next(pool.Count)];
+                        PKS_ZC_PET p = new PKS_ZC_PET { Uid = (ulong)world.NextUid(), TypeId = pet.ID, Type = pet.GetInt("Type"), Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+                        c.Pets.Add(p);
+                        drawn.Add(p);
+                        reply.TypeIds.Add(pet.ID);
+                        reply.Nums.Add(1);
+                    }
+                    SendPets(link, drawn.ToArray());
+                    Flush(link, c);
+                    reply.Result = PKS_ZC_PET_TREASURE.RESULT.SUCCESS;
+                }
+                string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                reply.FruitFreeNum = c.FruitFree;
+                reply.FruitTime = now;
+                reply.CrystalTime = now;
+            }
+            Log.Write(c.Info.charName + " draws " + req.BuyNum + " pets" + (req.IsFree ? " free" : "") + ": " + reply.Result);
+            link.Send(reply);
+        }
+
+        // One pet fights at a time.
+        private void OnPetFight(Link link, PKS_CZ_PET_FIGHTING req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            lock (world)
+            {
+                PKS_ZC_PET pet = FindPet(c, req.Uid);
+                if (pet == null)
+                    return;
+                List<PKS_ZC_PET> changed = new List<PKS_ZC_PET>();
+                foreach (PKS_ZC_PET other in c.Pets)
+                    if (other != pet && other.EquipIndex >= 0 && req.IsFighting)
+                    {
+                        other.EquipIndex = -1;
+                        changed.Add(other);
+                    }
+                pet.EquipIndex = req.IsFighting ? 0 : -1;
+                changed.Add(pet);
+                SendPets(link, changed.ToArray());
+            }
+            Log.Write(c.Info.charName + (req.IsFighting ? " sends pet " : " rests pet ") + req.Uid);
+            link.Send(new PKS_ZC_PET_FIGHTING { Result = PKS_ZC_PET_FIGHTING.RESULT.SUCCEEDED });
+        }
+
+        // Pet food (the Card row's PetEXP a piece); each PetLevel row's EXP takes it a level up.
+        private void OnPetFeed(Link link, PKS_CZ_PET_GAIN_EXP req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_PET_GAIN_EXP reply = new PKS_ZC_PET_GAIN_EXP { Result = PKS_ZC_PET_GAIN_EXP.RESULT.FAIL };
+            lock (world)
+            {
+                PKS_ZC_PET pet = FindPet(c, req.Uid);
+                PKS_ZC_ITEM food = Find(c, req.ItemUid);
+                Data card = food == null ? null : Row("Card", food.type_id);
+                int num = Math.Max(1, req.ItemNum);
+                if (pet != null && card != null && card.GetInt("PetEXP") > 0 && Pay(c, 0, food.type_id, num))
+                {
+                    pet.Strengthen.Exp += card.GetInt("PetEXP") * num;
+                    while (Row("PetLevel", pet.Level) != null && Row("PetLevel", pet.Level + 1) != null && pet.Strengthen.Exp >= Row("PetLevel", pet.Level).GetInt("EXP"))
+                    {
+                        pet.Strengthen.Exp -= Row("PetLevel", pet.Level).GetInt("EXP");
+                        pet.Level++;
+                    }
+                    SendPets(link, pet);
+                    Flush(link, c);
+                    reply.Result = PKS_ZC_PET_GAIN_EXP.RESULT.OK;
+                }
+            }
+            Log.Write(c.Info.charName + " feeds pet " + req.Uid + ": " + reply.Result);
+            link.Send(reply);
+        }
+
+        // The PetRaiseStar row of its star: Cost gold and Num of ItemID.
+        private void OnPetRaiseStar(Link link, PKS_CZ_PET_RAISE_STAR req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_PET_RAISE_STAR reply = new PKS_ZC_PET_RAISE_STAR { Result = PKS_ZC_PET_RAISE_STAR.RESULT.FAIL };
+            lock (world)
+            {
+                PKS_ZC_PET pet = FindPet(c, req.Uid);
+                Data row = pet == null ? null : Row("PetRaiseStar", pet.Strengthen.StarLevel);
+                if (row != null && Row("PetRaiseStar", pet.Strengthen.StarLevel + 1) != null && Pay(c, row.GetInt("Cost"), row.GetInt("ItemID"), row.GetInt("Num")))
+                {
+                    pet.Strengthen.StarLevel++;
+                    SendPets(link, pet);
+                    Flush(link, c);
+                    reply.Result = PKS_ZC_PET_RAISE_STAR.RESULT.SUCCESS;
+                    reply.Num = pet.Strengthen.StarLevel;
+                }
+            }
+            Log.Write(c.Info.charName + " raises the star of pet " + req.Uid + ": " + reply.Result);
+            link.Send(reply);
+        }
+
+        // A mount of PetMounts at its LevelLimit, paid as its Condition ("currency:amount") asks.
+        private void OnActivateMount(Link link, PKS_CZ_ACTIVATE_MOUNTS req)
+        {
+            Character c = link.Character;
+            Data row = Row("PetMounts", req.TypeId);
+            if (c == null || row == null)
+                return;
+            PKS_ZC_ACTIVATE_MOUNTS reply = new PKS_ZC_ACTIVATE_MOUNTS();
+            lock (world)
+            {
+                string[] condition = row.GetString("Condition").Split(':');
+                int type = condition.Length == 2 ? int.Parse(condition[0]) : 0;
+                int amount = condition.Length == 2 ? int.Parse(condition[1]) : 0;
+                if (c.Mounts.Exists(m => m.TypeId == req.TypeId))
+                    reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.FAIL;
+                else if (row.GetInt("LevelLimit") > c.Info.level)
+                    reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.LEVEL_ERROR;
+                else if (row.GetInt("ActivateType") != 0 && Row("Currencies", type) != null && Coins(c, type) < amount)
+                    reply.Result = type == Gold ? PKS_ZC_ACTIVATE_MOUNTS.RESULT.GOLD_ERROR : PKS_ZC_ACTIVATE_MOUNTS.RESULT.DIAMOND_ERROR;
+                else
+                {
+                    if (row.GetInt("ActivateType") != 0 && Row("Currencies", type) != null)
+                        c.Currencies[type] = Coins(c, type) - amount;
+                    PKS_ZC_MOUNT_PET mount = new PKS_ZC_MOUNT_PET { Uid = (ulong)world.NextUid(), TypeId = req.TypeId, Level = 1, EquipIndex = -1 };
+                    c.Mounts.Add(mount);
+                    PKS_ZC_UPDATE_MOUNT_PET_LIST update = new PKS_ZC_UPDATE_MOUNT_PET_LIST();
+                    update.Pets.Add(mount);
+                    link.Send(update);
+                    Flush(link, c);
+                }
+            }
+            Log.Write(c.Info.charName + " unlocks mount " + req.TypeId + ": " + reply.Result);
+            link.Send(reply);
+        }
+
+        // The mount asked is ridden, the one ridden is left; riding one leaves the other.
+        private void OnRide(Link link, PKS_CZ_PET_MOUNTS req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            lock (world)
+            {
+                PKS_ZC_MOUNT_PET mount = c.Mounts.Find(m => m.TypeId == req.TypeId);
+                if (mount == null)
+                    return;
+                PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
+                foreach (PKS_ZC_MOUNT_PET m in c.Mounts)
+                {
+                    m.EquipIndex = m == mount && m.EquipIndex < 0 ? 0 : -1;
+                    Data row = Row("PetMounts", m.TypeId);
+                    update.Pets.Add(new PKS_ZC_PET { Uid = m.Uid, TypeId = m.TypeId, Type = row.GetInt("Type"), Level = m.Level, PileNum = 1, EquipIndex = m.EquipIndex });
+                }
+                link.Send(update);
+                Log.Write(c.Info.charName + (mount.EquipIndex == 0 ? " rides mount " : " leaves mount ") + req.TypeId);
+            }
+            link.Send(new PKS_ZC_PET_MOUNTS { Result = PKS_ZC_PET_MOUNTS.RESULT.SUCCESS });
+        }
+
+        // A skill of its job one level up, below the character's level, for the SkillCost row of
+        // the next level in gold.
+        private void OnSkillUp(Link link, PKS_CZ_SKILLUP req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_SKILLUP reply = new PKS_ZC_SKILLUP { Result = (PKS_ZC_SKILLUP.RESULT)1, skillid = req.skillid };
+            lock (world)
+            {
+                int level;
+                if (!c.SkillLevels.TryGetValue(req.skillid, out level))
+                    level = 1;
+                Data cost = Row("SkillCost", level + 1);
+                if (Row("Skill", req.skillid) != null && cost != null && c.Info.level > level && Pay(c, cost.GetInt("cost")))
+                {
+                    c.SkillLevels[req.skillid] = level + 1;
+                    reply.Result = PKS_ZC_SKILLUP.RESULT.OK;
+                    Flush(link, c);
+                }
+                reply.skilllevel = c.SkillLevels.TryGetValue(req.skillid, out level) ? level : 1;
+            }
+            Log.Write(c.Info.charName + " levels skill " + req.skillid + ": " + reply.Result + ", level " + reply.skilllevel);
+            link.Send(reply);
+        }
+
+        // Into the NextJob of its Job row, at the target row's JobLevel.
+        private void OnChangeJob(Link link, PKS_CC_CHANGEJOB req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Data now = Row("Job", c.Info.jobID);
+            Data next = Row("Job", req.job);
+            PKS_CC_CHANGEJOB reply = new PKS_CC_CHANGEJOB { job = req.job, sex = req.sex, result = (PKS_CC_CHANGEJOB.RESULT)1 };
+            lock (world)
+            {
+                if (now != null && next != null && now.GetString("NextJob") == req.job && c.Info.level >= next.GetInt("JobLevel"))
+                {
+                    c.Info.jobID = req.job;
+                    reply.result = PKS_CC_CHANGEJOB.RESULT.SUCCESS;
+                }
+            }
+            Log.Write(c.Info.charName + " changes job to " + req.job + " at level " + c.Info.level + ": " + reply.result);
+            link.Send(reply);
+            if (reply.result == PKS_CC_CHANGEJOB.RESULT.SUCCESS)
+            {
+                PKS_ZC_CHAR_ALL_INFO all = AllInfo(c);
+                link.Send(new PKS_ZC_CHARACTER_CHANGEJOB { info = all.info, nature = all.nature });
+            }
+        }
+    }
+
+    public partial class Character
+    {
+        // Items changed by the request in hand, sent with its reply.
+        public readonly List<PKS_ZC_ITEM> Changed = new List<PKS_ZC_ITEM>();
+        public bool LevelledUp;
+    }
+}
