@@ -497,4 +497,44 @@ public class ItemTests : IDisposable
         Assert.Equal("Ruby Chip", Label(socket, "Name"));
         workshop.SetVisible(false);
     }
+    [Fact]
+    public void TwoPetsAreListedAndANewOneIsRaisedAStar()
+    {
+        InTown();
+        Gold(1000);
+        Items(Stack(3001, 5));
+        PKS_ZC_PET kitty = new PKS_ZC_PET { Uid = 85101, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+        PKS_ZC_PET wild = new PKS_ZC_PET { Uid = 85102, TypeId = 40000002, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+        Panel_Pet pets = UI.GetPanel<Panel_Pet>();
+        Panel_PetDetail detail = UI.GetPanel<Panel_PetDetail>();
+        Logged(() =>
+        {
+            GameHost.Reply(PetList(kitty, wild));
+            pets.SetVisible(true);
+            Click(pets.transform.Find("TabGroup/Tab2"));
+            GameHost.Frames(2);
+        });
+        Assert.Equal(2, pets.GetComponentsInChildren<ListItem_Pet>().Length);
+
+        // A new pet has no star yet: the star page asks the cost of its first (PetRaiseStar row 0).
+        PetInfoNew pet = PLAYER.m_pet_list.Find(p => p.Uid == 85101);
+        Logged(() =>
+        {
+            detail.Init(pet);
+            detail.SetVisible(true);
+            Click(detail.transform.Find("tabGroup/Tab2"));
+            Press(detail, "LevelStar");
+            Assert.True(Waiting());
+            kitty.Strengthen.StarLevel = 1;
+            PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
+            update.Pets.Add(kitty);
+            GameHost.Reply(update);
+            Items(Stack(3001, 4));
+            GameHost.Reply(new PKS_ZC_PET_RAISE_STAR { Result = PKS_ZC_PET_RAISE_STAR.RESULT.SUCCESS, Num = 1 });
+        });
+        Assert.False(Waiting());
+        Assert.Equal(1, pet.StarCount);
+        detail.SetVisible(false);
+        pets.SetVisible(false);
+    }
 }
