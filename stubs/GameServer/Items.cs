@@ -1,5 +1,6 @@
 // Stand-in for the game's item, pet, mount, skill and job servers: equip and unequip, use
-// (ItemUse), sell (Card Cost), combine (CardCombin), refine (EquipRefine), raise star
+// (ItemUse), sell (Card Cost), combine (CardCombin), jewel combine (CardRandomCombine),
+// decompose (ItemsUnravel), forge (EquipForge), refine (EquipRefine), raise star
 // (EquipRaiseStar), inlay (EquipMosaic), the pet draw (PetConfig, Pet), a pet to fight, fed
 // (PetLevel) and raised a star (PetRaiseStar), mounts unlocked (PetMounts) and ridden, a skill
 // levelled (SkillCost) and the job changed (Job). Each request is answered from the character kept
@@ -34,6 +35,9 @@ namespace GameServer
             port.On<PKS_CZ_ITEM_USE>(OnItemUse);
             port.On<PKS_CZ_ITEM_SELL>(OnItemSell);
             port.On<PKS_CZ_ITEM_COMBIN>(OnItemCombine);
+            port.On<PKS_CZ_ITEM_RANDOM_COMBIN>(OnJewelCombine);
+            port.On<PKS_CZ_ITEM_UNRAVEL>(OnDecompose);
+            port.On<PKS_CZ_ITEM_FORGE>(OnForge);
             port.On<PKS_CZ_EQUIP_STRENGTHEN>(OnRefine);
             port.On<PKS_CZ_EQUIP_STAR>(OnRaiseStar);
             port.On<PKS_CZ_EQUIP_MOSAIC>(OnInlay);
@@ -162,12 +166,14 @@ namespace GameServer
             foreach (KeyValuePair<int, int> coin in c.Currencies)
                 money.list.Add(new PKS_ZC_Coin { type = coin.Key, value = coin.Value });
             link.Send(money);
-            if (c.LevelledUp)
+            // In a dungeon the client's actor is the local battle's: the new level goes with the
+            // zone's info when it leaves.
+            if (c.LevelledUp && c.DungeonUid == 0)
             {
-                c.LevelledUp = false;
                 PKS_ZC_CHAR_ALL_INFO all = AllInfo(c);
                 link.Send(new PKS_ZC_LEVELUP { instance_id = c.InstanceId, info = all.info, stat = all.stat, nature = all.nature });
             }
+            c.LevelledUp = false;
         }
 
         private static PKS_ZC_ITEM Find(Character c, ulong uid)
@@ -339,6 +345,85 @@ namespace GameServer
             Log.Write(c.Info.charName + " combines " + req.Number + " of " + req.TypeId + ": " + (done ? "done" : "lacks the materials or gold"));
             if (done)
                 link.Send(new PKS_ZC_ITEM_COMBIN { result = PKS_ZC_ITEM_COMBIN.RESULT.SUCCESS });
+        }
+
+        // Number crafts of a CardRandomCombine row: each takes CombinType jewels and the price of
+        // that type, and gives the newItem of that type at its rate in 10000.
+        private void OnJewelCombine(Link link, PKS_CZ_ITEM_RANDOM_COMBIN req)
+        {
+            Character c = link.Character;
+            Data row = Row("CardRandomCombine", req.TypeId);
+            if (c == null || row == null)
+                return;
+            PKS_ZC_ITEM_RANDOM_COMBIN reply = new PKS_ZC_ITEM_RANDOM_COMBIN();
+            lock (world)
+            {
+                for (int n = 2; n <= 4; n++)
+                    if (row.GetInt("type" + n) == req.CombinType && req.CombinType > 0)
+                    {
+                        string[] made = row.GetString("newItem" + n).Split('|')[0].Split(':');
+                        for (int i = 0; i < req.Number && Pay(c, row.GetInt("price" + n), req.TypeId, req.CombinType); i++)
+                        {
+                            if (Dice.Next(10000) < int.Parse(made[1]))
+                            {
+                                Grant(c, int.Parse(made[0]), 1);
+                                reply.NormalNum++;
+                            }
+                            else
+                                reply.FailNum++;
+                        }
+                    }
+                Flush(link, c);
+            }
+            Log.Write(c.Info.charName + " combines jewels " + req.TypeId + " by " + req.CombinType + ": " + reply.NormalNum + " made, " + reply.FailNum + " failed");
+            link.Send(reply);
+        }
+
+        // Num pieces back into the ItemsUnravel row's materials, for its price a piece.
+        private void OnDecompose(Link link, PKS_CZ_ITEM_UNRAVEL req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            bool done = false;
+            lock (world)
+            {
+                PKS_ZC_ITEM item = Find(c, req.Uid);
+                Data row = item == null ? null : Row("ItemsUnravel", item.type_id);
+                int num = Math.Max(1, req.Num);
+                if (row != null && item.equip_index < 0 && Pay(c, row.GetInt("price") * num, item.type_id, num))
+                {
+                    Grant(c, row.GetInt("item1"), row.GetInt("count1") * num);
+                    Flush(link, c);
+                    done = true;
+                }
+            }
+            Log.Write(c.Info.charName + " decomposes " + req.Uid + ": " + (done ? "done" : "refused"));
+            if (done)
+                link.Send(new PKS_ZC_ITEM_UNRAVEL { result = PKS_ZC_ITEM_UNRAVEL.RESULT.SUCCESS });
+        }
+
+        // Number of the EquipForge row's item from its mould, materials and price.
+        private void OnForge(Link link, PKS_CZ_ITEM_FORGE req)
+        {
+            Character c = link.Character;
+            Data row = Row("EquipForge", req.TypeId);
+            if (c == null || row == null)
+                return;
+            PKS_ZC_ITEM_FORGE reply = new PKS_ZC_ITEM_FORGE { result = PKS_ZC_ITEM_FORGE.RESULT.FAIL };
+            lock (world)
+            {
+                int n = Math.Max(1, req.Number);
+                if (Pay(c, row.GetInt("price") * n, row.GetInt("item1"), row.GetInt("count1") * n,
+                    row.GetInt("item2"), row.GetInt("count2") * n, row.GetInt("item3"), row.GetInt("count3") * n))
+                {
+                    Grant(c, req.TypeId, n);
+                    Flush(link, c);
+                    reply.result = PKS_ZC_ITEM_FORGE.RESULT.SUCCESS;
+                }
+            }
+            Log.Write(c.Info.charName + " forges " + req.TypeId + ": " + reply.result);
+            link.Send(reply);
         }
 
         // The EquipRefine row of its refine level, up to the Card row's Refine_Max_Lv.
