@@ -640,7 +640,9 @@ namespace GameServer
             link.Send(reply);
         }
 
-        // A mount of PetMounts at its LevelLimit, paid as its Condition ("currency:amount") asks.
+        // A mount of PetMounts at its LevelLimit: free with ActivateType 0, else as its Condition
+        // ("key:amount") asks, the keys as the mount screen reads them: 1 a VIP level, 2 the camp
+        // leader, 3 gold, 4 diamonds, any other an item of the bag.
         private void OnActivateMount(Link link, PKS_CZ_ACTIVATE_MOUNTS req)
         {
             Character c = link.Character;
@@ -651,18 +653,26 @@ namespace GameServer
             lock (world)
             {
                 string[] condition = row.GetString("Condition").Split(':');
-                int type = condition.Length == 2 ? int.Parse(condition[0]) : 0;
-                int amount = condition.Length == 2 ? int.Parse(condition[1]) : 0;
+                int key = row.GetInt("ActivateType") == 0 || condition.Length != 2 ? 0 : int.Parse(condition[0]);
+                int amount = key == 0 ? 0 : int.Parse(condition[1]);
                 if (c.Mounts.Exists(m => m.TypeId == req.TypeId))
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.FAIL;
                 else if (row.GetInt("LevelLimit") > c.Info.level)
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.LEVEL_ERROR;
-                else if (row.GetInt("ActivateType") != 0 && Row("Currencies", type) != null && Coins(c, type) < amount)
-                    reply.Result = type == Gold ? PKS_ZC_ACTIVATE_MOUNTS.RESULT.GOLD_ERROR : PKS_ZC_ACTIVATE_MOUNTS.RESULT.DIAMOND_ERROR;
+                else if (key == 1 && amount > 0)
+                    reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.VIP_LEVEL_ERROR;
+                else if (key == 2)
+                    reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.LEADER_ERROR;
+                else if (key == Gold && !Pay(c, amount))
+                    reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.GOLD_ERROR;
+                else if (key == (int)CurrenciesType.Diamond && Coins(c, key) < amount)
+                    reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.DIAMOND_ERROR;
+                else if (key > 4 && !Pay(c, 0, key, amount))
+                    reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.FAIL;
                 else
                 {
-                    if (row.GetInt("ActivateType") != 0 && Row("Currencies", type) != null)
-                        c.Currencies[type] = Coins(c, type) - amount;
+                    if (key == (int)CurrenciesType.Diamond)
+                        c.Currencies[key] -= amount;
                     PKS_ZC_MOUNT_PET mount = new PKS_ZC_MOUNT_PET { Uid = (ulong)world.NextUid(), TypeId = req.TypeId, Level = 1, EquipIndex = -1 };
                     c.Mounts.Add(mount);
                     PKS_ZC_UPDATE_MOUNT_PET_LIST update = new PKS_ZC_UPDATE_MOUNT_PET_LIST();
