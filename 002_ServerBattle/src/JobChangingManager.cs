@@ -49,7 +49,6 @@ public static class JobChangingManager
 
     public static void Reset()
     {
-        mJobs.Clear();
         BaseJobMList.Clear();
         BaseJobFList.Clear();
         CurList.Clear();
