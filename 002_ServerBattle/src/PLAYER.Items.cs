@@ -318,7 +318,7 @@ public static partial class PLAYER
 
     public static void ResetMountList()
     {
-        m_petInfo_list.Clear();
+        ClearPetList();
         curPetInfo = null;
         curMount = null;
     }
@@ -371,6 +371,8 @@ public static partial class PLAYER
                 info.SetState(instanceId, isEquip, isExist);
                 if (isEquip == 1 && CurrentActorInfo != null)
                     CurrentActorInfo.mountId = info.ID;
+                else if (CurrentActorInfo != null && CurrentActorInfo.mountId == info.ID)
+                    CurrentActorInfo.mountId = 0;
             }
         }
     }
