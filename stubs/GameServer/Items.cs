@@ -5,7 +5,7 @@
 // (PetLevel) and raised a star (PetRaiseStar), mounts unlocked (PetMounts) and ridden, a skill
 // levelled (SkillCost) and the job changed (Job). Each request is answered from the character kept
 // in memory: costs taken, items given and taken, levels raised, refusals where it lacks what the
-// row asks. Grant adds a reward (an item, a currency, experience with its level-ups of exp type1).
+// row asks. Grant adds a reward (an item, a currency, experience with the levels of PlayerProperty).
 using System;
 using System.Collections.Generic;
 using DataProperty;
@@ -120,11 +120,10 @@ namespace GameServer
             if (Row("Currencies", id) != null)
             {
                 c.Currencies[id] = Coins(c, id) + count;
+                // The experience held is counted from the start; PlayerProperty's EXP ends each level.
                 if (id == (int)CurrenciesType.Exp)
-                    while (Row("exp", 1) != null && Row("exp", 1).GetInt("level" + c.Info.level) > 0
-                        && Coins(c, id) >= Row("exp", 1).GetInt("level" + c.Info.level))
+                    while (Row("PlayerProperty", c.Info.level + 1) != null && Coins(c, id) >= Row("PlayerProperty", c.Info.level).GetInt("EXP"))
                     {
-                        c.Currencies[id] -= Row("exp", 1).GetInt("level" + c.Info.level);
                         c.Info.level++;
                         c.LevelledUp = true;
                     }
