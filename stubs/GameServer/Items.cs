@@ -307,14 +307,15 @@ namespace GameServer
                 }
                 if (reply.Result == PKS_ZC_ITEM_SELL.RESULT.RESULT_OK)
                 {
+                    PKS_ZC_CARD_REMOVE removed = new PKS_ZC_CARD_REMOVE();
                     foreach (PKS_ZC_ITEM item in sold)
                     {
                         Data card = Row("Card", item.type_id);
                         Grant(c, card.GetInt("SaleType"), card.GetInt("Cost") * item.pileNum);
-                        item.pileNum = 0;
-                        c.Changed.Add(item);
                         c.Items.Remove(item);
+                        removed.card_uid_list.Add(item.uid);
                     }
+                    link.Send(removed);
                     Flush(link, c);
                 }
             }

@@ -608,4 +608,48 @@ public class ItemTests : IDisposable
         });
         Assert.False(log.Contains("Exception"), log);
     }
+    [Fact]
+    public void AnOreIsUsedAndARubyIsSoldFromTheirDetails()
+    {
+        InTown();
+        Items(Stack(3001, 3), Stack(2001, 2));
+        UI.SetVisiblePanel<Panel_PackageNew>(true);
+        Panel_ItemDetail detail = UI.GetPanel<Panel_ItemDetail>();
+        Panel_UseItem use = UI.GetPanel<Panel_UseItem>();
+        Logged(() =>
+        {
+            Click(BagCell(903001));
+            Press(detail, "Func");
+            Assert.True(use.IsVisible());
+            Assert.Equal("3/3", Label(use, "UseNum"));
+            Press(use, "Reduce");
+            Press(use, "Reduce");
+            Press(use, "UseBtn");
+            // The zone answers with the bag's change, then with what the ore gave.
+            Items(Stack(3001, 2), Stack(2001, 3));
+            PKS_ZC_ITEM_USE used = new PKS_ZC_ITEM_USE { Result = PKS_ZC_ITEM_USE.RESULT.SUCCESS, TypeId = 3001, InstanceId = PLAYER.current_character_Id };
+            used.Ids.Add(2001);
+            used.Nums.Add(1);
+            GameHost.Reply(used);
+        });
+        Assert.Equal(2, PLAYER.GetItemNum(3001));
+
+        Logged(() =>
+        {
+            Click(BagCell(902001));
+            Assert.True(detail.IsVisible());
+            Press(detail, "Sell");
+            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
+                if (box.IsVisible())
+                    box.OnYes();
+            PKS_ZC_CARD_REMOVE removed = new PKS_ZC_CARD_REMOVE();
+            removed.card_uid_list.Add(902001);
+            GameHost.Reply(removed);
+            GameHost.Reply(new PKS_ZC_ITEM_SELL { Result = PKS_ZC_ITEM_SELL.RESULT.RESULT_OK });
+        });
+        Assert.Null(PLAYER.GetCardByUID(902001));
+        // The sale reached the detail that asked, which closed.
+        Assert.False(detail.IsVisible());
+        UI.SetVisiblePanel<Panel_PackageNew>(false);
+    }
 }
