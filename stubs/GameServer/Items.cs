@@ -1,11 +1,12 @@
 // Stand-in for the game's item, pet, mount, skill and job servers: equip and unequip, use
 // (ItemUse), sell (Card Cost), combine (CardCombin), jewel combine (CardRandomCombine),
 // decompose (ItemsUnravel), forge (EquipForge), refine (EquipRefine), raise star
-// (EquipRaiseStar), inlay (EquipMosaic), the pet draw (PetConfig, Pet), a pet to fight, fed
-// (PetLevel) and raised a star (PetRaiseStar), mounts unlocked (PetMounts) and ridden, a skill
-// levelled (SkillCost) and the job changed (Job). Each request is answered from the character kept
-// in memory: costs taken, items given and taken, levels raised, refusals where it lacks what the
-// row asks. Grant adds a reward (an item, a currency, experience with the levels of PlayerProperty).
+// (EquipRaiseStar), inlay (EquipMosaic), baptize (EquipBaptize), the pet draw (PetConfig, Pet),
+// a pet to fight, fed (PetLevel) and raised a star (PetRaiseStar), mounts unlocked (PetMounts)
+// and ridden, a skill levelled (SkillCost) and the job changed (Job). Each request is answered
+// from the character kept in memory: costs taken, items given and taken, levels raised, refusals
+// where it lacks what the row asks. Grant adds a reward (an item, a currency, experience with the
+// levels of PlayerProperty).
 using System;
 using System.Collections.Generic;
 using DataProperty;
@@ -41,6 +42,7 @@ namespace GameServer
             port.On<PKS_CZ_EQUIP_STRENGTHEN>(OnRefine);
             port.On<PKS_CZ_EQUIP_STAR>(OnRaiseStar);
             port.On<PKS_CZ_EQUIP_MOSAIC>(OnInlay);
+            port.On<PKS_CZ_EQUIP_BATPIZE>(OnBaptize);
             port.On<PKS_CZ_PET_TREASURE>(OnPetDraw);
             port.On<PKS_CZ_PET_FIGHTING>(OnPetFight);
             port.On<PKS_CZ_PET_GAIN_EXP>(OnPetFeed);
@@ -500,6 +502,49 @@ namespace GameServer
             }
             Log.Write(c.Info.charName + " inlays " + req.GemId + " into " + req.ItemUid + ": " + (result == 0 ? "done" : "refused"));
             link.Send(new PKS_ZC_EQUIP_MOSAIC { Result = result });
+        }
+
+        // A baptize of the grade's tier: the EquipBaptizeCost row's Lock{locks} ("item:one:ten")
+        // paid, each unlocked line a stat of the EquipBaptize row (NatureK "min:mid:max").
+        private void OnBaptize(Link link, PKS_CZ_EQUIP_BATPIZE req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            int result = 0;
+            lock (world)
+            {
+                PKS_ZC_ITEM item = Find(c, req.ItemUid);
+                bool[] locks = { req.lockindex1, req.lockindex2, req.lockindex3 };
+                int locked = Array.FindAll(locks, l => l).Length;
+                Data cost = Row("EquipBaptizeCost", req.grade);
+                Data natures = Row("EquipBaptize", req.grade);
+                string[] pay = cost == null ? new string[0] : cost.GetString("Lock" + locked).Split(':');
+                if (item != null && natures != null && pay.Length == 3 && Pay(c, 0, int.Parse(pay[0]), int.Parse(pay[1])))
+                {
+                    List<PKS_ZC_BAPTIZE_NatureGrade> tiers = Strengthen(item).baptizes;
+                    while (tiers.Count < req.grade)
+                    {
+                        PKS_ZC_BAPTIZE_NatureGrade tier = new PKS_ZC_BAPTIZE_NatureGrade();
+                        for (int i = 0; i < 3; i++)
+                            tier.Natures.Add(new PKS_ZC_BAPTIZE_Nature { id = -1, value = -1 });
+                        tiers.Add(tier);
+                    }
+                    for (int i = 0; i < 3; i++)
+                    {
+                        if (locks[i])
+                            continue;
+                        int k = Dice.Next(1, 11);
+                        string[] range = natures.GetString("Nature" + k).Split(':');
+                        tiers[req.grade - 1].Natures[i] = new PKS_ZC_BAPTIZE_Nature { id = k, value = Dice.Next(int.Parse(range[0]), int.Parse(range[range.Length - 1]) + 1) };
+                    }
+                    c.Changed.Add(item);
+                    Flush(link, c);
+                    result = 1;
+                }
+            }
+            Log.Write(c.Info.charName + " baptizes " + req.ItemUid + " at grade " + req.grade + ": " + (result == 1 ? "done" : "refused"));
+            link.Send(new PKS_ZC_EQUIP_BATPIZE { Result = result });
         }
 
         private static PKS_ZC_PET FindPet(Character c, ulong uid)
