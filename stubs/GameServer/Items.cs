@@ -393,8 +393,11 @@ namespace GameServer
                 PKS_ZC_ITEM item = Find(c, req.Uid);
                 Data row = item == null ? null : Row("ItemsUnravel", item.type_id);
                 int num = Math.Max(1, req.Num);
-                if (row != null && item.equip_index < 0 && Pay(c, row.GetInt("price") * num, item.type_id, num))
+                if (row != null && item.equip_index < 0 && item.pileNum >= num && Pay(c, row.GetInt("price") * num))
                 {
+                    item.pileNum -= num;
+                    c.Changed.Add(item);
+                    c.Items.RemoveAll(other => other.pileNum <= 0);
                     Grant(c, row.GetInt("item1"), row.GetInt("count1") * num);
                     Flush(link, c);
                     done = true;
