@@ -49,6 +49,7 @@ public static class JobChangingManager
 
     public static void Reset()
     {
+        mJobs.Clear();
         BaseJobMList.Clear();
         BaseJobFList.Clear();
         CurList.Clear();
@@ -124,6 +125,8 @@ public static class JobChangingManager
     /// <summary>The first job of the character's line.</summary>
     public static JobChangingInfo GetBasicJob()
     {
+        if (mJobs.Count == 0)
+            Init();
         JobChangingInfo job = CurJob;
         while (job != null && GetPrevJob(job) != null)
         {
