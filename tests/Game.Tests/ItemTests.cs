@@ -264,7 +264,7 @@ public class ItemTests : IDisposable
             Press(confirm, "Confirm");
             // The zone answers with the change's result, then with the character in its new job.
             GameHost.Reply(new PKS_CC_CHANGEJOB { job = "JianKe", sex = 1, result = PKS_CC_CHANGEJOB.RESULT.SUCCESS });
-            GameHost.Reply(new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 30, zoneID = 1, posX = 10, posY = 10 });
+            GameHost.Reply(new PKS_ZC_CHARACTER_CHANGEJOB { info = new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 30, zoneID = 1, posX = 10, posY = 10 }, nature = new PKS_ZC_NATURELIST() });
         });
         Assert.Equal("JianKe", PLAYER.CurrentActorInfo.jobID);
         Assert.Equal("JianKe", JobChangingManager.CurList[JobChangingManager.CurJobIdx].JobID);
