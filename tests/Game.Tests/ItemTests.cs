@@ -264,7 +264,7 @@ public class ItemTests : IDisposable
             Press(confirm, "Confirm");
             // The zone answers with the change's result, then with the character in its new job.
             GameHost.Reply(new PKS_CC_CHANGEJOB { job = "JianKe", sex = 1, result = PKS_CC_CHANGEJOB.RESULT.SUCCESS });
-            GameHost.Reply(new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 30, zoneID = 1, posX = 10, posY = 10 });
+            GameHost.Reply(new PKS_ZC_CHARACTER_CHANGEJOB { info = new PKS_ZC_CHARACTER_INFO { id = 5, uid = PLAYER.current_character_uid, name = "Hero", jobID = "JianKe", level = 30, zoneID = 1, posX = 10, posY = 10 }, nature = new PKS_ZC_NATURELIST() });
         });
         Assert.Equal("JianKe", PLAYER.CurrentActorInfo.jobID);
         Assert.Equal("JianKe", JobChangingManager.CurList[JobChangingManager.CurJobIdx].JobID);
@@ -496,5 +496,160 @@ public class ItemTests : IDisposable
         Assert.Equal(2001, PLAYER.GetCardByUID(89001).jewelList[0].type_id);
         Assert.Equal("Ruby Chip", Label(socket, "Name"));
         workshop.SetVisible(false);
+    }
+    [Fact]
+    public void TwoPetsAreListedAndANewOneIsRaisedAStar()
+    {
+        InTown();
+        Gold(1000);
+        Items(Stack(3001, 5));
+        PKS_ZC_PET kitty = new PKS_ZC_PET { Uid = 85101, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+        PKS_ZC_PET wild = new PKS_ZC_PET { Uid = 85102, TypeId = 40000002, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+        Panel_Pet pets = UI.GetPanel<Panel_Pet>();
+        Panel_PetDetail detail = UI.GetPanel<Panel_PetDetail>();
+        Logged(() =>
+        {
+            GameHost.Reply(PetList(kitty, wild));
+            pets.SetVisible(true);
+            Click(pets.transform.Find("TabGroup/Tab2"));
+            GameHost.Frames(2);
+        });
+        Assert.Equal(2, pets.GetComponentsInChildren<ListItem_Pet>().Length);
+
+        // A new pet has no star yet: the star page asks the cost of its first (PetRaiseStar row 0).
+        PetInfoNew pet = PLAYER.m_pet_list.Find(p => p.Uid == 85101);
+        Logged(() =>
+        {
+            detail.Init(pet);
+            detail.SetVisible(true);
+            Click(detail.transform.Find("tabGroup/Tab2"));
+            Press(detail, "LevelStar");
+            Assert.True(Waiting());
+            kitty.Strengthen.StarLevel = 1;
+            PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
+            update.Pets.Add(kitty);
+            GameHost.Reply(update);
+            Items(Stack(3001, 4));
+            GameHost.Reply(new PKS_ZC_PET_RAISE_STAR { Result = PKS_ZC_PET_RAISE_STAR.RESULT.SUCCESS, Num = 1 });
+        });
+        Assert.False(Waiting());
+        Assert.Equal(1, pet.StarCount);
+        detail.SetVisible(false);
+        pets.SetVisible(false);
+    }
+    // Frames of the loop while the replies come over the socket, for at most the given seconds.
+    static bool FramesUntil(Func<bool> done, int seconds = 30)
+    {
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!done() && clock.Elapsed.TotalSeconds < seconds)
+        {
+            GameHost.Frames(1);
+            System.Threading.Thread.Sleep(5);
+        }
+        return done();
+    }
+
+    // Through the server stand-in: a new character's free pet draw, then the Pony (free at level 1)
+    // unlocked, ridden and left from the mount screen's own buttons.
+    [Fact]
+    public void ANewCharacterDrawsItsFreePetAndRidesAndLeavesTheFreeMountThroughTheServer()
+    {
+        GameHost.Start();
+        GameServer.Server server = new GameServer.Server(0, 0);
+        server.Start();
+        int barrackPort = HOST.barrack_port;
+        HOST.barrack_port = server.BarrackPort;
+        string log = GameHost.Logged(() =>
+        {
+            try
+            {
+                Singleton<GameManager>.inst.ChangeScene("Login");
+                Assert.True(FramesUntil(() => UI.GetPanel<Panel_Login>().VersionPass && NET.IsConnectedToBarrack));
+                Panel_Login login = UI.GetPanel<Panel_Login>();
+                login.transform.Find("accGrid/Input_Id").GetComponent<UIInput>().value = "rider" + server.BarrackPort;
+                login.transform.Find("accGrid/Input_Password").GetComponent<UIInput>().value = "secret";
+                login.OnLoginClick();
+                Assert.True(FramesUntil(() => UI.IsPanelVisible<Panel_CreateCharacter>()));
+                GameHost.Frames(30);
+                Barracks barracks = UI.GetPanel<Panel_CreateCharacter>().GetComponent<Barracks>();
+                barracks.inputName.text = "Rider" + server.BarrackPort;
+                Array.Find(barracks.btnList, b => b.name == "BtnCreate").SendMessage("OnClick");
+                Assert.True(FramesUntil(() => Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming));
+
+                Panel_Pet pets = UI.GetPanel<Panel_Pet>();
+                pets.SetVisible(true);
+                Press(pets, "1Buy1");
+                Assert.True(FramesUntil(() => PLAYER.m_pet_list.Count == 1 && UI.IsPanelVisible<Panel_PetBoxRes>()));
+                UI.SetVisiblePanel<Panel_PetBoxRes>(false);
+                pets.SetVisible(false);
+
+                Panel_MountNew mounts = UI.GetPanel<Panel_MountNew>();
+                mounts.SetVisible(true);
+                Assert.Equal(50000001, PLAYER.curPetInfo.ID);
+                Press(mounts, "RedBtn");
+                Assert.True(FramesUntil(() => PLAYER.curPetInfo.IsHave));
+                Press(mounts, "GreenBtn");
+                Assert.True(FramesUntil(() => PLAYER.CurrentActorInfo.mountId == 50000001));
+                Press(mounts, "GreenBtn");
+                Assert.True(FramesUntil(() => PLAYER.GetCurEquipPetInfo() == null && PLAYER.CurrentActorInfo.mountId == 0));
+                mounts.SetVisible(false);
+            }
+            finally
+            {
+                HOST.barrack_port = barrackPort;
+                UI.GetPanel<Panel_Option>().OnReplaceID();
+                foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
+                    if (box.transform.Find("Label_Message").GetComponent<UILabel>().text == TEXT.MESSAGE("Logout"))
+                        box.OnYes();
+                FramesUntil(() => Singleton<GameManager>.inst.CurrentScene() == "Login", 10);
+                server.Stop();
+                GameHost.Frames(30);
+            }
+        });
+        Assert.False(log.Contains("Exception"), log);
+    }
+    [Fact]
+    public void AnOreIsUsedAndARubyIsSoldFromTheirDetails()
+    {
+        InTown();
+        Items(Stack(3001, 3), Stack(2001, 2));
+        UI.SetVisiblePanel<Panel_PackageNew>(true);
+        Panel_ItemDetail detail = UI.GetPanel<Panel_ItemDetail>();
+        Panel_UseItem use = UI.GetPanel<Panel_UseItem>();
+        Logged(() =>
+        {
+            Click(BagCell(903001));
+            Press(detail, "Func");
+            Assert.True(use.IsVisible());
+            Assert.Equal("3/3", Label(use, "UseNum"));
+            Press(use, "Reduce");
+            Press(use, "Reduce");
+            Press(use, "UseBtn");
+            // The zone answers with the bag's change, then with what the ore gave.
+            Items(Stack(3001, 2), Stack(2001, 3));
+            PKS_ZC_ITEM_USE used = new PKS_ZC_ITEM_USE { Result = PKS_ZC_ITEM_USE.RESULT.SUCCESS, TypeId = 3001, InstanceId = PLAYER.current_character_Id };
+            used.Ids.Add(2001);
+            used.Nums.Add(1);
+            GameHost.Reply(used);
+        });
+        Assert.Equal(2, PLAYER.GetItemNum(3001));
+
+        Logged(() =>
+        {
+            Click(BagCell(902001));
+            Assert.True(detail.IsVisible());
+            Press(detail, "Sell");
+            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
+                if (box.IsVisible())
+                    box.OnYes();
+            PKS_ZC_CARD_REMOVE removed = new PKS_ZC_CARD_REMOVE();
+            removed.card_uid_list.Add(902001);
+            GameHost.Reply(removed);
+            GameHost.Reply(new PKS_ZC_ITEM_SELL { Result = PKS_ZC_ITEM_SELL.RESULT.RESULT_OK });
+        });
+        Assert.Null(PLAYER.GetCardByUID(902001));
+        // The sale reached the detail that asked, which closed.
+        Assert.False(detail.IsVisible());
+        UI.SetVisiblePanel<Panel_PackageNew>(false);
     }
 }
