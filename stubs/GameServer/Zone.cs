@@ -88,7 +88,7 @@ namespace GameServer
             PKS_ZC_ENTER_WORLD reply = new PKS_ZC_ENTER_WORLD { result = 0, MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
             reply.items_list.AddRange(c.Items);
             foreach (int skill in SkillSlots(c))
-                reply.Skill.Add(new PKS_ZC_SKILL_EW { Id = skill, Level = 1, Cd = "0" });
+                reply.Skill.Add(new PKS_ZC_SKILL_EW { Id = skill, Level = c.SkillLevels.ContainsKey(skill) ? c.SkillLevels[skill] : 1, Cd = "0" });
             link.Send(reply);
 
             link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });
@@ -115,7 +115,7 @@ namespace GameServer
             Data pets = Row("PetConfig", 1);
             link.Send(new PKS_ZC_PET_LIST
             {
-                FruitFreeNum = pets == null ? 0 : pets.GetInt("FruitFreeNum"),
+                FruitFreeNum = c.FruitFree >= 0 ? c.FruitFree : pets == null ? 0 : pets.GetInt("FruitFreeNum"),
                 CrystalTenNum = -1,
                 FruitTime = created,
                 CrystalTime = created,
@@ -341,6 +341,9 @@ namespace GameServer
                 int stars;
                 c.DungeonStars.TryGetValue(c.DungeonId, out stars);
                 c.DungeonStars[c.DungeonId] = Math.Max(stars, reply.StarCount);
+                foreach (PKS_ZC_REWARD_ITEM reward in reply.Rewards)
+                    Grant(c, reward.RewardId, reward.Number);
+                Flush(link, c);
             }
             Log.Write(c.Info.charName + " ended dungeon " + c.DungeonId + " with " + reply.StarCount + " stars");
             link.Send(reply);
