@@ -346,7 +346,8 @@ public class BattleTests
     }
 
     // The HUD's auto-hunt toggle walks the player along the zone's DungeonPos to the monsters
-    // and fights them with the job's skill slots and attacks, through the local battle.
+    // and fights them with the job's skill slots and attacks, through the local battle, on to the
+    // boss within the README's twenty seconds (no respawn holds it back), at the job's speed.
     [Fact]
     public void TheAutoHuntToggleWalksThePlayerToTheMonstersAndFightsThem()
     {
@@ -356,6 +357,7 @@ public class BattleTests
             world.Skill.Add(new PKS_ZC_SKILL_EW { Id = skill, Level = 1, Cd = "0" });
         GameHost.Reply(world);
         PlayerChar pc = Enter();
+        pc.Nature.Speed = PLAYER.CurrentActorInfo.nature[NatureType.speed] = 300; // Job's BasicSPD, as the zone sends it
         UnityEngine.GameObject toggle = UI.GetPanel<Panel_PlayerInfoSimple>().action.transform.Find("Toggle_AutoHunt").gameObject;
         HashSet<Monster> seen = new HashSet<Monster>();
         Func<bool> hurt = () =>
@@ -368,12 +370,13 @@ public class BattleTests
             string log = GameHost.Logged(() =>
             {
                 toggle.SendMessage("OnClick");
-                for (int i = 0; i < 20 && !hurt(); i++)
+                for (int i = 0; i < 20 && !(hurt() && seen.Any(m => m.IsBoss)); i++)
                     Run(1);
             });
             Assert.True(PLAYER.auto_hunt);
             Assert.True(Vec2.GetRangePower(pc.Position, new Vec2(5, 5)) > 9);
             Assert.True(hurt());
+            Assert.Contains(seen, m => m.IsBoss);
             Assert.DoesNotContain("Exception", log);
         }
         finally
