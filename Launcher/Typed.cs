@@ -1,8 +1,10 @@
 // The engine's screen and touch, typed: lines read from standard input on a background reader are
 // carried out between frames. `look` prints the visible panels, under each its active labels'
 // text, its inputs and the paths of the objects that take a click; `tap PATH` touches the active
-// object at that path as NGUI's camera would (OnPress true, OnPress false, OnClick); `type PATH TEXT` sets that UIInput's value; `quit` ends.
-// A path is the panel's object name and the names below it; `Name#2` is the second of that name.
+// object at that path as NGUI's camera would (OnPress true, OnPress false, OnClick; nothing when its collider is
+// off, as the camera's ray then misses it); `type PATH TEXT` sets that UIInput's value; `quit` ends.
+// A path is the panel's object name and the names below it; `Name#2` is the second of that name. A path with a
+// space in a name is written in double quotes ("Panel/Scroll View/Grid"), as `look` prints it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -36,7 +38,7 @@ internal static class Typed
             if (line.Length == 0)
                 continue;
             Console.WriteLine("> " + line);
-            string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = Words(line);
             switch (parts[0])
             {
                 case "quit":
@@ -58,6 +60,20 @@ internal static class Typed
             }
         }
         return true;
+    }
+
+    // The command, the path (in double quotes when it holds a space) and the rest of the line.
+    private static string[] Words(string line)
+    {
+        string[] head = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+        if (head.Length < 2)
+            return head;
+        string rest = head[1].TrimStart();
+        int end = rest.StartsWith("\"") ? rest.IndexOf('"', 1) : -1;
+        if (end < 0)
+            return line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        string text = rest.Substring(end + 1).Trim();
+        return text.Length == 0 ? new[] { head[0], rest.Substring(1, end - 1) } : new[] { head[0], rest.Substring(1, end - 1), text };
     }
 
     private static List<IPanel> VisiblePanels()
@@ -84,7 +100,7 @@ internal static class Typed
                 Console.WriteLine("  input " + PathOf(panel, input.transform) + " = " + input.value);
             List<GameObject> taps = new List<GameObject>();
             foreach (MonoBehaviour script in panel.GetComponentsInChildren<MonoBehaviour>())
-                if (TakesClick(script) && !taps.Contains(script.gameObject))
+                if (TakesClick(script) && Hit(script.gameObject) && !taps.Contains(script.gameObject))
                     taps.Add(script.gameObject);
             foreach (GameObject go in taps)
                 Console.WriteLine("  tap " + PathOf(panel, go.transform));
@@ -103,6 +119,16 @@ internal static class Typed
             || script.GetType().GetMethod("OnPress", flags, null, new[] { typeof(bool) }, null) != null;
     }
 
+    // The camera's ray hits an object whose collider is on; one without a collider stands for its art.
+    private static bool Hit(GameObject go)
+    {
+        Collider[] colliders = go.GetComponents<Collider>();
+        foreach (Collider c in colliders)
+            if (c.enabled)
+                return true;
+        return colliders.Length == 0;
+    }
+
     private static string PathOf(IPanel panel, Transform t)
     {
         string path = string.Empty;
@@ -118,7 +144,8 @@ internal static class Typed
             }
             path = "/" + t.name + (index > 1 ? "#" + index : string.Empty) + path;
         }
-        return panel.gameObject.name + path;
+        path = panel.gameObject.name + path;
+        return path.Contains(" ") ? "\"" + path + "\"" : path;
     }
 
     private static GameObject Find(string path)
@@ -155,6 +182,11 @@ internal static class Typed
         GameObject go = Find(path);
         if (go == null)
             return;
+        if (!Hit(go))
+        {
+            Console.WriteLine("nothing takes a touch at " + path);
+            return;
+        }
         UICamera.currentTouch.current = go;
         UICamera.currentTouch.pressed = go;
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
