@@ -10,7 +10,7 @@ using Xunit;
 // the screens' own buttons and handlers, frames of the loop; no exception reaches the log.
 public class EntryTests
 {
-    const int ME = 5, ELDER = 300;
+    const int ME = 5, ELDER = 300, SMITH = 301;
 
     // Runs the job with the error log captured, leaves for the login and asserts that no
     // exception reached the log.
@@ -56,6 +56,7 @@ public class EntryTests
         GameHost.Frames(90);
         PKS_ZC_NPC_INFOList npcs = new PKS_ZC_NPC_INFOList();
         npcs.npc_list.Add(new PKS_ZC_NPC_INFO { instance_id = ELDER, npcName = "Elder", x = 16, y = 10 });
+        npcs.npc_list.Add(new PKS_ZC_NPC_INFO { instance_id = SMITH, npcName = "Smith", x = 12, y = 16 });
         GameHost.Reply(npcs);
         GameHost.Frames(5);
     }
@@ -131,21 +132,21 @@ public class EntryTests
             Assert.Equal(2, item.quest.ID);
             Click(item.gameObject);
             GameHost.Frames(2);
-            // The walk to the quest's NPC (ZoneNPC "Elder") is asked of the zone.
+            // The walk to the quest's NPC (ZoneNPC "Smith") is asked of the zone.
             Assert.Equal(1, PLAYER.isAutoPathfinding);
-            Assert.Equal("Elder", PLAYER.autoPFTarget);
-            Assert.Equal(16f, PLAYER.autoDestination.x);
-            Assert.Equal(10f, PLAYER.autoDestination.y);
+            Assert.Equal("Smith", PLAYER.autoPFTarget);
+            Assert.Equal(12f, PLAYER.autoDestination.x);
+            Assert.Equal(16f, PLAYER.autoDestination.y);
             Assert.False(item.quest.Pressed);
 
             // Beside the NPC, the zone sends its talk: the NPC's dialog opens under its name.
-            GameHost.Reply(new PKS_ZC_INTERACTION { sender_instance_id = ELDER, message = "NPC_QuestInfo", argString = string.Empty, argInt = 3 });
+            GameHost.Reply(new PKS_ZC_INTERACTION { sender_instance_id = SMITH, message = "NPC_QuestInfo", argString = string.Empty, argInt = 3 });
             GameHost.Frames(90);
             Panel_Interaction_Info dialog = UI.GetPanel<Panel_Interaction_Info>();
             Assert.True(dialog.IsVisible());
             string[] shown = Array.ConvertAll(dialog.GetComponentsInChildren<UILabel>(true), l => l.text);
-            Assert.Contains("Village Elder", shown);
-            Assert.Contains("Welcome to Green Town, traveller.", shown); // TextEmotion 1, the quest guide's dialog
+            Assert.Contains("Smith Brann", shown);
+            Assert.Contains("Bring me ore and I will forge you a blade.", shown); // TextEmotion 3, the quest guide's dialog
         });
     }
 
