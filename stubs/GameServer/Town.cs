@@ -1,8 +1,8 @@
 // Stand-in for the game's zone server, the town's part: an NPC's talk when the character has walked
 // to it (NPC's DialogID, the TextEmotion line it opens with), the quests the character keeps (a
 // trigger quest ends at its NPC, a kill quest counts the monsters of a dungeon won, ZoneMonster's
-// max of each; the completion gives the next main quest), the guide step it saved and the way back to
-// the barrack. Replies are
+// max of each; the completion gives the next main quest), the guide step it saved, the time sync and the
+// way back to the barrack. Replies are
 // built from the requests, the character kept in memory and the shipped tables. Walks, dungeon ends and map
 // loads are answered by Zone.cs first.
 using System;
@@ -56,6 +56,11 @@ namespace GameServer
                 c.GuideSent = false;
             }
             link.Send(quests);
+            // The time sync (command 1001): the server's time, and the character's last daily
+            // refresh, its creation; the HUD's honor battle countdown counts from it.
+            PKS_ZC_SEND sync = new PKS_ZC_SEND { commandID = 1001, now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+            sync.argsString.Add(c.Created.ToString("yyyy-MM-dd HH:mm:ss"));
+            link.Send(sync);
         }
 
         private void OnMapLoaded(Link link, PKS_CZ_MAP_LOADING_DONE req)
