@@ -39,6 +39,7 @@ public static partial class NET
 			    PLAYER.EnterWorldMap = true;
 			    PLAYER.PassWorldMapNum++;
 			    PLAYER.SetDungeonEnd();
+			    PLAYER.IsInDungeon = false;
 
 				// clear queue
 				Singleton<CharacterManager>.inst.ClearQueue();

@@ -164,7 +164,7 @@ public class EntryTests
             Assert.True(UI.IsPanelVisible<Panel_GuideMask>());
 
             Click(UI.GetRoot().GetComponentInChildren<Widget_QuestItem>(true).gameObject);
-            Assert.Equal(2, Singleton<GuideManager>.inst.CurGuideInfo.ID);
+            Assert.True(Singleton<GuideManager>.inst.IsOver); // its only step: the guide ends
             Assert.False(UI.IsPanelVisible<Panel_GuideMask>());
         });
     }

@@ -89,6 +89,8 @@ public class TownTests
     [Fact]
     public void TheHudCountsDownToTheHonorBattleOnceTheTimeIsSynced()
     {
+        RefreshTimer timer = Singleton<RefreshTimer>.inst;
+        DateTime last = timer.LastSyncTime, server = timer.ServerTime, game = timer.GameSyncTime, now = Singleton<GameManager>.inst.curDateTime;
         Job(() =>
         {
             PKS_ZC_SEND sync = new PKS_ZC_SEND { commandID = 1001, now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
@@ -98,6 +100,11 @@ public class TownTests
             UILabel clock = UI.GetPanel<Panel_PlayerInfoSimple>().action.transform.Find("Sprite_HonorBattle/Label").GetComponent<UILabel>();
             Assert.DoesNotContain("-", clock.text);
             Assert.NotEqual(string.Empty, clock.text);
+            timer.LastSyncTime = last;
+            timer.ServerTime = server;
+            timer.GameSyncTime = game;
+            timer.SetRefreshTime();
+            Singleton<GameManager>.inst.curDateTime = now;
         });
     }
 }
