@@ -32,6 +32,8 @@ public class TownTests
         Assert.DoesNotContain("Exception", log);
     }
 
+    const int ELDER = 310;
+
     static void Tap(Component panel, string path)
     {
         GameObject go = panel.transform.Find(path).gameObject;
@@ -105,6 +107,62 @@ public class TownTests
             timer.GameSyncTime = game;
             timer.SetRefreshTime();
             Singleton<GameManager>.inst.curDateTime = now;
+        });
+    }
+
+    [Fact]
+    public void TheFinishedQuestIsHandedToTheElderAndTheNextComes()
+    {
+        Job(() =>
+        {
+            PKS_ZC_NPC_INFOList npcs = new PKS_ZC_NPC_INFOList();
+            npcs.npc_list.Add(new PKS_ZC_NPC_INFO { instance_id = ELDER, npcName = "Elder", x = 16, y = 10 });
+            GameHost.Reply(npcs);
+            GameHost.Reply(new PKS_ZC_VIP_RECHARGE()); // the recharge state the zone sends on entering, which quest updates read
+            GameHost.Reply(new PKS_ZC_QUEST { quest_id = 1, complete_count = 3, is_complete = true });
+            GameHost.Frames(5);
+            // Beside the Elder the zone sends his talk: the quest's completion dialog, with its rewards.
+            GameHost.Reply(new PKS_ZC_INTERACTION { sender_instance_id = ELDER, message = "NPC_QuestInfo", argString = string.Empty, argInt = 1 });
+            GameHost.Frames(90);
+            Panel_Interaction_Info dialog = UI.GetPanel<Panel_Interaction_Info>();
+            Assert.True(dialog.IsVisible());
+            Assert.True(dialog.transform.Find("Left/RewardGrid").childCount > 0);
+            Tap(dialog, "Sprite_Mask");
+            GameHost.Frames(30);
+            Assert.False(dialog.IsVisible());
+            // The zone takes the quest in and gives the next.
+            GameHost.Reply(new PKS_ZC_INTERACTION_UIOPEN { id = 1 });
+            PKS_ZC_UPDATE_QUESTS update = new PKS_ZC_UPDATE_QUESTS();
+            update.RemoveList.Add(new PKS_ZC_QUEST { quest_id = 1 });
+            update.UpdateList.Add(new PKS_ZC_QUEST { quest_id = 2 });
+            GameHost.Reply(update);
+            GameHost.Frames(5);
+            Assert.Equal(2, QuestManager.curMainQuest.ID);
+            Assert.False(QuestManager.ExistQuest(1));
+            GiftPackManager.Clear();
+        });
+    }
+
+    [Fact]
+    public void TheQuestListShowsItsTabsAndItsGoButtonTracksTheQuest()
+    {
+        Job(() =>
+        {
+            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Quest(Clone)/menuGroup/btnGroup/openQuest");
+            Panel_QuestDetail list = UI.GetPanel<Panel_QuestDetail>();
+            Assert.True(list.IsVisible());
+            Transform main = list.transform.Find("quest1/ScrollView/Grid");
+            Assert.Equal(1, main.childCount);
+            Tap(list, "TabGroup/Tab2");
+            Assert.False(main.parent.parent.gameObject.activeSelf);
+            Assert.True(list.transform.Find("quest2").gameObject.activeSelf);
+            Tap(list, "TabGroup/Tab1");
+            Assert.Equal(1, main.childCount);
+            Tap(list, "Sprite_DoQuest");
+            Assert.Equal(1, PLAYER.curQuestInfo.ID);
+            Assert.True(PLAYER.curQuestInfo.Pressed);
+            GameHost.Frames(30);
+            Assert.False(list.IsVisible());
         });
     }
 }
