@@ -224,6 +224,8 @@ namespace GameServer
             foreach (Data row in Rows("ZoneGoods"))
                 if (zone != null && row.GetString("zoneName") == zone.Name)
                     sight.goods_list.Add(new PKS_ZC_GOODS_INFO { instance_id = world.NextUid(), goodsName = row.Name, x = row.GetFloat("genPosX"), y = row.GetFloat("genPosZ") });
+            foreach (PKS_ZC_NPC_INFO npc in sight.npc_list)
+                link.Character.NpcIds[npc.npcName] = npc.instance_id;
             Log.Write(link.Character.Info.charName + " has loaded map " + req.mapId + ": " + sight.npc_list.Count + " NPCs, " + sight.goods_list.Count + " goods");
             link.Send(sight);
         }
