@@ -112,7 +112,7 @@ public class PvpTests : IDisposable
     }
 
     [Fact]
-    public void TheWorldBossListShowsTheBossesOfALevelGroupAndItsEntryAsksToEnterForTheTeam()
+    public void TheWorldBossListShowsTheBossesOfALevelGroupItsNpcOpensTheLobbyAndItsEntryAsksToEnterForTheTeam()
     {
         InTown();
         Panel_WorldBoss panel = UI.GetPanel<Panel_WorldBoss>();
@@ -126,6 +126,17 @@ public class PvpTests : IDisposable
             Click(UI.GetUIElement<UISprite>(items[0].transform)["Go"].gameObject);
             GameHost.Frames(3);
             Assert.False(panel.IsVisible());
+
+            // At the boss's NPC the zone's WorldBoss interaction opens its lobby.
+            PKS_ZC_NPC_INFOList npcs = new PKS_ZC_NPC_INFOList();
+            npcs.npc_list.Add(new PKS_ZC_NPC_INFO { instance_id = 77, npcName = "FrostGiant", x = 20, y = 20 });
+            GameHost.Reply(npcs);
+            GameHost.Frames(5);
+            GameHost.Reply(new PKS_ZC_INTERACTION { sender_instance_id = 77, message = "WorldBoss", argString = string.Empty });
+            Assert.Equal(121, TeamManager.NewTeamType);
+            GameHost.Reply(new PKS_ZC_TEAM_TYPE_LIST());
+            Assert.True(UI.GetPanel<Panel_TeamNormalDungeon>().IsVisible());
+            UI.SetVisiblePanel<Panel_TeamNormalDungeon>(false);
 
             entry.SetVisible(true);
             GameHost.Frames(3);
