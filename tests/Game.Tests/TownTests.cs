@@ -1,0 +1,168 @@
+using System;
+using Message.Server.Game.Protocol.ZC;
+using UnityEngine;
+using Xunit;
+
+// The town's jobs from the HUD's own buttons and the panels' described wiring: options, the world
+// map, the message box, the HUD's clock; the zone's replies fed to NET's own handlers.
+public class TownTests
+{
+    // A new character in town with its first quest; the job; then back to the login, with no
+    // exception in the log.
+    static void Job(Action steps)
+    {
+        string log = GameHost.Logged(() =>
+        {
+            try
+            {
+                GameHost.NewCharacterEntersTheTown(7, 41, "Towner", 1);
+                PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
+                quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1 });
+                GameHost.Reply(quests);
+                GameHost.Frames(90);
+                steps();
+            }
+            finally
+            {
+                Singleton<GameManager>.inst.ClearSaveInfo();
+                Singleton<GameManager>.inst.ChangeScene("Login");
+                GameHost.Frames(30);
+            }
+        });
+        Assert.DoesNotContain("Exception", log);
+    }
+
+    const int ELDER = 310;
+
+    static void Tap(Component panel, string path)
+    {
+        GameObject go = panel.transform.Find(path).gameObject;
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    [Fact]
+    public void TheOptionsSoundCheckboxSwitchesTheSettingAndItsButtonClosesThePanel()
+    {
+        Job(() =>
+        {
+            bool sound = CFG.isEnableSound;
+            Tap(UI.GetPanel<Panel_PlayerInfoSimple>().action, "Sprite_System");
+            Panel_Option option = UI.GetPanel<Panel_Option>();
+            Assert.True(option.IsVisible());
+            Tap(option, "_Group_Sound/CheckBox_Sound");
+            Assert.Equal(!sound, CFG.isEnableSound);
+            Tap(option, "_Group_Sound/CheckBox_Sound");
+            Assert.Equal(sound, CFG.isEnableSound);
+            Tap(option, "_Group_Menu/Button_Close");
+            GameHost.Frames(30);
+            Assert.False(option.IsVisible());
+        });
+    }
+
+    [Fact]
+    public void TheMiniMapOpensTheWorldMapOnTheTownsRegion()
+    {
+        Job(() =>
+        {
+            UI.GetPanel<Panel_MiniMap>().SendMessage("OnClick");
+            GameHost.Frames(30);
+            Panel_WorldMap map = UI.GetPanel<Panel_WorldMap>();
+            Assert.True(map.IsVisible());
+            UITexture region = map.transform.Find("Map_1").GetComponent<UITexture>();
+            Assert.True(region.enabled);
+            Assert.Equal("Wu_1_unSlelct", region.GetComponentInChildren<UISprite>().spriteName);
+            Tap(map, "Sprite_Close");
+        });
+    }
+
+    [Fact]
+    public void AnInfoMessageBoxClosesOnItsFrame()
+    {
+        Job(() =>
+        {
+            IPanel box = UI.MessageBox("NameExist");
+            GameHost.Frames(2);
+            Tap(box, "Sprite_Background_Dark");
+            GameHost.Frames(30);
+            Assert.True(box == null);
+        });
+    }
+
+    [Fact]
+    public void TheHudCountsDownToTheHonorBattleOnceTheTimeIsSynced()
+    {
+        RefreshTimer timer = Singleton<RefreshTimer>.inst;
+        DateTime last = timer.LastSyncTime, server = timer.ServerTime, game = timer.GameSyncTime, now = Singleton<GameManager>.inst.curDateTime;
+        Job(() =>
+        {
+            PKS_ZC_SEND sync = new PKS_ZC_SEND { commandID = 1001, now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+            sync.argsString.Add(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            GameHost.Reply(sync);
+            GameHost.Frames(5);
+            UILabel clock = UI.GetPanel<Panel_PlayerInfoSimple>().action.transform.Find("Sprite_HonorBattle/Label").GetComponent<UILabel>();
+            Assert.DoesNotContain("-", clock.text);
+            Assert.NotEqual(string.Empty, clock.text);
+            timer.LastSyncTime = last;
+            timer.ServerTime = server;
+            timer.GameSyncTime = game;
+            timer.SetRefreshTime();
+            Singleton<GameManager>.inst.curDateTime = now;
+        });
+    }
+
+    [Fact]
+    public void TheFinishedQuestIsHandedToTheElderAndTheNextComes()
+    {
+        Job(() =>
+        {
+            PKS_ZC_NPC_INFOList npcs = new PKS_ZC_NPC_INFOList();
+            npcs.npc_list.Add(new PKS_ZC_NPC_INFO { instance_id = ELDER, npcName = "Elder", x = 16, y = 10 });
+            GameHost.Reply(npcs);
+            GameHost.Reply(new PKS_ZC_VIP_RECHARGE()); // the recharge state the zone sends on entering, which quest updates read
+            GameHost.Reply(new PKS_ZC_QUEST { quest_id = 1, complete_count = 3, is_complete = true });
+            GameHost.Frames(5);
+            // Beside the Elder the zone sends his talk: the quest's completion dialog, with its rewards.
+            GameHost.Reply(new PKS_ZC_INTERACTION { sender_instance_id = ELDER, message = "NPC_QuestInfo", argString = string.Empty, argInt = 1 });
+            GameHost.Frames(90);
+            Panel_Interaction_Info dialog = UI.GetPanel<Panel_Interaction_Info>();
+            Assert.True(dialog.IsVisible());
+            Assert.True(dialog.transform.Find("Left/RewardGrid").childCount > 0);
+            Tap(dialog, "Sprite_Mask");
+            GameHost.Frames(30);
+            Assert.False(dialog.IsVisible());
+            // The zone takes the quest in and gives the next.
+            GameHost.Reply(new PKS_ZC_INTERACTION_UIOPEN { id = 1 });
+            PKS_ZC_UPDATE_QUESTS update = new PKS_ZC_UPDATE_QUESTS();
+            update.RemoveList.Add(new PKS_ZC_QUEST { quest_id = 1 });
+            update.UpdateList.Add(new PKS_ZC_QUEST { quest_id = 2 });
+            GameHost.Reply(update);
+            GameHost.Frames(5);
+            Assert.Equal(2, QuestManager.curMainQuest.ID);
+            Assert.False(QuestManager.ExistQuest(1));
+            GiftPackManager.Clear();
+        });
+    }
+
+    [Fact]
+    public void TheQuestListShowsItsTabsAndItsGoButtonTracksTheQuest()
+    {
+        Job(() =>
+        {
+            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Quest(Clone)/menuGroup/btnGroup/openQuest");
+            Panel_QuestDetail list = UI.GetPanel<Panel_QuestDetail>();
+            Assert.True(list.IsVisible());
+            Transform main = list.transform.Find("quest1/ScrollView/Grid");
+            Assert.Equal(1, main.childCount);
+            Tap(list, "TabGroup/Tab2");
+            Assert.False(main.parent.parent.gameObject.activeSelf);
+            Assert.True(list.transform.Find("quest2").gameObject.activeSelf);
+            Tap(list, "TabGroup/Tab1");
+            Assert.Equal(1, main.childCount);
+            Tap(list, "Sprite_DoQuest");
+            Assert.Equal(1, PLAYER.curQuestInfo.ID);
+            Assert.True(PLAYER.curQuestInfo.Pressed);
+            GameHost.Frames(30);
+            Assert.False(list.IsVisible());
+        });
+    }
+}
