@@ -81,6 +81,15 @@ namespace GameServer
             Data place = req.targetType == 1 ? Row("ZoneNPC", req.targetName) : null;
             Data npc = Row("NPC", req.targetName);
             float fromX = c == null ? 0 : c.X, fromY = c == null ? 0 : c.Y;
+            Data there = place == null ? null : Row("Zone", place.GetString("zoneName"));
+            if (c != null && there != null && there.ID != c.ZoneId && c.DungeonUid == 0)
+            {
+                // An NPC of another zone: there first; the client walks on once its map is loaded.
+                lock (world)
+                    Place(c, there);
+                link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });
+                return;
+            }
             OnAutoPathFinding(link, req);
             int id;
             if (c == null || place == null || npc == null || !c.NpcIds.TryGetValue(req.targetName, out id))
@@ -92,7 +101,9 @@ namespace GameServer
             {
                 foreach (PKS_ZC_QUEST quest in Progress(c, "TRIGGER", req.targetName, 1))
                     link.Send(quest);
-                if (npc.GetInt("DialogID") != 0)
+                if (Row("TeamBossNPC", req.targetName) != null)
+                    link.Send(new PKS_ZC_INTERACTION { sender_instance_id = id, message = "WorldBoss", argString = string.Empty });
+                else if (npc.GetInt("DialogID") != 0)
                     link.Send(new PKS_ZC_INTERACTION { sender_instance_id = id, message = "NPC_QuestInfo", argString = string.Empty, argInt = npc.GetInt("DialogID") });
                 Log.Write(c.Info.charName + " talks to " + req.targetName);
             });
