@@ -783,7 +783,7 @@ namespace GameServer
             link.Send(reply);
         }
 
-        // Into the NextJob of its Job row, at the target row's JobLevel.
+        // Into a next job of its Job row (NextJob "a|b"), at the target row's JobLevel.
         private void OnChangeJob(Link link, PKS_CC_CHANGEJOB req)
         {
             Character c = link.Character;
@@ -794,7 +794,7 @@ namespace GameServer
             PKS_CC_CHANGEJOB reply = new PKS_CC_CHANGEJOB { job = req.job, sex = req.sex, result = (PKS_CC_CHANGEJOB.RESULT)1 };
             lock (world)
             {
-                if (now != null && next != null && now.GetString("NextJob") == req.job && c.Info.level >= next.GetInt("JobLevel"))
+                if (now != null && next != null && Array.IndexOf(now.GetString("NextJob").Split('|'), req.job) >= 0 && c.Info.level >= next.GetInt("JobLevel"))
                 {
                     c.Info.jobID = req.job;
                     reply.result = PKS_CC_CHANGEJOB.RESULT.SUCCESS;

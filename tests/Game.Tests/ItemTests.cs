@@ -394,6 +394,30 @@ public class ItemTests : IDisposable
         mounts.SetVisible(false);
     }
 
+    [Fact]
+    public void AMountSoldForGoldIsOfferedOnceTheGoldIsHeld()
+    {
+        InTown();
+        GameHost.Reply(PetList());
+        Panel_MountNew mounts = UI.GetPanel<Panel_MountNew>();
+        Logged(() =>
+        {
+            Gold(300);
+            mounts.SetVisible(true);
+            foreach (ListItem_MountNew item in mounts.GetComponentsInChildren<ListItem_MountNew>())
+                if (item.petInfo.ID == 50000002)
+                    Click(item);
+            GameHost.Frames(2);
+            Press(mounts, "RedBtn");
+        });
+        // The Stag's price (PetMounts Condition 3:200) is held: the purchase is asked, not refused.
+        Panel_MessageBoxInfo1 ask = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBoxInfo1>(), box => box.IsVisible());
+        Assert.NotNull(ask);
+        Assert.False(UI.IsPanelVisible<Panel_MessageBox>());
+        ask.SetVisible(false);
+        mounts.SetVisible(false);
+    }
+
     // A worn item's first baptize tier, its three stats still empty (id and value -1).
     static PKS_ZC_BAPTIZE_NatureGrade EmptyTier()
     {

@@ -187,8 +187,17 @@ namespace Share
 
         public KeyValuePair<int, int> GetVirtueValue() { return ConditionKVP; }
 
-        /// <summary>A mount without a price is activated once the character reaches its level.</summary>
-        public bool OtherCondition { get { return ConditionKVP.Key == 0 && LevelCondition; } }
+        /// <summary>A mount without a price is activated once the character reaches its level; one
+        /// with a price (a currency or an item) once the character also holds it.</summary>
+        public bool OtherCondition
+        {
+            get
+            {
+                KeyValuePair<int, int> cond = ConditionKVP;
+                int have = DataProperty.DataListManager.inst.GetData("Currencies", cond.Key) != null ? PLAYER.Currrencise[cond.Key] : PLAYER.GetItemNum(cond.Key);
+                return LevelCondition && (cond.Key == 0 || cond.Key != 1 && have >= cond.Value);
+            }
+        }
         public string ConditionStr { get { return data == null ? string.Empty : data.GetString("ConditionDesc"); } }
 
         /// <summary>The items that make the mount: its "Material" column "itemId:count|...".</summary>
