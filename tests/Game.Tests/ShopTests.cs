@@ -447,7 +447,7 @@ public class ShopServerTests
 
                 // A lot of the General Store's first goods (ShopGoods 1: 5 Ruby Chips for 100 gold).
                 Click(menu, "Shop");
-                Assert.True(FramesUntil(() => PLAYER.Shoplist[1].Goods.Count == 2));
+                Assert.True(FramesUntil(() => PLAYER.Shoplist[1].Goods.Count == 4));
                 Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
                 Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
                 Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
