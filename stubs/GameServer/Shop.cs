@@ -262,25 +262,16 @@ namespace GameServer
             return drawn;
         }
 
-        // Coins and items to the character, with the updates that tell the client.
+        // Coins and items to the character (Items.cs: experience levels it up, items pile up), with
+        // the updates that tell the client.
         private void Grant(Link link, Character c, List<KeyValuePair<int, int>> rewards)
         {
-            PKS_ZC_ITEM_UPDATE items = new PKS_ZC_ITEM_UPDATE();
             lock (world)
+            {
                 foreach (KeyValuePair<int, int> reward in rewards)
-                {
-                    if (Row("Currencies", reward.Key) != null)
-                    {
-                        int have;
-                        c.Currencies.TryGetValue(reward.Key, out have);
-                        c.Currencies[reward.Key] = have + reward.Value;
-                    }
-                    else if (Row("Card", reward.Key) != null)
-                        items.items_list.Add(Give(c, reward.Key, reward.Value));
-                }
-            link.Send(Coins(c));
-            if (items.items_list.Count > 0)
-                link.Send(items);
+                    Grant(c, reward.Key, reward.Value);
+                Flush(link, c);
+            }
         }
 
         // ---------------------------------------------------------------- recharge and VIP
