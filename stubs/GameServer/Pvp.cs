@@ -255,6 +255,7 @@ namespace GameServer
                     stage = row;
             Data zone = stage == null ? null : Row("Zone", stage.GetInt("Scene"));
             PKS_ZC_JJC_CHALLENGE_RESULT refusal = new PKS_ZC_JJC_CHALLENGE_RESULT();
+            PKS_ZC_ENTER_DUNGEON enter = new PKS_ZC_ENTER_DUNGEON { Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Arena, startTime = string.Empty };
             lock (world)
             {
                 Character opponent = world.Ladder().Find(o => o.Info.uid == req.challenge_uid && o != c);
@@ -268,12 +269,8 @@ namespace GameServer
                 {
                     c.ArenaChallenges++;
                     c.ArenaOpponent = opponent;
-                    c.FieldZoneId = c.ZoneId;
-                    c.FieldX = c.X;
-                    c.FieldY = c.Y;
-                    c.DungeonId = stage.ID;
-                    c.DungeonUid = world.NextUid();
-                    Place(c, zone);
+                    EnterDungeon(c, stage.ID, zone, enter);
+                    enter.DungeonId = stage.ID;
                 }
             }
             Log.Write(c.Info.charName + " challenges " + req.challenge_uid + " in the arena: " + (c.ArenaOpponent == null ? refusal.result.ToString() : "dungeon " + c.DungeonId));
@@ -282,7 +279,7 @@ namespace GameServer
                 link.Send(refusal);
                 return;
             }
-            link.Send(new PKS_ZC_ENTER_DUNGEON { Result = PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS, Type = PKS_ZC_ENTER_DUNGEON.DungeonType.Arena, DungeonId = c.DungeonId, DungeonUid = c.DungeonUid, Channel = 1, startTime = string.Empty, myself = AllInfo(c) });
+            link.Send(enter);
             // The fight lasts the Jjc table's FightSeconds.
             Task.Delay(Arena.GetInt("FightSeconds") * 1000).ContinueWith(_ => ArenaResult(link, c));
         }
@@ -380,16 +377,7 @@ namespace GameServer
                         c.WonderlandEntries++;
                     c.DungeonEntries[req.DungeonId] = entries + 1;
                     c.Currencies[physical.ID] = stamina - row.GetInt("PowerCost");
-                    c.FieldZoneId = c.ZoneId;
-                    c.FieldX = c.X;
-                    c.FieldY = c.Y;
-                    c.DungeonId = req.DungeonId;
-                    c.DungeonUid = world.NextUid();
-                    Place(c, zone);
-                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS;
-                    reply.Channel = 1;
-                    reply.DungeonUid = c.DungeonUid;
-                    reply.myself = AllInfo(c);
+                    EnterDungeon(c, req.DungeonId, zone, reply);
                 }
             }
             Log.Write(c.Info.charName + " enters " + (trial ? "wonderland trial " : "team dungeon ") + req.DungeonId + ": " + reply.Result);

@@ -302,23 +302,30 @@ namespace GameServer
                     if (physical != null)
                         c.Currencies[physical.ID] = stamina - stage.GetInt("PowerCost");
                     c.DungeonEntries[req.DungeonId] = entries + 1;
-                    if (c.DungeonUid == 0)
-                    {
-                        c.FieldZoneId = c.ZoneId;
-                        c.FieldX = c.X;
-                        c.FieldY = c.Y;
-                    }
-                    c.DungeonId = req.DungeonId;
-                    c.DungeonUid = world.NextUid();
-                    Place(c, zone);
+                    EnterDungeon(c, req.DungeonId, zone, reply);
                 }
-                reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS;
-                reply.Channel = 1;
-                reply.DungeonUid = c.DungeonUid;
-                reply.myself = AllInfo(c);
             }
             Log.Write(c.Info.charName + " enters dungeon " + req.DungeonId + ": " + reply.Result);
             link.Send(reply);
+        }
+
+        // Into the dungeon, on the begin position of its zone, keeping the field zone to go back
+        // to; the reply carries the dungeon and the character.
+        private void EnterDungeon(Character c, int dungeonId, Data zone, PKS_ZC_ENTER_DUNGEON reply)
+        {
+            if (c.DungeonUid == 0)
+            {
+                c.FieldZoneId = c.ZoneId;
+                c.FieldX = c.X;
+                c.FieldY = c.Y;
+            }
+            c.DungeonId = dungeonId;
+            c.DungeonUid = world.NextUid();
+            Place(c, zone);
+            reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS;
+            reply.Channel = 1;
+            reply.DungeonUid = c.DungeonUid;
+            reply.myself = AllInfo(c);
         }
 
         // The stage's rewards ("id:count|..."), with the stars of the mask the client counted,
