@@ -398,6 +398,8 @@ namespace GameServer
             }
             Log.Write(c.Info.charName + " creates family " + name + ": " + reply.result);
             link.Send(reply);
+            if (reply.result == 1)
+                Flush(link, c);
         }
 
         // An application to the family (fid 0: to every family of its camp); the chief online is told.
