@@ -634,7 +634,8 @@ namespace GameServer
             link.Send(new PKS_ZC_PET_FIGHTING { Result = PKS_ZC_PET_FIGHTING.RESULT.SUCCEEDED });
         }
 
-        // Pet food (the Card row's PetEXP a piece); each PetLevel row's EXP takes it a level up.
+        // Pet food (the Card row's PetEXP a piece). The pet's Exp is its total: a PetLevel row's
+        // EXP is the total that ends its level.
         private void OnPetFeed(Link link, PKS_CZ_PET_GAIN_EXP req)
         {
             Character c = link.Character;
@@ -651,10 +652,7 @@ namespace GameServer
                 {
                     pet.Strengthen.Exp += card.GetInt("PetEXP") * num;
                     while (Row("PetLevel", pet.Level) != null && Row("PetLevel", pet.Level + 1) != null && pet.Strengthen.Exp >= Row("PetLevel", pet.Level).GetInt("EXP"))
-                    {
-                        pet.Strengthen.Exp -= Row("PetLevel", pet.Level).GetInt("EXP");
                         pet.Level++;
-                    }
                     SendPets(link, pet);
                     Flush(link, c);
                     reply.Result = PKS_ZC_PET_GAIN_EXP.RESULT.OK;

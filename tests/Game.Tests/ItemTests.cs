@@ -342,8 +342,10 @@ public class ItemTests : IDisposable
             Assert.True(feeding.IsVisible());
             Press(feeding.GetComponentInChildren<ListItem_PetLevelMaterial>(), "Func");
             Assert.True(Waiting());
-            // The zone answers with the fed pet, then with the feeding's result.
+            // The zone answers with the fed pet (its Exp the total, PetLevel's EXP the end of a
+            // level), then with the feeding's result.
             kitty.Level = 2;
+            kitty.Strengthen.Exp = 60;
             PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
             update.Pets.Add(kitty);
             GameHost.Reply(update);
@@ -353,6 +355,7 @@ public class ItemTests : IDisposable
         Assert.False(Waiting());
         Assert.Equal(2, pet.Level);
         Assert.Equal("[b]Lv.2[/b]", Label(feeding, "Level"));
+        Assert.Equal("[FF8E59]10[-]/150", Label(feeding, "Process"));
 
         Logged(() =>
         {
