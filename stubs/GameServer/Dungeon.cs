@@ -88,7 +88,8 @@ namespace GameServer
                     int card = c.LotteryCards[draw.Next(c.LotteryCards.Count)];
                     c.LotteryCards.Remove(card);
                     c.LotteryStep = req.step;
-                    c.Items.Add(new PKS_ZC_ITEM { uid = (ulong)world.NextUid(), type_id = card, pileNum = 1, owner_uid = c.Info.uid, equip_index = -1 });
+                    Grant(c, card, 1);
+                    Flush(link, c);
                     reply = new PKS_ZC_DUNGEON_LOTTERY_REWARD { itemId = card, step = req.step };
                 }
             }

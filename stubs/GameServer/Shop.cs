@@ -200,8 +200,11 @@ namespace GameServer
                 else
                 {
                     c.GoodsBought[goods.ID] = bought + req.num;
-                    PKS_ZC_ITEM item = Give(c, goods.GetInt("ItemsID"), goods.GetInt("Num") * req.num);
-                    (item.pileNum == goods.GetInt("Num") * req.num ? reply.itemsadd : reply.itemsupdate).Add(item);
+                    List<ulong> had = c.Items.ConvertAll(item => item.uid);
+                    Grant(c, goods.GetInt("ItemsID"), goods.GetInt("Num") * req.num);
+                    foreach (PKS_ZC_ITEM item in c.Changed)
+                        (had.Contains(item.uid) ? reply.itemsupdate : reply.itemsadd).Add(item);
+                    c.Changed.Clear();
                     reply.result = PKS_CC_CARD_BUY.RESULT.RESULT_OK;
                 }
             }
@@ -220,19 +223,6 @@ namespace GameServer
                 return amount <= 0;
             c.Currencies[row.ID] = have - amount;
             return true;
-        }
-
-        // A stack of the item: added to the one the character has, or a new one.
-        private PKS_ZC_ITEM Give(Character c, int typeId, int count)
-        {
-            PKS_ZC_ITEM item = c.Items.Find(i => i.type_id == typeId && i.equip_index == -1);
-            if (item == null)
-            {
-                item = new PKS_ZC_ITEM { uid = (ulong)world.NextUid(), type_id = typeId, equip_index = -1, owner_uid = c.Info.uid };
-                c.Items.Add(item);
-            }
-            item.pileNum += count;
-            return item;
         }
 
         private static PKS_ZC_Currencies Coins(Character c)
