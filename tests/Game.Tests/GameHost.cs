@@ -1,7 +1,9 @@
 // Test helper: starts the game as the Launcher does (main camera, GameManager, frames of the
 // Unity stand-in's loop). The game keeps its state in statics, so every test shares one start.
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Engine.Foundation;
 using Message.Server.Barrack.Protocol.Client;
 using Message.Server.Game.Protocol.ZC;
@@ -88,5 +90,59 @@ internal static class GameHost
         Reply(new PKS_BC_CREATE_CHARACTER { result = PKS_BC_CREATE_CHARACTER.Result.SUCCESS, character = new PKS_BC_CHARACTER_INFO { uid = uid, charName = name, jobID = "JianShi", level = level } });
         PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = id, uid = uid, name = name, jobID = "JianShi", level = level, zoneID = 1, posX = 10, posY = 10 };
         Reply(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = 1, channel = 1, totalchannel = 1, myself = new PKS_ZC_CHAR_ALL_INFO { info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST(), currencies = new PKS_ZC_Currencies() } });
+    }
+
+    // Frames of the loop while the replies come over the socket, for at most the given seconds.
+    public static bool FramesUntil(Func<bool> done, int seconds = 30)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!done() && clock.Elapsed.TotalSeconds < seconds)
+        {
+            Frames(1);
+            Thread.Sleep(5);
+        }
+        return done();
+    }
+
+    // Over loopback against the game server stand-in (stubs/GameServer) on free ports set in HOST:
+    // the login panel's own inputs and button for a new account, the create screen's own button for
+    // its character, frames until inTown holds; then the steps, and back to the login through the
+    // option panel's own logout.
+    public static void OnServer(string account, string name, Func<bool> inTown, Action steps)
+    {
+        Start();
+        GameServer.Server server = new GameServer.Server(0, 0);
+        server.Start();
+        int barrackPort = HOST.barrack_port, zonePort = HOST.zone_port;
+        HOST.barrack_port = server.BarrackPort;
+        try
+        {
+            Singleton<GameManager>.inst.ChangeScene("Login");
+            Assert.True(FramesUntil(() => UI.GetPanel<Panel_Login>().VersionPass && NET.IsConnectedToBarrack));
+            Panel_Login login = UI.GetPanel<Panel_Login>();
+            login.transform.Find("accGrid/Input_Id").GetComponent<UIInput>().value = account;
+            login.transform.Find("accGrid/Input_Password").GetComponent<UIInput>().value = "secret";
+            login.OnLoginClick();
+            Assert.True(FramesUntil(() => UI.IsPanelVisible<Panel_CreateCharacter>()));
+            Frames(30);
+            Barracks barracks = UI.GetPanel<Panel_CreateCharacter>().GetComponent<Barracks>();
+            barracks.inputName.text = name;
+            Array.Find(barracks.btnList, b => b.name == "BtnCreate").SendMessage("OnClick");
+            Assert.True(FramesUntil(inTown));
+            steps();
+        }
+        finally
+        {
+            HOST.barrack_port = barrackPort;
+            HOST.zone_port = zonePort;
+            // The option panel's logout (the SDK's fails, so the client goes back by itself).
+            UI.GetPanel<Panel_Option>().OnReplaceID();
+            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
+                if (box.transform.Find("Label_Message").GetComponent<UILabel>().text == TEXT.MESSAGE("Logout"))
+                    box.OnYes();
+            FramesUntil(() => Singleton<GameManager>.inst.CurrentScene() == "Login", 10);
+            server.Stop();
+            Frames(30);
+        }
     }
 }

@@ -564,49 +564,19 @@ public class ItemTests : IDisposable
         detail.SetVisible(false);
         pets.SetVisible(false);
     }
-    // Frames of the loop while the replies come over the socket, for at most the given seconds.
-    static bool FramesUntil(Func<bool> done, int seconds = 30)
-    {
-        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-        while (!done() && clock.Elapsed.TotalSeconds < seconds)
-        {
-            GameHost.Frames(1);
-            System.Threading.Thread.Sleep(5);
-        }
-        return done();
-    }
-
     // Through the server stand-in: a new character's free pet draw, then the Pony (free at level 1)
     // unlocked, ridden and left from the mount screen's own buttons.
     [Fact]
     public void ANewCharacterDrawsItsFreePetAndRidesAndLeavesTheFreeMountThroughTheServer()
     {
-        GameHost.Start();
-        GameServer.Server server = new GameServer.Server(0, 0);
-        server.Start();
-        int barrackPort = HOST.barrack_port;
-        HOST.barrack_port = server.BarrackPort;
-        string log = GameHost.Logged(() =>
-        {
-            try
+        string log = GameHost.Logged(() => GameHost.OnServer("rider", "Rider",
+            () => Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming,
+            () =>
             {
-                Singleton<GameManager>.inst.ChangeScene("Login");
-                Assert.True(FramesUntil(() => UI.GetPanel<Panel_Login>().VersionPass && NET.IsConnectedToBarrack));
-                Panel_Login login = UI.GetPanel<Panel_Login>();
-                login.transform.Find("accGrid/Input_Id").GetComponent<UIInput>().value = "rider" + server.BarrackPort;
-                login.transform.Find("accGrid/Input_Password").GetComponent<UIInput>().value = "secret";
-                login.OnLoginClick();
-                Assert.True(FramesUntil(() => UI.IsPanelVisible<Panel_CreateCharacter>()));
-                GameHost.Frames(30);
-                Barracks barracks = UI.GetPanel<Panel_CreateCharacter>().GetComponent<Barracks>();
-                barracks.inputName.text = "Rider" + server.BarrackPort;
-                Array.Find(barracks.btnList, b => b.name == "BtnCreate").SendMessage("OnClick");
-                Assert.True(FramesUntil(() => Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming));
-
                 Panel_Pet pets = UI.GetPanel<Panel_Pet>();
                 pets.SetVisible(true);
                 Press(pets, "1Buy1");
-                Assert.True(FramesUntil(() => PLAYER.m_pet_list.Count == 1 && UI.IsPanelVisible<Panel_PetBoxRes>()));
+                Assert.True(GameHost.FramesUntil(() => PLAYER.m_pet_list.Count == 1 && UI.IsPanelVisible<Panel_PetBoxRes>()));
                 UI.SetVisiblePanel<Panel_PetBoxRes>(false);
                 pets.SetVisible(false);
 
@@ -614,25 +584,13 @@ public class ItemTests : IDisposable
                 mounts.SetVisible(true);
                 Assert.Equal(50000001, PLAYER.curPetInfo.ID);
                 Press(mounts, "RedBtn");
-                Assert.True(FramesUntil(() => PLAYER.curPetInfo.IsHave));
+                Assert.True(GameHost.FramesUntil(() => PLAYER.curPetInfo.IsHave));
                 Press(mounts, "GreenBtn");
-                Assert.True(FramesUntil(() => PLAYER.CurrentActorInfo.mountId == 50000001));
+                Assert.True(GameHost.FramesUntil(() => PLAYER.CurrentActorInfo.mountId == 50000001));
                 Press(mounts, "GreenBtn");
-                Assert.True(FramesUntil(() => PLAYER.GetCurEquipPetInfo() == null && PLAYER.CurrentActorInfo.mountId == 0));
+                Assert.True(GameHost.FramesUntil(() => PLAYER.GetCurEquipPetInfo() == null && PLAYER.CurrentActorInfo.mountId == 0));
                 mounts.SetVisible(false);
-            }
-            finally
-            {
-                HOST.barrack_port = barrackPort;
-                UI.GetPanel<Panel_Option>().OnReplaceID();
-                foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
-                    if (box.transform.Find("Label_Message").GetComponent<UILabel>().text == TEXT.MESSAGE("Logout"))
-                        box.OnYes();
-                FramesUntil(() => Singleton<GameManager>.inst.CurrentScene() == "Login", 10);
-                server.Stop();
-                GameHost.Frames(30);
-            }
-        });
+            }));
         Assert.False(log.Contains("Exception"), log);
     }
     [Fact]

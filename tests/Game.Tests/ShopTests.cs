@@ -393,17 +393,6 @@ public class ShopTests : IDisposable
 // reward and buys in the shop with it.
 public class ShopServerTests
 {
-    private static bool FramesUntil(Func<bool> done, int seconds = 30)
-    {
-        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-        while (!done() && clock.Elapsed.TotalSeconds < seconds)
-        {
-            GameHost.Frames(1);
-            System.Threading.Thread.Sleep(5);
-        }
-        return done();
-    }
-
     static void Click(Component root, string key)
     {
         GameObject button = UI.GetUIElement<UISprite>(root.transform)[key].gameObject;
@@ -413,27 +402,10 @@ public class ShopServerTests
     [Fact]
     public void TheFirstDaysRewardPaysForALotInTheShop()
     {
-        GameHost.Start();
-        GameServer.Server server = new GameServer.Server(0, 0);
-        server.Start();
-        int barrackPort = HOST.barrack_port, zonePort = HOST.zone_port;
-        HOST.barrack_port = server.BarrackPort;
-        string log = GameHost.Logged(() =>
-        {
-            try
+        string log = GameHost.Logged(() => GameHost.OnServer("buyer", "Buyer",
+            () => PLAYER.CurrentActor != null && !PLAYER.MapTransforming && GiftPackManager.IsInited && PLAYER.reward7DaysList.Count == 7,
+            () =>
             {
-                Singleton<GameManager>.inst.ChangeScene("Login");
-                Assert.True(FramesUntil(() => UI.GetPanel<Panel_Login>().VersionPass && NET.IsConnectedToBarrack));
-                Panel_Login login = UI.GetPanel<Panel_Login>();
-                login.transform.Find("accGrid/Input_Id").GetComponent<UIInput>().value = "buyer" + server.BarrackPort;
-                login.transform.Find("accGrid/Input_Password").GetComponent<UIInput>().value = "secret";
-                login.OnLoginClick();
-                Assert.True(FramesUntil(() => UI.IsPanelVisible<Panel_CreateCharacter>()));
-                GameHost.Frames(30);
-                Barracks barracks = UI.GetPanel<Panel_CreateCharacter>().GetComponent<Barracks>();
-                barracks.inputName.text = "Buyer" + server.BarrackPort;
-                Array.Find(barracks.btnList, b => b.name == "BtnCreate").SendMessage("OnClick");
-                Assert.True(FramesUntil(() => PLAYER.CurrentActor != null && !PLAYER.MapTransforming && GiftPackManager.IsInited && PLAYER.reward7DaysList.Count == 7));
                 Widget_Function menu = UI.GetPanel<Panel_PlayerInfoSimple>().function;
 
                 // The first day's reward (FirstSevenDailyReward 1: 1000 gold, 10 diamonds).
@@ -441,32 +413,19 @@ public class ShopServerTests
                 Panel_Welfare welfare = UI.GetPanel<Panel_Welfare>();
                 welfare.transform.Find("TabGroup/Tab1").GetComponent<UIToggle>().value = true;
                 Click(welfare.GetComponentsInChildren<ListItem_Welfare>()[0], "Btn");
-                Assert.True(FramesUntil(() => PLAYER.Currrencise[CurrenciesType.GOLD] == 1000));
+                Assert.True(GameHost.FramesUntil(() => PLAYER.Currrencise[CurrenciesType.GOLD] == 1000));
                 Assert.Equal(0, PLAYER.reward7DaysList[0].State);
                 Click(welfare, "Close");
 
                 // A lot of the General Store's first goods (ShopGoods 1: 5 Ruby Chips for 100 gold).
                 Click(menu, "Shop");
-                Assert.True(FramesUntil(() => PLAYER.Shoplist[1].Goods.Count == 4));
+                Assert.True(GameHost.FramesUntil(() => PLAYER.Shoplist[1].Goods.Count == 4));
                 Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
                 Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
                 Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
-                Assert.True(FramesUntil(() => PLAYER.GetItemNum(2001) == 5 && PLAYER.Currrencise[CurrenciesType.GOLD] == 900));
+                Assert.True(GameHost.FramesUntil(() => PLAYER.GetItemNum(2001) == 5 && PLAYER.Currrencise[CurrenciesType.GOLD] == 900));
                 Click(shop, "Close");
-            }
-            finally
-            {
-                HOST.barrack_port = barrackPort;
-                HOST.zone_port = zonePort;
-                UI.GetPanel<Panel_Option>().OnReplaceID();
-                foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
-                    if (box.transform.Find("Label_Message").GetComponent<UILabel>().text == TEXT.MESSAGE("Logout"))
-                        box.OnYes();
-                FramesUntil(() => Singleton<GameManager>.inst.CurrentScene() == "Login", 10);
-                server.Stop();
-                GameHost.Frames(30);
-            }
-        });
+            }));
         Assert.DoesNotContain("Exception", log);
     }
 }
