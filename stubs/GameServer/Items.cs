@@ -129,6 +129,8 @@ namespace GameServer
                         c.Info.level++;
                         c.LevelledUp = true;
                     }
+                if (id == (int)CurrenciesType.Exp)
+                    c.Info.exp = Coins(c, id);
                 return;
             }
             Data card = Row("Card", id);

@@ -1,6 +1,6 @@
 // Stand-in for the game's zone server: enter world with the barrack's pass (the character, its
 // items and the job's skills, the zone with its stats and currencies, the dungeons passed, the
-// quests with the first main quest, the pets), map loading done, moves, a dungeon that the client plays on its local
+// pets), map loading done, moves, a dungeon that the client plays on its local
 // battle server (entry, end, leaving) and chat. Replies are built from the requests, the character
 // kept in memory and the shipped tables.
 using System;
@@ -20,11 +20,8 @@ namespace GameServer
         {
             this.world = world;
             port.On<PKS_CZ_ENTER_WORLD>(OnEnterWorld);
-            port.On<PKS_CZ_MAP_LOADING_DONE>(OnMapLoadingDone);
             port.On<PKS_CZ_CHARACTER_MOVE>(OnMove);
-            port.On<PKS_CZ_CHARACTER_AUTOPATHFINDING>(OnAutoPathFinding);
             port.On<PKS_CZ_ENTER_DUNGEON>(OnEnterDungeon);
-            port.On<PKS_CZ_DUNGEON_END>(OnDungeonEnd);
             port.On<PKS_CZ_LEAVE_DUNGEON>(OnLeaveDungeon);
             port.On<PKS_CZ_CHAT>(OnChat);
             // Each area's requests, from a file of its own.
@@ -103,12 +100,6 @@ namespace GameServer
                 dungeons.DungeonStates.Add(new PKS_ZC_DUNGEON_STATE { DungeonUid = passed.Key, StarCount = passed.Value, StarState = passed.Value.ToString(), CurrentNumber = (stage == null ? 0 : stage.GetInt("EnterCount")) - entries });
             }
             link.Send(dungeons);
-
-            PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
-            int main = FirstMainQuest();
-            if (main != 0)
-                quests.MainList.Add(new PKS_ZC_QUEST { quest_id = main });
-            link.Send(quests);
 
             // No pet yet; the free draws of PetConfig, counted from the character's creation.
             string created = c.Created.ToString("yyyy-MM-dd HH:mm:ss");
