@@ -1,8 +1,9 @@
 // The engine's screen and touch, typed: lines read from standard input on a background reader are
 // carried out between frames. `look` prints the visible panels, under each its active labels'
-// text, its inputs and the paths of the objects that take a click; `tap PATH` touches the active
-// object at that path as NGUI's camera would (OnPress true, OnPress false, OnClick; nothing when its collider is
-// off, as the camera's ray then misses it); `type PATH TEXT` sets that UIInput's value; `quit` ends.
+// text, its inputs and the paths of the objects that take a click (a toggle's with its state, on or off);
+// `tap PATH` touches the active object at that path: for the next frame the mouse button is down at its screen
+// point over it (as Unity reports a touch), then NGUI's camera sends OnPress true, OnPress false, OnClick (nothing
+// when its collider is off, as the camera's ray then misses it); `type PATH TEXT` sets that UIInput's value; `quit` ends.
 // A path is the panel's object name and the names below it; `Name#2` is the second of that name. A path with a
 // space in a name is written in double quotes ("Panel/Scroll View/Grid"), as `look` prints it.
 using System;
@@ -15,6 +16,8 @@ using UnityEngine;
 internal static class Typed
 {
     private static readonly ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
+    // The object touched on the frame just run: its press and click come after that frame.
+    private static GameObject touched;
 
     public static void StartReader()
     {
@@ -31,6 +34,7 @@ internal static class Typed
     /// <summary>Carries out the lines that came since the last frame; false once `quit` came.</summary>
     public static bool RunLines()
     {
+        Release();
         string line;
         while (lines.TryDequeue(out line))
         {
@@ -99,18 +103,25 @@ internal static class Typed
             foreach (UIInput input in panel.GetComponentsInChildren<UIInput>())
                 Console.WriteLine("  input " + PathOf(panel, input.transform) + " = " + input.value);
             List<GameObject> taps = new List<GameObject>();
+            Dictionary<GameObject, UIToggle> toggles = new Dictionary<GameObject, UIToggle>();
             foreach (MonoBehaviour script in panel.GetComponentsInChildren<MonoBehaviour>())
+            {
                 if (TakesClick(script) && Hit(script.gameObject) && !taps.Contains(script.gameObject))
                     taps.Add(script.gameObject);
+                if (script is UIToggle)
+                    toggles[script.gameObject] = (UIToggle)script;
+            }
             foreach (GameObject go in taps)
-                Console.WriteLine("  tap " + PathOf(panel, go.transform));
+                Console.WriteLine("  tap " + PathOf(panel, go.transform) + (toggles.ContainsKey(go) ? toggles[go].value ? " = on" : " = off" : string.Empty));
         }
     }
 
     // The script answers OnClick or OnPress: a button, a listener with a click or press handler, a
-    // toggle, or the game's own script.
+    // toggle, or the game's own script; or it is a map region that its panel finds under the touch.
     private static bool TakesClick(MonoBehaviour script)
     {
+        if (script is PolygonButton)
+            return true;
         UIEventListener listener = script as UIEventListener;
         if (listener != null)
             return listener.onClick != null || listener.onPress != null;
@@ -187,12 +198,27 @@ internal static class Typed
             Console.WriteLine("nothing takes a touch at " + path);
             return;
         }
+        Release();
+        Camera camera = UICamera.mainCamera;
+        Input.Touched(camera == null ? Vector3.zero : camera.WorldToScreenPoint(go.transform.position));
+        UICamera.hoveredObject = go;
+        touched = go;
+    }
+
+    // After the touch's frame, NGUI's camera presses and clicks the object touched.
+    private static void Release()
+    {
+        GameObject go = touched;
+        touched = null;
+        if (go == null)
+            return;
         UICamera.currentTouch.current = go;
         UICamera.currentTouch.pressed = go;
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         UICamera.currentTouch.pressed = null;
+        UICamera.hoveredObject = null;
     }
 
     private static void Type(string path, string text)

@@ -69,13 +69,20 @@ public class FrameWork_Login : IFrameWork
         root.AddComponent<UIRoot>();
         root.AddComponent<UIPanel>();
 
-        // The UI camera first (UICamera.list[0]), then the one of the UI effects (list[1]).
+        // The UI camera first (UICamera.list[0]), then the one of the UI effects (list[1]): orthographic
+        // as NGUI makes them, clipping 10 units either side; the root is not scaled by 2 / its height, so
+        // the camera's size and clip planes are in the root's units.
+        float half = root.GetComponent<UIRoot>().activeHeight / 2f;
         foreach (string name in new string[] { "Camera", "Camera_Eff" })
         {
             GameObject camera = new GameObject(name);
             camera.layer = layer;
             camera.transform.parent = root.transform;
-            camera.AddComponent<Camera>();
+            Camera view = camera.AddComponent<Camera>();
+            view.orthographic = true;
+            view.orthographicSize = half;
+            view.nearClipPlane = -10f * half;
+            view.farClipPlane = 10f * half;
             camera.AddComponent<UICamera>();
         }
 

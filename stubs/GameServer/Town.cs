@@ -1,7 +1,7 @@
 // Stand-in for the game's zone server, the town's part: an NPC's talk when the character has walked
 // to it (NPC's DialogID, the TextEmotion line it opens with), the quests the character keeps (a
 // trigger quest ends at its NPC, a kill quest counts the monsters of a dungeon won, ZoneMonster's
-// max of each; the completion gives the next main quest), the guide step it saved, the time sync and the
+// max of each; the completion gives the quest's rewards and the next main quest), the guide step it saved, the time sync and the
 // way back to the barrack. Replies are
 // built from the requests, the character kept in memory and the shipped tables. Walks, dungeon ends and map
 // loads are answered by Zone.cs first.
@@ -21,9 +21,9 @@ namespace GameServer
         // The NPCs of the map it loaded, by name: their instance ids.
         public readonly Dictionary<string, int> NpcIds = new Dictionary<string, int>();
         // The guide step saved (guide row id * 10 + its record); 0 until one is given. It goes out
-        // once a world entry, when the first map is loaded (the guide starts with the map's actors).
+        // when a field map is loaded (the guide starts with the map's actors; the client's guide is
+        // made anew with each scene).
         public int Guide;
-        public bool GuideSent;
     }
 
     public partial class Zone
@@ -53,7 +53,6 @@ namespace GameServer
                         break;
                     }
                 quests.MainList.AddRange(c.Quests.Values);
-                c.GuideSent = false;
             }
             link.Send(quests);
             // The time sync (command 1001): the server's time, and the character's last daily
@@ -67,10 +66,8 @@ namespace GameServer
         {
             OnMapLoadingDone(link, req);
             Character c = link.Character;
-            if (c == null || c.GuideSent || c.Guide == 0)
+            if (c == null || c.DungeonUid != 0 || c.Guide == 0)
                 return;
-            lock (world)
-                c.GuideSent = true;
             link.Send(new PKS_ZC_GUIDE_INFO { GuideId = c.Guide });
         }
 
@@ -145,8 +142,8 @@ namespace GameServer
             return changed;
         }
 
-        // A finished quest is handed in: it goes, and the next main quest (the next id of its Type)
-        // comes.
+        // A finished quest is handed in: its row's Exp, Gold and Reward items ("id:count|...") are
+        // given, it goes, and the next main quest (the next id of its Type) comes.
         private void OnQuestComplete(Link link, PKS_CZ_QUEST_COMPLETE req)
         {
             Character c = link.Character;
@@ -165,6 +162,16 @@ namespace GameServer
                     next = q.ID;
             lock (world)
             {
+                Grant(c, (int)CurrenciesType.Exp, row.GetInt("Exp"));
+                Grant(c, Gold, row.GetInt("Gold"));
+                foreach (string part in row.GetString("Reward").Split('|'))
+                {
+                    string[] pair = part.Split(':');
+                    int id, number;
+                    if (pair.Length == 2 && int.TryParse(pair[0], out id) && int.TryParse(pair[1], out number))
+                        Grant(c, id, number);
+                }
+                Flush(link, c);
                 c.Quests.Remove(req.quest_id);
                 if (next != 0)
                 {

@@ -9,6 +9,7 @@
 //                                                or its part of the field's type; several paths "A,B/C" fill an array
 //                                                or list field
 //       <set field="group" value="1"/>           a plain value (number, flag, text, enum name)
+//       <set field="points" value="-1,-1 1,-1 0,1"/>  points (Vector2[]): "x,y" each, spaces between
 //       <set field="onChange" call=".:ShowTab"/> an event (a list of EventDelegate): the method of the script at the path
 //     </component>
 //     <object name="TabGroup">...</object>       a child, made in the order given, with its own parts and children
@@ -82,7 +83,7 @@ namespace UnityEngine
             string refs = (string)set.Attribute("ref");
             string call = (string)set.Attribute("call");
             if (value != null)
-                field.SetValue(part, ft.IsEnum ? Enum.Parse(ft, value) : Convert.ChangeType(value, ft, CultureInfo.InvariantCulture));
+                field.SetValue(part, ft.IsEnum ? Enum.Parse(ft, value) : ft == typeof(Vector2[]) ? Points(value) : Convert.ChangeType(value, ft, CultureInfo.InvariantCulture));
             else if (refs != null)
                 field.SetValue(part, Refs(ft, refs.Split(','), root));
             else if (call != null)
@@ -98,6 +99,18 @@ namespace UnityEngine
                 if (script == null) throw new InvalidOperationException("Prefab description of " + root.name + ": no script with " + method + " at " + call);
                 list.Add(Activator.CreateInstance(ft.GetGenericArguments()[0], script, method));
             }
+        }
+
+        static Vector2[] Points(string value)
+        {
+            string[] pairs = value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            Vector2[] points = new Vector2[pairs.Length];
+            for (int i = 0; i < pairs.Length; i++)
+            {
+                string[] xy = pairs[i].Split(',');
+                points[i] = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+            }
+            return points;
         }
 
         // The object(s) at the paths, as the field holds them: one, an array or a list.
