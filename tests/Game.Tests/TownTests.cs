@@ -29,7 +29,7 @@ public class TownTests
                 GameHost.Frames(30);
             }
         });
-        Assert.DoesNotContain("Exception", log);
+        Assert.False(log.Contains("Exception"), log);
     }
 
     const int ELDER = 310;
@@ -59,8 +59,10 @@ public class TownTests
         });
     }
 
+    // The region is found under the touch as the panel reads it: the mouse button down on the
+    // region's screen point (the UI camera's), the ray inside its outline.
     [Fact]
-    public void TheMiniMapOpensTheWorldMapOnTheTownsRegion()
+    public void TheMiniMapOpensTheWorldMapOnTheTownsRegionAndItsTapOpensTheRegionsMaps()
     {
         Job(() =>
         {
@@ -71,7 +73,44 @@ public class TownTests
             UITexture region = map.transform.Find("Map_1").GetComponent<UITexture>();
             Assert.True(region.enabled);
             Assert.Equal("Wu_1_unSlelct", region.GetComponentInChildren<UISprite>().spriteName);
+            Transform menu = map.transform.Find("SubMenu");
+            Assert.False(menu.gameObject.activeSelf);
+            Input.Touched(UICamera.mainCamera.WorldToScreenPoint(region.transform.position));
+            GameHost.Frames(1);
+            Assert.True(menu.gameObject.activeSelf);
+            Assert.Equal("Green Town", menu.Find("Grid/mapBtn1/Label").GetComponent<UILabel>().text);
+            Assert.False(menu.Find("Grid/mapBtn4").gameObject.activeSelf);
             Tap(map, "Sprite_Close");
+        });
+    }
+
+    // The first guide's skip hands on to the second (Guide next_guide), which waits for its level:
+    // the level-up brings its mask over the mini-map, whose tap ends the tutorial.
+    [Fact]
+    public void TheSecondGuideStartsOnceTheCharacterReachesItsLevel()
+    {
+        Job(() =>
+        {
+            GuideManager guide = Singleton<GuideManager>.inst;
+            Panel_GuideMask mask = UI.GetPanel<Panel_GuideMask>();
+            GameHost.Reply(new PKS_ZC_VIP_RECHARGE()); // the recharge state the zone sends on entering, which a level-up's gifts read
+            GameHost.Reply(new PKS_ZC_GUIDE_INFO { GuideId = 100 });
+            GameHost.Frames(30);
+            Assert.True(mask.IsVisible());
+            Tap(mask, "Sprite_Skip");
+            GameHost.Frames(30);
+            Assert.Equal(20, guide.CurGuideID);
+            Assert.False(mask.IsVisible());
+            PKS_ZC_CHARACTER_INFO me = new PKS_ZC_CHARACTER_INFO { id = 7, uid = 41, name = "Towner", jobID = "JianShi", level = 5, zoneID = 1, posX = 10, posY = 10 };
+            GameHost.Reply(new PKS_ZC_LEVELUP { instance_id = 7, info = me, stat = new PKS_ZC_CHARACTER_STAT(), nature = new PKS_ZC_NATURELIST() });
+            GameHost.Frames(30);
+            Assert.True(mask.IsVisible());
+            UI.GetPanel<Panel_MiniMap>().SendMessage("OnClick");
+            GameHost.Frames(30);
+            Assert.True(guide.IsOver);
+            Assert.True(UI.GetPanel<Panel_WorldMap>().IsVisible());
+            UI.SetVisiblePanel<Panel_WorldMap>(false);
+            GiftPackManager.Clear();
         });
     }
 
@@ -164,5 +203,65 @@ public class TownTests
             GameHost.Frames(30);
             Assert.False(list.IsVisible());
         });
+    }
+
+    static bool InTown()
+    {
+        return Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming;
+    }
+
+    static int Held(int typeId)
+    {
+        Share.CardInfo card = PLAYER.GetCardByID(typeId);
+        return card == null ? 0 : card.pileNum;
+    }
+
+    // Over loopback: the dungeon won (entered from the HUD's dungeon menu) raises the character by its
+    // stage's experience and counts the quest's kills; handed in to the Elder, the quest pays its row's
+    // Exp, Gold and Reward item; back at the select screen, the character's button works the raised
+    // level out from its experience.
+    [Fact]
+    public void AQuestHandedInPaysItsRowAndTheRaisedLevelShowsOnTheSelectScreenThroughTheServer()
+    {
+        string log = GameHost.Logged(() => GameHost.OnServer("quester", "Quester", InTown, () =>
+        {
+            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
+            Tap(UI.GetPanel<Panel_GuideMask>(), "Sprite_Skip");
+            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Function(Clone)/Sprite_Dun");
+            GameHost.Frames(30);
+            Tap(UI.GetPanel<Panel_Battle>(), "ListItem_DungeonEntry_Single/Texture");
+            GameHost.Frames(30);
+            Tap(UI.GetPanel<Panel_DungeonStage>(), "Items/ScrollView/Grid/ListItem_Dungeon(Clone)");
+            GameHost.Frames(30);
+            Tap(UI.GetPanel<Panel_DungeonEntry>(), "Sprite_Entry");
+            Assert.True(GameHost.FramesUntil(() => PLAYER.IsInDungeonMode() && PLAYER.CurrentActor != null && !PLAYER.MapTransforming));
+            PLAYER.SendDungeonEnd();
+            Assert.True(GameHost.FramesUntil(() => QuestManager.curMainQuest.IsComplete));
+            PLAYER.SendDungeonLeave();
+            Assert.True(GameHost.FramesUntil(() => InTown() && !PLAYER.IsInDungeonMode()));
+            int level = PLAYER.CurrentActorInfo.level;
+            Assert.True(level > 1);
+            // The level reached brings the second guide over the mini-map; its tap ends the guide.
+            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
+            UI.GetPanel<Panel_MiniMap>().SendMessage("OnClick");
+            Assert.True(Singleton<GuideManager>.inst.IsOver);
+            UI.SetVisiblePanel<Panel_WorldMap>(false);
+            long gold = PLAYER.Currrencise[CurrenciesType.GOLD, null], exp = PLAYER.Currrencise[CurrenciesType.Exp, null];
+            int rubies = Held(2001);
+            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Quest(Clone)/menuGroup/questGroup/ScrollView/Grid/Widget_QuestItem(Clone)");
+            Panel_Interaction_Info dialog = UI.GetPanel<Panel_Interaction_Info>();
+            Assert.True(GameHost.FramesUntil(() => dialog.IsVisible()));
+            Tap(dialog, "Sprite_Mask");
+            Assert.True(GameHost.FramesUntil(() => QuestManager.curMainQuest.ID == 2));
+            Assert.Equal(gold + 50, PLAYER.Currrencise[CurrenciesType.GOLD, null]);
+            Assert.Equal(exp + 100, PLAYER.Currrencise[CurrenciesType.Exp, null]);
+            Assert.Equal(rubies + 1, Held(2001));
+
+            UI.GetPanel<Panel_QuitToBarrack>().OnButton_Quit();
+            Assert.True(GameHost.FramesUntil(() => Array.Exists(UI.GetRoot().GetComponentsInChildren<ListItem_CharSelectBtn>(), b => b.gameObject.activeInHierarchy)));
+            ListItem_CharSelectBtn button = Array.Find(UI.GetRoot().GetComponentsInChildren<ListItem_CharSelectBtn>(), b => b.gameObject.activeInHierarchy);
+            Assert.Contains(button.GetComponentsInChildren<UILabel>(), l => l.text == "Lv" + level);
+        }));
+        Assert.False(log.Contains("Exception"), log);
     }
 }
