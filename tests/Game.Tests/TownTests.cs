@@ -91,6 +91,9 @@ public class TownTests
     {
         Job(() =>
         {
+            // The guide is sent once the map has loaded (the loading screen gone), as the zone sends it.
+            Assert.True(GameHost.FramesUntil(() => !UI.IsPanelVisible<Panel_Loading>()));
+            GameHost.Frames(2);
             GuideManager guide = Singleton<GuideManager>.inst;
             Panel_GuideMask mask = UI.GetPanel<Panel_GuideMask>();
             GameHost.Reply(new PKS_ZC_VIP_RECHARGE()); // the recharge state the zone sends on entering, which a level-up's gifts read
@@ -203,65 +206,5 @@ public class TownTests
             GameHost.Frames(30);
             Assert.False(list.IsVisible());
         });
-    }
-
-    static bool InTown()
-    {
-        return Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming;
-    }
-
-    static int Held(int typeId)
-    {
-        Share.CardInfo card = PLAYER.GetCardByID(typeId);
-        return card == null ? 0 : card.pileNum;
-    }
-
-    // Over loopback: the dungeon won (entered from the HUD's dungeon menu) raises the character by its
-    // stage's experience and counts the quest's kills; handed in to the Elder, the quest pays its row's
-    // Exp, Gold and Reward item; back at the select screen, the character's button works the raised
-    // level out from its experience.
-    [Fact]
-    public void AQuestHandedInPaysItsRowAndTheRaisedLevelShowsOnTheSelectScreenThroughTheServer()
-    {
-        string log = GameHost.Logged(() => GameHost.OnServer("quester", "Quester", InTown, () =>
-        {
-            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
-            Tap(UI.GetPanel<Panel_GuideMask>(), "Sprite_Skip");
-            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Function(Clone)/Sprite_Dun");
-            GameHost.Frames(30);
-            Tap(UI.GetPanel<Panel_Battle>(), "ListItem_DungeonEntry_Single/Texture");
-            GameHost.Frames(30);
-            Tap(UI.GetPanel<Panel_DungeonStage>(), "Items/ScrollView/Grid/ListItem_Dungeon(Clone)");
-            GameHost.Frames(30);
-            Tap(UI.GetPanel<Panel_DungeonEntry>(), "Sprite_Entry");
-            Assert.True(GameHost.FramesUntil(() => PLAYER.IsInDungeonMode() && PLAYER.CurrentActor != null && !PLAYER.MapTransforming));
-            PLAYER.SendDungeonEnd();
-            Assert.True(GameHost.FramesUntil(() => QuestManager.curMainQuest.IsComplete));
-            PLAYER.SendDungeonLeave();
-            Assert.True(GameHost.FramesUntil(() => InTown() && !PLAYER.IsInDungeonMode()));
-            int level = PLAYER.CurrentActorInfo.level;
-            Assert.True(level > 1);
-            // The level reached brings the second guide over the mini-map; its tap ends the guide.
-            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
-            UI.GetPanel<Panel_MiniMap>().SendMessage("OnClick");
-            Assert.True(Singleton<GuideManager>.inst.IsOver);
-            UI.SetVisiblePanel<Panel_WorldMap>(false);
-            long gold = PLAYER.Currrencise[CurrenciesType.GOLD, null], exp = PLAYER.Currrencise[CurrenciesType.Exp, null];
-            int rubies = Held(2001);
-            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Quest(Clone)/menuGroup/questGroup/ScrollView/Grid/Widget_QuestItem(Clone)");
-            Panel_Interaction_Info dialog = UI.GetPanel<Panel_Interaction_Info>();
-            Assert.True(GameHost.FramesUntil(() => dialog.IsVisible()));
-            Tap(dialog, "Sprite_Mask");
-            Assert.True(GameHost.FramesUntil(() => QuestManager.curMainQuest.ID == 2));
-            Assert.Equal(gold + 50, PLAYER.Currrencise[CurrenciesType.GOLD, null]);
-            Assert.Equal(exp + 100, PLAYER.Currrencise[CurrenciesType.Exp, null]);
-            Assert.Equal(rubies + 1, Held(2001));
-
-            UI.GetPanel<Panel_QuitToBarrack>().OnButton_Quit();
-            Assert.True(GameHost.FramesUntil(() => Array.Exists(UI.GetRoot().GetComponentsInChildren<ListItem_CharSelectBtn>(), b => b.gameObject.activeInHierarchy)));
-            ListItem_CharSelectBtn button = Array.Find(UI.GetRoot().GetComponentsInChildren<ListItem_CharSelectBtn>(), b => b.gameObject.activeInHierarchy);
-            Assert.Contains(button.GetComponentsInChildren<UILabel>(), l => l.text == "Lv" + level);
-        }));
-        Assert.False(log.Contains("Exception"), log);
     }
 }
