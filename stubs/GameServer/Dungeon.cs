@@ -1,7 +1,8 @@
 // Stand-in for the game's zone server, its dungeon part: the reward cards of a dungeon's end (the
 // stage's DungeonLotteryConfig row: its cards, and the cost of each turn), and the skill slots
-// (PKS_CZ_SKILLBOTTON: a skill of the job's, from Job and SkillExpand, on a button). The fight itself,
-// and a revive in it, are played on the client's local battle server.
+// (PKS_CZ_SKILLBOTTON: a skill of the job's, from Job and SkillExpand, on a button; the sixth slot
+// holds the job's potion, its SkillExpand row of Type 2), and the diamonds of a paid revive. The fight
+// itself, and a revive in it, are played on the client's local battle server.
 using System;
 using System.Collections.Generic;
 using DataProperty;
@@ -27,6 +28,33 @@ namespace GameServer
         {
             port.On<PKS_CZ_DUNGEON_LOTTERY>(OnLottery);
             port.On<PKS_CZ_SKILLBOTTON>(OnSkillButton);
+            port.On<PKS_CZ_REVIVE>(OnRevive);
+        }
+
+        // The local battle has raised the character at once for diamonds: the Cost of the Revive
+        // row of the dungeon's zone is taken.
+        private void OnRevive(Link link, PKS_CZ_REVIVE req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Data zone = Row("Zone", c.ZoneId);
+            Data revive = zone == null ? null : Row("Revive", zone.GetInt("Revive"));
+            Data diamond = Row("Currencies", "Diamond");
+            bool paid = false;
+            lock (world)
+            {
+                int have = 0;
+                if (diamond != null)
+                    c.Currencies.TryGetValue(diamond.ID, out have);
+                if (req.type == (int)Util.ReviveType.RAISE && c.DungeonUid != 0 && revive != null && diamond != null && have >= revive.GetInt("Cost"))
+                {
+                    c.Currencies[diamond.ID] = have - revive.GetInt("Cost");
+                    Flush(link, c);
+                    paid = true;
+                }
+            }
+            Log.Write(c.Info.charName + " pays a revive: " + (paid ? revive.GetInt("Cost") + " diamonds" : "refused"));
         }
 
         // The client counts its stars as a mask: bit 0 for the pass, bits 1 and 2 for the stage's
@@ -109,7 +137,14 @@ namespace GameServer
             return skills;
         }
 
-        // The character's six slots, at first its job's first six skills.
+        private static bool IsPotion(int skill)
+        {
+            Data expand = Row("SkillExpand", skill);
+            return expand != null && expand.GetInt("Type") == 2;
+        }
+
+        // The character's six slots, at first its job's first five skills and its potion on the
+        // sixth (an empty slot holds the empty skill).
         private static List<int> SkillSlots(Character c)
         {
             lock (c.SkillSlots)
@@ -117,7 +152,12 @@ namespace GameServer
                 if (c.SkillSlots.Count == 0 && Row("Job", c.Info.jobID) != null)
                 {
                     List<int> skills = JobSkills(c.Info.jobID);
-                    c.SkillSlots.AddRange(skills.GetRange(0, Math.Min(6, skills.Count)));
+                    List<int> potions = skills.FindAll(IsPotion);
+                    skills.RemoveAll(IsPotion);
+                    c.SkillSlots.AddRange(skills.GetRange(0, Math.Min(5, skills.Count)));
+                    while (c.SkillSlots.Count < 5)
+                        c.SkillSlots.Add(PLAYER.EmptySkill);
+                    c.SkillSlots.Add(potions.Count > 0 ? potions[0] : PLAYER.EmptySkill);
                 }
                 return new List<int>(c.SkillSlots);
             }

@@ -101,7 +101,9 @@ namespace GameServer
             }
             link.Send(dungeons);
 
-            // No pet yet; the free draws of PetConfig, counted from the character's creation.
+            TownAtEntry(link, c);
+            // After the quests (the pet screen's red dots read the main quest). No pet yet; the free
+            // draws of PetConfig, counted from the character's creation.
             string created = c.Created.ToString("yyyy-MM-dd HH:mm:ss");
             Data pets = Row("PetConfig", 1);
             link.Send(new PKS_ZC_PET_LIST
@@ -113,7 +115,6 @@ namespace GameServer
                 LegendPetState = "0|" + created,
                 PcCreateTime = created,
             });
-            TownAtEntry(link, c);
             DungeonAtEntry(link, c);
             ItemsAtEntry(link, c);
             SocialAtEntry(link, c);
@@ -319,8 +320,8 @@ namespace GameServer
             reply.myself = AllInfo(c);
         }
 
-        // The stage's rewards ("id:count|..."), with the stars of the mask the client counted,
-        // and then the stage's reward cards.
+        // The stage's rewards ("id:count|...", and its FirstReward at the first clear), with the
+        // stars of the mask the client counted, and then the stage's reward cards.
         private void OnDungeonEnd(Link link, PKS_CZ_DUNGEON_END req)
         {
             Character c = link.Character;
@@ -340,6 +341,15 @@ namespace GameServer
             {
                 int stars;
                 c.DungeonStars.TryGetValue(c.DungeonId, out stars);
+                // The first clear also gives the stage's FirstReward, once.
+                if (stars == 0 && reply.StarCount > 0)
+                    foreach (string part in (stage == null ? string.Empty : stage.GetString("FirstReward")).Split('|'))
+                    {
+                        string[] pair = part.Split(':');
+                        int id, number;
+                        if (pair.Length == 2 && int.TryParse(pair[0], out id) && int.TryParse(pair[1], out number))
+                            reply.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = id, Number = number });
+                    }
                 c.DungeonStars[c.DungeonId] = Math.Max(stars, reply.StarCount);
                 foreach (PKS_ZC_REWARD_ITEM reward in reply.Rewards)
                     Grant(c, reward.RewardId, reward.Number);

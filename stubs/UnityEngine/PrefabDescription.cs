@@ -10,7 +10,10 @@
 //                                                or list field
 //       <set field="group" value="1"/>           a plain value (number, flag, text, enum name)
 //       <set field="onChange" call=".:ShowTab"/> an event (a list of EventDelegate): the method of the script at the path
-//     </component>
+//       <state name="State1" length="0.5" events="A,B"/>  (in an Animator) a state of its controller, the first its
+//                                                default: its clip's length and the methods its clip's events call on the
+//                                                object's scripts
+//     </component>                               (enabled="false" on a component that is a Behaviour: it starts off)
 //     <object name="TabGroup">...</object>       a child, made in the order given, with its own parts and children
 //                                                (active="false": the child starts hidden)
 //   </prefab>
@@ -62,6 +65,12 @@ namespace UnityEngine
                 Type type = Host.FindComponentType(typeName);
                 if (type == null) throw new InvalidOperationException("Prefab description of " + root.name + ": no part " + typeName);
                 Component part = go.GetComponent(type);
+                if ((string)e.Attribute("enabled") == "false") ((Behaviour)part).enabled = false;
+                Animator animator = part as Animator;
+                if (animator != null)
+                    foreach (XElement st in e.Elements("state"))
+                        animator.Describe((string)st.Attribute("name"), float.Parse((string)st.Attribute("length") ?? "1", CultureInfo.InvariantCulture),
+                            ((string)st.Attribute("events") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
                 foreach (XElement s in e.Elements("set"))
                 {
                     XElement set = s;

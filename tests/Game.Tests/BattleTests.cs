@@ -461,6 +461,38 @@ public class BattleTests
         finally { Leave(); }
     }
 
+    // The pet sent to fight (the zone's answer puts it on fight slot 1) comes into the dungeon with
+    // the player, on the local battle and on the client, and bites the monsters beside them.
+    [Fact]
+    public void ThePetSentToFightJoinsTheDungeonAndHitsAMonster()
+    {
+        GameHost.Start();
+        PKS_ZC_PET kitty = new PKS_ZC_PET { Uid = 87001, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+        GameHost.Reply(new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00", Pets = { kitty } });
+        kitty.EquipIndex = 1;
+        GameHost.Reply(new PKS_ZC_UPDATE_PET_LIST { Pets = { kitty } });
+        PlayerChar pc = Enter();
+        try
+        {
+            string log = GameHost.Logged(() =>
+            {
+                Pet pet = pc.GetPetByUid(87001);
+                Assert.NotNull(pet);
+                Assert.Same(pet, pc.CurrentMap.GetPet(pet.Instance_id));
+                Assert.NotNull(Singleton<CharacterManager>.inst.GetActor(pet.Instance_id));
+                Monster m = FirstMonster(pc);
+                Walk(m.Position.x - 1, m.Position.y, 5);
+                // The player does not strike: a monster's bar that falls is the pet's bites.
+                Func<bool> bitten = () => pc.CurrentMap.MonsterList.Values.Any(x => Singleton<CharacterManager>.inst.GetActorInfo(x.Instance_id).hp < x.Nature.PRO_MAX_HP);
+                for (int i = 0; i < 6 && !bitten(); i++)
+                    Run(1);
+                Assert.True(bitten());
+            });
+            Assert.DoesNotContain("Exception", log);
+        }
+        finally { Leave(); }
+    }
+
     // Leaving by the HUD's leave button, confirmed, during the auto-hunt stops the hunt, so the
     // town's HUD does not go on searching for enemies.
     [Fact]

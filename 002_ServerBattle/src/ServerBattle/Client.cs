@@ -38,7 +38,7 @@ namespace ServerBattle
             bool needSend = true;
 
             Responser responser = null;
-            if (serverResponsers.TryGetValue(id, out responser))
+            if (!passOn && serverResponsers.TryGetValue(id, out responser))
             {
                 needSend = false;
             }
@@ -127,17 +127,54 @@ namespace ServerBattle
             serverResponsers.Add(Id<PKS_CZ_REVIVE>.Value, OnResponse_Revive);
         }
 
-        // A dead player comes back where it fell, with its full hp.
+        // The revives taken in this dungeon, and a request being carried on to the zone.
+        int revives;
+        bool passOn;
+
+        // A dead player comes back with its full hp as the dead panel's kind asks, by the Revive row
+        // of the map's zone: RAISE where it fell, free once the row's Time for this revive (counted
+        // as the client counts, every kind) has passed since the death, else for the row's Cost of
+        // diamonds, within the row's Limit; ENTRANCE at the zone's begin position. The diamonds are the zone's to take (it keeps the currencies),
+        // so a paid revive goes on to it. Another kind does not revive on this map.
         void OnResponse_Revive(object stream)
         {
+            PKS_CZ_REVIVE req = (PKS_CZ_REVIVE)stream;
             PKS_ZC_REVIVE msg = new PKS_ZC_REVIVE { instance_id = pc.Instance_id, result = 21 };
-            if (pc.State == CharacterState.dead)
+            DataProperty.Data zone = DataProperty.DataListManager.inst.GetData("Zone", pc.CurrentMap.MapID);
+            DataProperty.Data row = zone == null ? null : DataProperty.DataListManager.inst.GetData("Revive", zone.GetInt("Revive"));
+            Vec2 pos = pc.Position;
+            bool paid = false;
+            if (pc.State != CharacterState.dead)
+                msg.result = 21;
+            else if (row == null || (req.type != (int)ReviveType.RAISE && req.type != (int)ReviveType.ENTRANCE))
+                msg.result = 22;
+            else if (req.type == (int)ReviveType.ENTRANCE)
             {
-                pc.AddHP(pc.Nature.PRO_MAX_HP);
-                pc.ChangeState(CharacterState.IDLE, true);
+                pos = new Vec2(zone.GetFloat("begin_pos_x"), zone.GetFloat("begin_pos_y"));
                 msg.result = 1;
-                msg.revivePosX = pc.Position.x;
-                msg.revivePosY = pc.Position.y;
+            }
+            else if (revives >= row.GetInt("Limit"))
+                msg.result = 23;
+            else
+            {
+                string[] times = row.GetString("Time").Split('|');
+                paid = pc.StateElapsedTime < times[Mathf.Clamp(revives, 0, times.Length - 1)].ToInt();
+                msg.result = paid && PLAYER.Currrencise[CurrenciesType.Diamond, null] < row.GetInt("Cost") ? 25 : 1;
+            }
+            if (msg.result == 1)
+            {
+                revives++;
+                pc.AddHP(pc.Nature.PRO_MAX_HP);
+                pc.SetPosition(pos);
+                pc.ChangeState(CharacterState.IDLE, true);
+                msg.revivePosX = pos.x;
+                msg.revivePosY = pos.y;
+                if (paid)
+                {
+                    passOn = true;
+                    try { NET.GAME_REQ.Revive(ReviveType.RAISE); }
+                    finally { passOn = false; }
+                }
             }
             Write(msg);
         }
