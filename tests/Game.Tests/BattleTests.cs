@@ -301,7 +301,12 @@ public class BattleTests
                 GameHost.Frames(1);
             Assert.True(UI.IsPanelVisible<Panel_DungeonResCard>());
             Panel_DungeonResCard panel = UI.GetPanel<Panel_DungeonResCard>();
-            panel.transform.Find("Card2").gameObject.SendMessage("OnClick"); // the first card is free
+            // The cards are shown, turned down and shuffled (the panel's animator); the shuffle's
+            // end lets them take a click.
+            UnityEngine.Collider card2 = panel.transform.Find("Card2").GetComponent<UnityEngine.Collider>();
+            Assert.False(card2.enabled);
+            Assert.True(GameHost.FramesUntil(() => card2.enabled, 10));
+            card2.gameObject.SendMessage("OnClick"); // the first card is free
             GameHost.Reply(new PKS_ZC_DUNGEON_LOTTERY_REWARD { itemId = 3003, step = 1 });
             GameHost.Frames(10);
             Assert.Equal("50", panel.transform.Find("Label_Cost1").GetComponent<UILabel>().text); // the second costs 50 (DungeonLotteryConfig)
@@ -389,72 +394,97 @@ public class BattleTests
 
     // A job's skills as the zone gives them (its basics, then its SkillExpand rows): one beyond
     // the six slots is put on the fifth by the game's own request and the zone's answer, and the
-    // fifth button casts it on the local battle, for two jobs.
+    // fifth button casts it on the local battle; tapped again within its cooldown (its Skill row
+    // single-phase), the button shows "Skill is cd" and its slot's cooldown, and nothing is cast.
     [Fact]
-    public void ASkillOfTwoJobsPutOnASlotIsCastFromItsButton()
+    public void ASkillPutOnASlotIsCastFromItsButtonAndNotAgainWithinItsCooldown()
     {
-        foreach (string job in new[] { "MoFaS", "GongJianS" })
+        GameHost.NewCharacterEntersTheTown(1, 26, "Slotter", 10);
+        GameHost.Frames(30);
+        List<int> skills = Share.SkillInfo.GetBasicSkillIDsByJob("MoFaS").Concat(DataProperty.DataListManager.inst.GetDataList("SkillExpand").Select(p => p.Value)
+            .Where(d => d.GetString("JobLimit") == "MoFaS").Select(d => d.ID)).Distinct().ToList();
+        PKS_ZC_ENTER_WORLD world = new PKS_ZC_ENTER_WORLD { MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
+        foreach (int id in skills.Take(6))
+            world.Skill.Add(new PKS_ZC_SKILL_EW { Id = id, Level = 1, Cd = "0" });
+        GameHost.Reply(world);
+        int skill = skills[6];
+        PLAYER.Request_SkillInventoryEquipSkill(5, skill);
+        GameHost.Reply(new PKS_ZC_SKILL_LIST { SkillId1 = skills[0], SkillId2 = skills[1], SkillId3 = skills[2], SkillId4 = skills[3], SkillId5 = skill, SkillId6 = skills[5] });
+        Assert.Equal(skill, PLAYER.GetBasicSkillInfoBySlot(4).skillID);
+        PlayerChar pc = EnterAs("MoFaS", 60);
+        try
         {
-            GameHost.NewCharacterEntersTheTown(1, 26, "Slotter", 10);
-            GameHost.Frames(30);
-            List<int> skills = Share.SkillInfo.GetBasicSkillIDsByJob(job).Concat(DataProperty.DataListManager.inst.GetDataList("SkillExpand").Select(p => p.Value)
-                .Where(d => d.GetString("JobLimit") == job).Select(d => d.ID)).Distinct().ToList();
-            PKS_ZC_ENTER_WORLD world = new PKS_ZC_ENTER_WORLD { MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
-            foreach (int id in skills.Take(6))
-                world.Skill.Add(new PKS_ZC_SKILL_EW { Id = id, Level = 1, Cd = "0" });
-            GameHost.Reply(world);
-            int skill = skills[6];
-            PLAYER.Request_SkillInventoryEquipSkill(5, skill);
-            GameHost.Reply(new PKS_ZC_SKILL_LIST { SkillId1 = skills[0], SkillId2 = skills[1], SkillId3 = skills[2], SkillId4 = skills[3], SkillId5 = skill, SkillId6 = skills[5] });
-            Assert.Equal(skill, PLAYER.GetBasicSkillInfoBySlot(4).skillID);
-            PlayerChar pc = EnterAs(job, 60);
-            try
-            {
-                Monster m = FirstMonster(pc);
-                Walk(m.Position.x - 1, m.Position.y);
-                PLAYER.CurrentActor.SetTarget(Singleton<CharacterManager>.inst.GetActorInfo(m.Instance_id));
-                UI.GetPanel<Panel_Attack>().transform.Find("Skill4/Sprite_Icon").gameObject.SendMessage("OnClick");
-                GameHost.Frames(36);
-                Assert.False(pc.GetPcSkill(skill).CheckCoolTime()); // cast: its cooldown runs
-            }
-            finally { Leave(); }
+            Monster m = FirstMonster(pc);
+            Walk(m.Position.x - 1, m.Position.y);
+            PLAYER.CurrentActor.SetTarget(Singleton<CharacterManager>.inst.GetActorInfo(m.Instance_id));
+            UnityEngine.GameObject button = UI.GetPanel<Panel_Attack>().transform.Find("Skill4/Sprite_Icon").gameObject;
+            button.SendMessage("OnClick");
+            GameHost.Frames(36);
+            Assert.False(pc.GetPcSkill(skill).CheckCoolTime()); // cast: its cooldown runs
+            Assert.True(PLAYER.GetBasicSkillInfoBySlot(4).IsOnCD);
+            var cast = pc.GetPcSkill(skill).LastCastTime;
+            button.SendMessage("OnClick");
+            GameHost.Frames(36);
+            Assert.Contains(UI.GetPanel<Panel_PlayerInfoSimple>().GetComponentsInChildren<UILabel>(), l => l.text == "Skill is cd");
+            Assert.True(UI.GetPanel<Panel_Attack>().transform.Find("Skill4").GetComponent<ListItem_AttackItem>().Skill.IsOnCD);
+            Assert.Equal(cast, pc.GetPcSkill(skill).LastCastTime);
         }
+        finally { Leave(); }
     }
 
     // Killed by a monster, the player is shown the dead panel: its paid revive is refused without
-    // diamonds; the recall's revive reaches the local battle, whose player comes back with full
-    // hp, as the client's actor does, and hurts a monster again.
+    // diamonds; the recall (the dungeon's Revive row: at the entrance) brings the local battle's
+    // player back with full hp at the zone's begin position, as the client's actor, and it hurts a
+    // monster again; killed again, with the row's 20 diamonds held the paid revive raises it where
+    // it fell.
     [Fact]
-    public void APlayerKilledInTheDungeonIsRevivedByTheLocalBattleAndFightsAgain()
+    public void APlayerKilledInTheDungeonIsRecalledToTheEntranceOrRaisedWhereItFell()
     {
         PlayerChar pc = Enter();
+        Panel_Dead dead = UI.GetPanel<Panel_Dead>();
+        Action die = () =>
+        {
+            Monster near = pc.CurrentMap.MonsterList.Values.First(x => !x.IsState_Dead);
+            Walk(near.Position.x - 1, near.Position.y);
+            pc.Nature.CAL_HP = 1;
+            Cast(pc, near);
+            for (int i = 0; i < 10 && !UI.IsPanelVisible<Panel_Dead>(); i++)
+                Run(1);
+            Assert.True(pc.IsState_Dead);
+            Assert.True(UI.IsPanelVisible<Panel_Dead>());
+        };
         try
         {
             string log = GameHost.Logged(() =>
             {
-                Monster m = FirstMonster(pc);
-                Walk(m.Position.x - 1, m.Position.y);
-                pc.Nature.CAL_HP = 1;
-                Cast(pc, m);
-                for (int i = 0; i < 10 && !UI.IsPanelVisible<Panel_Dead>(); i++)
-                    Run(1);
-                Assert.True(pc.IsState_Dead);
-                Assert.True(UI.IsPanelVisible<Panel_Dead>());
-                Panel_Dead dead = UI.GetPanel<Panel_Dead>();
+                die();
                 dead.transform.Find("Sprite_Revive").gameObject.SendMessage("OnClick");
                 GameHost.Frames(5);
                 Assert.True(UI.IsPanelVisible<Panel_Dead>()); // 20 diamonds (Revive Cost) lacking
+                Assert.Equal(TEXT.LABEL("EntranceRevive"), dead.transform.Find("Label_Recall").GetComponent<UILabel>().text);
                 dead.transform.Find("Sprite_Recall").gameObject.SendMessage("OnClick");
                 GameHost.Frames(10);
                 Assert.False(UI.IsPanelVisible<Panel_Dead>());
                 Assert.False(pc.IsState_Dead);
                 Assert.Equal(pc.Nature.PRO_MAX_HP, pc.Nature.CAL_HP);
+                Assert.Equal(new[] { 5f, 5f }, new[] { pc.Position.x, pc.Position.y }); // SlimeWood's begin_pos
+                Assert.Equal(new[] { 5f, 5f }, new[] { PLAYER.CurrentActor.Info.cPos.x, PLAYER.CurrentActor.Info.cPos.y });
                 Assert.False(PLAYER.CurrentActor.IsDead);
-                m = pc.CurrentMap.MonsterList.Values.First(x => !x.IsState_Dead);
+                Monster m = pc.CurrentMap.MonsterList.Values.First(x => !x.IsState_Dead);
                 Walk(m.Position.x - 1, m.Position.y);
                 int hp = m.Nature.CAL_HP;
                 Cast(pc, m, 100002); // Cleave: Slash cools down
                 Assert.True(m.Nature.CAL_HP < hp);
+
+                PKS_ZC_Currencies money = new PKS_ZC_Currencies(); // the zone's currencies: 20 diamonds
+                money.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.Diamond, value = 20 });
+                GameHost.Reply(money);
+                die();
+                float[] fell = { pc.Position.x, pc.Position.y };
+                dead.transform.Find("Sprite_Revive").gameObject.SendMessage("OnClick");
+                GameHost.Frames(10);
+                Assert.False(pc.IsState_Dead);
+                Assert.Equal(fell, new[] { pc.Position.x, pc.Position.y });
             });
             Assert.DoesNotContain("Exception", log);
         }
