@@ -252,7 +252,8 @@ public class BattleTests
     // The boss row waits for its NeedKill (3 slimes, 2 wolves) and then for the player within its
     // TrapsRange; its death meets the stage's VictCond, so the client ends the dungeon by itself
     // and the boss's rewards drop on the client; the server's answer to the end shows the result,
-    // then the reward cards, priced by the stage's DungeonLotteryConfig row.
+    // then the reward cards, which take a click once shuffled, priced by the stage's
+    // DungeonLotteryConfig row.
     [Fact]
     public void TheBossComesAfterItsKillsWhenThePlayerIsNearAndItsDeathEndsTheDungeonWithItsRewards()
     {
