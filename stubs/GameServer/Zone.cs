@@ -329,6 +329,7 @@ namespace GameServer
                 return;
             int mask = Math.Max(req.stars, 0);
             PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = StarCount(mask), StarState = StarState(mask) };
+            bool first;
             Data stage = Row("Stage", c.DungeonId);
             foreach (string part in (stage == null ? string.Empty : stage.GetString("Reward")).Split('|'))
             {
@@ -342,7 +343,8 @@ namespace GameServer
                 int stars;
                 c.DungeonStars.TryGetValue(c.DungeonId, out stars);
                 // The first clear also gives the stage's FirstReward, once.
-                if (stars == 0 && reply.StarCount > 0)
+                first = stars == 0 && reply.StarCount > 0;
+                if (first)
                     foreach (string part in (stage == null ? string.Empty : stage.GetString("FirstReward")).Split('|'))
                     {
                         string[] pair = part.Split(':');
@@ -355,7 +357,7 @@ namespace GameServer
                     Grant(c, reward.RewardId, reward.Number);
                 Flush(link, c);
             }
-            Log.Write(c.Info.charName + " ended dungeon " + c.DungeonId + " with " + reply.StarCount + " stars");
+            Log.Write(c.Info.charName + " ended dungeon " + c.DungeonId + " with " + reply.StarCount + " stars" + (first ? ", its first clear" : "") + ": rewards " + string.Join(", ", reply.Rewards.ConvertAll(r => r.RewardId + "x" + r.Number)));
             link.Send(reply);
             PKS_ZC_DUNGEON_LOTTERY_LIST cards;
             lock (world)

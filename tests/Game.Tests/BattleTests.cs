@@ -445,12 +445,17 @@ public class BattleTests
         Panel_Dead dead = UI.GetPanel<Panel_Dead>();
         Action die = () =>
         {
-            Monster near = pc.CurrentMap.MonsterList.Values.First(x => !x.IsState_Dead);
-            Walk(near.Position.x - 1, near.Position.y);
             pc.Nature.CAL_HP = 1;
-            Cast(pc, near);
-            for (int i = 0; i < 10 && !UI.IsPanelVisible<Panel_Dead>(); i++)
+            for (int i = 0; i < 12 && !UI.IsPanelVisible<Panel_Dead>(); i++)
+            {
+                if (i % 3 == 0 && !pc.IsState_Dead) // provoke the nearest monster left
+                {
+                    Monster near = pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead).OrderBy(x => Vec2.GetRangePower(x.Position, pc.Position)).First();
+                    Walk(near.Position.x - 1, near.Position.y);
+                    Cast(pc, near);
+                }
                 Run(1);
+            }
             Assert.True(pc.IsState_Dead);
             Assert.True(UI.IsPanelVisible<Panel_Dead>());
         };
