@@ -134,8 +134,9 @@ namespace ServerBattle
         // A dead player comes back with its full hp as the dead panel's kind asks, by the Revive row
         // of the map's zone: RAISE where it fell, free once the row's Time for this revive (counted
         // as the client counts, every kind) has passed since the death, else for the row's Cost of
-        // diamonds, within the row's Limit; ENTRANCE at the zone's begin position. The diamonds are the zone's to take (it keeps the currencies),
-        // so a paid revive goes on to it. Another kind does not revive on this map.
+        // diamonds, within the row's Limit; ENTRANCE at the zone's begin position. The diamonds are
+        // the zone's to take (it keeps the currencies), so a paid revive goes on to it. Another kind
+        // does not revive on this map.
         void OnResponse_Revive(object stream)
         {
             PKS_CZ_REVIVE req = (PKS_CZ_REVIVE)stream;
