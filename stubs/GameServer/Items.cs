@@ -149,6 +149,8 @@ namespace GameServer
             {
                 int n = Math.Min(count, max);
                 PKS_ZC_ITEM item = new PKS_ZC_ITEM { uid = (ulong)world.NextUid(), type_id = id, pileNum = n, equip_index = -1, owner_uid = c.Info.uid };
+                if (card.GetInt("Type") == 4)
+                    Strengthen(item);
                 c.Items.Add(item);
                 c.Changed.Add(item);
                 count -= n;
@@ -184,12 +186,17 @@ namespace GameServer
             return c.Items.Find(item => item.uid == uid);
         }
 
-        // The item's refine, star and sockets (EquipQuality Punch), made at its first change.
+        // The item's refine, star, sockets (EquipQuality Punch) and first baptize tier (its three
+        // lines empty), made with a piece of equipment or at its first change.
         private static PKS_ZC_ITEM_STRENGTHEN Strengthen(PKS_ZC_ITEM item)
         {
             if (item.Strengthen == null)
             {
                 item.Strengthen = new PKS_ZC_ITEM_STRENGTHEN { StarLevel = 1 };
+                PKS_ZC_BAPTIZE_NatureGrade tier = new PKS_ZC_BAPTIZE_NatureGrade();
+                for (int i = 0; i < 3; i++)
+                    tier.Natures.Add(new PKS_ZC_BAPTIZE_Nature { id = -1, value = -1 });
+                item.Strengthen.baptizes.Add(tier);
                 Data card = Row("Card", item.type_id);
                 Data quality = card == null ? null : Row("EquipQuality", card.GetInt("Quality"));
                 for (int i = 0; quality != null && i < quality.GetInt("Punch"); i++)
@@ -564,8 +571,9 @@ namespace GameServer
             link.Send(update);
         }
 
-        // The fruit draw of PetConfig: free while FruitFreeNum lasts, else FruitCostOne (or
-        // FruitCostTen for ten) gold; each draw a pet of the Pet table.
+        // The draws of PetConfig: the fruit's free while FruitFreeNum lasts, else FruitCostOne (or
+        // FruitCostTen for ten) gold; the crystal's CrystalCostOne (CrystalCostTen) diamonds (its
+        // free draw, a day from the last, is not kept); each draw a pet of the Pet table.
         private void OnPetDraw(Link link, PKS_CZ_PET_TREASURE req)
         {
             Character c = link.Character;
@@ -578,13 +586,17 @@ namespace GameServer
                 if (c.FruitFree < 0)
                     c.FruitFree = config.GetInt("FruitFreeNum");
                 int count = req.BuyNum == 10 ? 10 : 1;
-                int cost = req.IsFree ? 0 : config.GetInt(count == 10 ? "FruitCostTen" : "FruitCostOne");
+                string kind = req.IsDiamond ? "Crystal" : "Fruit";
+                int cost = req.IsFree ? 0 : config.GetInt(kind + (count == 10 ? "CostTen" : "CostOne"));
+                int diamonds = Coins(c, (int)CurrenciesType.Diamond);
                 List<Data> pool = new List<Data>();
                 foreach (Data row in Rows("Pet"))
                     if (row.GetInt("SubType") == 1)
                         pool.Add(row);
-                if (!req.IsDiamond && (!req.IsFree || c.FruitFree > 0) && pool.Count > 0 && Pay(c, cost))
+                if (req.IsDiamond ? !req.IsFree && pool.Count > 0 && diamonds >= cost : (!req.IsFree || c.FruitFree > 0) && pool.Count > 0 && Pay(c, cost))
                 {
+                    if (req.IsDiamond)
+                        c.Currencies[(int)CurrenciesType.Diamond] = diamonds - cost;
                     if (req.IsFree)
                         c.FruitFree--;
                     List<PKS_ZC_PET> drawn = new List<PKS_ZC_PET>();
@@ -606,11 +618,12 @@ namespace GameServer
                 reply.FruitTime = now;
                 reply.CrystalTime = now;
             }
-            Log.Write(c.Info.charName + " draws " + req.BuyNum + " pets" + (req.IsFree ? " free" : "") + ": " + reply.Result);
+            Log.Write(c.Info.charName + " draws " + req.BuyNum + " pets" + (req.IsFree ? " free" : "") + (req.IsDiamond ? " for diamonds" : "") + ": " + reply.Result);
             link.Send(reply);
         }
 
-        // One pet fights at a time.
+        // A pet sent to fight takes the first free fighting slot (1 to 3, each open from the level
+        // of its Limit row, 75 to 77), the slot the local battle places it by; rested, it leaves it.
         private void OnPetFight(Link link, PKS_CZ_PET_FIGHTING req)
         {
             Character c = link.Character;
@@ -621,16 +634,20 @@ namespace GameServer
                 PKS_ZC_PET pet = FindPet(c, req.Uid);
                 if (pet == null)
                     return;
-                List<PKS_ZC_PET> changed = new List<PKS_ZC_PET>();
-                foreach (PKS_ZC_PET other in c.Pets)
-                    if (other != pet && other.EquipIndex >= 0 && req.IsFighting)
-                    {
-                        other.EquipIndex = -1;
-                        changed.Add(other);
-                    }
-                pet.EquipIndex = req.IsFighting ? 0 : -1;
-                changed.Add(pet);
-                SendPets(link, changed.ToArray());
+                int slot = -1;
+                for (int i = 1; req.IsFighting && slot < 0 && i <= 3; i++)
+                {
+                    Data open = Row("Limit", 74 + i);
+                    if (pet.EquipIndex == i || open != null && open.GetInt("level") <= c.Info.level && !c.Pets.Exists(p => p.EquipIndex == i))
+                        slot = i;
+                }
+                if (req.IsFighting && slot < 0)
+                {
+                    Log.Write(c.Info.charName + " has no free fighting slot for pet " + req.Uid);
+                    return;
+                }
+                pet.EquipIndex = slot;
+                SendPets(link, pet);
             }
             Log.Write(c.Info.charName + (req.IsFighting ? " sends pet " : " rests pet ") + req.Uid);
             link.Send(new PKS_ZC_PET_FIGHTING { Result = PKS_ZC_PET_FIGHTING.RESULT.SUCCEEDED });
@@ -689,8 +706,8 @@ namespace GameServer
         }
 
         // A mount of PetMounts at its LevelLimit: free with ActivateType 0, else as its Condition
-        // ("key:amount") asks, the keys as the mount screen reads them: 1 a VIP level, 2 the camp
-        // leader, 3 gold, 4 diamonds, any other an item of the bag.
+        // ("key:amount") asks, the keys as the mount screen reads them: 1 a VIP level (of the VIP
+        // exp kept), 2 the camp leader, 3 gold, 4 diamonds, any other an item of the bag.
         private void OnActivateMount(Link link, PKS_CZ_ACTIVATE_MOUNTS req)
         {
             Character c = link.Character;
@@ -707,9 +724,10 @@ namespace GameServer
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.FAIL;
                 else if (row.GetInt("LevelLimit") > c.Info.level)
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.LEVEL_ERROR;
-                else if (key == 1 && amount > 0)
+                else if (key == 1 && VipLevel(c) < amount)
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.VIP_LEVEL_ERROR;
                 else if (key == 2)
+                    // No character leads a camp here (the entry's character info says so).
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.LEADER_ERROR;
                 else if (key == Gold && !Pay(c, amount))
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.GOLD_ERROR;

@@ -403,17 +403,25 @@ public class ItemTests : IDisposable
         InTown();
         GameHost.Reply(PetList());
         Panel_MountNew mounts = UI.GetPanel<Panel_MountNew>();
+        Panel_MessageBox refused = null;
         Logged(() =>
         {
-            Gold(300);
+            Gold(150);
             mounts.SetVisible(true);
             foreach (ListItem_MountNew item in mounts.GetComponentsInChildren<ListItem_MountNew>())
                 if (item.petInfo.ID == 50000002)
                     Click(item);
             GameHost.Frames(2);
             Press(mounts, "RedBtn");
+            refused = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), box => box.IsVisible());
+            if (refused != null)
+                refused.SetVisible(false);
+            Gold(300);
+            Press(mounts, "RedBtn");
         });
-        // The Stag's price (PetMounts Condition 3:200) is held: the purchase is asked, not refused.
+        // Below the Stag's price (PetMounts Condition 3:200) the lack of gold is told; held, the
+        // purchase is asked.
+        Assert.NotNull(refused);
         Panel_MessageBoxInfo1 ask = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBoxInfo1>(), box => box.IsVisible());
         Assert.NotNull(ask);
         Assert.False(UI.IsPanelVisible<Panel_MessageBox>());
@@ -560,7 +568,8 @@ public class ItemTests : IDisposable
             GameHost.Reply(new PKS_ZC_PET_RAISE_STAR { Result = PKS_ZC_PET_RAISE_STAR.RESULT.SUCCESS, Num = 1 });
         });
         Assert.False(Waiting());
-        Assert.Equal(1, pet.StarCount);
+        // The star page drawn anew asks the cost of the next star (PetRaiseStar row 1).
+        Assert.Equal("1000", Label(detail, "LSCount1"));
         detail.SetVisible(false);
         pets.SetVisible(false);
     }
@@ -609,6 +618,7 @@ public class ItemTests : IDisposable
             Assert.Equal("3/3", Label(use, "UseNum"));
             Press(use, "Reduce");
             Press(use, "Reduce");
+            Assert.Equal("1/3", Label(use, "UseNum"));
             Press(use, "UseBtn");
             // The zone answers with the bag's change, then with what the ore gave.
             Items(Stack(3001, 2), Stack(2001, 3));
@@ -617,7 +627,6 @@ public class ItemTests : IDisposable
             used.Nums.Add(1);
             GameHost.Reply(used);
         });
-        Assert.Equal(2, PLAYER.GetItemNum(3001));
 
         Logged(() =>
         {

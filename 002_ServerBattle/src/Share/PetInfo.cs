@@ -188,14 +188,19 @@ namespace Share
         public KeyValuePair<int, int> GetVirtueValue() { return ConditionKVP; }
 
         /// <summary>A mount without a price is activated once the character reaches its level; one
-        /// with a price (a currency or an item) once the character also holds it.</summary>
+        /// of a VIP level (key 1) once the character's VIP level reaches it, the camp leader's (key 2)
+        /// by the leader, one with a price (a currency or an item) once the character also holds it.</summary>
         public bool OtherCondition
         {
             get
             {
                 KeyValuePair<int, int> cond = ConditionKVP;
+                if (cond.Key == 1)
+                    return LevelCondition && VIPManager.Inst.VIPLevel >= cond.Value;
+                if (cond.Key == 2)
+                    return LevelCondition && CampManager.IsCampLeader;
                 int have = DataProperty.DataListManager.inst.GetData("Currencies", cond.Key) != null ? PLAYER.Currrencise[cond.Key] : PLAYER.GetItemNum(cond.Key);
-                return LevelCondition && (cond.Key == 0 || cond.Key != 1 && have >= cond.Value);
+                return LevelCondition && (cond.Key == 0 || have >= cond.Value);
             }
         }
         public string ConditionStr { get { return data == null ? string.Empty : data.GetString("ConditionDesc"); } }
