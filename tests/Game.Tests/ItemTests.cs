@@ -429,6 +429,30 @@ public class ItemTests : IDisposable
         mounts.SetVisible(false);
     }
 
+    [Fact]
+    public void AVipMountIsRefusedBelowItsVipLevel()
+    {
+        InTown();
+        GameHost.Reply(PetList());
+        Panel_MountNew mounts = UI.GetPanel<Panel_MountNew>();
+        Panel_MessageBox refused = null;
+        Logged(() =>
+        {
+            mounts.SetVisible(true);
+            foreach (ListItem_MountNew item in mounts.GetComponentsInChildren<ListItem_MountNew>())
+                if (item.petInfo.ID == 50000003)
+                    Click(item);
+            GameHost.Frames(2);
+            Press(mounts, "RedBtn");
+            refused = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), box => box.IsVisible());
+        });
+        // Below VIP 1 (the Griffin's PetMounts Condition 1:1) the player is sent to recharge.
+        Assert.NotNull(refused);
+        Assert.Equal(TEXT.MESSAGE("VIPLevelNotEnough"), Label(refused, "Message"));
+        refused.SetVisible(false);
+        mounts.SetVisible(false);
+    }
+
     // A worn item's first baptize tier, its three stats still empty (id and value -1).
     static PKS_ZC_BAPTIZE_NatureGrade EmptyTier()
     {
