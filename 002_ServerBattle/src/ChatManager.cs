@@ -106,9 +106,7 @@ public class ChatManager
         if (known == null)
         {
             ChatterList.Add(chat);
-            Panel_ChatPerson panel = UI.GetPanelExist<Panel_ChatPerson>();
-            if (panel != null)
-                panel.AddChatter(chat);
+            UI.GetPanel<Panel_ChatPerson>().AddChatter(chat);
             return;
         }
         if (known == chat)

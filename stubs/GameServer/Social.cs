@@ -23,8 +23,14 @@ namespace GameServer
         public Family Family;
         public Team Team;
         public DateTime LastLogin = DateTime.Now;
-        public int Blessings;
         public int Contribution;
+        // The one it married, on the wedding time chosen, and its lover card.
+        public Character Lover;
+        public string WeddingTime;
+        public string LoverCardId;
+        // The wedding time it chose at the registry, and the proposal waiting for its answer.
+        public string ChosenTime;
+        public Character ProposedBy;
     }
 
     public class Family
@@ -45,6 +51,8 @@ namespace GameServer
         public int Type;
         public Character Captain;
         public readonly List<Character> Members = new List<Character>();
+        // Those who asked to join, waiting for the captain's answer.
+        public readonly HashSet<Character> Asks = new HashSet<Character>();
     }
 
     public partial class World
@@ -112,28 +120,49 @@ namespace GameServer
             port.On<PKS_CZ_REMOVE_FRIEND>(OnRemoveFriend);
             port.On<PKS_CZ_SEND_HEART>(OnSendHeart);
             port.On<PKS_CZ_JOININ_CAMP>(OnJoinCamp);
+            port.On<PKS_CZ_REPLACE_CAMP>(OnReplaceCamp);
             port.On<PKS_CZ_FAMILY_INFO>(OnFamilyInfo);
             port.On<PKS_CZ_CREATE_FAMILY>(OnCreateFamily);
             port.On<PKS_CZ_JOIN_FAMILY>(OnJoinFamily);
             port.On<PKS_CZ_FAMILY_APPLY_LIST>(OnFamilyApplyList);
+            port.On<PKS_CZ_FAMILY_APPLICATION_AGREE>(OnFamilyApplicationAgree);
             port.On<PKS_CZ_FAMILY_BLESS>(OnFamilyBless);
             port.On<PKS_CZ_CREATE_TEAM>(OnCreateTeam);
             port.On<PKS_CZ_INVITE_JOIN_TEAM>(OnInviteJoinTeam);
             port.On<PKS_CZ_ANSWER_INVITE_JOIN_TEAM>(OnAnswerInviteJoinTeam);
+            port.On<PKS_CZ_JOIN_TEAM>(OnJoinTeam);
+            port.On<PKS_CZ_ANSWER_JOIN_TEAM>(OnAnswerJoinTeam);
             port.On<PKS_CZ_QUIT_TEAM>(OnQuitTeam);
             port.On<PKS_CZ_LOVER_GET_LOVER_CARDINFO>(OnLoverCardInfo);
+            port.On<PKS_CZ_LOVER_GET_ENGAGEMENT>(OnLoverEngagement);
+            port.On<PKS_CZ_LOVER_GET_WEDDINGTIMES>(OnWeddingTimes);
+            port.On<PKS_CZ_LOVER_CHOOSE_WEDDINGTIME>(OnChooseWeddingTime);
+            port.On<PKS_CZ_LOVER_GET_MARRIED_REQUSET>(OnMarriedRequest);
+            port.On<PKS_CZ_LOVER_GET_MARRIED_ANSWER>(OnMarriedAnswer);
         }
 
         partial void SocialAtEntry(Link link, Character c)
         {
             c.LastLogin = DateTime.Now;
             world.Online(c, link);
+            lock (world)
+            {
+                BlessRests(c);
+                link.Send(BlessCurrencies(c));
+                if (c.Lover != null)
+                    link.Send(LoverInfo(c.Lover));
+                if (c.Family != null)
+                    link.Send(new PKS_ZC_FAMILY_NOTIFY { fild = c.Family.Id, level = c.Family.Level, title = c.Family.Chief == c ? 1 : 0, hasApplication = c.Family.Chief == c && c.Family.Applicants.Count > 0 });
+            }
         }
 
         // Who hears a line: the sender, and on the map those in its zone, on the camp, family and
-        // team channels their fellows, on a whisper the one it names, on the world channel all.
+        // team channels their fellows, on the world channel all; a whisper only the one it names
+        // (its sender has put it into the conversation already).
         private static bool Hears(Character from, Character to, PKS_CZ_CHAT line)
         {
+            if ((DEF_CHAT.Type)line.chatChannel == DEF_CHAT.Type.Personal)
+                return to != from && to.Info.uid == line.param;
             if (to == from)
                 return true;
             switch ((DEF_CHAT.Type)line.chatChannel)
@@ -143,7 +172,6 @@ namespace GameServer
                 case DEF_CHAT.Type.Family: return from.Family != null && to.Family == from.Family;
                 case DEF_CHAT.Type.Team: return from.Team != null && to.Team == from.Team;
                 case DEF_CHAT.Type.All: return true;
-                case DEF_CHAT.Type.Personal: return to.Info.uid == line.param;
                 default: return false;
             }
         }
@@ -310,9 +338,49 @@ namespace GameServer
                 reply.Result = c.Camp == 0 && Row("Camp", reply.CampId) != null;
                 if (reply.Result)
                     c.Camp = reply.CampId;
+                // A camp left to chance brings CampConfig's RandomReward in diamonds.
+                if (reply.Result && req.CampId == 0 && CampConfig != null)
+                    Grant(c, (int)CurrenciesType.Diamond, CampConfig.GetInt("RandomReward"));
             }
-            Log.Write(c.Info.charName + " joins camp " + reply.CampId + ": " + reply.Result);
+            Log.Write(c.Info.charName + " joins camp " + reply.CampId + (req.CampId == 0 ? " at random" : string.Empty) + ": " + reply.Result);
             link.Send(reply);
+            if (reply.Result && req.CampId == 0)
+                Flush(link, c);
+        }
+
+        private static Data CampConfig
+        {
+            get { return Row("CampConfig", 1); }
+        }
+
+        // A member of a camp changes to another of the Camp table for CampConfig's ReplaceCost in
+        // diamonds; a member of a family must leave it first.
+        private void OnReplaceCamp(Link link, PKS_CZ_REPLACE_CAMP req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_REPLACE_CAMP reply = new PKS_ZC_REPLACE_CAMP { CampId = req.CampId, Result = PKS_ZC_REPLACE_CAMP.RESULT.SUCCESS };
+            int cost = CampConfig == null ? 0 : CampConfig.GetInt("ReplaceCost"), diamonds;
+            lock (world)
+            {
+                c.Currencies.TryGetValue((int)CurrenciesType.Diamond, out diamonds);
+                if (c.Family != null)
+                    reply.Result = PKS_ZC_REPLACE_CAMP.RESULT.IN_FAMILY;
+                else if (diamonds < cost)
+                    reply.Result = PKS_ZC_REPLACE_CAMP.RESULT.NO_DIAMOND;
+                else if (c.Camp == 0 || c.Camp == req.CampId || Row("Camp", req.CampId) == null)
+                    reply.Result = (PKS_ZC_REPLACE_CAMP.RESULT)4;
+                else
+                {
+                    c.Currencies[(int)CurrenciesType.Diamond] = diamonds - cost;
+                    c.Camp = req.CampId;
+                }
+            }
+            Log.Write(c.Info.charName + " changes to camp " + req.CampId + ": " + reply.Result);
+            link.Send(reply);
+            if (reply.Result == PKS_ZC_REPLACE_CAMP.RESULT.SUCCESS)
+                Flush(link, c);
         }
 
         private static string Time(DateTime time)
@@ -456,8 +524,57 @@ namespace GameServer
             link.Send(reply);
         }
 
-        // The member's next blessing of the day, for the gold or diamonds of its FamilyBlessRest row,
-        // gives the contribution of that row.
+        // The chief's answer to an application: agreed, the applicant of no other family joins
+        // while FamilyLevel's MemberCount leaves room, and is told of its family if online.
+        private void OnFamilyApplicationAgree(Link link, PKS_CZ_FAMILY_APPLICATION_AGREE req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_FAMILY_APPLICATION_AGREE reply = new PKS_ZC_FAMILY_APPLICATION_AGREE();
+            Character applicant = world.Find(req.applyUid);
+            Family family = c.Family;
+            bool joined = false;
+            lock (world)
+            {
+                if (family == null || family.Chief != c || applicant == null || !family.Applicants.ContainsKey(applicant))
+                    reply.result = 2;
+                else if (req.agree && applicant.Family != null)
+                {
+                    reply.result = 37;
+                    family.Applicants.Remove(applicant);
+                }
+                else if (req.agree && family.Members.Count >= MaxMembers(family))
+                    reply.result = 38;
+                else
+                {
+                    reply.result = 1;
+                    if (req.agree)
+                    {
+                        family.Members.Add(applicant);
+                        applicant.Family = family;
+                        foreach (Family f in world.Families)
+                            f.Applicants.Remove(applicant);
+                        reply.newMemberList.Add(new PKS_ZC_FAMILY_MEMBER_INFO { uid = applicant.Info.uid, contributed = applicant.Contribution, name = applicant.Info.charName, job = JobName(applicant), level = applicant.Info.level, title = (int)FamilyMemberInfo.Type.Normal, lastLoginTime = Time(applicant.LastLogin), isOnline = world.LinkOf(applicant) != null, faceUrl = applicant.Info.faceUrl ?? string.Empty });
+                        joined = true;
+                    }
+                    else
+                        family.Applicants.Remove(applicant);
+                }
+                if (reply.result != 2 && reply.result != 38)
+                    reply.removeApplyList.Add(req.applyUid);
+            }
+            Log.Write(c.Info.charName + (req.agree ? " accepts " : " declines ") + req.applyUid + ": " + reply.result);
+            link.Send(reply);
+            Link other = joined ? world.LinkOf(applicant) : null;
+            if (other != null)
+                lock (world)
+                    other.Send(new PKS_ZC_FAMILY_NOTIFY { fild = family.Id, level = family.Level, title = 0 });
+        }
+
+        // The member's next blessing of the day of its kind, while ConstConfig's DailyBlessTotal
+        // (gold) or DiamondBlessTotal (diamonds) leaves one, for the price of its FamilyBlessRest
+        // row, gives the contribution of that row; the rests and the contribution go as currencies.
         private void OnFamilyBless(Link link, PKS_CZ_FAMILY_BLESS req)
         {
             Character c = link.Character;
@@ -466,21 +583,52 @@ namespace GameServer
             PKS_ZC_FAMILY_BLESS reply = new PKS_ZC_FAMILY_BLESS();
             lock (world)
             {
-                Data price = Row("FamilyBlessRest", c.Blessings + 1);
+                BlessRests(c);
+                int kind = (int)(req.useDiamond ? CurrenciesType.FamilyBlessDiamond : CurrenciesType.FamilyBlessGold);
+                int rest = c.Currencies[kind];
+                Data price = Row("FamilyBlessRest", BlessTotal(req.useDiamond) - rest + 1);
                 int currency = (int)(req.useDiamond ? CurrenciesType.Diamond : CurrenciesType.GOLD), held;
                 int cost = price == null ? 0 : price.GetInt(req.useDiamond ? "diamond" : "gold");
                 c.Currencies.TryGetValue(currency, out held);
-                if (c.Family != null && price != null && held >= cost)
+                if (c.Family != null && price != null && rest > 0 && held >= cost)
                 {
                     c.Currencies[currency] = held - cost;
-                    c.Blessings++;
+                    c.Currencies[kind] = rest - 1;
                     reply.contribution = price.GetInt(req.useDiamond ? "diamondContributeAdd" : "goldContributeAdd");
                     c.Contribution += reply.contribution;
+                    c.Currencies[(int)CurrenciesType.FamilyContribution] = c.Contribution;
                     reply.result = 1;
                 }
             }
-            Log.Write(c.Info.charName + " blesses the family: " + (reply.result == 1 ? "+" + reply.contribution : "refused"));
+            Log.Write(c.Info.charName + " blesses the family with " + (req.useDiamond ? "diamonds" : "gold") + ": " + (reply.result == 1 ? "+" + reply.contribution : "refused"));
             link.Send(reply);
+            if (reply.result == 1)
+                Flush(link, c);
+        }
+
+        private static int BlessTotal(bool diamond)
+        {
+            Data config = Row("ConstConfig", 1);
+            return config == null ? 0 : config.GetInt(diamond ? "DiamondBlessTotal" : "DailyBlessTotal");
+        }
+
+        // The blessings of the day start at ConstConfig's totals.
+        private static void BlessRests(Character c)
+        {
+            if (!c.Currencies.ContainsKey((int)CurrenciesType.FamilyBlessDiamond))
+                c.Currencies[(int)CurrenciesType.FamilyBlessDiamond] = BlessTotal(true);
+            if (!c.Currencies.ContainsKey((int)CurrenciesType.FamilyBlessGold))
+                c.Currencies[(int)CurrenciesType.FamilyBlessGold] = BlessTotal(false);
+            c.Currencies[(int)CurrenciesType.FamilyContribution] = c.Contribution;
+        }
+
+        // The blessings left and the contribution, as the family's panels read them.
+        private static PKS_ZC_Currencies BlessCurrencies(Character c)
+        {
+            PKS_ZC_Currencies coins = new PKS_ZC_Currencies();
+            foreach (CurrenciesType type in new[] { CurrenciesType.FamilyBlessDiamond, CurrenciesType.FamilyBlessGold, CurrenciesType.FamilyContribution })
+                coins.list.Add(new PKS_ZC_Coin { type = (int)type, value = c.Currencies[(int)type] });
+            return coins;
         }
 
         private static PKS_ZC_TEAM_MEMBER Member(Character m, bool isOnline)
@@ -529,8 +677,10 @@ namespace GameServer
             Team made = null;
             lock (world)
             {
-                if (other == null || invited == c || invited.Team != null)
-                    reply.result = 1;
+                if (other == null)
+                    reply.result = 3;
+                else if (invited == c || invited.Team != null)
+                    reply.result = 4;
                 else if (c.Team != null && c.Team.Captain != c)
                     reply.result = 2;
                 else if (c.Team == null)
@@ -570,10 +720,18 @@ namespace GameServer
                 captainLink.Send(new PKS_ZC_ANSWER_INVITE_JOIN_TEAM { agree = team != null, inviterName = c.Info.charName, inviterLevel = c.Info.level });
             if (team == null)
                 return;
-            link.Send(new PKS_ZC_CREATE_TEAM { teamID = team.Id, teamType = team.Type, captainUid = captain.Info.uid });
+            Joined(link, c, team);
+        }
+
+        // The new member learns of its team and its members, and the others online of it.
+        private void Joined(Link link, Character c, Team team)
+        {
             List<Character> members;
             lock (world)
+            {
+                link.Send(new PKS_ZC_CREATE_TEAM { teamID = team.Id, teamType = team.Type, captainUid = team.Captain.Info.uid });
                 members = new List<Character>(team.Members);
+            }
             foreach (Character m in members)
             {
                 Link to = world.LinkOf(m);
@@ -583,6 +741,68 @@ namespace GameServer
                     if (m == c || each == c)
                         to.Send(Member(each, world.LinkOf(each) != null));
             }
+        }
+
+        // A character of no team asks to join the team (by its id, else the one of the member
+        // named); the captain online is asked.
+        private void OnJoinTeam(Link link, PKS_CZ_JOIN_TEAM req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_JOIN_TEAM reply = new PKS_ZC_JOIN_TEAM();
+            Link captain = null;
+            lock (world)
+            {
+                Character member = world.Find(req.memberUid);
+                Team team = req.teamID != 0 ? world.Teams.Find(t => t.Id == req.teamID) : member == null ? null : member.Team;
+                captain = team == null ? null : world.LinkOf(team.Captain);
+                if (c.Team != null)
+                    reply.result = 1;
+                else if (team == null)
+                    reply.result = 5;
+                else if (captain == null)
+                    reply.result = 3;
+                else
+                    team.Asks.Add(c);
+            }
+            Log.Write(c.Info.charName + " asks to join the team of " + req.memberUid + ": " + reply.result);
+            link.Send(reply);
+            if (reply.result == 0)
+                captain.Send(new PKS_ZC_ASK_JOIN_TEAM { applyUid = c.Info.uid });
+        }
+
+        // The captain's answer to one who asked: agreed, it joins while it is in no team.
+        private void OnAnswerJoinTeam(Link link, PKS_CZ_ANSWER_JOIN_TEAM req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Character applicant = world.Find(req.applyUid);
+            Link applicantLink = world.LinkOf(applicant);
+            PKS_ZC_ANSWER_ASK_JOIN_TEAM reply = new PKS_ZC_ANSWER_ASK_JOIN_TEAM();
+            Team team = c.Team;
+            bool joined = false;
+            lock (world)
+            {
+                if (team == null || team.Captain != c || applicant == null || !team.Asks.Remove(applicant))
+                    reply.result = 6;
+                else if (req.agree && applicant.Team != null)
+                    reply.result = 4;
+                else if (req.agree)
+                {
+                    team.Members.Add(applicant);
+                    applicant.Team = team;
+                    joined = true;
+                }
+            }
+            Log.Write(c.Info.charName + " answers " + req.applyUid + "'s request to join: " + (joined ? "joins team " + team.Id : "no"));
+            link.Send(reply);
+            if (applicantLink == null || reply.result == 6)
+                return;
+            applicantLink.Send(new PKS_ZC_ANSWER_JOIN_TEAM { agree = joined });
+            if (joined)
+                Joined(applicantLink, applicant, team);
         }
 
         // The member leaves; the first one left takes over from a captain who leaves, and the
@@ -617,14 +837,202 @@ namespace GameServer
             }
         }
 
-        // The lover card of the wedding page: no marriage is kept here, so no lover.
+        // The lover card of the wedding page: the one married, the wedding time and the card, or
+        // an empty card for one not married.
         private void OnLoverCardInfo(Link link, PKS_CZ_LOVER_GET_LOVER_CARDINFO req)
         {
             Character c = link.Character;
             if (c == null)
                 return;
-            Log.Write(c.Info.charName + " asks for its lover card: not married");
-            link.Send(new PKS_ZC_LOVER_GET_LOVER_CARDINFO { loverCardId = string.Empty, loverName = string.Empty, jobID = string.Empty, weddingTime = string.Empty, faceUrl = string.Empty });
+            PKS_ZC_LOVER_GET_LOVER_CARDINFO reply = new PKS_ZC_LOVER_GET_LOVER_CARDINFO { loverCardId = string.Empty, loverName = string.Empty, jobID = string.Empty, weddingTime = string.Empty, faceUrl = string.Empty };
+            lock (world)
+                if (c.Lover != null)
+                {
+                    reply.loverCardId = c.LoverCardId;
+                    reply.loverName = c.Lover.Info.charName;
+                    reply.jobID = c.Lover.Info.jobID.ToString();
+                    reply.weddingTime = c.WeddingTime;
+                    reply.faceUrl = c.Lover.Info.faceUrl ?? string.Empty;
+                    reply.canInvitation = true;
+                }
+            Log.Write(c.Info.charName + " asks for its lover card: " + (c.Lover == null ? "not married" : "married to " + reply.loverName + " at " + reply.weddingTime));
+            link.Send(reply);
+        }
+
+        private static Data WeddingConfig
+        {
+            get { return Row("WeddingConfig", 1); }
+        }
+
+        // The other of a team of two, when neither is married.
+        private static Character Partner(Character c)
+        {
+            Team team = c.Team;
+            if (team == null || team.Members.Count != 2 || c.Lover != null)
+                return null;
+            Character other = team.Members[0] == c ? team.Members[1] : team.Members[0];
+            return other.Lover == null ? other : null;
+        }
+
+        // The pairs "card id, count" of WeddingConfig's MaterialRequire ("id:count|...").
+        private static int[] Materials()
+        {
+            List<int> counts = new List<int>();
+            if (WeddingConfig != null)
+                foreach (string pair in WeddingConfig.GetString("MaterialRequire").Split('|'))
+                {
+                    string[] parts = pair.Split(':');
+                    int id, n;
+                    if (parts.Length == 2 && int.TryParse(parts[0], out id) && int.TryParse(parts[1], out n))
+                    {
+                        counts.Add(id);
+                        counts.Add(n);
+                    }
+                }
+            return counts.ToArray();
+        }
+
+        private static bool HasMaterials(Character c)
+        {
+            int[] counts = Materials();
+            for (int i = 0; i + 1 < counts.Length; i += 2)
+                if (Have(c, counts[i]) < counts[i + 1])
+                    return false;
+            return true;
+        }
+
+        // The registry: one of a team of two, neither married, may go on to the priest.
+        private void OnLoverEngagement(Link link, PKS_CZ_LOVER_GET_ENGAGEMENT req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_LOVER_GET_ENGAGEMENT reply = new PKS_ZC_LOVER_GET_ENGAGEMENT();
+            lock (world)
+                reply.Result = Partner(c) == null ? PKS_ZC_LOVER_GET_ENGAGEMENT.RESULT.FAIL : PKS_ZC_LOVER_GET_ENGAGEMENT.RESULT.SUCCESS;
+            Log.Write(c.Info.charName + " goes to the registry: " + reply.Result);
+            link.Send(reply);
+        }
+
+        // The wedding times still to come: the next three of WeddingTimeConfig's daily slots, as
+        // "yyyy.M.d:row".
+        private static List<string> WeddingTimes()
+        {
+            List<string> times = new List<string>();
+            DateTime now = DateTime.Now;
+            for (int day = 0; day < 2 && times.Count < 3; day++)
+                foreach (Data slot in Rows("WeddingTimeConfig"))
+                {
+                    DateTime start;
+                    DateTime date = now.Date.AddDays(day);
+                    if (times.Count < 3 && DateTime.TryParse(date.ToString("yyyy-MM-dd") + " " + slot.GetString("startTime"), out start) && start > now)
+                        times.Add(date.ToString("yyyy.M.d") + ":" + slot.ID);
+                }
+            return times;
+        }
+
+        private void OnWeddingTimes(Link link, PKS_CZ_LOVER_GET_WEDDINGTIMES req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            string times = string.Join("|", WeddingTimes());
+            Log.Write(c.Info.charName + " is offered the wedding times " + times);
+            link.Send(new PKS_ZC_LOVER_GET_WEDDINGTIMES { weddingTimes = times });
+        }
+
+        private void OnChooseWeddingTime(Link link, PKS_CZ_LOVER_CHOOSE_WEDDINGTIME req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            bool offered = WeddingTimes().Contains(req.weddingTime ?? string.Empty);
+            lock (world)
+                c.ChosenTime = offered ? req.weddingTime : null;
+            Log.Write(c.Info.charName + " chooses the wedding time " + req.weddingTime + ": " + offered);
+            link.Send(new PKS_ZC_LOVER_CHOOSE_WEDDINGTIME { Result = offered ? PKS_ZC_LOVER_CHOOSE_WEDDINGTIME.RESULT.SUCCESS : PKS_ZC_LOVER_CHOOSE_WEDDINGTIME.RESULT.FAIL });
+        }
+
+        // The proposal to the partner of its team, on the time chosen, with WeddingConfig's
+        // materials held; the partner online is asked.
+        private void OnMarriedRequest(Link link, PKS_CZ_LOVER_GET_MARRIED_REQUSET req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_LOVER_GET_MARRIED_REQUSET reply = new PKS_ZC_LOVER_GET_MARRIED_REQUSET { name = c.Info.charName, weddingTime = req.weddingTime ?? string.Empty };
+            Link other = null;
+            lock (world)
+            {
+                Character partner = Partner(c);
+                other = partner == null || partner.Info.uid != req.loverUid ? null : world.LinkOf(partner);
+                if (other == null || c.ChosenTime == null || c.ChosenTime != req.weddingTime)
+                    reply.Result = PKS_ZC_LOVER_GET_MARRIED_REQUSET.RESULT.NOTATEAM;
+                else if (!HasMaterials(c))
+                    reply.Result = PKS_ZC_LOVER_GET_MARRIED_REQUSET.RESULT.MATERIALNOTENOUGH;
+                else
+                    partner.ProposedBy = c;
+            }
+            Log.Write(c.Info.charName + " proposes to " + req.loverUid + " for " + req.weddingTime + ": " + reply.Result);
+            (reply.Result == PKS_ZC_LOVER_GET_MARRIED_REQUSET.RESULT.SUCCESS ? other : link).Send(reply);
+        }
+
+        // The answer to the proposal: agreed, while they are still a team of two and the proposer
+        // holds the materials, these are taken and the two are married on the time chosen.
+        private void OnMarriedAnswer(Link link, PKS_CZ_LOVER_GET_MARRIED_ANSWER req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            Character proposer;
+            PKS_ZC_LOVER_GET_MARRIED_ANSWER reply = new PKS_ZC_LOVER_GET_MARRIED_ANSWER { name = c.Info.charName, weddingTime = req.weddingTime ?? string.Empty };
+            lock (world)
+            {
+                proposer = c.ProposedBy;
+                c.ProposedBy = null;
+                if (proposer == null)
+                    return;
+                if (req.Answer == PKS_CZ_LOVER_GET_MARRIED_ANSWER.ANSWER.REFUSE)
+                    reply.Result = PKS_ZC_LOVER_GET_MARRIED_ANSWER.RESULT.REFUSE;
+                else if (Partner(proposer) != c || proposer.ChosenTime != req.weddingTime)
+                    reply.Result = PKS_ZC_LOVER_GET_MARRIED_ANSWER.RESULT.NOTATEAM;
+                else if (!Pay(proposer, 0, Materials()))
+                    reply.Result = PKS_ZC_LOVER_GET_MARRIED_ANSWER.RESULT.MATERIALNOTENOUGH;
+                else
+                {
+                    string card = world.NextUid().ToString();
+                    proposer.Lover = c;
+                    c.Lover = proposer;
+                    proposer.WeddingTime = c.WeddingTime = req.weddingTime;
+                    proposer.LoverCardId = c.LoverCardId = card;
+                    proposer.ChosenTime = null;
+                }
+            }
+            Log.Write(c.Info.charName + " answers " + proposer.Info.charName + "'s proposal: " + reply.Result);
+            Link other = world.LinkOf(proposer);
+            if (reply.Result == PKS_ZC_LOVER_GET_MARRIED_ANSWER.RESULT.SUCCESS || reply.Result == PKS_ZC_LOVER_GET_MARRIED_ANSWER.RESULT.REFUSE)
+            {
+                if (other != null)
+                    other.Send(reply);
+            }
+            else
+                link.Send(reply);
+            if (reply.Result != PKS_ZC_LOVER_GET_MARRIED_ANSWER.RESULT.SUCCESS)
+                return;
+            lock (world)
+            {
+                link.Send(LoverInfo(proposer));
+                if (other != null)
+                {
+                    Flush(other, proposer);
+                    other.Send(LoverInfo(c));
+                }
+            }
+        }
+
+        private PKS_ZC_LOVER_CHAR_INFO LoverInfo(Character lover)
+        {
+            return new PKS_ZC_LOVER_CHAR_INFO { loverUid = lover.Info.uid, charName = lover.Info.charName, jobId = lover.Info.jobID.ToString(), charLevel = lover.Info.level, isOnline = world.LinkOf(lover) != null, faceUrl = lover.Info.faceUrl ?? string.Empty };
         }
     }
 }
