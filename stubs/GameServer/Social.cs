@@ -850,7 +850,7 @@ namespace GameServer
                 {
                     reply.loverCardId = c.LoverCardId;
                     reply.loverName = c.Lover.Info.charName;
-                    reply.jobID = c.Lover.Info.jobID.ToString();
+                    reply.jobID = JobName(c.Lover);
                     reply.weddingTime = c.WeddingTime;
                     reply.faceUrl = c.Lover.Info.faceUrl ?? string.Empty;
                     reply.canInvitation = true;
@@ -1032,7 +1032,7 @@ namespace GameServer
 
         private PKS_ZC_LOVER_CHAR_INFO LoverInfo(Character lover)
         {
-            return new PKS_ZC_LOVER_CHAR_INFO { loverUid = lover.Info.uid, charName = lover.Info.charName, jobId = lover.Info.jobID.ToString(), charLevel = lover.Info.level, isOnline = world.LinkOf(lover) != null, faceUrl = lover.Info.faceUrl ?? string.Empty };
+            return new PKS_ZC_LOVER_CHAR_INFO { loverUid = lover.Info.uid, charName = lover.Info.charName, jobId = JobName(lover), charLevel = lover.Info.level, isOnline = world.LinkOf(lover) != null, faceUrl = lover.Info.faceUrl ?? string.Empty };
         }
     }
 }
