@@ -219,9 +219,7 @@ public class Panel_FamilyApply:IPanel
 
     public void RefreshGrid()
     {
-        // The page may have been left for the family's own page meanwhile; a hidden grid waits.
-        if (gameObject.activeInHierarchy)
-            StartCoroutine(DoGridRepos(mNormalGrid));
+        StartCoroutine(DoGridRepos(mNormalGrid));
     }
 
     /// <summary>

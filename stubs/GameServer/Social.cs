@@ -1,10 +1,14 @@
 // Stand-in for the game's zone server, its social part: chat lines to every character on the
-// channel (map, camp, family, team, world, whisper), friends (list, search by name, add, remove,
-// hearts with the limits of FriendConfig), the camp join (Camp), families (the page of families
-// to join, create with FamilyConfig's cost, apply, the chief's list of applicants, the member's
-// family with its FamilyLevel, the blessing for FamilyBlessRest's price), teams (create, invite,
-// the invited's answer, the members, leaving) and the lover card of the wedding page. Every
-// account's characters are found, and those online reached on their own link.
+// channel (map, camp, family, team, world; a whisper to the one it names), friends (list, search
+// by name, add, remove, hearts with the limits of FriendConfig), the camp join (Camp; one left to
+// chance brings CampConfig's RandomReward) and change (CampConfig's ReplaceCost), families (the
+// page of families to join, create with FamilyConfig's cost, apply, the chief's list of applicants
+// and its answer, the member's family with its FamilyLevel, the blessings of ConstConfig's totals
+// for FamilyBlessRest's price), teams (create, invite, the invited's answer, asking to join and the
+// captain's answer, the members, leaving) and the wedding (the registry for a team of two, the
+// times of WeddingTimeConfig, the proposal with WeddingConfig's materials, the answer that marries
+// the two, the lover card). Every account's characters are found, and those online reached on
+// their own link.
 using System;
 using System.Collections.Generic;
 using DataProperty;
@@ -405,7 +409,6 @@ namespace GameServer
                 Family family = c.Family;
                 if (family != null)
                 {
-                    link.Send(new PKS_ZC_FAMILY_NOTIFY { fild = family.Id, level = family.Level, title = family.Chief == c ? 1 : 0, hasApplication = family.Chief == c && family.Applicants.Count > 0 });
                     PKS_ZC_FAMILY_DETAIL_INFO detail = new PKS_ZC_FAMILY_DETAIL_INFO { fid = family.Id, familyName = family.Name, familyLevel = family.Level, declaration = family.Declaration ?? string.Empty, notice = string.Empty, memberCnt = family.Members.Count };
                     foreach (Character m in family.Members)
                     {
@@ -416,7 +419,9 @@ namespace GameServer
                         detail.memberList.Add(new PKS_ZC_FAMILY_MEMBER_INFO { uid = m.Info.uid, contributed = m.Contribution, name = m.Info.charName, job = JobName(m), level = m.Info.level, title = (int)(m == family.Chief ? FamilyMemberInfo.Type.Top : FamilyMemberInfo.Type.Normal), lastLoginTime = Time(m.LastLogin), isOnline = on, faceUrl = m.Info.faceUrl ?? string.Empty });
                     }
                     Log.Write(c.Info.charName + " is shown its family " + family.Name + ": " + detail.memberCnt + " members");
+                    // The detail first: the notify refreshes the family page as the member's.
                     link.Send(detail);
+                    link.Send(new PKS_ZC_FAMILY_NOTIFY { fild = family.Id, level = family.Level, title = family.Chief == c ? 1 : 0, hasApplication = family.Chief == c && family.Applicants.Count > 0 });
                     return;
                 }
                 PKS_ZC_FAMILY_LIST list = new PKS_ZC_FAMILY_LIST();

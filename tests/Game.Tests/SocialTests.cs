@@ -433,4 +433,32 @@ public class SocialTests
             camp.SetVisible(false);
         });
     }
+
+    [Fact]
+    public void AWhisperThatCameBeforeThePrivateChatOpenedShowsInIt()
+    {
+        InTown(() =>
+        {
+            PKS_ZC_CHAT_LIST whisper = new PKS_ZC_CHAT_LIST();
+            whisper.list.Add(new PKS_ZC_CHAT_INFO { uid = 78, name = "Bram", content = "psst", chatChannel = (int)DEF_CHAT.Type.Personal, level = 5 });
+            GameHost.Reply(whisper);
+            Click(UI.GetPanel<Panel_Chat>(), "Person");
+            GameHost.Frames(5);
+            Panel_ChatPerson person = UI.GetPanel<Panel_ChatPerson>();
+            Assert.True(person.IsVisible());
+            Assert.Single(person.GetComponentsInChildren<ListItem_Chater>(true), hud => hud.Uid == 78);
+            Assert.Contains(person.transform.Find("Table/Person").GetComponentsInChildren<MsgTextItem>(true), row => row.transform.Find("Text").GetComponent<UILabel>().text == "psst");
+            person.SetVisible(false);
+        });
+    }
+
+    [Fact]
+    public void AnInvitationTheServerRefusesShowsItsReason()
+    {
+        InTown(() =>
+        {
+            GameHost.Reply(new PKS_ZC_INVITE_JOIN_TEAM { inviteUid = 78, result = 4 });
+            Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true), t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == "That player is in a team already");
+        });
+    }
 }
