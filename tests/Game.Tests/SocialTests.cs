@@ -461,4 +461,36 @@ public class SocialTests
             Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true), t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == "That player is in a team already");
         });
     }
+
+    static void YesToTheBox()
+    {
+        foreach (Panel_MessageBoxInfo1 box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBoxInfo1>(true))
+            box.transform.Find("Button_Yes").gameObject.SendMessage("OnClick");
+    }
+
+    [Fact]
+    public void ACampLeftToChanceGivesItsRewardAndTheChangeIsRefusedWithoutItsPrice()
+    {
+        Logged(() => GameHost.OnServer("camper", "Camper",
+            () => PLAYER.CurrentActor != null && !PLAYER.MapTransforming,
+            () =>
+            {
+                Panel_CampSelect select = UI.GetPanel<Panel_CampSelect>();
+                select.Init();
+                select.SetVisible(true);
+                Click(select, "Random");
+                YesToTheBox();
+                Assert.True(GameHost.FramesUntil(() => PLAYER.Currrencise[CurrenciesType.Diamond] == CampManager.RandomReward && CampManager.RandomReward > 0));
+
+                // The change costs CampConfig's 20 diamonds, more than the reward.
+                select = UI.GetPanel<Panel_CampSelect>();
+                select.Init();
+                select.SetVisible(true);
+                Click(select, "Change");
+                YesToTheBox();
+                Assert.True(GameHost.FramesUntil(() => Array.Exists(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), b => b.IsVisible() && b.transform.Find("Label_Message").GetComponent<UILabel>().text == TEXT.MESSAGE("NOTENOUGH_DIAMOND"))));
+                Assert.Equal(CampManager.RandomReward, PLAYER.Currrencise[CurrenciesType.Diamond]);
+                select.SetVisible(false);
+            }));
+    }
 }
