@@ -67,11 +67,11 @@ public class Panel_WorldBoss : IPanel
         // hidden panel stops receiving updates.
         Widget_WorldBoss.OnRefreshTimer = UpdateTimer;
 
-        // The tabs are named for their level groups first, so selecting the first tab
-        // (OnTogValueChanged) lists the bosses of the first group.
-        InitDungeonInfo();
-
+        // Selecting the first tab fires OnTogValueChanged; at that point tab names have not yet
+        // been rewritten by InitDungeonInfo below.
         togAry[0].value = true;
+
+        InitDungeonInfo();
 
         OnInvalidate();
     }

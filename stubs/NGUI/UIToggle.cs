@@ -1,7 +1,8 @@
-// Stands for NGUI's UIToggle: an on/off control. Setting value to a new state turns the other
-// toggles of the same group (group != 0) off when it turns on, then calls onChange with
-// UIToggle.current set to the toggle; a click flips it (a grouped toggle that can't be left
-// with none on stays on). Until code sets value, Start takes startsActive.
+// Stands for NGUI's UIToggle: an on/off control. Until the toggle has started, setting value only
+// sets the state it starts in (startsActive), with no event; Start applies that state and calls
+// onChange. Once started, setting value to a new state turns the other toggles of the same group
+// (group != 0) off when it turns on, then calls onChange with UIToggle.current set to the toggle;
+// a click flips it (a grouped toggle that can't be left with none on stays on).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,15 +18,21 @@ public class UIToggle : UIWidgetContainer
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     private bool mIsActive;
-    private bool mSetByCode;
+    private bool mStarted;
 
     public bool value
     {
-        get { return mIsActive; }
+        get { return mStarted ? mIsActive : startsActive; }
         set
         {
-            mSetByCode = true;
-            Set(value);
+            if (!mStarted)
+            {
+                startsActive = value;
+            }
+            else
+            {
+                Set(value);
+            }
         }
     }
 
@@ -39,10 +46,13 @@ public class UIToggle : UIWidgetContainer
 
     private void Start()
     {
-        if (!mSetByCode)
+        if (mStarted)
         {
-            mIsActive = startsActive;
+            return;
         }
+        mIsActive = !startsActive;
+        mStarted = true;
+        Set(startsActive);
     }
 
     private void OnDestroy()
@@ -56,15 +66,20 @@ public class UIToggle : UIWidgetContainer
         {
             return;
         }
-        if (mIsActive && group != 0 && !optionCanBeNone)
+        if (value && group != 0 && !optionCanBeNone)
         {
             return;
         }
-        value = !mIsActive;
+        value = !value;
     }
 
     private void Set(bool state)
     {
+        if (!mStarted)
+        {
+            startsActive = state;
+            return;
+        }
         if (mIsActive == state)
         {
             return;
@@ -73,7 +88,7 @@ public class UIToggle : UIWidgetContainer
         {
             foreach (UIToggle other in list.ToArray())
             {
-                if (other != this && other.group == group && other.mIsActive)
+                if (other != this && other.group == group && other.value)
                 {
                     other.Set(false);
                 }
