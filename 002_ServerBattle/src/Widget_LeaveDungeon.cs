@@ -43,7 +43,14 @@ public class Widget_LeaveDungeon : MonoBehaviour
         SOUND.PlaySound(SOUND_PATH.BtnClick1);
         UI.MessageBox_YesNo(TEXT.MESSAGE("LeaveDungeonConfirm"), "MESSAGE_YES", "MESSAGE_NO", isYes =>
         {
-            if (isYes && PLAYER.CurDungeonInfo != null)
+            // A wonderland trial is entered as CurWLDungeonInfo and leaves as that one.
+            if (isYes && PLAYER.DungeonResMode == PLAYER.DungeonMode.WonderLand && PLAYER.CurWLDungeonInfo != null)
+            {
+                PLAYER.DisableAutoHuntMode();
+                PLAYER.ResetAuto(false);
+                NET.GAME_REQ.Request_DungeonLeave(PLAYER.CurWLDungeonInfo.ID, PLAYER.DungeonUid);
+            }
+            else if (isYes && PLAYER.CurDungeonInfo != null)
             {
                 PLAYER.DisableAutoHuntMode();
                 PLAYER.ResetAuto(false);

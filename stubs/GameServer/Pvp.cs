@@ -21,10 +21,15 @@ namespace GameServer
         public int ArenaChallenges;
         public int ArenaBought;
         public int ArenaHighest;
+        // The rank held when the day's first opening of the arena found it, and that day.
+        public int ArenaDayRank;
+        public DateTime ArenaDay;
         public Character ArenaOpponent;
         public readonly List<PKS_ZC_JJC_SHOW_VS_RECORD.Record> ArenaRecords = new List<PKS_ZC_JJC_SHOW_VS_RECORD.Record>();
         // The wonderland: trials entered today, the stars of each trial passed.
         public int WonderlandEntries;
+        // The tower's wave under way (0 until its map has loaded).
+        public int TowerWave;
         public readonly Dictionary<int, int> WonderlandStars = new Dictionary<int, int>();
     }
 
@@ -64,6 +69,13 @@ namespace GameServer
             port.On<PKS_CZ_JJC_CHALLENGE_PC>(OnArenaChallenge);
             port.On<PKS_CZ_TEAM_TYPE_LIST>(OnTeamTypeList);
             port.On<PKS_CZ_CAMP_HONOR_BATTLE_RANK>(OnHonorRanks);
+            // The tower's waves start once its map is loaded: the town's handling of the map
+            // loaded (Town.cs) goes first.
+            port.On<PKS_CZ_MAP_LOADING_DONE>((link, req) =>
+            {
+                OnMapLoaded(link, req);
+                TowerMapLoaded(link, req);
+            });
         }
 
         // The honour board of a camp: its characters, twenty a page, by their honour battle score
@@ -119,6 +131,38 @@ namespace GameServer
         partial void PvpAtEntry(Link link, Character c)
         {
             link.Send(WonderlandState(c));
+            lock (world)
+                TeamCounts(c);
+            Flush(link, c);
+        }
+
+        // The Stage types of the team dungeons, world bosses and tower, the currency that counts
+        // the runs left of each today, and the allowance (ConstConfig's, the tower's TowerConfig's
+        // RewardCnt) they count down from.
+        private static readonly int[] CountedTypes = { 9, 10, 11, 12, 23 };
+        private static readonly CurrenciesType[] CountCurrencies = { CurrenciesType.TeamNormalDungeonCount_1, CurrenciesType.TeamNormalDungeonCount_2, CurrenciesType.TeamNormalDungeonCount_3, CurrenciesType.TeamBossDungeonCount, CurrenciesType.TowerDungeonCount };
+
+        // Each count: its allowance less the day's entries into the stages of its type.
+        private static void TeamCounts(Character c)
+        {
+            for (int i = 0; i < CountedTypes.Length; i++)
+            {
+                int allowance = CountedTypes[i] == 23 ? Row("TowerConfig", 1).GetInt("RewardCnt") : Row("ConstConfig", 1).GetInt(CountCurrencies[i].ToString());
+                c.Currencies[(int)CountCurrencies[i]] = Math.Max(0, allowance - Entered(c, CountedTypes[i]));
+            }
+        }
+
+        // The day's entries into the stages of a Stage type.
+        private static int Entered(Character c, int type)
+        {
+            int entered = 0;
+            foreach (KeyValuePair<int, int> entries in c.DungeonEntries)
+            {
+                Data stage = Row("Stage", entries.Key);
+                if (stage != null && stage.GetInt("Type") == type)
+                    entered += entries.Value;
+            }
+            return entered;
         }
 
         private static Data Arena
@@ -150,7 +194,13 @@ namespace GameServer
             PKS_ZC_JJC_ENTER reply = new PKS_ZC_JJC_ENTER();
             lock (world)
             {
-                reply.rank = reply.yesterdayRank = ArenaRank(c);
+                reply.rank = ArenaRank(c);
+                if (c.ArenaDay != DateTime.Today)
+                {
+                    c.ArenaDay = DateTime.Today;
+                    c.ArenaDayRank = reply.rank;
+                }
+                reply.yesterdayRank = c.ArenaDayRank;
                 if (c.ArenaHighest == 0 || reply.rank < c.ArenaHighest)
                     c.ArenaHighest = reply.rank;
                 reply.highestRank = c.ArenaHighest;
@@ -236,10 +286,15 @@ namespace GameServer
                     c.Currencies[diamond.ID] = diamonds - cost;
                     c.ArenaBought++;
                     c.ArenaChallenges--;
+                    // The client prices the next buy from the buys counted in JJCBuyFreq.
+                    c.Currencies[(int)CurrenciesType.JJCBuyFreq] = c.ArenaBought;
                 }
             }
             Log.Write(c.Info.charName + " buys an arena challenge for " + req.cost_diamond + " diamonds: " + reply.result);
             link.Send(reply);
+            if (reply.result == PKS_ZC_JJC_BUY_CHALLENGE.RESULT.SUCCESS)
+                lock (world)
+                    Flush(link, c);
         }
 
         // Into the arena dungeon (the Stage row of the arena's type) against a character on the
@@ -311,13 +366,12 @@ namespace GameServer
                 {
                     string[] pair = part.Split(':');
                     int id = int.Parse(pair[0]), number = int.Parse(pair[1]);
-                    int had;
-                    c.Currencies.TryGetValue(id, out had);
-                    c.Currencies[id] = had + number;
+                    Grant(c, id, number);
                     reply.Ids.Add(id);
                     reply.Nums.Add(number);
                 }
                 Log.Write(c.Info.charName + (win ? " beats " : " loses to ") + opponent.Info.charName + " in the arena, now rank " + (ladder.IndexOf(c) + 1));
+                Flush(link, c);
             }
             link.Send(reply);
         }
@@ -361,6 +415,10 @@ namespace GameServer
                     reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_DUNGEON;
                 else if (trial ? c.WonderlandEntries >= Row("WonderlandConfig", 1).GetInt("UnrealChalFreq") : entries >= row.GetInt("EnterCount"))
                     reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_NUMBER;
+                else if (trial && row.GetInt("PreStage") != 0 && !c.WonderlandStars.ContainsKey(row.GetInt("PreStage")))
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_DUNGEON;
+                else if (trial && c.Info.level < row.GetInt("RoleLv"))
+                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_MEMBER_LEVEL;
                 else if (!trial && team == null)
                     reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_TEAM;
                 else if (!trial && team.captainUid != c.Info.uid)
@@ -377,25 +435,108 @@ namespace GameServer
                         c.WonderlandEntries++;
                     c.DungeonEntries[req.DungeonId] = entries + 1;
                     c.Currencies[physical.ID] = stamina - row.GetInt("PowerCost");
+                    TeamCounts(c);
                     EnterDungeon(c, req.DungeonId, zone, reply);
+                    c.TowerWave = 0;
                 }
             }
             Log.Write(c.Info.charName + " enters " + (trial ? "wonderland trial " : "team dungeon ") + req.DungeonId + ": " + reply.Result);
             link.Send(reply);
-            if (reply.Result == PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS && !trial && row.GetInt("Type") == 23)
-                TowerWaves(link, c, c.DungeonUid, 1);
+            if (reply.Result == PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS && trial)
+            {
+                int dungeonUid = c.DungeonUid;
+                Task.Delay(Row("WonderlandConfig", 1).GetInt("FightSeconds") * 1000).ContinueWith(_ => TrialEnd(link, c, dungeonUid));
+            }
+        }
+
+        // The tower's map loaded: its first wave comes.
+        private void TowerMapLoaded(Link link, PKS_CZ_MAP_LOADING_DONE req)
+        {
+            Character c = link.Character;
+            Data stage = c == null || c.DungeonUid == 0 ? null : Row("Stage", c.DungeonId);
+            if (stage == null || stage.GetInt("Type") != 23 || stage.GetInt("Scene") != req.mapId || c.TowerWave != 0)
+                return;
+            TowerWaves(link, c, c.DungeonUid, 1);
         }
 
         // Each wave of the tower's TotalWave comes after the WaveSeconds of the one before, while the
-        // character stays in it; the score left to lose is TotalScore's.
+        // character stays in it; no monster is sent on the stand-in, so none gets through and the
+        // score left stays TotalScore's. After the last wave the tower ends.
         private void TowerWaves(Link link, Character c, int dungeonUid, int wave)
         {
             Data tower = Row("TowerConfig", 1);
-            if (c.DungeonUid != dungeonUid || wave > tower.GetInt("TotalWave"))
+            lock (world)
+            {
+                if (c.DungeonUid != dungeonUid)
+                    return;
+                c.TowerWave = wave;
+            }
+            if (wave > tower.GetInt("TotalWave"))
+            {
+                TowerEnd(link, c);
                 return;
+            }
             Log.Write(c.Info.charName + " meets tower wave " + wave);
             link.Send(new PKS_ZC_DUNGEON_COUNT_DOWN { wave = wave, second = tower.GetInt("WaveSeconds"), restScore = tower.GetInt("TotalScore") });
             Task.Delay(tower.GetInt("WaveSeconds") * 1000).ContinueWith(_ => TowerWaves(link, c, dungeonUid, wave + 1));
+        }
+
+        // The tower's end: the waves held, the score left, the team's members ranked, and the
+        // stage's Reward while a rewarded run (TowerDungeonCount) was left at entry.
+        private void TowerEnd(Link link, Character c)
+        {
+            Data tower = Row("TowerConfig", 1);
+            Data stage = Row("Stage", c.DungeonId);
+            TEAM_DEFEND_EXT_REWARD defend = new TEAM_DEFEND_EXT_REWARD { Count = tower.GetInt("TotalWave"), Score = tower.GetInt("TotalScore") };
+            PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarState = string.Empty, teamBossReward = new PKS_ZC_DUNGEON_REWARD.TeamBossRewardInfo { heroName = string.Empty }, teamDefendReward = defend };
+            lock (world)
+            {
+                List<Character> members = c.Team == null ? new List<Character> { c } : c.Team.Members;
+                for (int i = 0; i < members.Count; i++)
+                    defend.rankList.Add(new PKS_ZC_DAMAGE_RANK { camp = members[i].Camp, name = members[i].Info.charName, rank = i + 1, uid = members[i].Info.uid });
+                if (Entered(c, 23) <= tower.GetInt("RewardCnt"))
+                    foreach (string part in stage.GetString("Reward").Split('|'))
+                    {
+                        string[] pair = part.Split(':');
+                        reply.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = int.Parse(pair[0]), Number = int.Parse(pair[1]) });
+                        Grant(c, int.Parse(pair[0]), int.Parse(pair[1]));
+                    }
+                Flush(link, c);
+            }
+            Log.Write(c.Info.charName + " ends the tower with " + defend.Count + " waves held, score " + defend.Score);
+            link.Send(reply);
+        }
+
+        // A trial is fought for WonderlandConfig's FightSeconds (no monster is sent on the
+        // stand-in, so every ScoringRuleID rule is met: a star each); then it is passed, its stars
+        // kept and its GeneralReward given, with its FirstReward the first time.
+        private void TrialEnd(Link link, Character c, int dungeonUid)
+        {
+            PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, teamBossReward = new PKS_ZC_DUNGEON_REWARD.TeamBossRewardInfo { heroName = string.Empty }, teamDefendReward = new TEAM_DEFEND_EXT_REWARD() };
+            lock (world)
+            {
+                if (c.DungeonUid != dungeonUid)
+                    return;
+                Data trial = Row("Wonderland", c.DungeonId);
+                int mask = 1;
+                string[] rules = trial.GetString("ScoringRuleID").Split('|');
+                for (int i = 1; i < rules.Length; i++)
+                    mask |= 1 << i;
+                reply.StarCount = StarCount(mask);
+                reply.StarState = StarState(mask);
+                int stars;
+                bool first = !c.WonderlandStars.TryGetValue(c.DungeonId, out stars);
+                c.WonderlandStars[c.DungeonId] = Math.Max(stars, reply.StarCount);
+                foreach (string part in (trial.GetString("GeneralReward") + (first ? "|" + trial.GetString("FirstReward") : string.Empty)).Split('|'))
+                {
+                    string[] f = part.Split(':');
+                    reply.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = int.Parse(f[0]), Number = int.Parse(f[2]) });
+                    Grant(c, int.Parse(f[0]), int.Parse(f[2]));
+                }
+                Flush(link, c);
+            }
+            Log.Write(c.Info.charName + " passes wonderland trial " + c.DungeonId + " with " + reply.StarCount + " stars");
+            link.Send(reply);
         }
 
         // The trials passed, by realm (the Wonderland rows' AreaID), and the entries left of
