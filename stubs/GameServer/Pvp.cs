@@ -131,9 +131,14 @@ namespace GameServer
         partial void PvpAtEntry(Link link, Character c)
         {
             link.Send(WonderlandState(c));
+            PKS_ZC_Currencies counts = new PKS_ZC_Currencies();
             lock (world)
+            {
                 TeamCounts(c);
-            Flush(link, c);
+                foreach (CurrenciesType count in CountCurrencies)
+                    counts.list.Add(new PKS_ZC_Coin { type = (int)count, value = c.Currencies[(int)count] });
+            }
+            link.Send(counts);
         }
 
         // The Stage types of the team dungeons, world bosses and tower, the currency that counts
@@ -390,7 +395,9 @@ namespace GameServer
             return req.Type != PKS_CZ_ENTER_DUNGEON.DungeonIdType.Dungeon || (stage != null && Array.IndexOf(TeamStages, stage.GetInt("Type")) >= 0);
         }
 
-        // A wonderland trial (a Wonderland row) while WonderlandConfig's entries last, or a team
+        // A wonderland trial (a Wonderland row, its PreStage passed and its RoleLv reached; the
+        // client shows its team refusal FAIL_MEMBER_LEVEL only in a team) while WonderlandConfig's
+        // entries last, or a team
         // dungeon, world boss or tower (a Stage row) asked by the captain of a team of its
         // LeastPcCount, all of its RoleLv, with its stamina and entries: the character stands on
         // the begin position of the zone (its Scene), and the client plays it. In the tower the
@@ -415,10 +422,8 @@ namespace GameServer
                     reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_DUNGEON;
                 else if (trial ? c.WonderlandEntries >= Row("WonderlandConfig", 1).GetInt("UnrealChalFreq") : entries >= row.GetInt("EnterCount"))
                     reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_NUMBER;
-                else if (trial && row.GetInt("PreStage") != 0 && !c.WonderlandStars.ContainsKey(row.GetInt("PreStage")))
+                else if (trial && ((row.GetInt("PreStage") != 0 && !c.WonderlandStars.ContainsKey(row.GetInt("PreStage"))) || c.Info.level < row.GetInt("RoleLv")))
                     reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_DUNGEON;
-                else if (trial && c.Info.level < row.GetInt("RoleLv"))
-                    reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_MEMBER_LEVEL;
                 else if (!trial && team == null)
                     reply.Result = PKS_ZC_ENTER_DUNGEON.RESULT.FAIL_NO_TEAM;
                 else if (!trial && team.captainUid != c.Info.uid)

@@ -314,3 +314,39 @@ public class PvpTests : IDisposable
         Assert.False(log.Contains("Exception"), log);
     }
 }
+
+// The wonderland against the stand-in over loopback.
+public class PvpServerTests
+{
+    // Against the stand-in: a new character's first trial (RoleLv 22) is refused at level 1, and
+    // no entry is counted.
+    [Fact]
+    public void AWonderlandTrialAboveTheCharactersLevelIsRefusedByTheStandIn()
+    {
+        string log = GameHost.Logged(() => GameHost.OnServer("dreamer", "Wyn",
+            () => Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming
+                && Singleton<CharacterManager>.inst.GetTriggerInfoByKeyName("Elder") != null,
+            () =>
+            {
+                Panel_WonderLandMap map = UI.SetVisiblePanel<Panel_WonderLandMap>(true);
+                map.Invalidate();
+                GameHost.Frames(3);
+                Click(UI.GetUIElement<UISprite>(map.transform)["Enter"].gameObject);
+                GameHost.Frames(3);
+                Panel_WonderLandStage stage = UI.GetPanel<Panel_WonderLandStage>();
+                Click(UI.GetUIElement<UISprite>(stage.transform)["Enter"].gameObject);
+                Assert.Equal(11, PLAYER.CurWLDungeonInfo.ID);
+                GameHost.FramesUntil(() => UI.GetRoot().GetComponentsInChildren<UILabel>().Any(l => l.text == "no corressponse dungeon"), 5);
+                Assert.False(PLAYER.IsInDungeon);
+                Assert.Equal(3, PLAYER.WondLandRestTime);
+                stage.SetVisible(false);
+                map.SetVisible(false);
+            }));
+        Assert.Contains("enters wonderland trial 11: FAIL_NO_DUNGEON", log);
+    }
+
+    static void Click(GameObject go)
+    {
+        UIEventListener.Get(go).onClick(go);
+    }
+}
