@@ -2,9 +2,11 @@
 // part: the arena (its opening, the ladder of the world's characters with the top three and the
 // challengers above, the rank list, the fight records, the bought challenges, a challenge fought in
 // the arena dungeon and decided by the two characters' levels, with the Jjc table's rewards), the
-// wonderland (its state at entry: the trials passed and the entries left of WonderlandConfig; a
-// trial of the Wonderland table entered on the client's local battle server). Replies are built
-// from the requests, the characters kept in memory and the shipped tables.
+// runs left today of the team dungeons, world bosses and tower (currencies at entry and after each
+// entry), the tower's waves from its map loaded and its end, the wonderland (its state at entry:
+// the trials passed and the entries left of WonderlandConfig; a trial of the Wonderland table
+// entered once its level and previous trial are met, passed after its fight time). Replies are
+// built from the requests, the characters kept in memory and the shipped tables.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
