@@ -2,10 +2,11 @@
 // the VIP gifts taken; the SDK stand-in answers every purchase unpaid, so nothing is ever
 // recharged), the welfare state (seven-day, sign-in, level and online rewards, red packet wall)
 // and the offline time; the shops of Shop and ShopGoods (open, refresh for diamonds, buy), the VIP
-// and first-recharge gifts, the seven-day, sign-in and level rewards, the luck draws of Turntable
-// and TurntableExt, the red packet wall, the mail box and the offline exp of Offline. Rewards whose
+// and first-recharge gifts, the seven-day, sign-in, level and online rewards, the luck draws of
+// Turntable and TurntableExt, the red packet wall (opened, reset), the mail box and the offline
+// rewards of Offline. Rewards whose
 // reply carries nothing but their id (a luck draw's prize, a red packet's) come by mail, with the
-// mail's ATTACH_TYPE attachments: coins as RES_TYPE, items as Card ids.
+// mail's ATTACH_TYPE attachments: coins by Currencies id, items as Card ids.
 using System;
 using System.Collections.Generic;
 using DataProperty;
@@ -26,6 +27,11 @@ namespace GameServer
         public int SignMonth;
         public int SignDays;
         public DateTime SignedOn;
+        // The online rewards: the OnlineReward day, the gifts of it taken, the day the last was
+        // taken, and since when the wait for the next runs (the entry or the last gift).
+        public int OnlineDay = 1;
+        public int OnlineTaken;
+        public DateTime OnlineTakenOn;
         public DateTime OnlineSince;
         // When it last entered the world (the zone is not told when a client goes): the minutes
         // since count as offline at the next entry; the offline minutes not yet claimed.
@@ -38,10 +44,12 @@ namespace GameServer
         public string RedPackets = string.Empty;
         public int RedPacketsToday;
         public int RedPacketsEver;
+        public DateTime RedPacketsOn;
+        public int RedPacketResets;
         public readonly List<Mail> Mails = new List<Mail>();
     }
 
-    /// <summary>A mail of a character's box: its text and attachments (RES_TYPE coins, Card items).</summary>
+    /// <summary>A mail of a character's box: its text and attachments (coins by Currencies id, Card items).</summary>
     public class Mail
     {
         public int Uid;
@@ -57,8 +65,6 @@ namespace GameServer
 
     public partial class Zone
     {
-        // RES_TYPE (the mail's coin ids) to the Currencies row of the same coin.
-        private static readonly string[] ResCoins = { null, "Gold", "Diamond", "Prestige" };
         private static readonly Random random = new Random();
         // The prizes drawn of each luck draw group, by whom, for its history.
         private static readonly Dictionary<int, List<PKS_ZC_TURNTABLE_ITEM>> draws = new Dictionary<int, List<PKS_ZC_TURNTABLE_ITEM>>();
@@ -77,6 +83,8 @@ namespace GameServer
             port.On<PKS_CZ_GET_TURNTABLE_REWARD>(OnDraw);
             port.On<PKS_CZ_GET_DIAMOND_TURNTABLE_REWARD>(OnDiamondDraw);
             port.On<PKS_CZ_GET_REDPACKET_WALL>(OnRedPacket);
+            port.On<PKS_CZ_RESET_REDPACKET_WALL>(OnRedPacketReset);
+            port.On<PKS_CZ_GET_ONLINE_REWARD>(OnOnlineReward);
             port.On<PKS_CZ_EMAIL_OPENE_BOX>(OnMailBox);
             port.On<PKS_CZ_EMAIL_READ>(OnMailRead);
             port.On<PKS_CZ_PICKUP_ATTACHMENT>(OnMailAttachment);
@@ -91,7 +99,7 @@ namespace GameServer
                 if (c.LastSeen != default(DateTime))
                     c.OfflineMinutes += (int)(now - c.LastSeen).TotalMinutes;
                 c.LastSeen = now;
-                c.OnlineSince = now;
+                c.OnlineSince = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
             }
             link.Send(Recharge(c));
             link.Send(new PKS_ZC_WELFARE
@@ -100,7 +108,7 @@ namespace GameServer
                 FirstSeven = SevenDays(c),
                 GoddessPool = new PKS_ZC_GODDESS_POOL { State = string.Empty },
                 Level = new PKS_ZC_LEVEL_REWARD { ReceiveLevel = c.LevelRewardTaken },
-                Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = Time(now) },
+                Online = Online(c),
                 RedPacketWall = RedPacketWall(c),
                 Signing = Signing(c),
             });
@@ -432,6 +440,57 @@ namespace GameServer
             link.Send(new PKS_ZC_LEVEL_REWARD { ReceiveLevel = c.LevelRewardTaken });
         }
 
+        // The online rewards of the day (OnlineReward rows of its Day, by Times): on a new day, the
+        // last day's all taken, the next day's come.
+        private PKS_ZC_ONLINE_REWARD Online(Character c)
+        {
+            lock (world)
+            {
+                if (OnlineGift(c.OnlineDay, c.OnlineTaken + 1) == null && c.OnlineTakenOn < DateTime.Today && OnlineGift(c.OnlineDay + 1, 1) != null)
+                {
+                    c.OnlineDay++;
+                    c.OnlineTaken = 0;
+                }
+                return new PKS_ZC_ONLINE_REWARD { Day = c.OnlineDay, ReceiveTime = c.OnlineTaken, GetTime = Time(c.OnlineSince) };
+            }
+        }
+
+        private static Data OnlineGift(int day, int times)
+        {
+            foreach (Data row in Rows("OnlineReward"))
+                if (row.GetInt("Day") == day && row.GetInt("Times") == times)
+                    return row;
+            return null;
+        }
+
+        // The next gift of the day, once its Second have passed online since the entry or the last gift.
+        private void OnOnlineReward(Link link, PKS_CZ_GET_ONLINE_REWARD req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            DateTime now = DateTime.Now;
+            Data gift;
+            lock (world)
+            {
+                Online(c);
+                gift = OnlineGift(c.OnlineDay, c.OnlineTaken + 1);
+                if (gift != null && (now - c.OnlineSince).TotalSeconds >= gift.GetInt("Second"))
+                {
+                    c.OnlineTaken++;
+                    c.OnlineTakenOn = DateTime.Today;
+                    c.OnlineSince = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
+                }
+                else
+                    gift = null;
+            }
+            Log.Write(c.Info.charName + (gift == null ? " has no online reward to take yet" : " takes the online reward " + gift.GetInt("Times") + " of day " + c.OnlineDay));
+            if (gift == null)
+                return;
+            Grant(link, c, Draw(gift.GetString("Reward")));
+            link.Send(Online(c));
+        }
+
         // ---------------------------------------------------------------- luck draws
 
         private void OnDrawHistory(Link link, PKS_CZ_GET_TURNTABLE_HISTORY req)
@@ -539,9 +598,19 @@ namespace GameServer
 
         // ---------------------------------------------------------------- red packets
 
-        private static PKS_ZC_REDPACKET_WALL RedPacketWall(Character c)
+        // The wall as it stands: the packets opened since the last reset, today's opens and resets.
+        private PKS_ZC_REDPACKET_WALL RedPacketWall(Character c)
         {
-            return new PKS_ZC_REDPACKET_WALL { OpenInfo = c.RedPackets, DaylyCount = c.RedPacketsToday, HistoryCount = c.RedPacketsEver };
+            lock (world)
+            {
+                if (c.RedPacketsOn != DateTime.Today)
+                {
+                    c.RedPacketsOn = DateTime.Today;
+                    c.RedPacketsToday = 0;
+                    c.RedPacketResets = 0;
+                }
+                return new PKS_ZC_REDPACKET_WALL { OpenInfo = c.RedPackets, DaylyCount = c.RedPacketsToday, HistoryCount = c.RedPacketsEver, ResetCount = c.RedPacketResets };
+            }
         }
 
         // A packet of the wall, paid as RedPacketWallCost says for the day's n-th, up to the VIP
@@ -556,6 +625,7 @@ namespace GameServer
             int stars;
             lock (world)
             {
+                RedPacketWall(c);
                 Data cost = Row("RedPacketWallCost", c.RedPacketsToday + 1);
                 Data vip = Row("VIP", VipLevel(c));
                 if (req.index < 1 || req.index > 28 || ("|" + c.RedPackets).Contains("|" + req.index + ":")
@@ -578,6 +648,34 @@ namespace GameServer
             link.Send(new PKS_ZC_GET_REDPACKET_WALL { Result = PKS_ZC_GET_REDPACKET_WALL.RESULT.SUCCESS, Info = RedPacketWall(c) });
         }
 
+        // The wall closed again for RedPacketWallConfig's resetCostDiamond: above its resetMinVipLV,
+        // fewer than resetMinRemainingNums packets left and resetMaxCount resets a day.
+        private void OnRedPacketReset(Link link, PKS_CZ_RESET_REDPACKET_WALL req)
+        {
+            Character c = link.Character;
+            Data config = Row("RedPacketWallConfig", 1);
+            if (c == null || config == null)
+                return;
+            bool reset;
+            lock (world)
+            {
+                RedPacketWall(c);
+                reset = VipLevel(c) > config.GetInt("resetMinVipLV") && 28 - c.RedPacketsEver < config.GetInt("resetMinRemainingNums")
+                    && c.RedPacketResets < config.GetInt("resetMaxCount") && Pay(c, "Diamond", config.GetInt("resetCostDiamond"));
+                if (reset)
+                {
+                    c.RedPackets = string.Empty;
+                    c.RedPacketsEver = 0;
+                    c.RedPacketsToday = 0;
+                    c.RedPacketResets++;
+                }
+            }
+            Log.Write(c.Info.charName + (reset ? " resets the red packet wall" : " may not reset the red packet wall"));
+            if (reset)
+                link.Send(Coins(c));
+            link.Send(new PKS_ZC_RESET_REDPACKET_WALL { Result = reset ? PKS_ZC_RESET_REDPACKET_WALL.RESULT.SUCCESS : (PKS_ZC_RESET_REDPACKET_WALL.RESULT)1 });
+        }
+
         // ---------------------------------------------------------------- mail
 
         private static string Label(string name)
@@ -586,17 +684,16 @@ namespace GameServer
             return row == null ? name : row.GetString("chs");
         }
 
-        // A mail to the character: its coins by the RES_TYPE of their Currencies row, its items by Card id.
+        // A mail to the character: its coins by their Currencies id (the client names each by its
+        // "Coin" + id label), its items by Card id.
         private void Send(Character c, string title, string content, List<KeyValuePair<int, int>> rewards)
         {
             Mail mail = new Mail { Uid = world.NextUid(), Title = title, Content = content, Sender = Label("MailSender"), Sent = DateTime.Now };
             foreach (KeyValuePair<int, int> reward in rewards)
             {
-                Data coin = Row("Currencies", reward.Key);
-                int res = coin == null ? -1 : Array.IndexOf(ResCoins, coin.Name);
-                if (res > 0)
-                    mail.Coins[res] = reward.Value;
-                else if (coin == null)
+                if (Row("Currencies", reward.Key) != null)
+                    mail.Coins[reward.Key] = reward.Value;
+                else
                     mail.Items[reward.Key] = reward.Value;
             }
             c.Mails.Add(mail);
@@ -659,8 +756,7 @@ namespace GameServer
                     return;
                 }
                 mail.IsReceive = true;
-                foreach (KeyValuePair<int, int> coin in mail.Coins)
-                    rewards.Add(new KeyValuePair<int, int>(Row("Currencies", ResCoins[coin.Key]).ID, coin.Value));
+                rewards.AddRange(mail.Coins);
                 rewards.AddRange(mail.Items);
             }
             Grant(link, c, rewards);
@@ -691,8 +787,13 @@ namespace GameServer
                 else
                 {
                     c.OfflineMinutes = 0;
-                    rewards.Add(new KeyValuePair<int, int>(Row("Currencies", "Exp").ID, offline.GetInt("Exp") * pieces * ratio / 100));
-                    rewards.Add(new KeyValuePair<int, int>(Row("Currencies", "Gold").ID, offline.GetInt("Gold") * pieces * ratio / 100));
+                    // What IntegrationManager.Offline shows on the panel: the paid claim adds the camp points.
+                    foreach (string[] part in new[] { new[] { "Exp", "Exp" }, new[] { "Gold", "Gold" }, new[] { "Fashion", "FashionCoin" }, new[] { "Camp", req.free ? null : "CampCoin" } })
+                    {
+                        Data coin = part[1] == null ? null : Row("Currencies", part[1]);
+                        if (coin != null)
+                            rewards.Add(new KeyValuePair<int, int>(coin.ID, (int)((long)offline.GetInt(part[0]) * pieces * ratio / 100)));
+                    }
                 }
             }
             Log.Write(c.Info.charName + " claims offline exp" + (req.free ? "" : " for diamonds") + ": " + result);

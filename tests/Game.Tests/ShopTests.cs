@@ -296,6 +296,8 @@ public class ShopTests : IDisposable
         Assert.True(pack.isOpen);
         Assert.Equal(3, pack.star);
         Assert.Equal(20, RedPackManager.OpenNextPackCost);
+        // The open page's count, refreshed by the panel's Invalidate.
+        Assert.Equal("2/28", holiday.transform.Find("Pages/Page4/RedPackWall/Label_History").GetComponent<UILabel>().text);
     }
 
     [Fact]
@@ -314,7 +316,7 @@ public class ShopTests : IDisposable
         Assert.Equal(2, mails.Length);
 
         PKS_ZC_EMAIL_READ read = new PKS_ZC_EMAIL_READ { Content = "Here is a gift." };
-        read.ResRewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 3, Number = 500 });
+        read.ResRewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = 1, Number = 500 });
         Run(() =>
         {
             GameObject bg = mails[0].transform.Find("bg").gameObject;
@@ -324,6 +326,8 @@ public class ShopTests : IDisposable
         IEmail mail = EmailManager.emailList[0];
         Assert.True(mail.IsRead);
         Assert.Equal("Here is a gift.", UI.GetUIElement<UILabel>(panel.transform)["Detail"].text);
+        // The coin of the attachment by its name (Currencies 1, experience).
+        Assert.Contains("Experience[-]" + COLOR.NCostYellow + " +500", panel.GetComponentInChildren<ListItem_EmailReward>().transform.Find("Label_Text").GetComponent<UILabel>().text);
 
         Run(() =>
         {
@@ -375,6 +379,33 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
+    public void TheStrongerPetConditionOpensItsPageWhoseGoFeedsTheWeakestPet()
+    {
+        // A new character's (created today) with its pet out.
+        string today = Singleton<GameManager>.inst.GetNow().ToString("yyyy-MM-dd HH:mm:ss");
+        PKS_ZC_PET_LIST pets = new PKS_ZC_PET_LIST { PcCreateTime = today, LegendPetState = "0|" + today, FruitTime = today, CrystalTime = today };
+        pets.Pets.Add(new PKS_ZC_PET { Uid = 85101, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = 0, Strengthen = new PKS_ZC_PET.StrengthenInfo() });
+        Run(() => GameHost.Reply(pets));
+        Run(() => Click(Menu, "Stronger"));
+        Panel_Stronger stronger = UI.GetPanel<Panel_Stronger>();
+        Run(() => stronger.SetIndex(3));
+        ListItem_StrongerCondition condition = stronger.transform.Find("Pages/pet").GetComponentInChildren<ListItem_StrongerCondition>();
+        Panel_StrongerPet page = UI.GetPanel<Panel_StrongerPet>();
+        Run(() =>
+        {
+            GameObject bg = condition.transform.Find("Sprite_Bg").gameObject;
+            UIEventListener.Get(bg).onClick(bg);
+        });
+        Assert.True(page.IsVisible());
+        Assert.Equal("Lv1", page.transform.Find("Grid").GetChild(0).Find("Label_Tip").GetComponent<UILabel>().text);
+
+        Run(() => Click(page, "Go"));
+        Assert.True(UI.IsPanelVisible<Panel_PetLevel>());
+        Assert.False(page.IsVisible());
+        UI.GetPanel<Panel_PetLevel>().SetVisible(false);
+    }
+
+    [Fact]
     public void StrongerOpensOnItsFirstPageAndItsWaysShowOnTheirPage()
     {
         Run(() => Click(Menu, "Stronger"));
@@ -390,7 +421,7 @@ public class ShopTests : IDisposable
 }
 
 // The jobs over loopback against the game server stand-in: a new character claims its first day's
-// reward and buys in the shop with it.
+// reward and buys in the shop and in the Diamond Store's tab with it.
 public class ShopServerTests
 {
     static void Click(Component root, string key)
@@ -400,7 +431,7 @@ public class ShopServerTests
     }
 
     [Fact]
-    public void TheFirstDaysRewardPaysForALotInTheShop()
+    public void TheFirstDaysRewardPaysForALotInTheShopAndOneInTheDiamondStoresTab()
     {
         string log = GameHost.Logged(() => GameHost.OnServer("buyer", "Buyer",
             () => PLAYER.CurrentActor != null && !PLAYER.MapTransforming && GiftPackManager.IsInited && PLAYER.reward7DaysList.Count == 7,
@@ -424,6 +455,15 @@ public class ShopServerTests
                 Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
                 Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
                 Assert.True(GameHost.FramesUntil(() => PLAYER.GetItemNum(2001) == 5 && PLAYER.Currrencise[CurrenciesType.GOLD] == 900));
+
+                // The Diamond Store's button, then its Gem Store tab (Shop 4: a Sapphire for 10 diamonds).
+                GameObject diamondStore = shop.transform.Find("BtmGrid/3").gameObject;
+                UIEventListener.Get(diamondStore).onClick(diamondStore);
+                shop.transform.Find("TabGroup/Toggle_ShopID4").GetComponent<UIToggle>().value = true;
+                Assert.True(GameHost.FramesUntil(() => PLAYER.Shoplist[4].Goods.Count == 2));
+                Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
+                Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
+                Assert.True(GameHost.FramesUntil(() => PLAYER.GetItemNum(2002) == 1 && PLAYER.Currrencise[CurrenciesType.Diamond] == 0));
                 Click(shop, "Close");
             }));
         Assert.DoesNotContain("Exception", log);
