@@ -85,6 +85,7 @@ namespace GameServer
             port.On<PKS_CZ_GET_REDPACKET_WALL>(OnRedPacket);
             port.On<PKS_CZ_RESET_REDPACKET_WALL>(OnRedPacketReset);
             port.On<PKS_CZ_GET_ONLINE_REWARD>(OnOnlineReward);
+            port.On<PKS_CZ_GET_WELFARE>(OnGetWelfare);
             port.On<PKS_CZ_EMAIL_OPENE_BOX>(OnMailBox);
             port.On<PKS_CZ_EMAIL_READ>(OnMailRead);
             port.On<PKS_CZ_PICKUP_ATTACHMENT>(OnMailAttachment);
@@ -102,7 +103,14 @@ namespace GameServer
                 c.OnlineSince = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
             }
             link.Send(Recharge(c));
-            link.Send(new PKS_ZC_WELFARE
+            link.Send(Welfare(c, now));
+            if (c.OfflineMinutes > 0)
+                link.Send(new PKS_ZC_OFFLINE_REWARD_INFO { rewardCount = c.OfflineMinutes, totalOfflineMinuntes = c.OfflineMinutes, offlineMinutes = c.OfflineMinutes });
+        }
+
+        private PKS_ZC_WELFARE Welfare(Character c, DateTime now)
+        {
+            return new PKS_ZC_WELFARE
             {
                 ChristmasSeven = Holiday(now),
                 FirstSeven = SevenDays(c),
@@ -111,9 +119,14 @@ namespace GameServer
                 Online = Online(c),
                 RedPacketWall = RedPacketWall(c),
                 Signing = Signing(c),
-            });
-            if (c.OfflineMinutes > 0)
-                link.Send(new PKS_ZC_OFFLINE_REWARD_INFO { rewardCount = c.OfflineMinutes, totalOfflineMinuntes = c.OfflineMinutes, offlineMinutes = c.OfflineMinutes });
+            };
+        }
+
+        // Asked again when the client's day turns: the welfare state of the new day.
+        private void OnGetWelfare(Link link, PKS_CZ_GET_WELFARE req)
+        {
+            if (link.Character != null)
+                link.Send(Welfare(link.Character, DateTime.Now));
         }
 
         // ---------------------------------------------------------------- shops
@@ -796,7 +809,7 @@ namespace GameServer
                     }
                 }
             }
-            Log.Write(c.Info.charName + " claims offline exp" + (req.free ? "" : " for diamonds") + ": " + result);
+            Log.Write(c.Info.charName + " claims offline exp" + (req.free ? "" : " for diamonds") + ": " + result + " " + string.Join(",", rewards.ConvertAll(r => Row("Currencies", r.Key).Name + " " + r.Value)));
             if (result == 1)
                 Grant(link, c, rewards);
             link.Send(new PKS_ZC_GET_OFFLINE_REWARD { result = result });

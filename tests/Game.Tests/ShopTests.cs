@@ -211,6 +211,42 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
+    public void TheOnlineGiftIsClaimedFromTheHudOnceItsWaitIsOverAndTheNextWaitRuns()
+    {
+        // Online since eleven minutes (OnlineReward day 1's first gift waits ten).
+        DateTime now = Singleton<GameManager>.inst.GetNow();
+        Run(() => GameHost.Reply(new PKS_ZC_WELFARE
+        {
+            ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
+            FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY(),
+            GoddessPool = new PKS_ZC_GODDESS_POOL(),
+            Level = new PKS_ZC_LEVEL_REWARD(),
+            Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = now.AddMinutes(-11).ToString("yyyy-MM-dd HH:mm:ss") },
+            RedPacketWall = new PKS_ZC_REDPACKET_WALL(),
+            Signing = new PKS_ZC_SIGNING_DAILY { Month = 12 },
+        }));
+        Widget_Action_new hud = UI.GetPanel<Panel_PlayerInfoSimple>().action;
+        Run(() => hud.InitWelfare());
+        GameObject icon = hud.transform.Find("Sprite_Welfare").gameObject;
+        Assert.True(icon.activeSelf);
+        Assert.Equal(TEXT.LABEL(5117), icon.transform.Find("Label_WelfareTime").GetComponent<UILabel>().text);
+
+        Panel_Welfare panel = UI.GetPanel<Panel_Welfare>();
+        Run(() =>
+        {
+            UIEventListener.Get(icon).onClick(icon);
+            GameHost.Frames(2);
+            Click(panel.GetComponentsInChildren<ListItem_Welfare>()[0], "Btn");
+            Assert.Same(PLAYER.rewardOnlineList[0], PLAYER.curWelfareOnline);
+            GameHost.Reply(new PKS_ZC_ONLINE_REWARD { Day = 1, ReceiveTime = 1, GetTime = now.ToString("yyyy-MM-dd HH:mm:ss") });
+        });
+        Assert.Equal(0, PLAYER.rewardOnlineList[0].State);
+        Assert.Equal(1, PLAYER.rewardOnlineList[1].State);
+        Assert.InRange(PLAYER.RestOnlineTime.TotalMinutes, 19, 20);
+        Run(() => Click(panel, "Close"));
+    }
+
+    [Fact]
     public void TheSignInPageOpensOnTodaysDayAndItsTouchSignsIn()
     {
         Run(() => GameHost.Reply(new PKS_ZC_WELFARE
