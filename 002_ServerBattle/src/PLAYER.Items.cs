@@ -222,20 +222,20 @@ public static partial class PLAYER
     /// <summary>Runs after any currency changed.</summary>
     public static Action RefreshCurrenciesTask;
 
-    /// <summary>Per panel (instance id): the currency it watches and its (before, after) callback.</summary>
-    public static Dictionary<int, KeyValuePair<CurrenciesType, Action<int, int>>> CoinRefreshTask = new Dictionary<int, KeyValuePair<CurrenciesType, Action<int, int>>>();
+    /// <summary>Per panel (instance id) and currency it watches: its (before, after) callback.</summary>
+    public static Dictionary<KeyValuePair<int, CurrenciesType>, Action<int, int>> CoinRefreshTask = new Dictionary<KeyValuePair<int, CurrenciesType>, Action<int, int>>();
 
     public static void RegisterCoinTask(CurrenciesType type, Action<int, int> callback, int instanceId)
     {
-        CoinRefreshTask[instanceId] = new KeyValuePair<CurrenciesType, Action<int, int>>(type, callback);
+        CoinRefreshTask[new KeyValuePair<int, CurrenciesType>(instanceId, type)] = callback;
     }
 
     /// <summary>Tells the watchers of one currency that it went from before to after.</summary>
     public static void NotifyCoinChanged(CurrenciesType type, int before, int after)
     {
-        foreach (var task in new List<KeyValuePair<CurrenciesType, Action<int, int>>>(CoinRefreshTask.Values))
+        foreach (var task in new List<KeyValuePair<KeyValuePair<int, CurrenciesType>, Action<int, int>>>(CoinRefreshTask))
         {
-            if (task.Key == type && task.Value != null)
+            if (task.Key.Value == type && task.Value != null)
                 task.Value(before, after);
         }
     }

@@ -71,13 +71,6 @@ namespace GameServer
             port.On<PKS_CZ_JJC_CHALLENGE_PC>(OnArenaChallenge);
             port.On<PKS_CZ_TEAM_TYPE_LIST>(OnTeamTypeList);
             port.On<PKS_CZ_CAMP_HONOR_BATTLE_RANK>(OnHonorRanks);
-            // The tower's waves start once its map is loaded: the town's handling of the map
-            // loaded (Town.cs) goes first.
-            port.On<PKS_CZ_MAP_LOADING_DONE>((link, req) =>
-            {
-                OnMapLoaded(link, req);
-                TowerMapLoaded(link, req);
-            });
         }
 
         // The honour board of a camp: its characters, twenty a page, by their honour battle score
@@ -457,7 +450,7 @@ namespace GameServer
         }
 
         // The tower's map loaded: its first wave comes.
-        private void TowerMapLoaded(Link link, PKS_CZ_MAP_LOADING_DONE req)
+        partial void PvpMapLoaded(Link link, PKS_CZ_MAP_LOADING_DONE req)
         {
             Character c = link.Character;
             Data stage = c == null || c.DungeonUid == 0 ? null : Row("Stage", c.DungeonId);

@@ -48,6 +48,9 @@ namespace GameServer
         partial void PvpAtEntry(Link link, Character c);
         partial void ShopAtEntry(Link link, Character c);
 
+        // A map loaded that an area starts something on (the tower's waves).
+        partial void PvpMapLoaded(Link link, PKS_CZ_MAP_LOADING_DONE req);
+
         private static Data Row(string table, int id)
         {
             return DataListManager.inst.GetData(table, id);
@@ -79,6 +82,8 @@ namespace GameServer
             {
                 if (c.ZoneId == 0)
                     Begin(c);
+                else if (c.DungeonUid != 0)
+                    BackToField(c);
                 c.InstanceId = world.NextUid();
             }
 
@@ -220,6 +225,7 @@ namespace GameServer
                 link.Character.NpcIds[npc.npcName] = npc.instance_id;
             Log.Write(link.Character.Info.charName + " has loaded map " + req.mapId + ": " + sight.npc_list.Count + " NPCs, " + sight.goods_list.Count + " goods");
             link.Send(sight);
+            PvpMapLoaded(link, req);
         }
 
         // The move asked: from where the character stands to the point.
@@ -366,19 +372,22 @@ namespace GameServer
         }
 
         // Back to the field zone and position the character left for the dungeon.
+        private static void BackToField(Character c)
+        {
+            c.ZoneId = c.FieldZoneId;
+            c.X = c.FieldX;
+            c.Y = c.FieldY;
+            c.DungeonId = 0;
+            c.DungeonUid = 0;
+        }
+
         private void OnLeaveDungeon(Link link, PKS_CZ_LEAVE_DUNGEON req)
         {
             Character c = link.Character;
             if (c == null || c.DungeonUid == 0)
                 return;
             lock (world)
-            {
-                c.ZoneId = c.FieldZoneId;
-                c.X = c.FieldX;
-                c.Y = c.FieldY;
-                c.DungeonId = 0;
-                c.DungeonUid = 0;
-            }
+                BackToField(c);
             Log.Write(c.Info.charName + " left the dungeon for zone " + c.ZoneId);
             link.Send(new PKS_ZC_ENTER_ZONE { result = PKS_ZC_ENTER_ZONE.RESULT.SUCCESS, zoneID = c.ZoneId, channel = 1, totalchannel = 1, myself = AllInfo(c) });
         }

@@ -164,7 +164,7 @@ public class EntryTests
             Assert.True(UI.IsPanelVisible<Panel_GuideMask>());
 
             Click(UI.GetRoot().GetComponentInChildren<Widget_QuestItem>(true).gameObject);
-            Assert.True(Singleton<GuideManager>.inst.IsOver); // its only step: the guide ends
+            Assert.Equal(20, Singleton<GuideManager>.inst.CurGuideID); // its only step: the next guide (row 20) waits for its level
             Assert.False(UI.IsPanelVisible<Panel_GuideMask>());
         });
     }

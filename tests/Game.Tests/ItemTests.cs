@@ -118,6 +118,7 @@ public class ItemTests : IDisposable
         {
             Items(Item(81001, 1001), Item(81002, 1002), Stack(3001, 20));
             UI.SetVisiblePanel<Panel_PackageNew>(true);
+            GameHost.Frames(1);
         });
         Assert.NotNull(BagCell(81002));
         Assert.NotNull(BagCell(903001));
@@ -160,6 +161,7 @@ public class ItemTests : IDisposable
         InTown();
         Items(Stack(3001, 12));
         UI.SetVisiblePanel<Panel_PackageNew>(true);
+        GameHost.Frames(1);
         Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
         Logged(() =>
         {
@@ -196,10 +198,12 @@ public class ItemTests : IDisposable
         int ore = PLAYER.GetItemNum(3001);
         int toasts = UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true).Length;
         UI.SetVisiblePanel<Panel_PackageNew>(true);
+        GameHost.Frames(1);
         Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
         Logged(() =>
         {
             Press(UI.GetPanel<Panel_PackageNew>(), "Decompose");
+            GameHost.Frames(1);
             foreach (ListItem_ItemDetail row in operation.GetComponentsInChildren<ListItem_ItemDetail>())
                 if (row.Card.uid == 83001)
                     Click(row);
@@ -234,6 +238,7 @@ public class ItemTests : IDisposable
             GameHost.Reply(world);
             panel.Init(job, Panel_SkillPreview.Mode.Cur);
             panel.SetVisible(true);
+            GameHost.Frames(1);
             slash = panel.GetComponentsInChildren<ListItem_SkillItem>()[0];
             Assert.Equal("Lv1", Label(slash, "Level"));
             Press(slash, "LevelUp");
@@ -254,6 +259,7 @@ public class ItemTests : IDisposable
         Logged(() =>
         {
             panel.SetVisible(true);
+            GameHost.Frames(1);
             foreach (ListItem_JobChanging item in panel.GetComponentsInChildren<ListItem_JobChanging>())
                 if (item.myInfo.JobID == "JianKe")
                     next = item;
@@ -277,6 +283,7 @@ public class ItemTests : IDisposable
     {
         Items(Item(uid, typeId));
         UI.SetVisiblePanel<Panel_PackageNew>(true);
+        GameHost.Frames(1);
         Panel_EquipDetail detail = UI.GetPanel<Panel_EquipDetail>();
         Click(BagCell(uid));
         Press(detail, "Equip");
@@ -338,6 +345,7 @@ public class ItemTests : IDisposable
         {
             detail.Init(pet);
             detail.SetVisible(true);
+            GameHost.Frames(1);
             Press(detail, "LevelUp");
             Assert.True(feeding.IsVisible());
             Press(feeding.GetComponentInChildren<ListItem_PetLevelMaterial>(), "Func");
@@ -384,6 +392,7 @@ public class ItemTests : IDisposable
         Logged(() =>
         {
             mounts.SetVisible(true);
+            GameHost.Frames(1);
             Assert.True(PLAYER.curPetInfo.IsHave);
             Press(mounts, "GreenBtn");
             // The zone answers with the mount now ridden, then with the ride's result.
@@ -408,6 +417,7 @@ public class ItemTests : IDisposable
         {
             Gold(150);
             mounts.SetVisible(true);
+            GameHost.Frames(1);
             foreach (ListItem_MountNew item in mounts.GetComponentsInChildren<ListItem_MountNew>())
                 if (item.petInfo.ID == 50000002)
                     Click(item);
@@ -501,6 +511,7 @@ public class ItemTests : IDisposable
         Gold(1000);
         Items(Item(88001, 71001, 1), Stack(3001, 6), Stack(2001, 1));
         UI.SetVisiblePanel<Panel_PackageNew>(true);
+        GameHost.Frames(1);
         Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
         Logged(() =>
         {
@@ -570,6 +581,7 @@ public class ItemTests : IDisposable
         {
             GameHost.Reply(PetList(kitty, wild));
             pets.SetVisible(true);
+            GameHost.Frames(1);
             Click(pets.transform.Find("TabGroup/Tab2"));
             GameHost.Frames(2);
         });
@@ -581,6 +593,7 @@ public class ItemTests : IDisposable
         {
             detail.Init(pet);
             detail.SetVisible(true);
+            GameHost.Frames(1);
             Click(detail.transform.Find("tabGroup/Tab2"));
             Press(detail, "LevelStar");
             Assert.True(Waiting());
@@ -608,6 +621,7 @@ public class ItemTests : IDisposable
             {
                 Panel_Pet pets = UI.GetPanel<Panel_Pet>();
                 pets.SetVisible(true);
+                GameHost.Frames(1);
                 Press(pets, "1Buy1");
                 Assert.True(GameHost.FramesUntil(() => PLAYER.m_pet_list.Count == 1 && UI.IsPanelVisible<Panel_PetBoxRes>()));
                 UI.SetVisiblePanel<Panel_PetBoxRes>(false);
@@ -615,6 +629,7 @@ public class ItemTests : IDisposable
 
                 Panel_MountNew mounts = UI.GetPanel<Panel_MountNew>();
                 mounts.SetVisible(true);
+                GameHost.Frames(1);
                 Assert.Equal(50000001, PLAYER.curPetInfo.ID);
                 Press(mounts, "RedBtn");
                 Assert.True(GameHost.FramesUntil(() => PLAYER.curPetInfo.IsHave));
@@ -632,6 +647,7 @@ public class ItemTests : IDisposable
         InTown();
         Items(Stack(3001, 3), Stack(2001, 2));
         UI.SetVisiblePanel<Panel_PackageNew>(true);
+        GameHost.Frames(1);
         Panel_ItemDetail detail = UI.GetPanel<Panel_ItemDetail>();
         Panel_UseItem use = UI.GetPanel<Panel_UseItem>();
         Logged(() =>

@@ -88,6 +88,7 @@ public class ScreenTests
             {
                 // The mailbox selects its notice tab, which asks for the mails.
                 Click(hud.function.transform.Find("Sprite_Mail").gameObject);
+                GameHost.Frames(1);
                 Panel_Email mail = UI.GetPanel<Panel_Email>();
                 Assert.True(mail.IsVisible());
                 Assert.True(Tab(mail, "TabGroup/Tab1").value);
@@ -95,6 +96,7 @@ public class ScreenTests
 
                 // The pets open on the page of the tab chosen for them.
                 Click(hud.action.transform.Find("Sprite_Pet").gameObject);
+                GameHost.Frames(1);
                 GameHost.Frames(2);
                 Panel_Pet pets = UI.GetPanel<Panel_Pet>();
                 Assert.True(pets.IsVisible());
@@ -105,6 +107,7 @@ public class ScreenTests
 
                 // The world boss screen selects its first level group.
                 Click(hud.worldBoss.transform.Find("Sprite_Boss").gameObject);
+                GameHost.Frames(1);
                 Panel_WorldBoss boss = UI.GetPanel<Panel_WorldBoss>();
                 Assert.True(boss.IsVisible());
                 UIToggle first = boss.transform.Find("tabGroup").GetChild(0).GetComponent<UIToggle>();
@@ -114,7 +117,9 @@ public class ScreenTests
                 // The camp's rank list asks for the ranks of the camp its first tab names.
                 Panel_CampCelebrity celebrity = UI.GetPanel<Panel_CampCelebrity>();
                 celebrity.SetVisible(true);
+                GameHost.Frames(1);
                 Click(celebrity.transform.Find("Sprite_Rank").gameObject);
+                GameHost.Frames(1);
                 Assert.True(UI.GetPanel<Panel_RankList>().IsVisible());
                 Assert.True(Tab(UI.GetPanel<Panel_RankList>(), "TabGroup/1").value);
                 Assert.Equal(1, CampManager.curCampId);
@@ -137,6 +142,7 @@ public class ScreenTests
             try
             {
                 Click(hud.function.transform.Find("Sprite_Shop").gameObject);
+                GameHost.Frames(1);
                 Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
                 Assert.True(shop.IsVisible());
                 PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-01-02 00:00:00", refreshCost = 20 };
@@ -175,6 +181,7 @@ public class ScreenTests
             try
             {
                 Click(hud.action.transform.Find("Sprite_Mount").gameObject);
+                GameHost.Frames(1);
                 Panel_MountNew mounts = UI.GetPanel<Panel_MountNew>();
                 Assert.True(mounts.IsVisible());
                 // The first mount stat's numbered label ("Prop2" + index).

@@ -91,6 +91,7 @@ public class ShopTests : IDisposable
         Run(() =>
         {
             Click(Menu, "Shop");
+            GameHost.Frames(1);
             GameHost.Reply(open);
         });
         Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
@@ -479,6 +480,7 @@ public class ShopServerTests
                 Click(menu, "welfare");
                 Panel_Welfare welfare = UI.GetPanel<Panel_Welfare>();
                 welfare.transform.Find("TabGroup/Tab1").GetComponent<UIToggle>().value = true;
+                Assert.True(GameHost.FramesUntil(() => welfare.GetComponentsInChildren<ListItem_Welfare>().Length > 0));
                 Click(welfare.GetComponentsInChildren<ListItem_Welfare>()[0], "Btn");
                 Assert.True(GameHost.FramesUntil(() => PLAYER.Currrencise[CurrenciesType.GOLD] == 1000));
                 Assert.Equal(0, PLAYER.reward7DaysList[0].State);

@@ -49,6 +49,7 @@ public class TownTests
             Tap(UI.GetPanel<Panel_PlayerInfoSimple>().action, "Sprite_System");
             Panel_Option option = UI.GetPanel<Panel_Option>();
             Assert.True(option.IsVisible());
+            GameHost.Frames(1);
             Tap(option, "_Group_Sound/CheckBox_Sound");
             Assert.Equal(!sound, CFG.isEnableSound);
             Tap(option, "_Group_Sound/CheckBox_Sound");
@@ -193,6 +194,7 @@ public class TownTests
             Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Quest(Clone)/menuGroup/btnGroup/openQuest");
             Panel_QuestDetail list = UI.GetPanel<Panel_QuestDetail>();
             Assert.True(list.IsVisible());
+            GameHost.Frames(1);
             Transform main = list.transform.Find("quest1/ScrollView/Grid");
             Assert.Equal(1, main.childCount);
             Tap(list, "TabGroup/Tab2");
