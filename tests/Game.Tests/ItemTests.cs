@@ -449,6 +449,7 @@ public class ItemTests : IDisposable
         Logged(() =>
         {
             mounts.SetVisible(true);
+            GameHost.Frames(1);
             foreach (ListItem_MountNew item in mounts.GetComponentsInChildren<ListItem_MountNew>())
                 if (item.petInfo.ID == 50000003)
                     Click(item);

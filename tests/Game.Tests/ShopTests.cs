@@ -479,6 +479,7 @@ public class ShopServerTests
                 // The first day's reward (FirstSevenDailyReward 1: 1000 gold, 10 diamonds).
                 Click(menu, "welfare");
                 Panel_Welfare welfare = UI.GetPanel<Panel_Welfare>();
+                GameHost.Frames(2); // it opens on the sign-in page that the entry asked for
                 welfare.transform.Find("TabGroup/Tab1").GetComponent<UIToggle>().value = true;
                 Assert.True(GameHost.FramesUntil(() => welfare.GetComponentsInChildren<ListItem_Welfare>().Length > 0));
                 Click(welfare.GetComponentsInChildren<ListItem_Welfare>()[0], "Btn");
@@ -497,6 +498,7 @@ public class ShopServerTests
                 // The Diamond Store's button, then its Gem Store tab (Shop 4: a Sapphire for 10 diamonds).
                 GameObject diamondStore = shop.transform.Find("BtmGrid/3").gameObject;
                 UIEventListener.Get(diamondStore).onClick(diamondStore);
+                GameHost.Frames(1);
                 shop.transform.Find("TabGroup/Toggle_ShopID4").GetComponent<UIToggle>().value = true;
                 Assert.True(GameHost.FramesUntil(() => PLAYER.Shoplist[4].Goods.Count == 2));
                 Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
