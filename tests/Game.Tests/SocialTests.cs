@@ -248,8 +248,7 @@ public class SocialTests
     }
 
     // The families to join as the server lists them on the family page's request, and the
-    // page's own apply panel. (The camp panel that holds the page can't open on the NGUI
-    // stand-in: its tab group has no toggles.)
+    // page's own apply panel.
     static Panel_FamilyApply FamilyPage()
     {
         FamilyManager.Inst.FamilyList.Clear();
@@ -317,7 +316,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void TheChiefFindsWhoAppliedInTheApplyList()
+    public void TheChiefAcceptsWhoAppliedFromTheApplyListAndItBecomesAMember()
     {
         InTown(() =>
         {
@@ -330,8 +329,72 @@ public class SocialTests
             GameHost.Reply(applied);
             Panel_FamilyApplyList list = UI.GetPanel<Panel_FamilyApplyList>();
             Assert.True(list.IsVisible());
-            Assert.Contains(list.GetComponentsInChildren<UILabel>(), label => label.text == "Cora");
+            ListItem_FamilyApply row = Array.Find(list.GetComponentsInChildren<ListItem_FamilyApply>(), r => r.Info.Uid == 77);
+            Assert.Contains(row.GetComponentsInChildren<UILabel>(), label => label.text == "Cora");
+
+            // The chief's accept on her row; the server takes her in: her row goes, she is a member.
+            Click(row, "Accept");
+            PKS_ZC_FAMILY_APPLICATION_AGREE agreed = new PKS_ZC_FAMILY_APPLICATION_AGREE { result = 1 };
+            agreed.removeApplyList.Add(77);
+            agreed.newMemberList.Add(new PKS_ZC_FAMILY_MEMBER_INFO { uid = 77, name = "Cora", job = "JianShi", title = (int)FamilyMemberInfo.Type.Normal, level = 12, lastLoginTime = "2026-01-01 10:00:00", isOnline = true });
+            GameHost.Reply(agreed);
+            GameHost.Frames(5);
+            Assert.False(row.gameObject.activeSelf);
+            Assert.Empty(FamilyManager.Inst.CurInfo.ApplyList);
+            Assert.False(FamilyManager.Inst.HasApplyEvent);
+            Assert.Equal(2, FamilyManager.Inst.CurInfo.TotalMemCnt);
             list.SetVisible(false);
+        });
+    }
+
+    static void Currencies(params (CurrenciesType type, int value)[] coins)
+    {
+        PKS_ZC_Currencies msg = new PKS_ZC_Currencies();
+        foreach ((CurrenciesType type, int value) in coins)
+            msg.list.Add(new PKS_ZC_Coin { type = (int)type, value = value });
+        GameHost.Reply(msg);
+    }
+
+    static string Text(Component panel, string key)
+    {
+        return UI.GetUIElement<UILabel>(panel.transform)[key].text;
+    }
+
+    [Fact]
+    public void TheBlessingPanelShowsTheCountsAfterABlessingAndRefusesOneBeyondTheGold()
+    {
+        InTown(() =>
+        {
+            // The family page of the camp screen, as the member's family comes.
+            Panel_Camp camp = UI.GetPanel<Panel_Camp>();
+            camp.Init(2);
+            camp.SetVisible(true);
+            GameHost.Frames(5);
+            camp.transform.Find("TabGroup/Tab2").gameObject.SendMessage("OnClick");
+            GameHost.Reply(FamilyOf(3, "Willows", (int)FamilyMemberInfo.Type.Normal));
+            GameHost.Frames(5);
+            Currencies((CurrenciesType.GOLD, 1500), (CurrenciesType.FamilyBlessGold, 10), (CurrenciesType.FamilyBlessDiamond, 5), (CurrenciesType.FamilyContribution, 0));
+            Click(camp.GetComponentInChildren<Panel_FamilyDetail>(), "Bless");
+            Panel_FamilyBless bless = UI.GetPanel<Panel_FamilyBless>();
+            Assert.True(bless.IsVisible());
+            Assert.Equal("1000", Text(bless, "GoldCost"));
+
+            // The server takes FamilyBlessRest's first price and counts the blessing; the open panel follows.
+            Click(bless, "DailyBless");
+            GameHost.Reply(new PKS_ZC_FAMILY_BLESS { result = 1, contribution = 10 });
+            Currencies((CurrenciesType.GOLD, 500), (CurrenciesType.FamilyBlessGold, 9), (CurrenciesType.FamilyContribution, 10));
+            Assert.Contains("9[-]", Text(bless, "DailyRest"));
+            Assert.Equal("2000", Text(bless, "GoldCost"));
+            Assert.Contains("10[-]", Text(bless, "ContributionValue"));
+            Assert.Contains("5[-]", Text(bless, "DiamondRest"));
+
+            // The second costs more gold than is left: refused with the question to buy gold.
+            Click(bless, "DailyBless");
+            Panel_MessageBox box = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), b => b.IsVisible() && b.transform.Find("Label_Message").GetComponent<UILabel>().text == TEXT.LABEL("NOT_ENOUGH_GOLD"));
+            Assert.NotNull(box);
+            box.OnNo();
+            bless.SetVisible(false);
+            camp.SetVisible(false);
         });
     }
 
@@ -404,6 +467,86 @@ public class SocialTests
                 Widget_TeamItem slot = UI.GetPanel<Panel_PlayerInfoSimple>().GetComponentInChildren<Widget_TeamItem>();
                 Assert.Equal(77, slot.member.uid);
                 Assert.True(slot.gameObject.activeInHierarchy);
+            }
+            finally
+            {
+                TeamManager.Clear();
+            }
+        });
+    }
+
+    // The server's team of the captain and the other as it sends them to the captain.
+    static void TeamWith(int uid, string name, string job)
+    {
+        int me = PLAYER.current_character_uid;
+        GameHost.Reply(new PKS_ZC_CREATE_TEAM { teamID = 5, captainUid = me });
+        GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = me, charName = "Mia", level = 30, job = "JianShi", isOnline = true });
+        if (uid != 0)
+            GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = uid, charName = name, level = 12, job = job, isOnline = true });
+        GameHost.Frames(5);
+    }
+
+    [Fact]
+    public void APlayerWhoAsksToJoinIsAskedAboutAndListedWhenTheCaptainSaysYes()
+    {
+        InTown(() =>
+        {
+            try
+            {
+                TeamWith(0, null, null);
+                GameHost.Reply(new PKS_ZC_ASK_JOIN_TEAM { applyUid = 77 });
+                GameHost.Frames(2);
+                Yes(TEXT.MESSAGE("TeamAskJoin"));
+                GameHost.Reply(new PKS_ZC_ANSWER_ASK_JOIN_TEAM { result = 0 });
+                GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = 77, charName = "Cora", level = 12, job = "JianShi", isOnline = true });
+                GameHost.Frames(5);
+                Assert.True(TeamManager.IsCaptain);
+                Assert.Equal(2, TeamManager.myTeam.memberList.Count);
+                Widget_TeamItem slot = UI.GetPanel<Panel_PlayerInfoSimple>().GetComponentInChildren<Widget_TeamItem>();
+                Assert.Equal(77, slot.member.uid);
+                Assert.True(slot.gameObject.activeInHierarchy);
+            }
+            finally
+            {
+                TeamManager.Clear();
+            }
+        });
+    }
+
+    [Fact]
+    public void AWeddingDatePickedAtThePriestGoesWithTheProposalToThePartnerOfTheTeam()
+    {
+        InTown(() =>
+        {
+            try
+            {
+                TeamWith(77, "Cora", "JianShi");
+                GameHost.Reply(new PKS_ZC_LOVER_GET_ENGAGEMENT { Result = PKS_ZC_LOVER_GET_ENGAGEMENT.RESULT.SUCCESS });
+                Panel_WeddingPriestCheck priest = UI.GetPanel<Panel_WeddingPriestCheck>();
+                Assert.True(priest.IsVisible());
+
+                // The times offered; the second is picked on its toggle and made sure.
+                Click(priest, "ChooseDate");
+                GameHost.Reply(new PKS_ZC_LOVER_GET_WEDDINGTIMES { weddingTimes = "2026.12.14:1|2026.12.14:2|2026.12.15:1" });
+                Panel_ChooseWeddingDate choose = UI.GetPanel<Panel_ChooseWeddingDate>();
+                GameHost.Frames(2);
+                choose.transform.Find("Sprite_bg/Toggle2").gameObject.SendMessage("OnClick");
+                Click(choose, "Sure");
+                Assert.Equal("2026.12.14:2", WeddingManager.inst.weddingTime);
+                GameHost.Reply(new PKS_ZC_LOVER_CHOOSE_WEDDINGTIME { Result = PKS_ZC_LOVER_CHOOSE_WEDDINGTIME.RESULT.SUCCESS });
+                GameHost.Frames(2);
+                Assert.Equal("Cora", Text(priest, "PartnerName"));
+                Assert.Equal(string.Format(TEXT.LABEL("WeddingTimeListEntity"), "2026.12.14", "2"), Text(priest, "Time"));
+
+                // The proposal goes out; the partner's yes comes back with the time.
+                Click(priest, "Registry");
+                GameHost.Frames(1);
+                Assert.True(priest == null);
+                Assert.Equal(string.Empty, WeddingManager.inst.weddingTime);
+                GameHost.Reply(new PKS_ZC_LOVER_GET_MARRIED_ANSWER { Result = PKS_ZC_LOVER_GET_MARRIED_ANSWER.RESULT.SUCCESS, name = "Cora", weddingTime = "2026.12.14:2" });
+                Panel_ConfirmWeddingInvite confirm = UI.GetPanel<Panel_ConfirmWeddingInvite>();
+                Assert.True(confirm.IsVisible());
+                confirm.SetVisible(false);
             }
             finally
             {
