@@ -209,4 +209,55 @@ public class TownTests
             Assert.False(list.IsVisible());
         });
     }
+
+    static int Held(int typeId)
+    {
+        Share.CardInfo card = PLAYER.GetCardByID(typeId);
+        return card == null ? 0 : card.pileNum;
+    }
+
+    // Over loopback: the dungeon won (entered from the HUD's dungeon menu) counts the quest's kills;
+    // handed in to the Elder, the quest pays its row's Exp, Gold and Reward item.
+    [Fact]
+    public void ADungeonWonFinishesTheQuestAndItsHandInPaysItsRowThroughTheServer()
+    {
+        Func<bool> inTown = () => Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming;
+        string log = GameHost.Logged(() => GameHost.OnServer("quester", "Quester", inTown, () =>
+        {
+            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
+            Tap(UI.GetPanel<Panel_GuideMask>(), "Sprite_Skip");
+            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Function(Clone)/Sprite_Dun");
+            GameHost.Frames(30);
+            Tap(UI.GetPanel<Panel_Battle>(), "ListItem_DungeonEntry_Single/Texture");
+            GameHost.Frames(30);
+            Tap(UI.GetPanel<Panel_DungeonStage>(), "Items/ScrollView/Grid/ListItem_Dungeon(Clone)");
+            GameHost.Frames(30);
+            Tap(UI.GetPanel<Panel_DungeonEntry>(), "Sprite_Entry");
+            Assert.True(GameHost.FramesUntil(() => PLAYER.IsInDungeonMode() && PLAYER.CurrentActor != null && !PLAYER.MapTransforming));
+            PLAYER.SendDungeonEnd();
+            Assert.True(GameHost.FramesUntil(() => QuestManager.curMainQuest.IsComplete));
+            // The result's cards open at normal speed again after the win's slow motion.
+            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_DungeonResCard>()));
+            PLAYER.SendDungeonLeave();
+            Assert.True(GameHost.FramesUntil(() => inTown() && !PLAYER.IsInDungeonMode()));
+            // The level reached brings the second guide over the mini-map; its tap ends the guide.
+            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
+            UI.GetPanel<Panel_MiniMap>().SendMessage("OnClick");
+            GameHost.Frames(30);
+            UI.SetVisiblePanel<Panel_WorldMap>(false);
+            long gold = PLAYER.Currrencise[CurrenciesType.GOLD, null], exp = PLAYER.Currrencise[CurrenciesType.Exp, null];
+            int rubies = Held(2001);
+            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Quest(Clone)/menuGroup/questGroup/ScrollView/Grid/Widget_QuestItem(Clone)");
+            Panel_Interaction_Info dialog = UI.GetPanel<Panel_Interaction_Info>();
+            Assert.True(GameHost.FramesUntil(() => dialog.IsVisible()));
+            Tap(dialog, "Sprite_Mask");
+            Assert.True(GameHost.FramesUntil(() => QuestManager.curMainQuest.ID == 2));
+            Assert.Equal(gold + 50, PLAYER.Currrencise[CurrenciesType.GOLD, null]);
+            Assert.Equal(exp + 100, PLAYER.Currrencise[CurrenciesType.Exp, null]);
+            Assert.Equal(rubies + 1, Held(2001));
+            GameHost.Frames(30);
+            GiftPackManager.Clear();
+        }));
+        Assert.False(log.Contains("Exception"), log);
+    }
 }
