@@ -29,6 +29,24 @@ namespace GameServer
             port.On<PKS_CZ_DUNGEON_LOTTERY>(OnLottery);
             port.On<PKS_CZ_SKILLBOTTON>(OnSkillButton);
             port.On<PKS_CZ_REVIVE>(OnRevive);
+            port.On<PKS_CZ_PET_ON_DEAD>(OnPetDead);
+        }
+
+        // The fighting pet has fallen in the local battle: its death time is kept, so the pet list
+        // brings it back (the client counts the pet's revive from it).
+        private void OnPetDead(Link link, PKS_CZ_PET_ON_DEAD req)
+        {
+            Character c = link.Character;
+            if (c == null)
+                return;
+            PKS_ZC_PET pet;
+            lock (world)
+            {
+                pet = FindPet(c, req.Uid);
+                if (pet != null)
+                    pet.DeadTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            }
+            Log.Write(c.Info.charName + "'s pet " + req.Uid + (pet == null ? " unknown, its fall ignored" : " (" + pet.TypeId + ") has fallen in the fight"));
         }
 
         // The local battle has raised the character at once for diamonds: the Cost of the Revive
@@ -121,7 +139,7 @@ namespace GameServer
                     reply = new PKS_ZC_DUNGEON_LOTTERY_REWARD { itemId = card, step = req.step };
                 }
             }
-            Log.Write(c.Info.charName + " turns reward card " + req.step + ": " + (reply == null ? "refused" : "card " + reply.itemId));
+            Log.Write(c.Info.charName + " turns a reward card, turn " + req.step + ": " + (reply == null ? "refused" : "card " + reply.itemId));
             if (reply != null)
                 link.Send(reply);
         }

@@ -125,7 +125,7 @@ namespace GameServer
             SocialAtEntry(link, c);
             PvpAtEntry(link, c);
             ShopAtEntry(link, c);
-            Log.Write(c.Info.charName + " entered the world in zone " + c.ZoneId);
+            Log.Write(c.Info.charName + " entered the world in zone " + c.ZoneId + ", its skill slots 0-5: " + string.Join(", ", SkillSlots(c)));
         }
 
         // A new character starts in the first town of the Zone table, on its begin position, with
