@@ -214,7 +214,10 @@ public class ShopTests : IDisposable
     [Fact]
     public void TheOnlineGiftIsClaimedFromTheHudOnceItsWaitIsOverAndTheNextWaitRuns()
     {
-        // Online since eleven minutes (OnlineReward day 1's first gift waits ten).
+        // The time synced as the zone does on entry; online since eleven minutes (OnlineReward day 1's first gift waits ten).
+        PKS_ZC_SEND sync = new PKS_ZC_SEND { commandID = 1001, now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+        sync.argsString.Add(sync.now);
+        Run(() => GameHost.Reply(sync));
         DateTime now = Singleton<GameManager>.inst.GetNow();
         Run(() => GameHost.Reply(new PKS_ZC_WELFARE
         {
