@@ -462,17 +462,23 @@ public class SocialTests
                 GameHost.Reply(new PKS_ZC_ANSWER_INVITE_JOIN_TEAM { agree = true, inviterName = "Cora", inviterLevel = 12 });
                 GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = 77, charName = "Cora", level = 12, job = "JianShi", isOnline = true });
                 GameHost.Frames(5);
-                Assert.True(TeamManager.IsCaptain);
-                Assert.Equal(2, TeamManager.myTeam.memberList.Count);
-                Widget_TeamItem slot = UI.GetPanel<Panel_PlayerInfoSimple>().GetComponentInChildren<Widget_TeamItem>();
-                Assert.Equal(77, slot.member.uid);
-                Assert.True(slot.gameObject.activeInHierarchy);
+                CaptainListsMember(77);
             }
             finally
             {
                 TeamManager.Clear();
             }
         });
+    }
+
+    // The captain's team of two, the other shown in the HUD's team slot.
+    static void CaptainListsMember(int uid)
+    {
+        Assert.True(TeamManager.IsCaptain);
+        Assert.Equal(2, TeamManager.myTeam.memberList.Count);
+        Widget_TeamItem slot = UI.GetPanel<Panel_PlayerInfoSimple>().GetComponentInChildren<Widget_TeamItem>();
+        Assert.Equal(uid, slot.member.uid);
+        Assert.True(slot.gameObject.activeInHierarchy);
     }
 
     // The server's team of the captain and the other as it sends them to the captain.
@@ -500,11 +506,7 @@ public class SocialTests
                 GameHost.Reply(new PKS_ZC_ANSWER_ASK_JOIN_TEAM { result = 0 });
                 GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = 77, charName = "Cora", level = 12, job = "JianShi", isOnline = true });
                 GameHost.Frames(5);
-                Assert.True(TeamManager.IsCaptain);
-                Assert.Equal(2, TeamManager.myTeam.memberList.Count);
-                Widget_TeamItem slot = UI.GetPanel<Panel_PlayerInfoSimple>().GetComponentInChildren<Widget_TeamItem>();
-                Assert.Equal(77, slot.member.uid);
-                Assert.True(slot.gameObject.activeInHierarchy);
+                CaptainListsMember(77);
             }
             finally
             {
