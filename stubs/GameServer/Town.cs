@@ -55,14 +55,8 @@ namespace GameServer
                 quests.MainList.AddRange(c.Quests.Values);
             }
             link.Send(quests);
-            SendTimeSync(link, c);
-        }
-
-        // The time sync (command 1001): the server's time, and the character's last daily
-        // refresh, its creation; the HUD's honor battle countdown counts from it. Sent at entry and
-        // at each map loaded, as the client's refresh timer is made anew with each scene.
-        private static void SendTimeSync(Link link, Character c)
-        {
+            // The time sync (command 1001): the server's time, and the character's last daily
+            // refresh, its creation; the HUD's honor battle countdown counts from it.
             PKS_ZC_SEND sync = new PKS_ZC_SEND { commandID = 1001, now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
             sync.argsString.Add(c.Created.ToString("yyyy-MM-dd HH:mm:ss"));
             link.Send(sync);
@@ -72,8 +66,6 @@ namespace GameServer
         {
             OnMapLoadingDone(link, req);
             Character c = link.Character;
-            if (c != null)
-                SendTimeSync(link, c);
             if (c == null || c.DungeonUid != 0 || c.Guide == 0)
                 return;
             link.Send(new PKS_ZC_GUIDE_INFO { GuideId = c.Guide });
