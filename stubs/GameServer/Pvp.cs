@@ -126,13 +126,17 @@ namespace GameServer
         partial void PvpAtEntry(Link link, Character c)
         {
             link.Send(WonderlandState(c));
+            lock (world)
+                TeamCounts(c);
+            SendTeamCounts(link, c);
+        }
+
+        private void SendTeamCounts(Link link, Character c)
+        {
             PKS_ZC_Currencies counts = new PKS_ZC_Currencies();
             lock (world)
-            {
-                TeamCounts(c);
                 foreach (CurrenciesType count in CountCurrencies)
                     counts.list.Add(new PKS_ZC_Coin { type = (int)count, value = c.Currencies[(int)count] });
-            }
             link.Send(counts);
         }
 
@@ -442,6 +446,8 @@ namespace GameServer
             }
             Log.Write(c.Info.charName + " enters " + (trial ? "wonderland trial " : "team dungeon ") + req.DungeonId + ": " + reply.Result);
             link.Send(reply);
+            if (reply.Result == PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS && !trial)
+                SendTeamCounts(link, c);
             if (reply.Result == PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS && trial)
             {
                 int dungeonUid = c.DungeonUid;

@@ -13,12 +13,15 @@ namespace GameServer
             Message.Server.Barrack.Protocol.Client.Api.GenerateId();
             Message.Server.Game.Protocol.CZ.Api.GenerateId();
             Message.Server.Game.Protocol.ZC.Api.GenerateId();
-            World world = new World();
+            World = new World();
             barrack = new Port("barrack", barrackPort);
             zone = new Port("zone", zonePort);
-            new Barrack(world, barrack, zone);
-            new Zone(world, zone);
+            new Barrack(World, barrack, zone);
+            new Zone(World, zone);
         }
+
+        /// <summary>What the servers keep, for a test that starts behind a purchase.</summary>
+        public World World { get; private set; }
 
         public int BarrackPort
         {

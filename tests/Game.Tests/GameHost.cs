@@ -28,7 +28,9 @@ internal static class GameHost
         GameObject camera = new GameObject("Main Camera");
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
-        new GameObject("GameManager").AddComponent<GameManager>();
+        GameObject manager = new GameObject("GameManager");
+        manager.AddComponent<GameManager>();
+        manager.AddComponent<RefreshTimer>();
         Frames(60);
         SceneAfterStart = Singleton<GameManager>.inst.CurrentScene();
         LoginPanelAfterStart = UI.IsPanelVisible<Panel_Login>();
@@ -108,10 +110,12 @@ internal static class GameHost
     // the login panel's own inputs and button for a new account, the create screen's own button for
     // its character, frames until inTown holds; then the steps, and back to the login through the
     // option panel's own logout.
+    public static GameServer.Server Server;
+
     public static void OnServer(string account, string name, Func<bool> inTown, Action steps)
     {
         Start();
-        GameServer.Server server = new GameServer.Server(0, 0);
+        GameServer.Server server = Server = new GameServer.Server(0, 0);
         server.Start();
         int barrackPort = HOST.barrack_port, zonePort = HOST.zone_port;
         HOST.barrack_port = server.BarrackPort;

@@ -315,7 +315,7 @@ public class PvpTests : IDisposable
     }
 }
 
-// The wonderland against the stand-in over loopback.
+// The wonderland and a team dungeon against the stand-in over loopback.
 public class PvpServerTests
 {
     // Against the stand-in: a new character's first trial (RoleLv 22) is refused at level 1, and
@@ -348,5 +348,38 @@ public class PvpServerTests
     static void Click(GameObject go)
     {
         UIEventListener.Get(go).onClick(go);
+    }
+
+    // Against the stand-in: the first team dungeon (LeastPcCount 1) entered by its captain from its
+    // lobby lowers the day's count, and leaving it opens its list again (ShowDungeonMapID 36).
+    [Fact]
+    public void ATeamDungeonEnteredFromItsLobbyIsCountedAndLeftToItsList()
+    {
+        Func<bool> inTown = () => Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming
+            && Singleton<CharacterManager>.inst.GetTriggerInfoByKeyName("Elder") != null;
+        string log = GameHost.Logged(() => GameHost.OnServer("captain", "Cora", inTown, () =>
+        {
+            Assert.Equal(3, PLAYER.Currrencise[CurrenciesType.TeamNormalDungeonCount_1]);
+            UI.SetVisiblePanel<Panel_Battle>(true);
+            Click(UI.GetPanel<Panel_Battle>().transform.Find("ListItem_DungeonEntry_Team/Texture").gameObject);
+            Click(UI.GetPanel<Panel_TeamDungeon>().transform.Find("ListItem_TeamDungeonEntry_Normal1/Texture").gameObject);
+            Panel_TeamDungeonItem list = UI.GetPanel<Panel_TeamDungeonItem>();
+            GameHost.Frames(3);
+            Click(list.GetComponentsInChildren<ListItem_TeamDungeonItem>()[0].GetComponentInChildren<UITexture>().gameObject);
+            Panel_TeamNormalDungeon lobby = UI.GetPanel<Panel_TeamNormalDungeon>();
+            Assert.True(GameHost.FramesUntil(() => lobby.IsVisible()));
+            Click(UI.GetUIElement<UISprite>(lobby.transform)["Func"].gameObject);
+            Assert.True(GameHost.FramesUntil(() => TeamManager.InTeam && lobby.GetComponentsInChildren<ListItem_DungeonTeam>().Length == 1));
+            Click(UI.GetUIElement<UISprite>(lobby.GetComponentInChildren<ListItem_DungeonTeam>().transform)["Entry"].gameObject);
+            Assert.True(GameHost.FramesUntil(() => PLAYER.IsInDungeon && Singleton<GameManager>.inst.CurrentScene() != "Town" && !PLAYER.MapTransforming));
+            Assert.Equal(2, PLAYER.Currrencise[CurrenciesType.TeamNormalDungeonCount_1]);
+
+            Click(UI.GetPanel<Panel_PlayerInfoSimple>().transform.Find("Widget_LeaveDungeon(Clone)/Sprite_Leave").gameObject);
+            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
+                box.OnYes();
+            Assert.True(GameHost.FramesUntil(() => !PLAYER.IsInDungeon && inTown() && UI.IsPanelVisible<Panel_TeamDungeonItem>()));
+            Assert.Equal("Rest enter time 2", UI.GetUIElement<UILabel>(UI.GetPanel<Panel_TeamDungeonItem>().transform)["Rest"].text);
+        }));
+        Assert.False(log.Contains("Exception"), log);
     }
 }

@@ -302,45 +302,6 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
-    public void ARedPacketOfTheWallOpensForFree()
-    {
-        PKS_ZC_REDPACKET_WALL wall = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2" , HistoryCount = 1 };
-        Run(() => GameHost.Reply(new PKS_ZC_WELFARE
-        {
-            ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
-            FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY(),
-            GoddessPool = new PKS_ZC_GODDESS_POOL { State = "1|0||" },
-            Level = new PKS_ZC_LEVEL_REWARD(),
-            Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = "2026-12-13 08:00:00" },
-            RedPacketWall = wall,
-            Signing = new PKS_ZC_SIGNING_DAILY { Month = 12 },
-        }));
-        Assert.Equal(28, RedPackManager.packDic.Count);
-        Assert.Equal(0, RedPackManager.OpenNextPackCost);
-
-        RedPack pack = RedPackManager.packDic[2];
-        Run(() => Click(Menu, "ChristmasActivity"));
-        Panel_ChristmasActivity holiday = UI.GetPanel<Panel_ChristmasActivity>();
-        Run(() => holiday.transform.Find("TabGroup/Tab4").GetComponent<UIToggle>().value = true);
-        ListItem_RedPack[] packs = holiday.GetComponentsInChildren<ListItem_RedPack>();
-        Assert.Equal(28, packs.Length);
-        // The second packet touched and its box confirmed.
-        Run(() =>
-        {
-            UIEventListener.Get(packs[1].gameObject).onClick(packs[1].gameObject);
-            Assert.True(MessageBoxShows(string.Format(TEXT.MESSAGE("RedPackOpenConfirm").Replace(TEXT.LABEL("Coin4"), string.Empty), TEXT.LABEL("Free"))));
-            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
-                box.OnYes();
-            GameHost.Reply(new PKS_ZC_GET_REDPACKET_WALL { Result = PKS_ZC_GET_REDPACKET_WALL.RESULT.SUCCESS, Info = new PKS_ZC_REDPACKET_WALL { OpenInfo = "1:2|2:3", HistoryCount = 2, DaylyCount = 1 } });
-        });
-        Assert.True(pack.isOpen);
-        Assert.Equal(3, pack.star);
-        Assert.Equal(20, RedPackManager.OpenNextPackCost);
-        // The open page's count, refreshed by the panel's Invalidate.
-        Assert.Equal("2/28", holiday.transform.Find("Pages/Page4/RedPackWall/Label_History").GetComponent<UILabel>().text);
-    }
-
-    [Fact]
     public void MailIsListedReadAndItsAttachmentTaken()
     {
         PKS_ZC_EMAIL_OPENE_BOX box = new PKS_ZC_EMAIL_OPENE_BOX();
@@ -507,8 +468,73 @@ public class ShopServerTests
                 Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
                 Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
                 Assert.True(GameHost.FramesUntil(() => PLAYER.GetItemNum(2002) == 1 && PLAYER.Currrencise[CurrenciesType.Diamond] == 0));
+                Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Mask");
                 Click(shop, "Close");
             }));
         Assert.DoesNotContain("Exception", log);
+    }
+
+    // In WelfareConfig's holiday window, by a test's synced time: the wall's count rises with a
+    // packet opened; then, behind the purchase (VIP 1, set on the stand-in's character) and with 24
+    // packets open, its reset is paid and answered, and the wall is closed again.
+    [Fact]
+    public void TheRedPacketWallCountsItsPacketsAndIsReset()
+    {
+        Func<bool> inTown = () => PLAYER.CurrentActor != null && !PLAYER.MapTransforming && RedPackManager.packDic.Count == 28
+            && Singleton<CharacterManager>.inst.GetTriggerInfoByKeyName("Elder") != null;
+        string log = GameHost.Logged(() => GameHost.OnServer("packer", "Packer", inTown, () =>
+        {
+            UILabel history = OpenTheWall();
+            Assert.Equal("0/28", history.text);
+            ListItem_RedPack packet = UI.GetPanel<Panel_ChristmasActivity>().GetComponentsInChildren<ListItem_RedPack>()[0];
+            UIEventListener.Get(packet.gameObject).onClick(packet.gameObject);
+            string free = string.Format(TEXT.MESSAGE("RedPackOpenConfirm").Replace(TEXT.LABEL("Coin4"), string.Empty), TEXT.LABEL("Free"));
+            Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), b => b.transform.Find("Label_Message").GetComponent<UILabel>().text == free);
+            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
+                box.OnYes();
+            Assert.True(GameHost.FramesUntil(() => history.text == "1/28"));
+            Assert.Equal(20, RedPackManager.OpenNextPackCost);
+
+            GameServer.World world = GameHost.Server.World;
+            GameServer.Character me = world.Find(0, "Packer");
+            lock (world)
+            {
+                me.VipExp = 10;
+                me.Currencies[(int)CurrenciesType.Diamond] = 100;
+                for (int i = 2; i <= 24; i++)
+                    me.RedPackets += "|" + i + ":1";
+                me.RedPacketsEver = 24;
+            }
+            // Back to the barracks and in again, from the option panel, for the entry's VIP and wall.
+            UI.GetPanel<Panel_ChristmasActivity>().SetVisible(false);
+            UI.GetPanel<Panel_Option>().OnReplaceChar();
+            UI.GetPanel<Panel_QuitToBarrack>().OnButton_Quit();
+            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_Barracks>() && UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject.activeSelf));
+            GameObject start = UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject;
+            UIEventListener.Get(start).onClick(start);
+            Assert.True(GameHost.FramesUntil(() => inTown() && RedPackManager.openCntHistory == 24));
+
+            history = OpenTheWall();
+            Assert.Equal("24/28", history.text);
+            Click(UI.GetPanel<Panel_ChristmasActivity>().transform.Find("Pages/Page4/RedPackWall").GetComponent<Panel_RedPackWall>(), "Reset");
+            foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
+                box.OnYes();
+            Assert.True(GameHost.FramesUntil(() => history.text == "0/28" && PLAYER.Currrencise[CurrenciesType.Diamond] == 0));
+        }));
+        Assert.False(log.Contains("Exception"), log);
+        Assert.Contains("Packer resets the red packet wall", log);
+    }
+
+    // The town menu's holiday button, its wall tab, with the synced time in the holiday window.
+    static UILabel OpenTheWall()
+    {
+        RefreshTimer.inst.ServerTime = DateTime.Parse(DataProperty.DataListManager.inst.GetData("WelfareConfig", 1).GetString("ChristmasStart")).AddDays(1);
+        RefreshTimer.inst.GameSyncTime = DateTime.Now;
+        Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "ChristmasActivity");
+        Panel_ChristmasActivity holiday = UI.GetPanel<Panel_ChristmasActivity>();
+        GameHost.Frames(1);
+        holiday.transform.Find("TabGroup/Tab4").GetComponent<UIToggle>().value = true;
+        GameHost.Frames(2);
+        return holiday.transform.Find("Pages/Page4/RedPackWall/Label_History").GetComponent<UILabel>();
     }
 }
