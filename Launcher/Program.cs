@@ -1,6 +1,6 @@
 // The start: does the engine's part for the first scene and no more. As the engine would on the
-// first scene, it makes the main camera and the GameManager object (with the refresh timer), then runs the frame loop of
-// the Unity stand-in. `--frames N` stops after N frames; without it the loop runs until the game quits or is stopped.
+// first scene, it makes the main camera and the GameManager object (with the refresh timer), then
+// runs the frame loop of the Unity stand-in. `--frames N` stops after N frames; without it the loop runs until the game quits or is stopped.
 // Between frames it carries out the lines typed on standard input (Typed.cs); with no input it just runs.
 using System;
 using System.Diagnostics;

@@ -126,17 +126,19 @@ namespace GameServer
         partial void PvpAtEntry(Link link, Character c)
         {
             link.Send(WonderlandState(c));
-            lock (world)
-                TeamCounts(c);
             SendTeamCounts(link, c);
         }
 
+        // The runs left today, counted afresh, at entry and after each team entry.
         private void SendTeamCounts(Link link, Character c)
         {
             PKS_ZC_Currencies counts = new PKS_ZC_Currencies();
             lock (world)
+            {
+                TeamCounts(c);
                 foreach (CurrenciesType count in CountCurrencies)
                     counts.list.Add(new PKS_ZC_Coin { type = (int)count, value = c.Currencies[(int)count] });
+            }
             link.Send(counts);
         }
 
@@ -439,7 +441,6 @@ namespace GameServer
                         c.WonderlandEntries++;
                     c.DungeonEntries[req.DungeonId] = entries + 1;
                     c.Currencies[physical.ID] = stamina - row.GetInt("PowerCost");
-                    TeamCounts(c);
                     EnterDungeon(c, req.DungeonId, zone, reply);
                     c.TowerWave = 0;
                 }

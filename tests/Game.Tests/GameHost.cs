@@ -106,12 +106,13 @@ internal static class GameHost
         return done();
     }
 
+    // The stand-in of the last OnServer, for a test that starts behind a purchase.
+    public static GameServer.Server Server;
+
     // Over loopback against the game server stand-in (stubs/GameServer) on free ports set in HOST:
     // the login panel's own inputs and button for a new account, the create screen's own button for
     // its character, frames until inTown holds; then the steps, and back to the login through the
     // option panel's own logout.
-    public static GameServer.Server Server;
-
     public static void OnServer(string account, string name, Func<bool> inTown, Action steps)
     {
         Start();

@@ -56,7 +56,7 @@ public class ShopTests : IDisposable
         return log;
     }
 
-    static bool MessageBoxShows(string text)
+    internal static bool MessageBoxShows(string text)
     {
         foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(true))
             if (box.gameObject.activeInHierarchy && box.transform.Find("Label_Message").GetComponent<UILabel>().text == text)
@@ -489,7 +489,7 @@ public class ShopServerTests
             ListItem_RedPack packet = UI.GetPanel<Panel_ChristmasActivity>().GetComponentsInChildren<ListItem_RedPack>()[0];
             UIEventListener.Get(packet.gameObject).onClick(packet.gameObject);
             string free = string.Format(TEXT.MESSAGE("RedPackOpenConfirm").Replace(TEXT.LABEL("Coin4"), string.Empty), TEXT.LABEL("Free"));
-            Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), b => b.transform.Find("Label_Message").GetComponent<UILabel>().text == free);
+            Assert.True(ShopTests.MessageBoxShows(free));
             foreach (Panel_MessageBox box in UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>())
                 box.OnYes();
             Assert.True(GameHost.FramesUntil(() => history.text == "1/28"));
