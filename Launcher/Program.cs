@@ -24,7 +24,7 @@ internal static class Program
 
         GameObject manager = new GameObject("GameManager");
         manager.AddComponent<GameManager>();
-        // The refresh timer lives as long as the game: the login's time sync sets it once.
+        // The refresh timer lives as long as the game: the zone's time sync sets it at each world entry.
         manager.AddComponent<RefreshTimer>();
 
         Typed.StartReader();

@@ -58,19 +58,12 @@ namespace GameServer
                 return;
             Data zone = Row("Zone", c.ZoneId);
             Data revive = zone == null ? null : Row("Revive", zone.GetInt("Revive"));
-            Data diamond = Row("Currencies", "Diamond");
-            bool paid = false;
+            bool paid;
             lock (world)
             {
-                int have = 0;
-                if (diamond != null)
-                    c.Currencies.TryGetValue(diamond.ID, out have);
-                if (req.type == (int)Util.ReviveType.RAISE && c.DungeonUid != 0 && revive != null && diamond != null && have >= revive.GetInt("Cost"))
-                {
-                    c.Currencies[diamond.ID] = have - revive.GetInt("Cost");
+                paid = req.type == (int)Util.ReviveType.RAISE && c.DungeonUid != 0 && revive != null && Pay(c, "Diamond", revive.GetInt("Cost"));
+                if (paid)
                     Flush(link, c);
-                    paid = true;
-                }
             }
             Log.Write(c.Info.charName + " pays a revive: " + (paid ? revive.GetInt("Cost") + " diamonds" : "refused"));
         }

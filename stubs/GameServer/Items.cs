@@ -281,15 +281,11 @@ namespace GameServer
                     reply.TypeId = item.type_id;
                     Take(c, item.type_id, num);
                     for (int i = 0; i < num; i++)
-                        foreach (string part in use.GetString("Reward").Split('|'))
+                        foreach (KeyValuePair<int, int> drawn in Draw(use.GetString("Reward")))
                         {
-                            string[] f = part.Split(':');
-                            if (f.Length < 5 || Dice.Next(100) >= int.Parse(f[4]))
-                                continue;
-                            int count = Dice.Next(int.Parse(f[2]), int.Parse(f[3]) + 1);
-                            Grant(c, int.Parse(f[0]), count);
-                            reply.Ids.Add(int.Parse(f[0]));
-                            reply.Nums.Add(count);
+                            Grant(c, drawn.Key, drawn.Value);
+                            reply.Ids.Add(drawn.Key);
+                            reply.Nums.Add(drawn.Value);
                         }
                     Flush(link, c);
                 }
@@ -588,15 +584,12 @@ namespace GameServer
                 int count = req.BuyNum == 10 ? 10 : 1;
                 string kind = req.IsDiamond ? "Crystal" : "Fruit";
                 int cost = req.IsFree ? 0 : config.GetInt(kind + (count == 10 ? "CostTen" : "CostOne"));
-                int diamonds = Coins(c, (int)CurrenciesType.Diamond);
                 List<Data> pool = new List<Data>();
                 foreach (Data row in Rows("Pet"))
                     if (row.GetInt("SubType") == 1)
                         pool.Add(row);
-                if (req.IsDiamond ? !req.IsFree && pool.Count > 0 && diamonds >= cost : (!req.IsFree || c.FruitFree > 0) && pool.Count > 0 && Pay(c, cost))
+                if (req.IsDiamond ? !req.IsFree && pool.Count > 0 && Pay(c, "Diamond", cost) : (!req.IsFree || c.FruitFree > 0) && pool.Count > 0 && Pay(c, cost))
                 {
-                    if (req.IsDiamond)
-                        c.Currencies[(int)CurrenciesType.Diamond] = diamonds - cost;
                     if (req.IsFree)
                         c.FruitFree--;
                     List<PKS_ZC_PET> drawn = new List<PKS_ZC_PET>();

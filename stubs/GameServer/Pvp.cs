@@ -60,6 +60,11 @@ namespace GameServer
 
     public partial class Zone
     {
+        // The stand-in's own waits: how long an arena fight and a wonderland trial last (no fight
+        // is simulated here; the tables hold no such time).
+        private const int ArenaFightSeconds = 5;
+        private const int TrialFightSeconds = 10;
+
         partial void PvpHandlers(Port port)
         {
             port.On<PKS_CZ_JJC_ENABLE>(OnArenaEnable);
@@ -278,18 +283,14 @@ namespace GameServer
             {
                 string fee = Arena.GetString("FreqFee" + (c.ArenaBought + 1));
                 int cost = string.IsNullOrEmpty(fee) ? -1 : int.Parse(fee.Split(':')[1]);
-                Data diamond = Row("Currencies", "Diamond");
-                int diamonds;
-                c.Currencies.TryGetValue(diamond.ID, out diamonds);
                 if (cost < 0)
                     reply.result = PKS_ZC_JJC_BUY_CHALLENGE.RESULT.IS_BUY_LIMIT;
                 else if (cost != req.cost_diamond)
                     reply.result = PKS_ZC_JJC_BUY_CHALLENGE.RESULT.WRONG_COST_DIAMOND;
-                else if (diamonds < cost)
+                else if (!Pay(c, "Diamond", cost))
                     reply.result = PKS_ZC_JJC_BUY_CHALLENGE.RESULT.NOT_ENOUGH_DIAMOND;
                 else
                 {
-                    c.Currencies[diamond.ID] = diamonds - cost;
                     c.ArenaBought++;
                     c.ArenaChallenges--;
                     // The client prices the next buy from the buys counted in JJCBuyFreq.
@@ -341,8 +342,7 @@ namespace GameServer
                 return;
             }
             link.Send(enter);
-            // The fight lasts the Jjc table's FightSeconds.
-            Task.Delay(Arena.GetInt("FightSeconds") * 1000).ContinueWith(_ => ArenaResult(link, c));
+            Task.Delay(ArenaFightSeconds * 1000).ContinueWith(_ => ArenaResult(link, c));
         }
 
         // The higher level wins, the challenger on a tie; a winner ranked below takes the loser's
@@ -368,13 +368,11 @@ namespace GameServer
                 int change = win && other < rank ? rank - other : 0;
                 c.ArenaRecords.Add(Record(opponent, c.ArenaRecords.Count, change, now));
                 opponent.ArenaRecords.Add(Record(c, opponent.ArenaRecords.Count, -change, now));
-                foreach (string part in Arena.GetString(win ? "WinReward" : "LoseReward").Split('|'))
+                foreach (PKS_ZC_REWARD_ITEM reward in Rewards(Arena.GetString(win ? "WinReward" : "LoseReward")))
                 {
-                    string[] pair = part.Split(':');
-                    int id = int.Parse(pair[0]), number = int.Parse(pair[1]);
-                    Grant(c, id, number);
-                    reply.Ids.Add(id);
-                    reply.Nums.Add(number);
+                    Grant(c, reward.RewardId, reward.Number);
+                    reply.Ids.Add(reward.RewardId);
+                    reply.Nums.Add(reward.Number);
                 }
                 Log.Write(c.Info.charName + (win ? " beats " : " loses to ") + opponent.Info.charName + " in the arena, now rank " + (ladder.IndexOf(c) + 1));
                 Flush(link, c);
@@ -452,7 +450,7 @@ namespace GameServer
             if (reply.Result == PKS_ZC_ENTER_DUNGEON.RESULT.SUCCESS && trial)
             {
                 int dungeonUid = c.DungeonUid;
-                Task.Delay(Row("WonderlandConfig", 1).GetInt("FightSeconds") * 1000).ContinueWith(_ => TrialEnd(link, c, dungeonUid));
+                Task.Delay(TrialFightSeconds * 1000).ContinueWith(_ => TrialEnd(link, c, dungeonUid));
             }
         }
 
@@ -502,11 +500,10 @@ namespace GameServer
                 for (int i = 0; i < members.Count; i++)
                     defend.rankList.Add(new PKS_ZC_DAMAGE_RANK { camp = members[i].Camp, name = members[i].Info.charName, rank = i + 1, uid = members[i].Info.uid });
                 if (Entered(c, 23) <= tower.GetInt("RewardCnt"))
-                    foreach (string part in stage.GetString("Reward").Split('|'))
+                    foreach (PKS_ZC_REWARD_ITEM reward in Rewards(stage.GetString("Reward")))
                     {
-                        string[] pair = part.Split(':');
-                        reply.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = int.Parse(pair[0]), Number = int.Parse(pair[1]) });
-                        Grant(c, int.Parse(pair[0]), int.Parse(pair[1]));
+                        reply.Rewards.Add(reward);
+                        Grant(c, reward.RewardId, reward.Number);
                     }
                 Flush(link, c);
             }
@@ -514,7 +511,7 @@ namespace GameServer
             link.Send(reply);
         }
 
-        // A trial is fought for WonderlandConfig's FightSeconds (no monster is sent on the
+        // A trial is fought for TrialFightSeconds (no monster is sent on the
         // stand-in, so every ScoringRuleID rule is met: a star each); then it is passed, its stars
         // kept and its GeneralReward given, with its FirstReward the first time.
         private void TrialEnd(Link link, Character c, int dungeonUid)

@@ -365,21 +365,17 @@ namespace GameServer
             if (c == null)
                 return;
             PKS_ZC_REPLACE_CAMP reply = new PKS_ZC_REPLACE_CAMP { CampId = req.CampId, Result = PKS_ZC_REPLACE_CAMP.RESULT.SUCCESS };
-            int cost = CampConfig == null ? 0 : CampConfig.GetInt("ReplaceCost"), diamonds;
+            int cost = CampConfig == null ? 0 : CampConfig.GetInt("ReplaceCost");
             lock (world)
             {
-                c.Currencies.TryGetValue((int)CurrenciesType.Diamond, out diamonds);
                 if (c.Family != null)
                     reply.Result = PKS_ZC_REPLACE_CAMP.RESULT.IN_FAMILY;
-                else if (diamonds < cost)
-                    reply.Result = PKS_ZC_REPLACE_CAMP.RESULT.NO_DIAMOND;
                 else if (c.Camp == 0 || c.Camp == req.CampId || Row("Camp", req.CampId) == null)
                     reply.Result = (PKS_ZC_REPLACE_CAMP.RESULT)4;
+                else if (!Pay(c, "Diamond", cost))
+                    reply.Result = PKS_ZC_REPLACE_CAMP.RESULT.NO_DIAMOND;
                 else
-                {
-                    c.Currencies[(int)CurrenciesType.Diamond] = diamonds - cost;
                     c.Camp = req.CampId;
-                }
             }
             Log.Write(c.Info.charName + " changes to camp " + req.CampId + ": " + reply.Result);
             link.Send(reply);
@@ -883,17 +879,11 @@ namespace GameServer
         private static int[] Materials()
         {
             List<int> counts = new List<int>();
-            if (WeddingConfig != null)
-                foreach (string pair in WeddingConfig.GetString("MaterialRequire").Split('|'))
-                {
-                    string[] parts = pair.Split(':');
-                    int id, n;
-                    if (parts.Length == 2 && int.TryParse(parts[0], out id) && int.TryParse(parts[1], out n))
-                    {
-                        counts.Add(id);
-                        counts.Add(n);
-                    }
-                }
+            foreach (PKS_ZC_REWARD_ITEM pair in Rewards(WeddingConfig == null ? null : WeddingConfig.GetString("MaterialRequire")))
+            {
+                counts.Add(pair.RewardId);
+                counts.Add(pair.Number);
+            }
             return counts.ToArray();
         }
 

@@ -164,13 +164,8 @@ namespace GameServer
             {
                 Grant(c, (int)CurrenciesType.Exp, row.GetInt("Exp"));
                 Grant(c, Gold, row.GetInt("Gold"));
-                foreach (string part in row.GetString("Reward").Split('|'))
-                {
-                    string[] pair = part.Split(':');
-                    int id, number;
-                    if (pair.Length == 2 && int.TryParse(pair[0], out id) && int.TryParse(pair[1], out number))
-                        Grant(c, id, number);
-                }
+                foreach (PKS_ZC_REWARD_ITEM reward in Rewards(row.GetString("Reward")))
+                    Grant(c, reward.RewardId, reward.Number);
                 Flush(link, c);
                 c.Quests.Remove(req.quest_id);
                 if (next != 0)

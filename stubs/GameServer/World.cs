@@ -32,7 +32,21 @@ namespace GameServer
         public int DungeonId;
         public int DungeonUid;
         public readonly Dictionary<int, int> Currencies = new Dictionary<int, int>();
-        public readonly Dictionary<int, int> DungeonEntries = new Dictionary<int, int>();
+        // The day's entries into each dungeon, begun afresh when the day turns.
+        private readonly Dictionary<int, int> dungeonEntries = new Dictionary<int, int>();
+        private DateTime dungeonEntriesOn;
+        public Dictionary<int, int> DungeonEntries
+        {
+            get
+            {
+                if (dungeonEntriesOn != DateTime.Today)
+                {
+                    dungeonEntriesOn = DateTime.Today;
+                    dungeonEntries.Clear();
+                }
+                return dungeonEntries;
+            }
+        }
         // The stars of each dungeon passed.
         public readonly Dictionary<int, int> DungeonStars = new Dictionary<int, int>();
         public readonly List<PKS_ZC_ITEM> Items = new List<PKS_ZC_ITEM>();

@@ -68,6 +68,20 @@ namespace GameServer
                 yield return list.GetByIndex(i);
         }
 
+        // The pairs of a table's "id:count|..." list; a part not of that form is passed over.
+        private static List<PKS_ZC_REWARD_ITEM> Rewards(string list)
+        {
+            List<PKS_ZC_REWARD_ITEM> rewards = new List<PKS_ZC_REWARD_ITEM>();
+            foreach (string part in (list ?? string.Empty).Split('|'))
+            {
+                string[] pair = part.Split(':');
+                int id, number;
+                if (pair.Length == 2 && int.TryParse(pair[0], out id) && int.TryParse(pair[1], out number))
+                    rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = id, Number = number });
+            }
+            return rewards;
+        }
+
         private void OnEnterWorld(Link link, PKS_CZ_ENTER_WORLD req)
         {
             Character c = world.TakePass(req.CAPTCHA, req.character_uid);
@@ -337,13 +351,7 @@ namespace GameServer
             PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = StarCount(mask), StarState = StarState(mask) };
             bool first;
             Data stage = Row("Stage", c.DungeonId);
-            foreach (string part in (stage == null ? string.Empty : stage.GetString("Reward")).Split('|'))
-            {
-                string[] pair = part.Split(':');
-                int id, number;
-                if (pair.Length == 2 && int.TryParse(pair[0], out id) && int.TryParse(pair[1], out number))
-                    reply.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = id, Number = number });
-            }
+            reply.Rewards.AddRange(Rewards(stage == null ? null : stage.GetString("Reward")));
             lock (world)
             {
                 int stars;
@@ -351,13 +359,7 @@ namespace GameServer
                 // The first clear also gives the stage's FirstReward, once.
                 first = stars == 0 && reply.StarCount > 0;
                 if (first)
-                    foreach (string part in (stage == null ? string.Empty : stage.GetString("FirstReward")).Split('|'))
-                    {
-                        string[] pair = part.Split(':');
-                        int id, number;
-                        if (pair.Length == 2 && int.TryParse(pair[0], out id) && int.TryParse(pair[1], out number))
-                            reply.Rewards.Add(new PKS_ZC_REWARD_ITEM { RewardId = id, Number = number });
-                    }
+                    reply.Rewards.AddRange(Rewards(stage == null ? null : stage.GetString("FirstReward")));
                 c.DungeonStars[c.DungeonId] = Math.Max(stars, reply.StarCount);
                 foreach (PKS_ZC_REWARD_ITEM reward in reply.Rewards)
                     Grant(c, reward.RewardId, reward.Number);
