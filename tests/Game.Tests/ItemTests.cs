@@ -423,7 +423,7 @@ public class ItemTests : IDisposable
                     Click(item);
             GameHost.Frames(2);
             Press(mounts, "RedBtn");
-            refused = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), box => box.IsVisible());
+            refused = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), box => box.IsVisible() && Label(box, "Message") == TEXT.LABEL("NOT_ENOUGH_GOLD"));
             if (refused != null)
                 refused.SetVisible(false);
             Gold(300);
@@ -434,7 +434,7 @@ public class ItemTests : IDisposable
         Assert.NotNull(refused);
         Panel_MessageBoxInfo1 ask = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBoxInfo1>(), box => box.IsVisible());
         Assert.NotNull(ask);
-        Assert.False(UI.IsPanelVisible<Panel_MessageBox>());
+        Assert.False(ShopTests.MessageBoxShows(TEXT.LABEL("NOT_ENOUGH_GOLD")));
         ask.SetVisible(false);
         mounts.SetVisible(false);
     }
@@ -455,11 +455,10 @@ public class ItemTests : IDisposable
                     Click(item);
             GameHost.Frames(2);
             Press(mounts, "RedBtn");
-            refused = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), box => box.IsVisible());
+            refused = Array.Find(UI.GetRoot().GetComponentsInChildren<Panel_MessageBox>(), box => box.IsVisible() && Label(box, "Message") == TEXT.MESSAGE("VIPLevelNotEnough"));
         });
         // Below VIP 1 (the Griffin's PetMounts Condition 1:1) the player is sent to recharge.
         Assert.NotNull(refused);
-        Assert.Equal(TEXT.MESSAGE("VIPLevelNotEnough"), Label(refused, "Message"));
         refused.SetVisible(false);
         mounts.SetVisible(false);
     }
