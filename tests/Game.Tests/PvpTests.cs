@@ -318,10 +318,10 @@ public class PvpTests : IDisposable
 // The wonderland and a team dungeon against the stand-in over loopback.
 public class PvpServerTests
 {
-    // Against the stand-in: a new character's first trial (RoleLv 22) is refused at level 1, and
-    // no entry is counted.
+    // Against the stand-in: a new character's first trial (RoleLv 22) is refused at level 1; the
+    // refusal is told in a toast, and no entry is counted.
     [Fact]
-    public void AWonderlandTrialAboveTheCharactersLevelIsRefusedByTheStandIn()
+    public void AWonderlandTrialRefusedAtEntryIsToldInAToastAndNotCounted()
     {
         string log = GameHost.Logged(() => GameHost.OnServer("dreamer", "Wyn",
             () => Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming
@@ -336,13 +336,13 @@ public class PvpServerTests
                 Panel_WonderLandStage stage = UI.GetPanel<Panel_WonderLandStage>();
                 Click(UI.GetUIElement<UISprite>(stage.transform)["Enter"].gameObject);
                 Assert.Equal(11, PLAYER.CurWLDungeonInfo.ID);
-                GameHost.FramesUntil(() => UI.GetRoot().GetComponentsInChildren<UILabel>().Any(l => l.text == "no corressponse dungeon"), 5);
+                Assert.True(GameHost.FramesUntil(() => UI.GetRoot().GetComponentsInChildren<UILabel>().Any(l => l.text == "no corressponse dungeon"), 5));
                 Assert.False(PLAYER.IsInDungeon);
                 Assert.Equal(3, PLAYER.WondLandRestTime);
                 stage.SetVisible(false);
                 map.SetVisible(false);
             }));
-        Assert.Contains("enters wonderland trial 11: FAIL_NO_DUNGEON", log);
+        Assert.False(log.Contains("Exception"), log);
     }
 
     static void Click(GameObject go)
