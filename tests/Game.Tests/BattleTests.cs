@@ -109,31 +109,12 @@ public class BattleTests
         finally { Leave(); }
     }
 
-    [Fact]
-    public void TheMovePacketWalksThePlayerAndTheSkillPacketHurtsTheMonsterThroughItsSkillClass()
-    {
-        PlayerChar pc = Enter();
-        try
-        {
-            Walk(19, 25, 5); // a cell of the grid's wall: refused
-            Assert.Equal(5f, pc.Position.x);
-            Monster m = FirstMonster(pc);
-            Walk(m.Position.x - 1, m.Position.y);
-            Assert.True(Vec2.GetRangePower(pc.Position, m.Position) < 4);
-            int hp = m.Nature.CAL_HP;
-            pc.SkillsManager.BingSkillList(STUN, 1, System.DateTime.Now); // a learnt skill, as BindSkill binds it
-            Cast(pc, m, STUN);
-            Assert.True(m.Nature.CAL_HP < hp);
-            Assert.Single(m.GetBuffs("XuanYun")); // added by the StunSkill class's Damage
-        }
-        finally { Leave(); }
-    }
-
-    // Each job learns the skills that its SkillExpand rows give it (as BindSkill binds a learnt
-    // skill) and casts them through the Client at a monster beside it: a class hits (its Hit step
-    // lands on a monster) or takes effect (the row's Buff1 is on the player or a monster). A
-    // recast row's class is seen through the hits of the buff that its caster's class leaves on
-    // the player. The player is wounded, so that the healing classes heal.
+    // Each job, its move to a cell of the grid's wall refused, learns the skills that its
+    // SkillExpand rows give it (as BindSkill binds a learnt skill), walks beside a monster and
+    // casts them through the Client at it: a class hits (its Hit step lands on a monster) or takes
+    // effect (the row's Buff1 is on the player or a monster). A recast row's class is seen through
+    // the hits of the buff that its caster's class leaves on the player. The player is wounded, so
+    // that the healing classes heal.
     [Fact]
     public void EverySkillClassIsCastFromAShippedRowOfAJobAndHitsOrTakesEffect()
     {
@@ -149,6 +130,8 @@ public class BattleTests
             Console.SetError(log);
             try
             {
+                Walk(19, 25, 5);
+                Assert.Equal(5f, pc.Position.x);
                 foreach (DataProperty.Data expand in DataProperty.DataListManager.inst.GetDataList("SkillExpand").Select(p => p.Value).Where(d => d.GetString("JobLimit") == job))
                 {
                     DataProperty.Data row = DataProperty.DataListManager.inst.GetData("Skill", expand.ID);
@@ -165,6 +148,8 @@ public class BattleTests
                     Cast(pc, m, row.ID);
                     string buff = row.GetString("Buff1");
                     bool hit = pc.TotalDamageCnt > hits && m.Nature.CAL_HP < m.Nature.PRO_MAX_HP;
+                    if (row.ID == STUN)
+                        Assert.Single(m.GetBuffs("XuanYun")); // added by the StunSkill class's Damage
                     if (hit || pc.GetBuffs(buff).Count > 0 || pc.CurrentMap.MonsterList.Values.Any(x => x.GetBuffs(buff).Count > 0))
                         worked.Add(skill.Control.Handler.GetType().Name);
                     if (buff == "CastSkill")
