@@ -487,32 +487,37 @@ public class SocialTests
         int me = PLAYER.current_character_uid;
         GameHost.Reply(new PKS_ZC_CREATE_TEAM { teamID = 5, captainUid = me });
         GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = me, charName = "Mia", level = 30, job = "JianShi", isOnline = true });
-        if (uid != 0)
-            GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = uid, charName = name, level = 12, job = job, isOnline = true });
+        GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = uid, charName = name, level = 12, job = job, isOnline = true });
         GameHost.Frames(5);
     }
 
+    // Against the stand-in: the captain of a team it made is asked about Cora, who asked to join
+    // it; the captain's yes goes out as the agreement for Cora's uid, which makes her a member.
     [Fact]
-    public void APlayerWhoAsksToJoinIsAskedAboutAndListedWhenTheCaptainSaysYes()
+    public void APlayerWhoAsksToJoinIsAskedAboutAndJoinsWhenTheCaptainSaysYes()
     {
-        InTown(() =>
+        Logged(() => GameHost.OnServer("asked", "Mia", () => PLAYER.CurrentActor != null && !PLAYER.MapTransforming, () =>
         {
             try
             {
-                TeamWith(0, null, null);
-                GameHost.Reply(new PKS_ZC_ASK_JOIN_TEAM { applyUid = 77 });
-                GameHost.Frames(2);
+                GameServer.World world = GameHost.Server.World;
+                GameServer.Character cora = new GameServer.Character { Info = new Message.Server.Barrack.Protocol.Client.PKS_BC_CHARACTER_INFO { uid = world.NextUid(), charName = "Cora" } };
+                world.Login("cora").Characters.Add(cora);
+                TeamManager.CreateTeam(0, 0);
+                Assert.True(GameHost.FramesUntil(() => TeamManager.IsCaptain));
+                GameServer.Team team = world.Find(0, "Mia").Team;
+                lock (world)
+                    team.Asks.Add(cora);
+                world.LinkOf(team.Captain).Send(new PKS_ZC_ASK_JOIN_TEAM { applyUid = cora.Info.uid });
+                Assert.True(GameHost.FramesUntil(() => ShopTests.MessageBoxShows(TEXT.MESSAGE("TeamAskJoin"))));
                 Yes(TEXT.MESSAGE("TeamAskJoin"));
-                GameHost.Reply(new PKS_ZC_ANSWER_ASK_JOIN_TEAM { result = 0 });
-                GameHost.Reply(new PKS_ZC_TEAM_MEMBER { uid = 77, charName = "Cora", level = 12, job = "JianShi", isOnline = true });
-                GameHost.Frames(5);
-                CaptainListsMember(77);
+                Assert.True(GameHost.FramesUntil(() => team.Members.Contains(cora)));
             }
             finally
             {
                 TeamManager.Clear();
             }
-        });
+        }));
     }
 
     [Fact]
