@@ -216,6 +216,8 @@ public class BattleTests
         finally { Leave(); }
     }
 
+    // The end request, with no monster killed: the monsters still standing drop their rewards and
+    // are gone (Client's OnResponse_DungeonEnd; a kill's drop is the boss test's).
     [Fact]
     public void TheDungeonEndDropsTheMonstersRewardsOnTheClient()
     {
