@@ -184,6 +184,20 @@ public class ShopTests : IDisposable
         Assert.Equal(GiftPackBase.StateGot, first.State);
     }
 
+    // The growth fund's buy (recharge type 9 of VipRecharge) goes to the purchase, which answers unpaid.
+    [Fact]
+    public void TheGrowthFundsBuyIsAnsweredUnpaid()
+    {
+        Run(() => GameHost.Reply(new PKS_ZC_VIP_RECHARGE()));
+        Run(() => Click(Menu, "Recharge"));
+        Panel_WelfareActivity panel = UI.GetPanel<Panel_WelfareActivity>();
+        Run(() => panel.transform.Find("ScrollView1/grid/2").GetComponent<UIToggle>().value = true);
+        GiftPack2 fund = (GiftPack2)GiftPackManager.curGiftPack;
+        Run(() => Click(panel, "Gift2Pay"));
+        Assert.True(ToastShows(TEXT.MESSAGE("PayCommitFailed")));
+        Assert.False(fund.IsPay);
+    }
+
     [Fact]
     public void TheWelfareRewardsListAndTheFirstDayIsClaimed()
     {
