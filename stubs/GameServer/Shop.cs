@@ -4,7 +4,7 @@
 // and the offline time; the shops of Shop and ShopGoods (open, refresh for diamonds, buy), the VIP
 // and first-recharge gifts, the seven-day, sign-in, level and online rewards, the luck draws of
 // Turntable and TurntableExt, the red packet wall (opened, reset), the mail box and the offline
-// rewards of Offline. Rewards whose
+// rewards of Offline, and the gift mount and pet of PetConfig (LegendMounts, LegendPets). Rewards whose
 // reply carries nothing but their id (a luck draw's prize, a red packet's) come by mail, with the
 // mail's ATTACH_TYPE attachments: coins by Currencies id, items as Card ids.
 using System;
@@ -47,6 +47,9 @@ namespace GameServer
         public DateTime RedPacketsOn;
         public int RedPacketResets;
         public readonly List<Mail> Mails = new List<Mail>();
+        // When the gift mount was taken (default until then), and whether the gift pet was.
+        public DateTime LegendMountTaken;
+        public bool LegendPetTaken;
     }
 
     /// <summary>A mail of a character's box: its text and attachments (coins by Currencies id, Card items).</summary>
@@ -90,6 +93,7 @@ namespace GameServer
             port.On<PKS_CZ_EMAIL_READ>(OnMailRead);
             port.On<PKS_CZ_PICKUP_ATTACHMENT>(OnMailAttachment);
             port.On<PKS_CZ_GET_OFFLINE_REWARD>(OnOfflineReward);
+            port.On<PKS_CZ_GET_LEGEND_MOUNTS>(OnLegendGift);
         }
 
         partial void ShopAtEntry(Link link, Character c)
@@ -502,6 +506,56 @@ namespace GameServer
                 return;
             Grant(link, c, Draw(gift.GetString("Reward")));
             link.Send(Online(c));
+        }
+
+        // The gifts as the pet list's LegendPetState tells them ("state|time"): 0 the mount next, 2
+        // the pet next, 3 both taken; the time the character's creation, then the mount's taking.
+        // Each gift is claimable from the day after its time, as the client counts them.
+        private string LegendState(Character c)
+        {
+            lock (world)
+                return c.LegendMountTaken == default(DateTime) ? "0|" + Time(c.Created) : (c.LegendPetTaken ? 3 : 2) + "|" + Time(c.LegendMountTaken);
+        }
+
+        // The next gift (PetMounts LegendMounts, then Pet LegendPets), refused before its day.
+        private void OnLegendGift(Link link, PKS_CZ_GET_LEGEND_MOUNTS req)
+        {
+            Character c = link.Character;
+            Data config = Row("PetConfig", 1);
+            if (c == null || config == null)
+                return;
+            PKS_ZC_GET_LEGEND_MOUNTS reply = new PKS_ZC_GET_LEGEND_MOUNTS { Result = PKS_ZC_GET_LEGEND_MOUNTS.RESULT.FAIL };
+            lock (world)
+            {
+                bool mount = c.LegendMountTaken == default(DateTime);
+                Data gift = mount ? Row("PetMounts", config.GetInt("LegendMounts")) : Row("Pet", config.GetInt("LegendPets"));
+                bool open = gift != null && !c.LegendPetTaken;
+                if (open && DateTime.Now < (mount ? c.Created : c.LegendMountTaken).Date.AddDays(1))
+                    reply.Result = PKS_ZC_GET_LEGEND_MOUNTS.RESULT.TIME_ERROR;
+                else if (open && mount)
+                {
+                    // Given as an unlocked mount is (one it has already stays), before the reply that marks it had.
+                    PKS_ZC_MOUNT_PET given = c.Mounts.Find(m => m.TypeId == gift.ID);
+                    if (given == null)
+                        c.Mounts.Add(given = new PKS_ZC_MOUNT_PET { Uid = (ulong)world.NextUid(), TypeId = gift.ID, Level = 1, EquipIndex = -1 });
+                    PKS_ZC_UPDATE_MOUNT_PET_LIST update = new PKS_ZC_UPDATE_MOUNT_PET_LIST();
+                    update.Pets.Add(given);
+                    link.Send(update);
+                    c.LegendMountTaken = DateTime.Now;
+                    reply.Result = PKS_ZC_GET_LEGEND_MOUNTS.RESULT.SUCCESS;
+                }
+                else if (open)
+                {
+                    // Given as a drawn pet is.
+                    PKS_ZC_PET pet = new PKS_ZC_PET { Uid = (ulong)world.NextUid(), TypeId = gift.ID, Type = gift.GetInt("Type"), Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+                    c.Pets.Add(pet);
+                    SendPets(link, pet);
+                    c.LegendPetTaken = true;
+                    reply.Result = PKS_ZC_GET_LEGEND_MOUNTS.RESULT.SUCCESS;
+                }
+                Log.Write(c.Info.charName + " claims the gift " + (mount ? "mount" : "pet") + ": " + reply.Result);
+            }
+            link.Send(reply);
         }
 
         // ---------------------------------------------------------------- luck draws

@@ -117,7 +117,7 @@ namespace GameServer
                 CrystalTenNum = -1,
                 FruitTime = created,
                 CrystalTime = created,
-                LegendPetState = "0|" + created,
+                LegendPetState = LegendState(c),
                 PcCreateTime = created,
             });
             DungeonAtEntry(link, c);

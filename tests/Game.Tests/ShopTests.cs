@@ -64,7 +64,7 @@ public class ShopTests : IDisposable
         return false;
     }
 
-    static bool ToastShows(string text)
+    internal static bool ToastShows(string text)
     {
         foreach (Panel_DungeonToast toast in UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true))
             if (toast.transform.Find("Label_Description").GetComponent<UILabel>().text == text)
@@ -519,14 +519,9 @@ public class ShopServerTests
                     me.RedPackets += "|" + i + ":1";
                 me.RedPacketsEver = 24;
             }
-            // Back to the barracks and in again, from the option panel, for the entry's VIP and wall.
+            // In again, for the entry's VIP and wall.
             UI.GetPanel<Panel_ChristmasActivity>().SetVisible(false);
-            UI.GetPanel<Panel_Option>().OnReplaceChar();
-            UI.GetPanel<Panel_QuitToBarrack>().OnButton_Quit();
-            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_Barracks>() && UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject.activeSelf));
-            GameObject start = UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject;
-            UIEventListener.Get(start).onClick(start);
-            Assert.True(GameHost.FramesUntil(() => inTown() && RedPackManager.openCntHistory == 24));
+            Relog(() => inTown() && RedPackManager.openCntHistory == 24);
 
             history = OpenTheWall();
             Assert.Equal("24/28", history.text);
@@ -537,6 +532,49 @@ public class ShopServerTests
         }));
         Assert.False(log.Contains("Exception"), log);
         Assert.Contains("Packer resets the red packet wall", log);
+    }
+
+    static bool InTown()
+    {
+        return PLAYER.CurrentActor != null && !PLAYER.MapTransforming && Singleton<CharacterManager>.inst.GetTriggerInfoByKeyName("Elder") != null;
+    }
+
+    // Back to the barracks and in again, from the option panel's change of character, until inTown
+    // holds; inBarracks runs in between.
+    static void Relog(Func<bool> inTown, Action inBarracks = null)
+    {
+        UI.GetPanel<Panel_Option>().OnReplaceChar();
+        UI.GetPanel<Panel_QuitToBarrack>().OnButton_Quit();
+        Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_Barracks>() && UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject.activeSelf));
+        if (inBarracks != null)
+            inBarracks();
+        GameObject start = UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject;
+        UIEventListener.Get(start).onClick(start);
+        Assert.True(GameHost.FramesUntil(inTown));
+    }
+
+    // The HUD's gift slot: the gift mount (PetConfig LegendMounts) is refused on the day the
+    // character was made; with the stand-in's character behind the mount's claim (taken a day
+    // before), in again, the gift pet (LegendPets) is given.
+    [Fact]
+    public void TheGiftMountIsRefusedOnTheCreationDayAndTheGiftPetGivenTheDayAfterTheMount()
+    {
+        string log = GameHost.Logged(() => GameHost.OnServer("rider", "Rider", InTown, () =>
+        {
+            Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Mount");
+            Assert.True(GameHost.FramesUntil(() => ShopTests.ToastShows("Time not reach")));
+            Assert.NotEqual(PLAYER.GiftMountMode.Got, PLAYER.GiftMountGot);
+
+            GameServer.World world = GameHost.Server.World;
+            GameServer.Character me = world.Find(0, "Rider");
+            lock (world)
+                me.LegendMountTaken = DateTime.Now.AddDays(-1);
+            Relog(() => InTown() && PLAYER.GiftPetGot == PLAYER.GiftMountMode.Unlock);
+            Assert.Equal(PLAYER.GiftMountMode.Got, PLAYER.GiftMountGot);
+            Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Mount");
+            Assert.True(GameHost.FramesUntil(() => PLAYER.GiftPetGot == PLAYER.GiftMountMode.Got && PLAYER.m_pet_list.Exists(pet => pet.ID == 40000002)));
+        }));
+        Assert.False(log.Contains("Exception"), log);
     }
 
     // The town menu's holiday button, its wall tab, with the synced time in the holiday window.
