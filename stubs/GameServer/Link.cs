@@ -176,6 +176,9 @@ namespace GameServer
                 Thread reader = new Thread(() =>
                 {
                     link.Run(Dispatch);
+                    // The zone's character leaves the world with its link (its offline time counts from here).
+                    if (link.Character != null)
+                        link.Character.LastSeen = DateTime.Now;
                     lock (links)
                         links.Remove(link);
                     Log.Write(title + ": client gone");

@@ -33,7 +33,7 @@ namespace GameServer
         public int OnlineTaken;
         public DateTime OnlineTakenOn;
         public DateTime OnlineSince;
-        // When it last entered the world (the zone is not told when a client goes): the minutes
+        // When it last entered or left the world (back to the barrack, its link gone): the minutes
         // since count as offline at the next entry; the offline minutes not yet claimed.
         public DateTime LastSeen;
         public int OfflineMinutes;
@@ -833,7 +833,7 @@ namespace GameServer
 
         // ---------------------------------------------------------------- offline exp
 
-        // A piece a minute offline (counted between two entries): free at the Offline row of its level, or for the VIP level's
+        // A piece a minute offline (counted from its leaving to its next entry): free at the Offline row of its level, or for the VIP level's
         // OfflineRewardDiamond a piece at its OfflineRewardRatio (result 25: diamonds lacking).
         private void OnOfflineReward(Link link, PKS_CZ_GET_OFFLINE_REWARD req)
         {

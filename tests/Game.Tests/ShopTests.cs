@@ -577,6 +577,28 @@ public class ShopServerTests
         Assert.False(log.Contains("Exception"), log);
     }
 
+    // Online an hour (its entry set an hour back on the stand-in), then away an hour (its leaving
+    // set an hour back): in again, the offline time is the hour away.
+    [Fact]
+    public void TheOfflineTimeIsTheTimeAway()
+    {
+        string log = GameHost.Logged(() => GameHost.OnServer("sleeper", "Sleeper", InTown, () =>
+        {
+            GameServer.World world = GameHost.Server.World;
+            GameServer.Character me = world.Find(0, "Sleeper");
+            lock (world)
+                me.LastSeen = me.LastSeen.AddHours(-1);
+            Relog(() => InTown() && UI.IsPanelVisible<Panel_OfflineExp>(), () =>
+            {
+                Assert.True(GameHost.FramesUntil(() => me.LastSeen > DateTime.Now.AddMinutes(-1)));
+                lock (world)
+                    me.LastSeen = me.LastSeen.AddHours(-1);
+            });
+            Assert.Equal(60, UI.GetPanel<Panel_OfflineExp>().TotalMin);
+        }));
+        Assert.False(log.Contains("Exception"), log);
+    }
+
     // The town menu's holiday button, its wall tab, with the synced time in the holiday window.
     static UILabel OpenTheWall()
     {
