@@ -1241,6 +1241,7 @@ public class GameManager : Singleton<GameManager>
         FamilyManager.Inst.Release();
         VIPManager.Inst.Release();
         PLAYER.CoinRefreshTask.Clear();
+        PLAYER.RefreshCurrenciesTask = null;
         Singleton<CharacterManager>.inst.RemoveAll();
         GiftPackManager.Clear();
         VIPManager.Inst.Clear();        

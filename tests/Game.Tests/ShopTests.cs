@@ -467,8 +467,8 @@ public class ShopServerTests
 
                 // A lot of the General Store's first goods (ShopGoods 1: 5 Ruby Chips for 100 gold).
                 Click(menu, "Shop");
-                Assert.True(GameHost.FramesUntil(() => PLAYER.Shoplist[1].Goods.Count == 4));
                 Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
+                Assert.True(GameHost.FramesUntil(() => PLAYER.Shoplist[1].Goods.Count == 4 && shop.GetComponentsInChildren<ListItem_Shop>().Length > 0));
                 Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
                 Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
                 Assert.True(GameHost.FramesUntil(() => PLAYER.GetItemNum(2001) == 5 && PLAYER.Currrencise[CurrenciesType.GOLD] == 900));
@@ -595,6 +595,22 @@ public class ShopServerTests
                     me.LastSeen = me.LastSeen.AddHours(-1);
             });
             Assert.Equal(60, UI.GetPanel<Panel_OfflineExp>().TotalMin);
+        }));
+        Assert.False(log.Contains("Exception"), log);
+    }
+
+    // A change of character with a goods' detail open, then in again: the shop's panels, gone with
+    // the town, are no longer told of the currencies.
+    [Fact]
+    public void AChangeOfCharacterWithAGoodsDetailOpenAndBackInThrowsNothing()
+    {
+        string log = GameHost.Logged(() => GameHost.OnServer("leaver", "Leaver", InTown, () =>
+        {
+            Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Shop");
+            Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
+            Assert.True(GameHost.FramesUntil(() => shop.GetComponentsInChildren<ListItem_Shop>().Length > 0));
+            Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
+            Relog(InTown);
         }));
         Assert.False(log.Contains("Exception"), log);
     }
