@@ -64,7 +64,7 @@ public class ShopTests : IDisposable
         return false;
     }
 
-    static bool ToastShows(string text)
+    internal static bool ToastShows(string text)
     {
         foreach (Panel_DungeonToast toast in UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true))
             if (toast.transform.Find("Label_Description").GetComponent<UILabel>().text == text)
@@ -182,6 +182,20 @@ public class ShopTests : IDisposable
             GameHost.Reply(new PKS_ZC_GET_FIRST_REWARD { Result = 0 });
         });
         Assert.Equal(GiftPackBase.StateGot, first.State);
+    }
+
+    // The growth fund's buy (recharge type 9 of VipRecharge) goes to the purchase, which answers unpaid.
+    [Fact]
+    public void TheGrowthFundsBuyIsAnsweredUnpaid()
+    {
+        Run(() => GameHost.Reply(new PKS_ZC_VIP_RECHARGE()));
+        Run(() => Click(Menu, "Recharge"));
+        Panel_WelfareActivity panel = UI.GetPanel<Panel_WelfareActivity>();
+        Run(() => panel.transform.Find("ScrollView1/grid/2").GetComponent<UIToggle>().value = true);
+        GiftPack2 fund = (GiftPack2)GiftPackManager.curGiftPack;
+        Run(() => Click(panel, "Gift2Pay"));
+        Assert.True(ToastShows(TEXT.MESSAGE("PayCommitFailed")));
+        Assert.False(fund.IsPay);
     }
 
     [Fact]
@@ -453,8 +467,8 @@ public class ShopServerTests
 
                 // A lot of the General Store's first goods (ShopGoods 1: 5 Ruby Chips for 100 gold).
                 Click(menu, "Shop");
-                Assert.True(GameHost.FramesUntil(() => PLAYER.Shoplist[1].Goods.Count == 4));
                 Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
+                Assert.True(GameHost.FramesUntil(() => PLAYER.Shoplist[1].Goods.Count == 4 && shop.GetComponentsInChildren<ListItem_Shop>().Length > 0));
                 Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
                 Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
                 Assert.True(GameHost.FramesUntil(() => PLAYER.GetItemNum(2001) == 5 && PLAYER.Currrencise[CurrenciesType.GOLD] == 900));
@@ -505,14 +519,9 @@ public class ShopServerTests
                     me.RedPackets += "|" + i + ":1";
                 me.RedPacketsEver = 24;
             }
-            // Back to the barracks and in again, from the option panel, for the entry's VIP and wall.
+            // In again, for the entry's VIP and wall.
             UI.GetPanel<Panel_ChristmasActivity>().SetVisible(false);
-            UI.GetPanel<Panel_Option>().OnReplaceChar();
-            UI.GetPanel<Panel_QuitToBarrack>().OnButton_Quit();
-            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_Barracks>() && UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject.activeSelf));
-            GameObject start = UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject;
-            UIEventListener.Get(start).onClick(start);
-            Assert.True(GameHost.FramesUntil(() => inTown() && RedPackManager.openCntHistory == 24));
+            Relog(() => inTown() && RedPackManager.openCntHistory == 24);
 
             history = OpenTheWall();
             Assert.Equal("24/28", history.text);
@@ -523,6 +532,87 @@ public class ShopServerTests
         }));
         Assert.False(log.Contains("Exception"), log);
         Assert.Contains("Packer resets the red packet wall", log);
+    }
+
+    static bool InTown()
+    {
+        return PLAYER.CurrentActor != null && !PLAYER.MapTransforming && Singleton<CharacterManager>.inst.GetTriggerInfoByKeyName("Elder") != null;
+    }
+
+    // Back to the barracks and in again, from the option panel's change of character, until inTown
+    // holds; inBarracks runs in between.
+    static void Relog(Func<bool> inTown, Action inBarracks = null)
+    {
+        UI.GetPanel<Panel_Option>().OnReplaceChar();
+        UI.GetPanel<Panel_QuitToBarrack>().OnButton_Quit();
+        Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_Barracks>() && UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject.activeSelf));
+        if (inBarracks != null)
+            inBarracks();
+        GameObject start = UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject;
+        UIEventListener.Get(start).onClick(start);
+        Assert.True(GameHost.FramesUntil(inTown));
+    }
+
+    // The HUD's gift slot: the gift mount (PetConfig LegendMounts) is refused on the day the
+    // character was made; with the stand-in's character behind the mount's claim (taken a day
+    // before), in again, the gift pet (LegendPets) is given.
+    [Fact]
+    public void TheGiftMountIsRefusedOnTheCreationDayAndTheGiftPetGivenTheDayAfterTheMount()
+    {
+        string log = GameHost.Logged(() => GameHost.OnServer("rider", "Rider", InTown, () =>
+        {
+            Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Mount");
+            Assert.True(GameHost.FramesUntil(() => ShopTests.ToastShows("Time not reach")));
+            Assert.NotEqual(PLAYER.GiftMountMode.Got, PLAYER.GiftMountGot);
+
+            GameServer.World world = GameHost.Server.World;
+            GameServer.Character me = world.Find(0, "Rider");
+            lock (world)
+                me.LegendMountTaken = DateTime.Now.AddDays(-1);
+            Relog(() => InTown() && PLAYER.GiftPetGot == PLAYER.GiftMountMode.Unlock);
+            Assert.Equal(PLAYER.GiftMountMode.Got, PLAYER.GiftMountGot);
+            Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Mount");
+            Assert.True(GameHost.FramesUntil(() => PLAYER.GiftPetGot == PLAYER.GiftMountMode.Got && PLAYER.m_pet_list.Exists(pet => pet.ID == 40000002)));
+        }));
+        Assert.False(log.Contains("Exception"), log);
+    }
+
+    // Online an hour (its entry set an hour back on the stand-in), then away an hour (its leaving
+    // set an hour back): in again, the offline time is the hour away.
+    [Fact]
+    public void TheOfflineTimeIsTheTimeAway()
+    {
+        string log = GameHost.Logged(() => GameHost.OnServer("sleeper", "Sleeper", InTown, () =>
+        {
+            GameServer.World world = GameHost.Server.World;
+            GameServer.Character me = world.Find(0, "Sleeper");
+            lock (world)
+                me.LastSeen = me.LastSeen.AddHours(-1);
+            Relog(() => InTown() && UI.IsPanelVisible<Panel_OfflineExp>(), () =>
+            {
+                Assert.True(GameHost.FramesUntil(() => me.LastSeen > DateTime.Now.AddMinutes(-1)));
+                lock (world)
+                    me.LastSeen = me.LastSeen.AddHours(-1);
+            });
+            Assert.Equal(60, UI.GetPanel<Panel_OfflineExp>().TotalMin);
+        }));
+        Assert.False(log.Contains("Exception"), log);
+    }
+
+    // A change of character with a goods' detail open, then in again: the shop's panels, gone with
+    // the town, are no longer told of the currencies.
+    [Fact]
+    public void AChangeOfCharacterWithAGoodsDetailOpenAndBackInThrowsNothing()
+    {
+        string log = GameHost.Logged(() => GameHost.OnServer("leaver", "Leaver", InTown, () =>
+        {
+            Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Shop");
+            Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
+            Assert.True(GameHost.FramesUntil(() => shop.GetComponentsInChildren<ListItem_Shop>().Length > 0));
+            Click(shop.GetComponentsInChildren<ListItem_Shop>()[0], "Bg");
+            Relog(InTown);
+        }));
+        Assert.False(log.Contains("Exception"), log);
     }
 
     // The town menu's holiday button, its wall tab, with the synced time in the holiday window.
