@@ -568,7 +568,12 @@ public class ShopServerTests
             GameServer.World world = GameHost.Server.World;
             GameServer.Character me = world.Find(0, "Rider");
             lock (world)
-                me.LegendMountTaken = DateTime.Now.AddDays(-1);
+                me.Created = me.Created.AddDays(-1);
+            Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Mount");
+            Assert.True(GameHost.FramesUntil(() => PLAYER.GiftMountGot == PLAYER.GiftMountMode.Got && PLAYER.GetPetById(50000003).IsHave));
+            UI.GetPanel<Panel_PetPreviewNew>().SetVisible(false);
+            lock (world)
+                me.LegendMountTaken = me.LegendMountTaken.AddDays(-1);
             Relog(() => InTown() && PLAYER.GiftPetGot == PLAYER.GiftMountMode.Unlock);
             Assert.Equal(PLAYER.GiftMountMode.Got, PLAYER.GiftMountGot);
             Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Mount");
