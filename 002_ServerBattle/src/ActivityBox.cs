@@ -6,7 +6,7 @@ using Share;
 
 /// <summary>
 /// One chest of the daily activity bar: a row of the ActivityBox table (the activity value it
-/// needs, its rewards "id:num|id:num") and whether it has been opened today.
+/// needs, its rewards "id:type:min:max:ratio|...") and whether it has been opened today.
 /// </summary>
 public class ActivityBox : IActivityBox
 {
@@ -26,7 +26,7 @@ public class ActivityBox : IActivityBox
                 continue;
             string[] pair = reward.Split(':');
             CardInfo card = new CardInfo(DataListManager.inst.GetData("Card", int.Parse(pair[0])));
-            card.pileNum = int.Parse(pair[1]);
+            card.pileNum = int.Parse(pair[2]);
             mRewardList.Add(card);
         }
     }
