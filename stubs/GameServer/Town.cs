@@ -53,6 +53,7 @@ namespace GameServer
                         break;
                     }
                 quests.MainList.AddRange(c.Quests.Values);
+                Activity(c, quests);
             }
             link.Send(quests);
             // The time sync (command 1001): the server's time, and the character's last daily

@@ -31,6 +31,7 @@ namespace GameServer
             SocialHandlers(port);
             PvpHandlers(port);
             ShopHandlers(port);
+            ActivityHandlers(port);
         }
 
         partial void TownHandlers(Port port);
@@ -39,6 +40,7 @@ namespace GameServer
         partial void SocialHandlers(Port port);
         partial void PvpHandlers(Port port);
         partial void ShopHandlers(Port port);
+        partial void ActivityHandlers(Port port);
 
         // What each area pushes to a character entering the world.
         partial void TownAtEntry(Link link, Character c);
