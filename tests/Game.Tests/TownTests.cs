@@ -216,6 +216,30 @@ public class TownTests
         return card == null ? 0 : card.pileNum;
     }
 
+    // From the HUD's dungeon menu into the first stage, won (until it has counted), left once its
+    // cards show; back in town the level reached brings the second guide, whose mini-map tap ends it.
+    static void WinTheFirstDungeon(Func<bool> inTown, Func<bool> counted)
+    {
+        Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Function(Clone)/Sprite_Dun");
+        GameHost.Frames(30);
+        Tap(UI.GetPanel<Panel_Battle>(), "ListItem_DungeonEntry_Single/Texture");
+        GameHost.Frames(30);
+        Tap(UI.GetPanel<Panel_DungeonStage>(), "Items/ScrollView/Grid/ListItem_Dungeon(Clone)");
+        GameHost.Frames(30);
+        Tap(UI.GetPanel<Panel_DungeonEntry>(), "Sprite_Entry");
+        Assert.True(GameHost.FramesUntil(() => PLAYER.IsInDungeonMode() && PLAYER.CurrentActor != null && !PLAYER.MapTransforming));
+        PLAYER.SendDungeonEnd();
+        Assert.True(GameHost.FramesUntil(counted));
+        // The result's cards open at normal speed again after the win's slow motion.
+        Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_DungeonResCard>()));
+        PLAYER.SendDungeonLeave();
+        Assert.True(GameHost.FramesUntil(() => inTown() && !PLAYER.IsInDungeonMode()));
+        Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
+        UI.GetPanel<Panel_MiniMap>().SendMessage("OnClick");
+        GameHost.Frames(30);
+        UI.SetVisiblePanel<Panel_WorldMap>(false);
+    }
+
     // Over loopback: the dungeon won (entered from the HUD's dungeon menu) counts the quest's kills;
     // handed in to the Elder, the quest pays its row's Exp, Gold and Reward item.
     [Fact]
@@ -226,25 +250,7 @@ public class TownTests
         {
             Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
             Tap(UI.GetPanel<Panel_GuideMask>(), "Sprite_Skip");
-            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Function(Clone)/Sprite_Dun");
-            GameHost.Frames(30);
-            Tap(UI.GetPanel<Panel_Battle>(), "ListItem_DungeonEntry_Single/Texture");
-            GameHost.Frames(30);
-            Tap(UI.GetPanel<Panel_DungeonStage>(), "Items/ScrollView/Grid/ListItem_Dungeon(Clone)");
-            GameHost.Frames(30);
-            Tap(UI.GetPanel<Panel_DungeonEntry>(), "Sprite_Entry");
-            Assert.True(GameHost.FramesUntil(() => PLAYER.IsInDungeonMode() && PLAYER.CurrentActor != null && !PLAYER.MapTransforming));
-            PLAYER.SendDungeonEnd();
-            Assert.True(GameHost.FramesUntil(() => QuestManager.curMainQuest.IsComplete));
-            // The result's cards open at normal speed again after the win's slow motion.
-            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_DungeonResCard>()));
-            PLAYER.SendDungeonLeave();
-            Assert.True(GameHost.FramesUntil(() => inTown() && !PLAYER.IsInDungeonMode()));
-            // The level reached brings the second guide over the mini-map; its tap ends the guide.
-            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
-            UI.GetPanel<Panel_MiniMap>().SendMessage("OnClick");
-            GameHost.Frames(30);
-            UI.SetVisiblePanel<Panel_WorldMap>(false);
+            WinTheFirstDungeon(inTown, () => QuestManager.curMainQuest.IsComplete);
             long gold = PLAYER.Currrencise[CurrenciesType.GOLD, null], exp = PLAYER.Currrencise[CurrenciesType.Exp, null];
             int rubies = Held(2001);
             Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Quest(Clone)/menuGroup/questGroup/ScrollView/Grid/Widget_QuestItem(Clone)");
@@ -256,6 +262,42 @@ public class TownTests
             Assert.Equal(exp + 100, PLAYER.Currrencise[CurrenciesType.Exp, null]);
             Assert.Equal(rubies + 1, Held(2001));
             GameHost.Frames(30);
+            GiftPackManager.Clear();
+        }));
+        Assert.False(log.Contains("Exception"), log);
+    }
+
+    // Over loopback: the HUD's journal lists the activity quest and five chests; the first chest is
+    // refused before its points, a dungeon won brings them, and its claim then pays its Reward.
+    [Fact]
+    public void TheJournalsChestIsRefusedUntilADungeonWonBringsItsPointsAndThenPaysItsReward()
+    {
+        Func<bool> inTown = () => Singleton<GameManager>.inst.CurrentScene() == "Town" && PLAYER.CurrentActor != null && !PLAYER.MapTransforming;
+        Func<long> gold = () => PLAYER.Currrencise[CurrenciesType.GOLD, null];
+        string log = GameHost.Logged(() => GameHost.OnServer("diarist", "Diarist", inTown, () =>
+        {
+            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_GuideMask>()));
+            Tap(UI.GetPanel<Panel_GuideMask>(), "Sprite_Skip");
+            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Function(Clone)/Sprite_Journal");
+            Panel_Activity journal = UI.GetPanel<Panel_Activity>();
+            GameHost.Frames(5);
+            Assert.Equal(1, journal.transform.Find("ScrollView/grid").childCount);
+            Assert.Equal(5, ActivityManager.boxList.Count);
+            long before = gold();
+            Tap(journal, "Sprite_GetReward");
+            Assert.False(GameHost.FramesUntil(() => gold() != before, 2));
+            Tap(journal, "Sprite_Close");
+            WinTheFirstDungeon(inTown, () => ActivityManager.curActivityValue == 30);
+            Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Function(Clone)/Sprite_Journal");
+            journal = UI.GetPanel<Panel_Activity>();
+            GameHost.Frames(5);
+            before = gold();
+            Tap(journal, "Sprite_GetReward");
+            Assert.True(GameHost.FramesUntil(() => ActivityManager.boxList[0].MyState == ActivityBoxState.Received));
+            // It pays the gold that it shows.
+            Assert.Equal(before + 1000, gold());
+            Assert.Equal(1000, ActivityManager.boxList[0].RewardList[0].pileNum);
+            Tap(journal, "Sprite_Close");
             GiftPackManager.Clear();
         }));
         Assert.False(log.Contains("Exception"), log);
