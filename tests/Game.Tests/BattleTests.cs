@@ -143,7 +143,10 @@ public class BattleTests
                         GameHost.Frames(30);
                     Monster m = pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead).OrderBy(x => Vec2.GetRangePower(x.Position, pc.Position)).First();
                     Walk(m.Position.x - 1, m.Position.y, 15);
-                    m.Nature.CAL_HP = m.Nature.PRO_MAX_HP;
+                    // Every monster standing is healed, so that the area skills' hits on the others
+                    // do not add up to the end of the dungeon's monsters.
+                    foreach (Monster other in pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead))
+                        other.Nature.CAL_HP = other.Nature.PRO_MAX_HP;
                     int hits = pc.TotalDamageCnt;
                     Cast(pc, m, row.ID);
                     string buff = row.GetString("Buff1");
