@@ -366,7 +366,9 @@ public class BattleTests
             string log = GameHost.Logged(() =>
             {
                 toggle.SendMessage("OnClick");
-                for (int i = 0; i < 20 && !(hurt() && seen.Any(m => m.IsBoss)); i++)
+                // The five monsters' hunt and the walk to the boss's trap take 17 to 21 seconds of
+                // the game's pace (their spawn places are drawn), so the wait allows 40.
+                for (int i = 0; i < 40 && !(hurt() && seen.Any(m => m.IsBoss)); i++)
                     Run(1);
             });
             Assert.True(PLAYER.auto_hunt);
