@@ -88,6 +88,7 @@ namespace GameServer
             lock (world)
             {
                 ActivityToday(c);
+                bool counted = false;
                 foreach (Data row in ActivityQuests())
                 {
                     int done;
@@ -96,8 +97,10 @@ namespace GameServer
                     if (row.GetString("prog_type1") != QUEST_TYPE.Dungeon || (named != string.Empty && named != stage) || done >= row.GetInt("count"))
                         continue;
                     c.ActivityDone[row.ID] = done + 1;
-                    value = ActivityValue(c);
+                    counted = true;
                 }
+                if (counted)
+                    value = ActivityValue(c);
             }
             if (value == null)
                 return;
