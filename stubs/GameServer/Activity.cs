@@ -2,11 +2,12 @@
 // quests (Quest rows of Type 4) with what the character did of each today, today's points (each
 // time counted gives its row's ActivityValue, up to its count) and the chests of ActivityBox opened
 // today, with the quest list at entry; a dungeon won counts for the quests whose row names it
-// (prog_type1 DESIGNATED_DUNGEON, prog_id1 the stage or empty for any), and the new points go out;
-// a chest claimed is the first not opened, given once today's points reach its ActivityValue. Kept
-// by day.
+// (prog_type1 DESIGNATED_DUNGEON, prog_id1 the stage or empty for any), and the quest list and the
+// new points go out; a chest claimed is the first not opened, given once today's points reach its
+// ActivityValue. Kept by day.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DataProperty;
 using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
@@ -25,9 +26,6 @@ namespace GameServer
     {
         partial void ActivityHandlers(Port port)
         {
-            // Registered after Town's (Zone's constructor), the dungeon end comes here and goes on to
-            // Town's first.
-            port.On<PKS_CZ_DUNGEON_END>(OnActivityDungeonEnd);
             port.On<PKS_CZ_GET_ACTIVITY_REWARD>(OnActivityReward);
         }
 
@@ -71,20 +69,16 @@ namespace GameServer
                 c.ActivityDone.TryGetValue(row.ID, out done);
                 value.Num += done * row.GetInt("ActivityValue");
             }
-            foreach (Data box in Rows("ActivityBox"))
-                value.BoxState.Add(value.BoxState.Count < c.ActivityBoxes ? 1 : 0);
+            for (int i = 0, boxes = Rows("ActivityBox").Count(); i < boxes; i++)
+                value.BoxState.Add(i < c.ActivityBoxes ? 1 : 0);
             return value;
         }
 
-        // A dungeon won counts once for each activity quest that names it, up to its count.
-        private void OnActivityDungeonEnd(Link link, PKS_CZ_DUNGEON_END req)
+        // A dungeon won counts once for each activity quest that names it, up to its count; the new
+        // counts go out in the quest list (the client reads them there), and the new points.
+        private void ActivityDungeonWon(Link link, Character c, string stage)
         {
-            Character c = link.Character;
-            string stage = c == null || c.DungeonUid == 0 || req.DungeonUid != c.DungeonUid ? null : c.DungeonId.ToString();
-            OnDungeonWon(link, req);
-            if (stage == null)
-                return;
-            PKS_ZC_ACTIVITY_VALUE value = null;
+            PKS_ZC_QUEST_LIST quests = null;
             lock (world)
             {
                 ActivityToday(c);
@@ -100,12 +94,13 @@ namespace GameServer
                     counted = true;
                 }
                 if (counted)
-                    value = ActivityValue(c);
+                    quests = QuestList(c);
             }
-            if (value == null)
+            if (quests == null)
                 return;
-            Log.Write(c.Info.charName + " has " + value.Num + " activity points today");
-            link.Send(value);
+            Log.Write(c.Info.charName + " has " + quests.ActicityValue.Num + " activity points today");
+            link.Send(quests);
+            link.Send(quests.ActicityValue);
         }
 
         // The first chest not opened today (the ActivityBox rows in order, as the client takes

@@ -567,6 +567,14 @@ namespace GameServer
             link.Send(update);
         }
 
+        // A new pet of a Pet row, the character's.
+        private PKS_ZC_PET NewPet(Character c, Data row)
+        {
+            PKS_ZC_PET pet = new PKS_ZC_PET { Uid = (ulong)world.NextUid(), TypeId = row.ID, Type = row.GetInt("Type"), Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+            c.Pets.Add(pet);
+            return pet;
+        }
+
         // The draws of PetConfig: the fruit's free while FruitFreeNum lasts, else FruitCostOne (or
         // FruitCostTen for ten) gold; the crystal's CrystalCostOne (CrystalCostTen) diamonds (its
         // free draw, a day from the last, is not kept); each draw a pet of the Pet table.
@@ -596,9 +604,7 @@ namespace GameServer
                     for (int i = 0; i < count; i++)
                     {
                         Data pet = pool[Dice.Next(pool.Count)];
-                        PKS_ZC_PET p = new PKS_ZC_PET { Uid = (ulong)world.NextUid(), TypeId = pet.ID, Type = pet.GetInt("Type"), Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
-                        c.Pets.Add(p);
-                        drawn.Add(p);
+                        drawn.Add(NewPet(c, pet));
                         reply.TypeIds.Add(pet.ID);
                         reply.Nums.Add(1);
                     }
@@ -724,24 +730,29 @@ namespace GameServer
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.LEADER_ERROR;
                 else if (key == Gold && !Pay(c, amount))
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.GOLD_ERROR;
-                else if (key == (int)CurrenciesType.Diamond && Coins(c, key) < amount)
+                else if (key == (int)CurrenciesType.Diamond && !Pay(c, "Diamond", amount))
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.DIAMOND_ERROR;
                 else if (key > 4 && !Pay(c, 0, key, amount))
                     reply.Result = PKS_ZC_ACTIVATE_MOUNTS.RESULT.FAIL;
                 else
                 {
-                    if (key == (int)CurrenciesType.Diamond)
-                        c.Currencies[key] -= amount;
-                    PKS_ZC_MOUNT_PET mount = new PKS_ZC_MOUNT_PET { Uid = (ulong)world.NextUid(), TypeId = req.TypeId, Level = 1, EquipIndex = -1 };
-                    c.Mounts.Add(mount);
-                    PKS_ZC_UPDATE_MOUNT_PET_LIST update = new PKS_ZC_UPDATE_MOUNT_PET_LIST();
-                    update.Pets.Add(mount);
-                    link.Send(update);
+                    GiveMount(link, c, req.TypeId);
                     Flush(link, c);
                 }
             }
             Log.Write(c.Info.charName + " unlocks mount " + req.TypeId + ": " + reply.Result);
             link.Send(reply);
+        }
+
+        // A mount of a type given (one it has already stays) and sent.
+        private void GiveMount(Link link, Character c, int typeId)
+        {
+            PKS_ZC_MOUNT_PET mount = c.Mounts.Find(m => m.TypeId == typeId);
+            if (mount == null)
+                c.Mounts.Add(mount = new PKS_ZC_MOUNT_PET { Uid = (ulong)world.NextUid(), TypeId = typeId, Level = 1, EquipIndex = -1 });
+            PKS_ZC_UPDATE_MOUNT_PET_LIST update = new PKS_ZC_UPDATE_MOUNT_PET_LIST();
+            update.Pets.Add(mount);
+            link.Send(update);
         }
 
         // The mount asked is ridden, the one ridden is left; riding one leaves the other.

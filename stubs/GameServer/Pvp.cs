@@ -511,9 +511,9 @@ namespace GameServer
             link.Send(reply);
         }
 
-        // A trial is fought for TrialFightSeconds (no monster is sent on the
-        // stand-in, so every ScoringRuleID rule is met: a star each); then it is passed, its stars
-        // kept and its GeneralReward given, with its FirstReward the first time.
+        // A trial is fought for TrialFightSeconds (no monster is sent on the stand-in, so every
+        // ScoringRuleID rule is met: a star each); then it is passed, its stars kept and its
+        // GeneralReward given, with its FirstReward the first time.
         private void TrialEnd(Link link, Character c, int dungeonUid)
         {
             PKS_ZC_DUNGEON_REWARD reply = new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, teamBossReward = new PKS_ZC_DUNGEON_REWARD.TeamBossRewardInfo { heroName = string.Empty }, teamDefendReward = new TEAM_DEFEND_EXT_REWARD() };

@@ -4,9 +4,9 @@
 // and the offline time; the shops of Shop and ShopGoods (open, refresh for diamonds, buy), the VIP
 // and first-recharge gifts, the seven-day, sign-in, level and online rewards, the luck draws of
 // Turntable and TurntableExt, the red packet wall (opened, reset), the mail box and the offline
-// rewards of Offline, and the gift mount and pet of PetConfig (LegendMounts, LegendPets). Rewards whose
-// reply carries nothing but their id (a luck draw's prize, a red packet's) come by mail, with the
-// mail's ATTACH_TYPE attachments: coins by Currencies id, items as Card ids.
+// rewards of Offline, and the gift mount and pet of PetConfig (LegendMounts, LegendPets). Rewards
+// whose reply carries nothing but their id (a luck draw's prize, a red packet's) come by mail, with
+// the mail's ATTACH_TYPE attachments: coins by Currencies id, items as Card ids.
 using System;
 using System.Collections.Generic;
 using DataProperty;
@@ -534,22 +534,15 @@ namespace GameServer
                     reply.Result = PKS_ZC_GET_LEGEND_MOUNTS.RESULT.TIME_ERROR;
                 else if (open && mount)
                 {
-                    // Given as an unlocked mount is (one it has already stays), before the reply that marks it had.
-                    PKS_ZC_MOUNT_PET given = c.Mounts.Find(m => m.TypeId == gift.ID);
-                    if (given == null)
-                        c.Mounts.Add(given = new PKS_ZC_MOUNT_PET { Uid = (ulong)world.NextUid(), TypeId = gift.ID, Level = 1, EquipIndex = -1 });
-                    PKS_ZC_UPDATE_MOUNT_PET_LIST update = new PKS_ZC_UPDATE_MOUNT_PET_LIST();
-                    update.Pets.Add(given);
-                    link.Send(update);
+                    // Given as an unlocked mount is, before the reply that marks it had.
+                    GiveMount(link, c, gift.ID);
                     c.LegendMountTaken = DateTime.Now;
                     reply.Result = PKS_ZC_GET_LEGEND_MOUNTS.RESULT.SUCCESS;
                 }
                 else if (open)
                 {
                     // Given as a drawn pet is.
-                    PKS_ZC_PET pet = new PKS_ZC_PET { Uid = (ulong)world.NextUid(), TypeId = gift.ID, Type = gift.GetInt("Type"), Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
-                    c.Pets.Add(pet);
-                    SendPets(link, pet);
+                    SendPets(link, NewPet(c, gift));
                     c.LegendPetTaken = true;
                     reply.Result = PKS_ZC_GET_LEGEND_MOUNTS.RESULT.SUCCESS;
                 }

@@ -588,12 +588,9 @@ namespace GameServer
                 int kind = (int)(req.useDiamond ? CurrenciesType.FamilyBlessDiamond : CurrenciesType.FamilyBlessGold);
                 int rest = c.Currencies[kind];
                 Data price = Row("FamilyBlessRest", BlessTotal(req.useDiamond) - rest + 1);
-                int currency = (int)(req.useDiamond ? CurrenciesType.Diamond : CurrenciesType.GOLD), held;
                 int cost = price == null ? 0 : price.GetInt(req.useDiamond ? "diamond" : "gold");
-                c.Currencies.TryGetValue(currency, out held);
-                if (c.Family != null && price != null && rest > 0 && held >= cost)
+                if (c.Family != null && price != null && rest > 0 && Pay(c, req.useDiamond ? "Diamond" : "Gold", cost))
                 {
-                    c.Currencies[currency] = held - cost;
                     c.Currencies[kind] = rest - 1;
                     reply.contribution = price.GetInt(req.useDiamond ? "diamondContributeAdd" : "goldContributeAdd");
                     c.Contribution += reply.contribution;

@@ -41,7 +41,7 @@ namespace GameServer
         // A new character gets the first main quest and the first guide row, not yet shown.
         partial void TownAtEntry(Link link, Character c)
         {
-            PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
+            PKS_ZC_QUEST_LIST quests;
             lock (world)
             {
                 if (c.Quests.Count == 0 && FirstMainQuest() != 0)
@@ -52,8 +52,7 @@ namespace GameServer
                         c.Guide = row.ID * 10;
                         break;
                     }
-                quests.MainList.AddRange(c.Quests.Values);
-                Activity(c, quests);
+                quests = QuestList(c);
             }
             link.Send(quests);
             // The time sync (command 1001): the server's time, and the character's last daily
@@ -61,6 +60,15 @@ namespace GameServer
             PKS_ZC_SEND sync = new PKS_ZC_SEND { commandID = 1001, now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
             sync.argsString.Add(c.Created.ToString("yyyy-MM-dd HH:mm:ss"));
             link.Send(sync);
+        }
+
+        // The quest list: the character's quests and the journal's.
+        private static PKS_ZC_QUEST_LIST QuestList(Character c)
+        {
+            PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
+            quests.MainList.AddRange(c.Quests.Values);
+            Activity(c, quests);
+            return quests;
         }
 
         private void OnMapLoaded(Link link, PKS_CZ_MAP_LOADING_DONE req)
@@ -113,6 +121,8 @@ namespace GameServer
             Character c = link.Character;
             Data stage = c == null || c.DungeonUid == 0 || req.DungeonUid != c.DungeonUid ? null : Row("Stage", c.DungeonId);
             OnDungeonEnd(link, req);
+            if (stage != null)
+                ActivityDungeonWon(link, c, stage.ID.ToString());
             Data zone = stage == null ? null : Row("Zone", stage.GetInt("Scene"));
             if (zone == null)
                 return;

@@ -268,7 +268,8 @@ public class TownTests
     }
 
     // Over loopback: the HUD's journal lists the activity quest and five chests; the first chest is
-    // refused before its points, a dungeon won brings them, and its claim then pays its Reward.
+    // refused before its points, a dungeon won counts and brings them, and its claim then pays its
+    // Reward.
     [Fact]
     public void TheJournalsChestIsRefusedUntilADungeonWonBringsItsPointsAndThenPaysItsReward()
     {
@@ -288,6 +289,8 @@ public class TownTests
             Assert.False(GameHost.FramesUntil(() => gold() != before, 2));
             Tap(journal, "Sprite_Close");
             WinTheFirstDungeon(inTown, () => ActivityManager.curActivityValue == 30);
+            // The quest's row counts the win at once.
+            Assert.Equal(1, ActivityManager.questList[0].Count);
             Tap(UI.GetPanel<Panel_PlayerInfoSimple>(), "Widget_Function(Clone)/Sprite_Journal");
             journal = UI.GetPanel<Panel_Activity>();
             GameHost.Frames(5);
