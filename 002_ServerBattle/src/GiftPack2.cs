@@ -43,7 +43,8 @@ public class GiftPack2 : GiftPackBase
 
     public void Pay()
     {
-        PayMoney(RechargeType);
+        VIPManager.Inst.PayForProduct(RechargeType.ToString(), Name, Money, PLAYER.PayServerID.ToString(),
+            PLAYER.Currrencise[CurrenciesType.Diamond], string.Empty, 0, 0, 1, "Diamond", 10);
     }
 
     public void GetReward(int id, int level)

@@ -184,18 +184,25 @@ public class ShopTests : IDisposable
         Assert.Equal(GiftPackBase.StateGot, first.State);
     }
 
-    // The growth fund's buy (recharge type 9 of VipRecharge) goes to the purchase, which answers unpaid.
+    // The growth fund's tab turns the first tab off and shows its own page, whose buy (its own price) goes to the
+    // purchase, which answers unpaid; the first tab again turns the fund's off and shows the first page's pay button.
     [Fact]
-    public void TheGrowthFundsBuyIsAnsweredUnpaid()
+    public void TheWelfareTabsShowTheirOwnPagesAndTheGrowthFundsBuyIsAnsweredUnpaid()
     {
         Run(() => GameHost.Reply(new PKS_ZC_VIP_RECHARGE()));
         Run(() => Click(Menu, "Recharge"));
         Panel_WelfareActivity panel = UI.GetPanel<Panel_WelfareActivity>();
-        Run(() => panel.transform.Find("ScrollView1/grid/2").GetComponent<UIToggle>().value = true);
-        GiftPack2 fund = (GiftPack2)GiftPackManager.curGiftPack;
+        UIToggle first = panel.transform.Find("ScrollView1/grid/1").GetComponent<UIToggle>();
+        UIToggle fund = panel.transform.Find("ScrollView1/grid/2").GetComponent<UIToggle>();
+        GameObject gift1Pay = UI.GetUIElement<UISprite>(panel.transform)["Gift1Pay"].gameObject;
+        Run(() => fund.value = true);
+        Assert.False(first.value || gift1Pay.activeInHierarchy);
         Run(() => Click(panel, "Gift2Pay"));
         Assert.True(ToastShows(TEXT.MESSAGE("PayCommitFailed")));
-        Assert.False(fund.IsPay);
+
+        Run(() => first.value = true);
+        Assert.False(fund.value || UI.GetUIElement<UISprite>(panel.transform)["Gift2Pay"].gameObject.activeInHierarchy);
+        Assert.True(gift1Pay.activeInHierarchy);
     }
 
     [Fact]
