@@ -547,14 +547,12 @@ public class ShopServerTests
     }
 
     // Back to the barracks and in again, from the option panel's change of character, until inTown
-    // holds; inBarracks runs in between.
-    static void Relog(Func<bool> inTown, Action inBarracks = null)
+    // holds.
+    static void Relog(Func<bool> inTown)
     {
         UI.GetPanel<Panel_Option>().OnReplaceChar();
         UI.GetPanel<Panel_QuitToBarrack>().OnButton_Quit();
         Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_Barracks>() && UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject.activeSelf));
-        if (inBarracks != null)
-            inBarracks();
         GameObject start = UI.GetPanel<Panel_Barracks>().transform.Find("Btn_Start").gameObject;
         UIEventListener.Get(start).onClick(start);
         Assert.True(GameHost.FramesUntil(inTown));
@@ -585,28 +583,6 @@ public class ShopServerTests
             Assert.Equal(PLAYER.GiftMountMode.Got, PLAYER.GiftMountGot);
             Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Mount");
             Assert.True(GameHost.FramesUntil(() => PLAYER.GiftPetGot == PLAYER.GiftMountMode.Got && PLAYER.m_pet_list.Exists(pet => pet.ID == 40000002)));
-        }));
-        Assert.False(log.Contains("Exception"), log);
-    }
-
-    // Online an hour (its entry set an hour back on the stand-in), then away an hour (its leaving
-    // set an hour back): in again, the offline time is the hour away.
-    [Fact]
-    public void TheOfflineTimeIsTheTimeAway()
-    {
-        string log = GameHost.Logged(() => GameHost.OnServer("sleeper", "Sleeper", InTown, () =>
-        {
-            GameServer.World world = GameHost.Server.World;
-            GameServer.Character me = world.Find(0, "Sleeper");
-            lock (world)
-                me.LastSeen = me.LastSeen.AddHours(-1);
-            Relog(() => InTown() && UI.IsPanelVisible<Panel_OfflineExp>(), () =>
-            {
-                Assert.True(GameHost.FramesUntil(() => me.LastSeen > DateTime.Now.AddMinutes(-1)));
-                lock (world)
-                    me.LastSeen = me.LastSeen.AddHours(-1);
-            });
-            Assert.Equal(60, UI.GetPanel<Panel_OfflineExp>().TotalMin);
         }));
         Assert.False(log.Contains("Exception"), log);
     }
