@@ -1263,6 +1263,7 @@ public class GameManager : Singleton<GameManager>
         PLAYER.ClearBlackUIDList();
         PLAYER.fastList.Clear();
         Shop.timeLimitGoods.Clear();
+        PLAYER.ClearShoplist();
         familyPartyDic.Clear();
         isSendFamilyMsg = false;
         isPanelLoadingDone = false;

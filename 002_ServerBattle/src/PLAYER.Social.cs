@@ -88,6 +88,12 @@ public static partial class PLAYER
         }
     }
 
+    /// <summary>Lets the shops go at logout: the next character's are built with its own refreshes.</summary>
+    public static void ClearShoplist()
+    {
+        mShoplist = null;
+    }
+
     public static Shop itemsShop { get { return (Shop)Shoplist[(int)Share.Shop_Const.Injustice]; } }
 
     public static Shop fashionShop { get { return (Shop)Shoplist[(int)Share.Shop_Const.FashionMall]; } }

@@ -84,6 +84,8 @@ public class Shop : IShop
             refreshcount++;
             PlayerPrefs.SetInt(RefreshCountKey, refreshcount);
             mOpenCallback = callback;
+            // The refreshed goods are a new draw: none is kept as bought.
+            mGoods.Clear();
             NET.GAME_REQ.RefreshShop(ID);
         };
         return ask;
@@ -92,9 +94,17 @@ public class Shop : IShop
     /// <summary>The goods on sale now, the next refresh and its price.</summary>
     public void ResRefresh(PKS_ZC_OPEN_SHOP pks)
     {
+        // A goods already listed is kept for its id: the list and a buy's reply find the same one.
+        List<IGoods> listed = new List<IGoods>(mGoods);
         mGoods.Clear();
         foreach (int goodsId in pks.goods)
-            AddGoods(DataListManager.inst.GetData("ShopGoods", goodsId));
+        {
+            IGoods goods = listed.Find(g => g.TypeId == goodsId);
+            if (goods != null)
+                mGoods.Add(goods);
+            else
+                AddGoods(DataListManager.inst.GetData("ShopGoods", goodsId));
+        }
         mNextRefreshTime = pks.nextRefreshTime;
         mRefreshCost = pks.refreshCost;
         if (mOpenCallback != null)

@@ -1,5 +1,6 @@
 using Message.Server.Barrack.Protocol.Client;
 using Message.Server.Game.Protocol.ZC;
+using UnityEngine;
 using Xunit;
 
 // Feature jobs: server messages go to NET's own handlers by their message id, as the network
@@ -158,5 +159,48 @@ public class FeatureTests
         bought.itemsadd.Add(new PKS_ZC_ITEM { uid = 77100, type_id = 2001, pileNum = 5, equip_index = -1 });
         GameHost.Reply(bought);
         Assert.Equal(before + 5, PLAYER.GetItemNum(2001));
+    }
+
+    // Touches the button that the component's script knows by this key.
+    static void Click(Component root, string key)
+    {
+        GameObject button = UI.GetUIElement<UISprite>(root.transform)[key].gameObject;
+        UIEventListener.Get(button).onClick(button);
+    }
+
+    // The HUD's store asks for its goods twice (its tab's toggle opens it again), and both are
+    // answered: the first buy's refusal reaches the detail that the listed goods opened.
+    [Fact]
+    public void TheFirstBuyAfterTheStoreOpensIsAnswered()
+    {
+        GameHost.NewCharacterEntersTheTown(6, 61, "Dana", 10);
+        PKS_ZC_QUEST_LIST quests = new PKS_ZC_QUEST_LIST();
+        quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
+        GameHost.Reply(quests);
+        GameHost.Frames(30);
+        Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Shop");
+        GameHost.Frames(1);
+        PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-12-14 00:00:00", refreshCost = 20 };
+        open.goods.Add(1);
+        GameHost.Reply(open);
+        GameHost.Reply(open);
+        Click(UI.GetPanel<Panel_ShopSystem>().GetComponentInChildren<ListItem_Shop>(), "Bg");
+        Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
+        GameHost.Reply(new PKS_CC_CARD_BUY { result = PKS_CC_CARD_BUY.RESULT.FAILED_NOTENOUGH_GOLD, shopid = 1, card_type_id = 1, num = 1 });
+        Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(), toast => toast.transform.Find("Label_Description").GetComponent<UILabel>().text == "Not enough Gold.");
+        Singleton<GameManager>.inst.ClearSaveInfo();
+    }
+
+    // A paid refresh of the General Store, then back to the barrack: the account's next character
+    // is asked with its own count of refreshes.
+    [Fact]
+    public void TheNextCharacterOnTheAccountSeesItsOwnRefreshCount()
+    {
+        GameHost.NewCharacterEntersTheTown(6, 62, "Bram", 10);
+        PLAYER.Shoplist[1].Refresh().callback(true, null);
+        GameHost.Reply(new PKS_ZC_BACK_TO_BARRACK());
+        GameHost.NewCharacterEntersTheTown(6, 63, "Cara", 10);
+        Assert.Equal(0, (int)PLAYER.Shoplist[1].Refresh().args[1]);
+        Singleton<GameManager>.inst.ClearSaveInfo();
     }
 }
