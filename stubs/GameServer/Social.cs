@@ -440,17 +440,16 @@ namespace GameServer
             if (c == null)
                 return;
             Data config = Row("FamilyConfig", 1);
-            int cost = config == null ? 0 : config.GetInt("CreateCost"), gold;
+            int cost = config == null ? 0 : config.GetInt("CreateCost");
             string name = (req.name ?? string.Empty).Trim();
             PKS_ZC_CREATE_FAMILY reply = new PKS_ZC_CREATE_FAMILY();
             lock (world)
             {
-                c.Currencies.TryGetValue((int)CurrenciesType.GOLD, out gold);
                 if (name.Length == 0)
                     reply.result = 40;
                 else if (world.Families.Exists(f => f.Name == name))
                     reply.result = 42;
-                else if (c.Family != null || gold < cost)
+                else if (c.Family != null || !Pay(c, cost))
                     reply.result = 2;
                 else
                 {
@@ -460,8 +459,6 @@ namespace GameServer
                     foreach (Family f in world.Families)
                         f.Applicants.Remove(c);
                     c.Family = family;
-                    if (cost > 0)
-                        c.Currencies[(int)CurrenciesType.GOLD] = gold - cost;
                     reply.result = 1;
                 }
             }
