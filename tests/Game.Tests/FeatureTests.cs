@@ -1,6 +1,5 @@
 using Message.Server.Barrack.Protocol.Client;
 using Message.Server.Game.Protocol.ZC;
-using UnityEngine;
 using Xunit;
 
 // Feature jobs: server messages go to NET's own handlers by their message id, as the network
@@ -161,13 +160,6 @@ public class FeatureTests
         Assert.Equal(before + 5, PLAYER.GetItemNum(2001));
     }
 
-    // Touches the button that the component's script knows by this key.
-    static void Click(Component root, string key)
-    {
-        GameObject button = UI.GetUIElement<UISprite>(root.transform)[key].gameObject;
-        UIEventListener.Get(button).onClick(button);
-    }
-
     // The HUD's store asks for its goods twice (its tab's toggle opens it again), and both are
     // answered: the first buy's refusal reaches the detail that the listed goods opened.
     [Fact]
@@ -178,14 +170,14 @@ public class FeatureTests
         quests.MainList.Add(new PKS_ZC_QUEST { quest_id = 1, count = 1 });
         GameHost.Reply(quests);
         GameHost.Frames(30);
-        Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Shop");
+        ShopTests.Click(UI.GetPanel<Panel_PlayerInfoSimple>().function, "Shop");
         GameHost.Frames(1);
         PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-12-14 00:00:00", refreshCost = 20 };
         open.goods.Add(1);
         GameHost.Reply(open);
         GameHost.Reply(open);
-        Click(UI.GetPanel<Panel_ShopSystem>().GetComponentInChildren<ListItem_Shop>(), "Bg");
-        Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
+        ShopTests.Click(UI.GetPanel<Panel_ShopSystem>().GetComponentInChildren<ListItem_Shop>(), "Bg");
+        ShopTests.Click(UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true), "Buy");
         GameHost.Reply(new PKS_CC_CARD_BUY { result = PKS_CC_CARD_BUY.RESULT.FAILED_NOTENOUGH_GOLD, shopid = 1, card_type_id = 1, num = 1 });
         Assert.Contains(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(), toast => toast.transform.Find("Label_Description").GetComponent<UILabel>().text == "Not enough Gold.");
         Singleton<GameManager>.inst.ClearSaveInfo();

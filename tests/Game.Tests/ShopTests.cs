@@ -37,7 +37,7 @@ public class ShopTests : IDisposable
     }
 
     // Touches the button that the component's script knows by this key.
-    static void Click(Component root, string key)
+    internal static void Click(Component root, string key)
     {
         GameObject button = UI.GetUIElement<UISprite>(root.transform)[key].gameObject;
         UIEventListener.Get(button).onClick(button);
