@@ -25,9 +25,11 @@ public class GiftPack3 : GiftPackBase
             stateList[i] = gotIds.Contains(giftList[i].ID) ? StateGot : pays[i];
     }
 
+    /// <summary>Buys the row's pack for its own price (Money) under its recharge type.</summary>
     public void Pay(Data data)
     {
-        PayMoney(data.GetInt("Type"));
+        VIPManager.Inst.PayForProduct(data.GetInt("Type").ToString(), Name, data.GetInt("Money"), PLAYER.PayServerID.ToString(),
+            PLAYER.Currrencise[CurrenciesType.Diamond], string.Empty, 0, 0, 1, "Diamond", 10);
     }
 
     public void GetReward(Data data)

@@ -19,7 +19,7 @@ namespace GameServer
     {
         public int VipExp;
         public readonly List<int> VipGiftsTaken = new List<int>();
-        // The goods each shop has on sale, and the pieces bought of each goods.
+        // The goods each shop has on sale, and the pieces bought of each goods since the shop's last draw.
         public readonly Dictionary<int, List<int>> ShopGoods = new Dictionary<int, List<int>>();
         public readonly Dictionary<int, int> GoodsBought = new Dictionary<int, int>();
         public int SevenDaysTaken;
@@ -193,6 +193,9 @@ namespace GameServer
                         return;
                     }
                     c.ShopGoods[shop.ID] = DrawGoods(shop);
+                    // A new draw starts the counts of the shop's goods again.
+                    foreach (string id in shop.GetString("Goods").Split('|'))
+                        c.GoodsBought.Remove(Int(id));
                 }
                 reply.goods.AddRange(Goods(c, shop));
             }

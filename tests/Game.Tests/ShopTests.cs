@@ -1,5 +1,6 @@
 using System;
 using Engine.Foundation;
+using Message.Server.Game.Protocol.CZ;
 using Message.Server.Game.Protocol.ZC;
 using UnityEngine;
 using Xunit;
@@ -184,25 +185,57 @@ public class ShopTests : IDisposable
         Assert.Equal(GiftPackBase.StateGot, first.State);
     }
 
-    // The growth fund's tab turns the first tab off and shows its own page, whose buy (its own price) goes to the
-    // purchase, which answers unpaid; the first tab again turns the fund's off and shows the first page's pay button.
+    // The santo fund's row buys for its row's own price, and the growth fund's buy for its own, each going to the
+    // purchase, which answers unpaid. Each tab turns the others off and shows its own page and bottom texts; the first
+    // tab again shows the first page's pay button and no other tab's bottom text.
     [Fact]
-    public void TheWelfareTabsShowTheirOwnPagesAndTheGrowthFundsBuyIsAnsweredUnpaid()
+    public void TheWelfareTabsShowTheirOwnPagesAndTheFundsBuysAreAnsweredUnpaid()
     {
         Run(() => GameHost.Reply(new PKS_ZC_VIP_RECHARGE()));
         Run(() => Click(Menu, "Recharge"));
         Panel_WelfareActivity panel = UI.GetPanel<Panel_WelfareActivity>();
         UIToggle first = panel.transform.Find("ScrollView1/grid/1").GetComponent<UIToggle>();
         UIToggle fund = panel.transform.Find("ScrollView1/grid/2").GetComponent<UIToggle>();
+        UIToggle santo = panel.transform.Find("ScrollView1/grid/3").GetComponent<UIToggle>();
         GameObject gift1Pay = UI.GetUIElement<UISprite>(panel.transform)["Gift1Pay"].gameObject;
-        Run(() => fund.value = true);
-        Assert.False(first.value || gift1Pay.activeInHierarchy);
-        Run(() => Click(panel, "Gift2Pay"));
+        GameObject fundText = UI.GetUIElement<UILabel>(panel.transform)["Text1"].gameObject;
+        Assert.False(fundText.activeInHierarchy);
+
+        Run(() => santo.value = true);
+        Assert.True(UI.GetUIElement<UILabel>(panel.transform)["Text21"].gameObject.activeInHierarchy);
+        Assert.False(fundText.activeInHierarchy);
+        ListItem_WelfareActivity row = panel.transform.Find("PageOther/ScrollView2/gift3").GetComponentInChildren<ListItem_WelfareActivity>();
+        Assert.Contains("Product_Price 6 Product_Id 10 ", Run(() => Click(row, "Btn")));
         Assert.True(ToastShows(TEXT.MESSAGE("PayCommitFailed")));
+
+        Run(() => fund.value = true);
+        Assert.False(first.value || santo.value || gift1Pay.activeInHierarchy);
+        Assert.True(fundText.activeInHierarchy);
+        Assert.Contains("Product_Price 98 Product_Id 9 ", Run(() => Click(panel, "Gift2Pay")));
 
         Run(() => first.value = true);
         Assert.False(fund.value || UI.GetUIElement<UISprite>(panel.transform)["Gift2Pay"].gameObject.activeInHierarchy);
+        Assert.False(fundText.activeInHierarchy);
         Assert.True(gift1Pay.activeInHierarchy);
+    }
+
+    // The journal's next chest shows only its own rewards: a chest of one reward after one of two hides the second
+    // slot with its count.
+    [Fact]
+    public void TheJournalsNextChestShowsOnlyItsOwnRewardsCounts()
+    {
+        Run(() => GameHost.Reply(new PKS_ZC_ACTIVITY_VALUE { Num = 60, BoxState = { 1 } }));
+        Run(() => Click(Menu, "Journal"));
+        Panel_Activity journal = UI.GetPanel<Panel_Activity>();
+        UILabel secondCount = UI.GetUIElement<UILabel>(journal.transform)["CurRewardCnt1"];
+        Assert.True(secondCount.gameObject.activeInHierarchy);
+        Run(() =>
+        {
+            Click(journal, "GetReward");
+            GameHost.Reply(new PKS_ZC_GET_ACTIVITY_REWARD { Type = PKS_CZ_GET_ACTIVITY_REWARD.ActivityType.Box });
+        });
+        Assert.Equal("x30", UI.GetUIElement<UILabel>(journal.transform)["CurRewardCnt0"].text);
+        Assert.False(secondCount.gameObject.activeInHierarchy);
     }
 
     [Fact]
