@@ -135,13 +135,20 @@ namespace GameServer
 
         // ---------------------------------------------------------------- shops
 
-        // The goods on sale: the Goods of the shop's row, GoodsNum of them drawn at random.
-        private static List<int> DrawGoods(Data shop)
+        // The goods that the shop's row names (its Goods) and ShopGoods holds.
+        private static List<int> ShopGoodsOf(Data shop)
         {
             List<int> pool = new List<int>();
             foreach (string id in shop.GetString("Goods").Split('|'))
                 if (Row("ShopGoods", Int(id)) != null)
                     pool.Add(Int(id));
+            return pool;
+        }
+
+        // The goods on sale: GoodsNum of the shop's goods drawn at random.
+        private static List<int> DrawGoods(Data shop)
+        {
+            List<int> pool = ShopGoodsOf(shop);
             int count = Math.Min(shop.GetInt("GoodsNum"), pool.Count);
             while (pool.Count > count)
                 pool.RemoveAt(random.Next(pool.Count));
@@ -194,8 +201,8 @@ namespace GameServer
                     }
                     c.ShopGoods[shop.ID] = DrawGoods(shop);
                     // A new draw starts the counts of the shop's goods again.
-                    foreach (string id in shop.GetString("Goods").Split('|'))
-                        c.GoodsBought.Remove(Int(id));
+                    foreach (int id in ShopGoodsOf(shop))
+                        c.GoodsBought.Remove(id);
                 }
                 reply.goods.AddRange(Goods(c, shop));
             }
