@@ -144,9 +144,14 @@ public class BattleTests
                     Monster m = pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead).OrderBy(x => Vec2.GetRangePower(x.Position, pc.Position)).First();
                     Walk(m.Position.x - 1, m.Position.y, 15);
                     // Every monster standing is healed, so that the area skills' hits on the others
-                    // do not add up to the end of the dungeon's monsters.
-                    foreach (Monster other in pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead))
-                        other.Nature.CAL_HP = other.Nature.PRO_MAX_HP;
+                    // (and the recast skills' hits while they last) do not add up to the end of the
+                    // dungeon's monsters.
+                    Action heal = () =>
+                    {
+                        foreach (Monster other in pc.CurrentMap.MonsterList.Values.Where(x => !x.IsState_Dead))
+                            other.Nature.CAL_HP = other.Nature.PRO_MAX_HP;
+                    };
+                    heal();
                     int hits = pc.TotalDamageCnt;
                     Cast(pc, m, row.ID);
                     string buff = row.GetString("Buff1");
@@ -158,7 +163,11 @@ public class BattleTests
                     if (buff == "CastSkill")
                     {
                         int recast = pc.GetBuffs(buff)[0].BuffCastSkillNum;
-                        GameHost.Frames(90);
+                        for (int f = 0; f < 90; f++)
+                        {
+                            heal();
+                            GameHost.Frames(1);
+                        }
                         if (pc.TotalDamageCnt > hits) // the caster's own class never hits
                             worked.Add(SkillLibrary.GetSkill(recast).Control.Handler.GetType().Name);
                     }
