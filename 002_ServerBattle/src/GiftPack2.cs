@@ -43,8 +43,7 @@ public class GiftPack2 : GiftPackBase
 
     public void Pay()
     {
-        VIPManager.Inst.PayForProduct(RechargeType.ToString(), Name, Money, PLAYER.PayServerID.ToString(),
-            PLAYER.Currrencise[CurrenciesType.Diamond], string.Empty, 0, 0, 1, "Diamond", 10);
+        PayMoney(RechargeType, Name, Money);
     }
 
     public void GetReward(int id, int level)

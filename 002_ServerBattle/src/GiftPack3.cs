@@ -28,8 +28,7 @@ public class GiftPack3 : GiftPackBase
     /// <summary>Buys the row's pack for its own price (Money) under its recharge type.</summary>
     public void Pay(Data data)
     {
-        VIPManager.Inst.PayForProduct(data.GetInt("Type").ToString(), Name, data.GetInt("Money"), PLAYER.PayServerID.ToString(),
-            PLAYER.Currrencise[CurrenciesType.Diamond], string.Empty, 0, 0, 1, "Diamond", 10);
+        PayMoney(data.GetInt("Type"), Name, data.GetInt("Money"));
     }
 
     public void GetReward(Data data)

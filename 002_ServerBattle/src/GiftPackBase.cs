@@ -174,7 +174,13 @@ public abstract class GiftPackBase : GiftPack
         RechargeItem item;
         if (!VIPManager.Inst.RechargeItems.TryGetValue(rechargeType, out item))
             return;
-        VIPManager.Inst.PayForProduct(rechargeType.ToString(), item.Name, item.Cost, PLAYER.PayServerID.ToString(),
+        PayMoney(rechargeType, item.Name, item.Cost);
+    }
+
+    /// <summary>Buys an offer of this recharge type, name and price through the platform SDK.</summary>
+    protected static void PayMoney(int rechargeType, string name, int cost)
+    {
+        VIPManager.Inst.PayForProduct(rechargeType.ToString(), name, cost, PLAYER.PayServerID.ToString(),
             PLAYER.Currrencise[CurrenciesType.Diamond], string.Empty, 0, 0, 1, "Diamond", 10);
     }
 }
