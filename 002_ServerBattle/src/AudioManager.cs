@@ -115,6 +115,11 @@ public class AudioManager : ChatSingleton<AudioManager>
 			{
 				// While the clip is still downloading, nothing is played and the music is left
 				// unpaused.
+				current.Invoke(new AudioState(false, false) { downloadStart = true });
+				if (next != null)
+				{
+					StartCoroutine(next());
+				}
 				return;
 			}
 			else if (data.downloadState == LoadSate.Downloaded)
