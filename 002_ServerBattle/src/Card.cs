@@ -723,9 +723,10 @@ public static partial class PLAYER
 				cardList.Add(mat3);
 				cardList[0].forgeMatList.Add(mat3);
 				
-				// Keyed by the first material's type_id. Dictionary.Add throws if two matching
-				// recipes share item1.
-				dict.Add(cardList[1].type_id, cardList);
+				// Keyed by the first material's type_id. When two matching recipes share item1,
+				// the first one found is kept.
+				if(!dict.ContainsKey(cardList[1].type_id))
+					dict.Add(cardList[1].type_id, cardList);
 			}
 		}
 		
