@@ -24,6 +24,8 @@ public class ChatCallMsg : MonoBehaviour
 
     private bool mDetailMode;
 
+    private bool mIsHelp;
+
     private int mMapID;
     
     private int mChannelID;
@@ -51,6 +53,7 @@ public class ChatCallMsg : MonoBehaviour
         mSprites = UI.GetUIElement<UISprite>(transform);
         mInfo = info;
         mDetailMode = detailMode;
+        mIsHelp = false;
         if (mDetailMode)
         {
             UIEventListener.Get(mLabels["Content"].gameObject).onClick = OnClickGoToHelp;
@@ -128,6 +131,7 @@ public class ChatCallMsg : MonoBehaviour
             && float.TryParse(tMsg[4], out tPosY);
         if (tIsHelp)
         {
+            mIsHelp = true;
             mMapID = tMapID;
             mChannelID = tChannelID;
             mPosX = tPosX;
@@ -160,7 +164,7 @@ public class ChatCallMsg : MonoBehaviour
     /// </summary>
     private void OnClickGoToHelp(GameObject go)
     {
-        if (mInfo.playerInfo.NickName == PLAYER.CurrentActorInfo.name)
+        if (!mIsHelp || mInfo.playerInfo.NickName == PLAYER.CurrentActorInfo.name)
         {
             return;
         }
