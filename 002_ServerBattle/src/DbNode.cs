@@ -193,6 +193,8 @@ public class DbNode <T>{
         {
             DbNode<T> dbnode = new DbNode<T>(item);
             dbnode.Next = this.head;
+            dbnode.Prev = this.tail;
+            this.tail.Next = dbnode;
             this.head.Prev = dbnode;
             this.head = dbnode;
 
@@ -252,6 +254,7 @@ public class DbNode <T>{
             this.head.Next.Prev = dbnode;
             this.head.Next = dbnode;
             dbnode.Prev = head;
+            if (this.head == this.tail) { this.tail = dbnode; }
 
             Count = -1;
             return;
@@ -275,6 +278,7 @@ public class DbNode <T>{
 
             nod.Next = dbnode;
             dbnode.Prev = nod;
+            if (nod == this.tail) { this.tail = dbnode; }
         }
         Count = -1;
     }
@@ -292,21 +296,24 @@ public class DbNode <T>{
         DbNode<T> pdel = new DbNode<T>();
         DbNode<T> vdel = new DbNode<T>(v);
         DbNode<T> curDel = this.head;
-        for (; curDel.Next != null; curDel = curDel.Next)
+        for (int k = 0, n = GetLength(); k < n; k++, curDel = curDel.Next)
         {
             if (curDel.Data.Equals(v))
             {
 
-                if (curDel.Prev != head)
+                if (curDel == head && curDel == tail)
                 {
                     //表头表尾特殊处理
-                    head = head.Next;
+                    head = null;
+                    tail = null;
                 }
                 else
                 {
                     pdel = curDel.Prev;
                     curDel.Next.Prev = pdel;
                     pdel.Next = curDel.Next;
+                    if (curDel == head) { head = curDel.Next; }
+                    if (curDel == tail) { tail = pdel; }
                 }
             }
             pdel = curDel;
@@ -330,9 +337,10 @@ public class DbNode <T>{
         {
             pdel = new DbNode<T>();
             pdel = this.tail;
+            vdel = this.head;
             this.head = this.head.Next;
             pdel.Next = this.head;
-            vdel = this.head;
+            this.head.Prev = pdel;
             Count = -1;
             return vdel.Data;
         }
@@ -348,8 +356,8 @@ public class DbNode <T>{
         {
             vdel = this.head;
             curDel.Prev.Next = vdel;
-            vdel.Prev = curDel;
-            this.tail = curDel;
+            vdel.Prev = curDel.Prev;
+            this.tail = curDel.Prev;
             Count = -1;
             return curDel.Data;
         }
@@ -409,17 +417,14 @@ public class DbNode <T>{
         int i = 0;
         while (!newnode.Data.Equals(value))
         {
-            if (newnode.Next != tail)
+            if (newnode.Next != head)
             {
                 newnode = newnode.Next;
                 i++;
             }
             else
             {
-                newnode = newnode.Next;
-                tail = newnode;
-                newnode.Next = head;
-                i = 2;
+                return -1;
             }
         }
 
@@ -467,7 +472,7 @@ public class DbNode <T>{
         newnode = this.head;
         int i = 0;
         int j = 0;
-        while (newnode.Next != null)
+        while (i == 0 || newnode != head)
         {
             if (newnode.Data.Equals(value))
             {
