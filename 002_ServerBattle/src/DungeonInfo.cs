@@ -61,12 +61,22 @@ public partial class DungeonInfo : IAccess
 		get
 		{
 			Data LimitData;
-			// Only type 1 reads Limit row 59; every other type reads row 6, even types that
-			// CanEnter checks with other rows.
-			if(DungeonType == 1)
-				LimitData = DataListManager.inst.GetData("Limit", 59);
-			else
-				LimitData = DataListManager.inst.GetData("Limit", 6);
+			// Each type reads the same Limit row that CanEnter checks; other types read row 6.
+			int limitRow = 6;
+			switch(DungeonType)
+			{
+				case 1: limitRow = 59; break;
+				case 6: limitRow = 69; break;
+				case 7: limitRow = 70; break;
+				case 8: limitRow = 71; break;
+				case 9: limitRow = 92; break;
+				case 10: limitRow = 93; break;
+				case 11: limitRow = 94; break;
+				case 23: limitRow = 130; break;
+				case 14: limitRow = 95; break;
+				case 15: limitRow = 96; break;
+			}
+			LimitData = DataListManager.inst.GetData("Limit", limitRow);
 
 			int level = LimitData.GetInt("level");
 			// While the actor is below the table's level, that level is shown instead of LevelReq.
