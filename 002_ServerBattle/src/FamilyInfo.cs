@@ -187,7 +187,7 @@ public class PracticeInfo
             IsLock = false;
         }
         IsLastLevel = false;
-        AddProp = data.GetInt("addProp");
+        AddProp = data.GetInt("addProp" + Index);
         GoldCost = data.GetInt("goldCost");
         ContributionCost = data.GetInt("contributionCost");
         MatId = data.GetInt("matId");
