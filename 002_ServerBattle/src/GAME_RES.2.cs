@@ -594,26 +594,22 @@ public static partial class NET
             {
                 foreach (var t in damageList)
                 {
-                    // A critical entry that is also a hit counts twice toward HitCnt and
-                    // TotalHitCnt, because both flags are checked on their own.
-                    if (t.is_hit)
+                    // Every entry counts toward TotalHitCnt. A hit or critical counts once toward
+                    // HitCnt.
+                    PLAYER.TotalHitCnt++;
+                    if (t.is_hit || t.is_critical)
                     {
                         PLAYER.HitCnt++;
-                        PLAYER.TotalHitCnt++;
                     }
                     if (t.is_critical)
                     {
-                        PLAYER.HitCnt++;
-                        PLAYER.TotalHitCnt++;
                         PLAYER.CritCnt++;
                     }
                 }
 
                 if (PLAYER.TotalHitCnt > 0)
                 {
-                    // This is integer division if the counters are ints. Because HitCnt and
-                    // TotalHitCnt always rise together here, the result is 1 whenever TotalHitCnt
-                    // > 0.
+                    // This is integer division if the counters are ints.
                     PLAYER.HitRate = PLAYER.HitCnt / PLAYER.TotalHitCnt;
                 }
             }
@@ -710,9 +706,9 @@ public static partial class NET
         {
             Actor actor = Singleton<CharacterManager>.inst.GetActor(msg.instance_id);
 
-            // The actor lookup has no null check. EP is stored only for the local player, and
-            // other actors' EP is dropped.
-            if (actor.IsMyActor == true)
+            // EP is stored only for the local player, and other or missing actors' EP is
+            // dropped.
+            if (actor != null && actor.IsMyActor == true)
             {
                 actor.Info.stat["EP"] = msg.ep;
                 actor.Info.ep = msg.ep;
@@ -793,12 +789,15 @@ public static partial class NET
                     Singleton<SDKUtil>.inst.SubmitGameInfo("3", PLAYER.CurrentActorInfo.uid, PLAYER.CurrentActorInfo.name, PLAYER.CurrentActorInfo.level, PLAYER.GameServerID, PLAYER.GameServerName, Singleton<RefreshTimer>.inst.GetUnixTimeStampSeconds(PLAYER.createPlayerTime), Singleton<RefreshTimer>.inst.GetUnixTimeStampSeconds(Singleton<RefreshTimer>.inst.GetSyncTime()), PLAYER.CurrentActor.VipLevel, string.Empty, 0f);
                 }
             }
-            // Sound, effect and package check run even when the actor lookup failed, and they read
-            // actor.Info outside the null check.
+            // The sound plays even when the actor lookup failed. Effects and package check need
+            // the actor.
             SOUND.PlaySound("Sound/system/char_levelup", false, null, 1f);
-            EFF.Effect2(actor, "Level_Up", 0f, false, false);
-            UI.AddEffect(UI.GetRoot(), "Eff_UI_DengJiTiSheng", "UI_Overstory");
-            PLAYER.CheckPackageFast(actor.Info.level);
+            if (actor != null)
+            {
+                EFF.Effect2(actor, "Level_Up", 0f, false, false);
+                UI.AddEffect(UI.GetRoot(), "Eff_UI_DengJiTiSheng", "UI_Overstory");
+                PLAYER.CheckPackageFast(actor.Info.level);
+            }
 
             return true;
         }
