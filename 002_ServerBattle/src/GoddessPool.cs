@@ -156,6 +156,8 @@ public class GoddessPool {
         {
             var dt = RefreshTimer.inst.GetSyncTime();
             var curtime = dt - OpenTime;
+            if (curtime.TotalSeconds <= 0)
+                curtime = new TimeSpan(0, 0, 1);
             if (UI.IsPanelVisible<Panel_PlayerInfoSimple>())
             {
                 var p = UI.GetPanel<Panel_PlayerInfoSimple>();
