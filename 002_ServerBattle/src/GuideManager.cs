@@ -637,8 +637,8 @@ public class GuideManager : Singleton<GuideManager>
         //disable before set or it maybe error
         for (int i = 0; i < list.Count; i++)
         {
+            if (step != null) step.SavedParent.Add(list[i] == null ? null : list[i].transform.parent);
             if (list[i] == null) continue;
-            if (step != null) step.SavedParent.Add(list[i].transform.parent);
 
             // Deactivated around the reparent so NGUI rebuilds the widget against its new panel.
             list[i].gameObject.SetActive(false);
@@ -651,9 +651,9 @@ public class GuideManager : Singleton<GuideManager>
     {
         List<GameObject> list = step.OperationItem;
 
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < list.Count && i < step.SavedParent.Count; i++)
         {
-            if (list[i] == null) continue;
+            if (list[i] == null || step.SavedParent[i] == null) continue;
 
             list[i].gameObject.SetActive(false);
             list[i].transform.parent = step.SavedParent[i];
@@ -661,6 +661,8 @@ public class GuideManager : Singleton<GuideManager>
 
             list[i].transform.parent = step.SavedParent[i];
         }
+
+        step.SavedParent.Clear();
     }
 
     /// <summary>
