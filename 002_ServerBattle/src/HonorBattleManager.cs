@@ -193,7 +193,7 @@ public partial class HonorBattleManager : Singleton<HonorBattleManager>
         }
 
         // Uses the earlier session unless its stop time has already passed, in which case the
-        // second session is used.
+        // other session is used.
         bool using1 = firStart < secStart;
         if (using1)
         {
@@ -202,6 +202,10 @@ public partial class HonorBattleManager : Singleton<HonorBattleManager>
             {
                 using1 = false;
             }
+        }
+        else if (now > secStop)
+        {
+            using1 = true;
         }
 
         if (using1)
