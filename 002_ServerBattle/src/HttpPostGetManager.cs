@@ -151,8 +151,9 @@ public class HttpPostGetManager : CustomSingleton<HttpPostGetManager> {
 		if (getData.error != null) {
 			UnityEngine.Debug.LogError (getData.error);
 		} else {
+			Texture2D tex = getData.texture;
 			PhotoInfo info = new PhotoInfo();
-			info.texture = getData.texture;
+			info.texture = tex;
 			info.time = DateTime.Now;
 			if(!mTextureDic.ContainsKey(name)){
 				if(mTextureDic.Count < mMaxDicCount){
@@ -161,9 +162,9 @@ public class HttpPostGetManager : CustomSingleton<HttpPostGetManager> {
 			}else{
 				mTextureDic[name] = info;
 			}
-			byte[] pngData = getData.texture.EncodeToPNG();
+			byte[] pngData = tex.EncodeToPNG();
 			SaveFile(name, path, pngData);
-			if (callback != null) callback(getData.texture);
+			if (callback != null) callback(tex);
 		}
 	}
 
