@@ -201,10 +201,11 @@ public class HunterManager : Singleton<HunterManager>
     public void SetInfo(PKS_ZC_TAVERN_INFO msg)
     {
         restTradeCnt = msg.DealNum;
-        if (msg.InviteIndex != curHunterIdx)
+        int newHunterIdx = msg.InviteIndex == 6 ? 3 : (msg.InviteIndex == 7 ? 4 : msg.InviteIndex - 1);
+        if (newHunterIdx != curHunterIdx || (msg.InviteIndex > 5) != isIgnoreTradeCnt || lastHunterIdx == -1)
         {
             lastHunterIdx = curHunterIdx;
-            curHunterIdx = msg.InviteIndex == 6 ? 3 : (msg.InviteIndex == 7 ? 4 : msg.InviteIndex - 1);
+            curHunterIdx = newHunterIdx;
             //判断忽略交易次数的猎人类型
             if (msg.InviteIndex > 5)
             {
