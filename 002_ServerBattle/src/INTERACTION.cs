@@ -513,7 +513,7 @@ public static class INTERACTION
 
         DataProperty.Data quest = DataProperty.DataListManager.inst.GetData("Quest",id);
 
-        if (QuestManager.curMainQuest.ID < id)
+        if (QuestManager.curMainQuest == null || QuestManager.curMainQuest.ID < id)
         {
             string msg = string.Format(TEXT.MESSAGE("Dungeon_TaskNotComplete1"), quest.GetString("caption_title"));
             // Placed three above the dungeon stage panel's depth so it shows on top of it.
