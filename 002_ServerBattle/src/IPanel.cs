@@ -49,6 +49,11 @@ public class IPanel : MonoBehaviour
 		OnStart ();
 	}
 
+	void OnDestroy()
+	{
+		Destroy();
+	}
+
 	void Destroy()
 	{
 		UI.PopPanel (this);

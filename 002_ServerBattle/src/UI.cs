@@ -336,7 +336,7 @@ public static class UI
 	{
 		if(m_panelList.ContainsValue(panel))
 		{
-			m_panelList.Remove(typeof(T));
+			m_panelList.Remove(panel.GetType());
 		}
 	}
 	
