@@ -279,6 +279,7 @@ public class ListItem_ActivityEntry : MonoBehaviour
             {
                 UI.FloatingBox(TEXT.MESSAGE("PVPExpTicketNotEnough"), 100, default(Color), 400,
                 "UI", "Sound/system/button_click_2");
+                return;
             }
             
         }else if(myData.GetInt("Type") == 7)
