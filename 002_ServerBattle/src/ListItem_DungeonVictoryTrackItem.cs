@@ -68,10 +68,10 @@ public class ListItem_DungeonVictoryTrackItem : MonoBehaviour
                         else
                             mLabels["Title"].text = TEXT.LABEL("LimitSurvive");
                         // WipeTest counts down from the player's remaining PVE seconds, other
-                        // types from the condition's Time. This reads CurDungeonInfo even in
-                        // WonderLand mode. Example: 30 s left with 12.5 s run shows "17.50" plus
+                        // types from the condition's Time. CurDungeonInfo is only read in
+                        // Dungeon mode. Example: 30 s left with 12.5 s run shows "17.50" plus
                         // the seconds label.
-                        float fLastTime = (PLAYER.CurDungeonInfo.DungeonType != (int)PLAYER.DungeonType.WipeTest ? victoryCondition.Time : PLAYER.PVERestSeconds);
+                        float fLastTime = (PLAYER.DungeonModeInfo == PLAYER.DungeonMode.Dungeon && PLAYER.CurDungeonInfo.DungeonType == (int)PLAYER.DungeonType.WipeTest ? PLAYER.PVERestSeconds : victoryCondition.Time);
                         // At zero or below it shows a bare "0" with no unit, never a negative
                         // time.
                         if (fLastTime - fRuntimeSeconds <= 0)
