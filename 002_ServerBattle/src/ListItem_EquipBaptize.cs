@@ -219,11 +219,11 @@ public class ListItem_EquipBaptize : MonoBehaviour
         string emptyText = TEXT.LABEL("BaptizeEmpty");
         // Expects at least as many natures as there are lock toggles; an id or value of -1 marks
         // an empty slot.
-        List<Message.Server.Game.Protocol.ZC.PKS_ZC_BAPTIZE_Nature> allAttrList = allNatureList[num].Natures;
+        List<Message.Server.Game.Protocol.ZC.PKS_ZC_BAPTIZE_Nature> allAttrList = allNatureList.Count > 0 ? allNatureList[num].Natures : null;
         for (int i = 0; i < toggleLocks.Length; i++)
         {
-            int id = allAttrList[i].id;
-            int grade = allAttrList[i].value;
+            int id = allAttrList != null ? allAttrList[i].id : -1;
+            int grade = allAttrList != null ? allAttrList[i].value : -1;
             if (id != -1 && grade != -1)
             {
                 string natureName = cardInfo.GetNatureName(allAttrList[i].id, allAttrList[i].value, curLevel);
@@ -340,7 +340,7 @@ public class ListItem_EquipBaptize : MonoBehaviour
             // reloaded.
             if (cardInfo != null)
             {
-                if (cardInfo.Name != cur.Name)
+                if (cardInfo.uid != cur.uid)
                 {
                     selectedLevelBtn = -1;
                     SaveLocksToPref();
@@ -558,7 +558,7 @@ public class ListItem_EquipBaptize : MonoBehaviour
                 case 0:
                     // The current value for mode 0 is computed from the natures of the highest
                     // unlocked tier.
-                    role = cardInfo.GetMaxValueAttributeNum(allNatureList[allNatureList.Count - 1].Natures, allNatureList.Count);
+                    role = allNatureList.Count > 0 ? cardInfo.GetMaxValueAttributeNum(allNatureList[allNatureList.Count - 1].Natures, allNatureList.Count) : 0;
                     break;
                 case 1:
                     role = cardInfo.levelLimit;
@@ -621,8 +621,9 @@ public class ListItem_EquipBaptize : MonoBehaviour
 
     public void CheckPlayAnimate()
     {
-        bool allAttrDef = true;
-        // Throws when allNatureList is empty.
+        bool allAttrDef = allNatureList.Count > 0;
+        // Nothing is highlighted when allNatureList is empty.
+        if (allAttrDef)
         foreach (Message.Server.Game.Protocol.ZC.PKS_ZC_BAPTIZE_Nature attr in allNatureList[allNatureList.Count - 1].Natures)
         {
             if (attr.value != 0)
