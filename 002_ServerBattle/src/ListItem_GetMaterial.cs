@@ -90,8 +90,8 @@ public class ListItem_GetMaterial : MonoBehaviour
                 
 
                 // From the mount level screen, these targets get depth 15 and the mount model is
-                // hidden; this reads prevPanel.GetType(), so prevPanel must not be null here.
-                if (typeof(Panel_MountLevel) == myPanel.prevPanel.GetType())
+                // hidden; this reads prevPanel.GetType(), so prevPanel is checked for null first.
+                if (myPanel.prevPanel && typeof(Panel_MountLevel) == myPanel.prevPanel.GetType())
                 {
                     if (typeof(Panel_ShopSystem) == accessInfo.TargetPanel.GetType()
                         || typeof(Panel_ActivityEntry) == accessInfo.TargetPanel.GetType()
