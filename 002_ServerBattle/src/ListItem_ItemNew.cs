@@ -205,6 +205,10 @@ public class ListItem_ItemNew : MonoBehaviour
             this.collider.enabled = false;
             mSprites["Arrow"].enabled = false;
         }
+        if (mCardInfo != null)
+        {
+            this.collider.enabled = true;
+        }
         UpdateBorder(mCardInfo);
 
 
