@@ -106,6 +106,7 @@ public class ListItem_JobChanging : MonoBehaviour
 
         Animator anima = characterObj.transform.GetComponentInChildren<Animator>();
         anima.CrossFade(anim, 0.03f);
+        anima.Update(0f);
 
         // 이펙트
         if (isEff)
@@ -118,7 +119,7 @@ public class ListItem_JobChanging : MonoBehaviour
             Destroy(eff, 1.5f);
         }
 
-        return anima.GetCurrentAnimatorStateInfo(0).length;
+        return anima.IsInTransition(0) ? anima.GetNextAnimatorStateInfo(0).length : anima.GetCurrentAnimatorStateInfo(0).length;
     }
 
     /// <summary>

@@ -131,6 +131,10 @@ namespace UnityEngine
             return info;
         }
 
+        // The stand-in's cross-fades end at once, so no layer is ever between two states, and there is no next state.
+        public bool IsInTransition(int layerIndex) { return false; }
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+
         // Moves every layer on by deltaTime seconds (the engine's manual update).
         public void Update(float deltaTime)
         {
