@@ -71,11 +71,13 @@ public class ListItem_OgreCard : MonoBehaviour
         {
             mSprites["Star" + i].spriteName = "star";
             mSprites["Star" + i].SetDimensions(55, 55);
+            mSprites["Star" + i].gameObject.SetActive(true);
         }
         for (int i = num + 1; i <= mOgreCard.MaxStar; i++)
         {
             mSprites["Star" + i].spriteName = "star_empty";
             mSprites["Star" + i].SetDimensions(58, 54);
+            mSprites["Star" + i].gameObject.SetActive(true);
         }
         for (int i = mOgreCard.MaxStar + 1; i <= 6; i++)
         {
