@@ -83,15 +83,16 @@ public class ListItem_PetItem : MonoBehaviour
     {
         if (this.myType == 0)
         {
-            // The flag flips before the slot check. When the slots are full, isSelected stays
-            // flipped even though no request is sent.
+            // The flag flips before the slot check, which only applies when equipping. When the
+            // slots are full, the flip is undone and no request is sent.
             isSelected = !isSelected;
-            if (PLAYER.CanEquipPet())
+            if (!isSelected || PLAYER.CanEquipPet())
             {
                 this.petInfo.Fighting(isSelected, this.OnFighting);
             }
             else
             {
+                isSelected = false;
                 UI.FloatingBox(TEXT.MESSAGE("PetFSlotIsFull"));
             }
         }
