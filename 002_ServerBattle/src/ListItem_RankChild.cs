@@ -54,7 +54,7 @@ public class ListItem_RankChild : MonoBehaviour
             mOnClickEvent(mInfo.Name, mInfo.GridName);
 
         //设置选中高亮、更改名称选中贴图
-        mLight.alpha = 1;
+        Select();
     }
 
     /// <summary>
