@@ -31,7 +31,7 @@ public class ListItem_Shop15 : MonoBehaviour{
 				string item = strSplit [i];
 				string[] itemSplit = item.Split (':');
 				int restCnt = int.Parse (itemSplit [0]);
-				float ratio = float.Parse (itemSplit [1]);
+				float ratio = float.Parse (itemSplit [1], System.Globalization.CultureInfo.InvariantCulture);
 				if (hasBuyCnt < restCnt) {
 					cost = (int)(basePrice * ratio);
 					break;
@@ -44,7 +44,7 @@ public class ListItem_Shop15 : MonoBehaviour{
 	void CheckRed(){
 		// Condition 1 and 2 goods show the event badge only while synced server time is before
 		// their end time.
-		if(myGoods.ConditionID==1||myGoods.ConditionID==2)
+		if(myGoods!=null&&(myGoods.ConditionID==1||myGoods.ConditionID==2))
 		{
 			DateTime serverTime =Singleton<RefreshTimer>.inst.GetSyncTime ();
 			if(serverTime<myGoods.EndTime)
@@ -60,6 +60,7 @@ public class ListItem_Shop15 : MonoBehaviour{
         mSprites["Event"].enabled = false;
         if (myGoods != null)
         {
+            mLabels["Name"].alpha = 1;
             mLabels["Name"].text = myGoods.Name + (myGoods.Num <= 1 ? string.Empty : "[5FDF34]x" + myGoods.Num.ToString() + "[-]");
             Color qualityColor = Color.red;
             // Exact type checks mean subclasses of CardInfo or PetInfoNew keep the default red
@@ -150,8 +151,7 @@ public class ListItem_Shop15 : MonoBehaviour{
                 mSprites["State"].SetDimensions(data.width, data.height);
             }
         }
-        // CheckRed runs for null goods too and reads myGoods, so the empty slot path reaches it
-        // with null.
+        // CheckRed runs for null goods too; for the empty slot it leaves the badge off.
         CheckRed();
 	}
 
