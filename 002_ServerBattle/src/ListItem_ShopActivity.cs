@@ -784,6 +784,7 @@ public class ListItem_ShopActivity : MonoBehaviour
             // State 1 shows a green button with no text. Clicking it claims the reward, because
             // myState is not 0.
             mSprites["Btn"].spriteName = "btn_new_green";
+            mSprites["Btn"].GetComponent<BoxCollider>().enabled = true;
             mLabels["Btn"].text = string.Empty;
             mLabels["Text"].text = TEXT.LABEL("MeetCondition");
             mSprites["Red"].enabled = true;
