@@ -91,7 +91,8 @@ public class ListItem_WonderLandPrayRewardPreview : MonoBehaviour
             UISpriteData spriteData = mSprites[str].atlas.GetSprite(mSprites[str].spriteName);
             // Resizes the sprite to the atlas size of its new icon. ITEM maps to an empty sprite
             // name, so GetSprite may find nothing for it.
-            mSprites[str].SetDimensions(spriteData.width, spriteData.height);
+            if (spriteData != null)
+                mSprites[str].SetDimensions(spriteData.width, spriteData.height);
         }
     }
 
