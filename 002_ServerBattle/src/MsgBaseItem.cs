@@ -40,9 +40,11 @@ public class MsgBaseItem : WinItem
 
 	void OnDestroy()
 	{
-		// Clears the callback so the message stops calling into a destroyed row. This throws if
-		// Data was never set.
-		mData.sendCallback = null;
+		// Clears the callback, if it still belongs to this row, so the message stops calling into
+		// a destroyed row. This throws if Data was never set.
+		if (mData.sendCallback != null && mData.sendCallback.Target == (object)this) {
+			mData.sendCallback = null;
+		}
 	}
 
 	/// <summary>
