@@ -25,8 +25,10 @@ public class MsgPersonItem : WinItem
 
 	void OnDestroy()
 	{
-		// Unhooks the message from this row. This throws if Data was never set.
-		mData.sendCallback = null;
+		// Unhooks the message from this row, if Data was set and this row is still the one bound to it.
+		if (mData != null && mData.sendCallback == this.OnSendCallback) {
+			mData.sendCallback = null;
+		}
 	}
 
 	/// <summary>
