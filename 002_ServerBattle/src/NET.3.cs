@@ -197,7 +197,7 @@ public static partial class NET
 						{
 							//경험치는 나 자신만
 							if (owner != PLAYER.CurrentActor)
-								return true;
+								continue;
 
 							type = DropItem.DropType.EXP;
 						}
