@@ -90,8 +90,8 @@ public static partial class NET
 			float clientDest = ZooUtil.GetDistance(actor.Info.dPos, actor.Pos);
 			// Ratio of the client's remaining distance to the server's. For example, a server
 			// distance of 4 and a client distance of 6 gives 1.5, so a 2 second move is stretched
-			// to 3 seconds. A server distance of zero makes this divide by zero.
-			float dev = clientDest / serverDest;
+			// to 3 seconds. A server distance of zero gives a ratio of 1.
+			float dev = serverDest > 0f ? clientDest / serverDest : 1f;
 			float dist_dev = System.Math.Abs(clientDest - serverDest);
 			float duration = msg.duration * dev;
 
