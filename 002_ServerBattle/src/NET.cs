@@ -682,6 +682,7 @@ static public partial class NET
 			}
 			else if (info.result == Message.Server.Barrack.Protocol.Client.PKS_BC_TO_ZONE.RESULT.SERVER_CLOSE)
 			{
+				UI.ReleaseWait();
 				UI.MessageBox("SERVER_CLOSE");
 			}
             else if (info.result == Message.Server.Barrack.Protocol.Client.PKS_BC_TO_ZONE.RESULT.FULL)
