@@ -231,9 +231,9 @@ public static partial class NET
             m_move_elapsed_time += deltaTime;
 
             float fEpsilon = 0.0001f;
-            // A send happens only when x and z both differ from the last sent point by more than
+            // A send happens only when x or z differs from the last sent point by more than
             // 0.0001, or when ForceSendMove is set. ForceSendMove also skips the tick wait below.
-            if ((( Math.Abs(m_last_move_point.x - m_last_send_point.x) > fEpsilon) &&  (Math.Abs(m_last_move_point.z - m_last_send_point.z) > fEpsilon)) || ForceSendMove)
+            if ((( Math.Abs(m_last_move_point.x - m_last_send_point.x) > fEpsilon) ||  (Math.Abs(m_last_move_point.z - m_last_send_point.z) > fEpsilon)) || ForceSendMove)
             {
                 if (m_move_elapsed_time >= m_move_tick || ForceSendMove)
                 {
