@@ -556,9 +556,8 @@ public static partial class NET
                 PLAYER.Channel = msg.Channel;
                 PLAYER.DungeonUid = msg.DungeonUid;
                 PLAYER.IsInDungeon = true;
-                // Treasure has no case here, so it keeps whatever DungeonModeInfo held before. The
-                // team boss mode set earlier is then overwritten by the assignment of
-                // DungeonResMode that follows.
+                // Treasure shares the Dungeon case. The team boss mode set earlier is overwritten
+                // below, so the team boss result is shown as a dungeon's.
                 switch (msg.Type)
                 {
                     case PKS_ZC_ENTER_DUNGEON.DungeonType.Arena:
@@ -571,6 +570,7 @@ public static partial class NET
                             PLAYER.DungeonModeInfo = PLAYER.DungeonMode.Runfor;
                             break;
                         }
+                    case PKS_ZC_ENTER_DUNGEON.DungeonType.Treasure:
                     case PKS_ZC_ENTER_DUNGEON.DungeonType.Dungeon:
                         {
                             PLAYER.DungeonModeInfo = PLAYER.DungeonMode.Dungeon;
