@@ -761,7 +761,7 @@ public static partial class PLAYER
     {
         for (int i = 0; i < mBasicSkillsPVP.Count; i++)
         {
-            if (actorLevel >= GetBasicSkillUnlockLevel(i + 1))
+            if (actorLevel >= (int)mBaseSkillInfoPVP[i].OpenLevel)
             {
                 mBaseSkillInfoPVP[i].IsLocked = false;
             }
@@ -941,8 +941,8 @@ public static partial class PLAYER
     /// <returns>true if 钱数允许技能升级, false otherwise.</returns>
     public static bool JudgeSkillUpgradeMoney(int restMoney, int skillLevel)
     {
-        int target = skillLevel;
-        // Reads the SkillCost row for skillLevel exactly as passed.
+        int target = skillLevel + 1;
+        // Reads the next level's row, matching GetSkillUpgradeNeededMoney.
         DataProperty.Data data = DataProperty.DataListManager.inst.GetData("SkillCost", target);
         int needMoney = data.GetInt("cost");
         if (restMoney >= needMoney)
@@ -1214,7 +1214,7 @@ public static partial class PLAYER
         for (int i = 0; i < GetBasicSkillsCnt(); i++)
         {
             skill = GetBasicSkillInfoBySlot(i);
-            if (!skill.IsEquipped && !skill.IsLocked)
+            if (skill != null && !skill.IsEquipped && !skill.IsLocked)
             {
                 result = skill.skillID;
                 break;
