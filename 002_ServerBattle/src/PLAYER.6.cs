@@ -979,12 +979,12 @@ public static partial class PLAYER
         {
             if (item.LockStatus == WLDungeonInfo.Status.UnLock)
             {
-                // Every dungeon marked UnLock must have NextDungeonID as a key in mTotalWLInfo, or
-                // the indexer throws. When several next dungeons are still locked, each becomes
+                // An unlocked dungeon whose NextDungeonID is not a key in mTotalWLInfo, such as
+                // the final one, is skipped. When several next dungeons are still locked, each becomes
                 // Processing, and ProcessingWLInfo ends up as the last one visited in dictionary
                 // order.
-                WLDungeonInfo next = mTotalWLInfo[item.NextDungeonID];
-                if (next.LockStatus == WLDungeonInfo.Status.Lock)
+                WLDungeonInfo next;
+                if (mTotalWLInfo.TryGetValue(item.NextDungeonID, out next) && next.LockStatus == WLDungeonInfo.Status.Lock)
                 {
                     next.LockStatus = WLDungeonInfo.Status.Processing;
                     Panel_WonderLandMap pm = UI.GetPanelExist<Panel_WonderLandMap>();
