@@ -208,7 +208,6 @@ public static partial class PLAYER
 						{
 							current.Value[dungeonID].StarNum = starNum;
 						}
-						current.Value[dungeonID].StarNum = starNum;
 						current.Value[dungeonID].RestEnterCnt = restTime;
 						current.Value[dungeonID].BuyRestTime = restBuyTime;
 						current.Value[dungeonID].IsFirReward = false;
