@@ -184,11 +184,10 @@ public class Panel_ActivityEntry : IPanel
                         // 创建活动项
                         foreach (var child in item.Value)
                         {
-                            // Holiday entries are created under grid, which this branch has just
-                            // hidden, and each entry is initialised with the holiday info, not its
-                            // own row.
-                            var actItem = UI.CreateListItem<ListItem_ActivityEntry>(this.grid, Vector3.zero);
-                            actItem.Init(info);
+                            // Holiday entries are created under tab3Grid, and each entry is
+                            // initialised with its own row.
+                            var actItem = UI.CreateListItem<ListItem_ActivityEntry>(this.tab3Grid, Vector3.zero);
+                            actItem.Init(child);
 
                             // 设置位置
                             actItem.transform.localPosition = pos - Vector3.up * offs;
