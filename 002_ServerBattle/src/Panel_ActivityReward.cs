@@ -43,6 +43,7 @@ public class Panel_ActivityReward : IPanel {
         mLabels["Text"].text = TEXT.LABEL("Reward");
         mLabels["Num"].text = this.myInfo.ResCnt;
         mSprites["Btn"].gameObject.SetActive(true);
+        UIEventListener.Get(mSprites["Btn"].gameObject).onClick = OnBtnClick;
 
         if (myInfo.ActiveType == 1) {
             // 体力
