@@ -999,6 +999,7 @@ public class Panel_Arena : IPanel {
         actorList.Clear();
 
         UI.RecoverAll(true);
+        bool infoPanelWasOpen = this.actorInfoPanel.gameObject.activeSelf;
 
         // Only one branch runs. An open info or record panel is just closed and the models are
         // shown again. Otherwise the zone's music and opa material are restored.
@@ -1026,7 +1027,7 @@ public class Panel_Arena : IPanel {
         UI.GetPanel<Panel_Resources>().SetVisible(false, false, false);
 
         //close info panel
-        if (this.actorInfoPanel.gameObject.activeSelf) {
+        if (infoPanelWasOpen) {
             OnInfoBackBtnClick(null);
         }
         
