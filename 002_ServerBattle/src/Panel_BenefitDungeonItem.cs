@@ -104,8 +104,8 @@ public class Panel_BenefitDungeonItem : IPanel
                 mSprites["Left"].gameObject.SetActive(true);
             }
 
-            // mItemCnt counts inactive children as well, so when the grid holds more children than
-            // the current list, this limit can point at a hidden slot.
+            // mItemCnt counts only the items of the current list, so this limit stays on a shown
+            // slot even when the grid holds hidden children.
             if (Index >= mItemCnt - 2)
             {
                 mCenter.CenterOn(mGrid.transform.GetChild(mItemCnt - 2));
@@ -180,8 +180,8 @@ public class Panel_BenefitDungeonItem : IPanel
 
         mGrid.Reposition();
 
-        // Read after creation so that it includes any items added above.
-        mItemCnt = mGrid.transform.childCount;
+        // Counts only the items shown for this mode, not hidden leftover children.
+        mItemCnt = PLAYER.DungeonList[mode].List.Count;
 
         UpdateRestTime(mode);
         UpdateEnergy();
