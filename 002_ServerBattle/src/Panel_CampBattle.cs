@@ -53,8 +53,8 @@ public class Panel_CampBattle : IPanel
 
         mSprites["EndTimer"].alpha = 0.0f;
 
-        mSprites["BeginTimer"].alpha = 1.0f;
-        mLabels["Win"].alpha = 1.0f;
+        mSprites["BeginTimer"].alpha = 0.0f;
+        mLabels["Win"].alpha = 0.0f;
        
     }
 
@@ -200,7 +200,8 @@ public class Panel_CampBattle : IPanel
 
         // Clears any earlier end countdown so OnUpdate does not show EndTimer until a new
         // all-capture sets it.
-        mManager.StopTime = DateTime.MaxValue;
+        if (state != 3)
+            mManager.StopTime = DateTime.MaxValue;
         if (state == 1)
         {
             mSprites["BeginTimer"].alpha = 1.0f;
