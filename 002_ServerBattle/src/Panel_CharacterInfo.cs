@@ -303,7 +303,8 @@ public class Panel_CharacterInfo : IPanel
 	{
 		Panel_JobChangingSystem panelChangeJob = UI.GetPanel<Panel_JobChangingSystem>();
 		// Jobs at level 3 or higher offer a promotion, and only when a next job exists (NextJob
-		// above 0). Otherwise the button is hidden. Nothing in this method shows the button again.
+		// above 0). Otherwise the button is hidden. The button is shown first on every call.
+		mSprites ["ButtonJobChanging"].gameObject.SetActive (true);
 		if (PLAYER.CurrentActor.jobData.GetInt ("Level") >= 3) {
 			if (PLAYER.CurrentActor.jobData.GetInt ("NextJob") <= 0) {
 				mSprites ["ButtonJobChanging"].gameObject.SetActive (false);
