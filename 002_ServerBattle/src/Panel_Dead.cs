@@ -128,11 +128,10 @@ public class Panel_Dead : IPanel
 
     private IEnumerator DoTimer(int seconds, UILabel label, string finishCall)
     {
-        // hour starts at 0, so counts of 3600 seconds or more give minute at 60 or higher and the
-        // DateTime constructor throws.
+        // The count is split into hours, minutes and seconds so each stays in range for DateTime.
         float lastTime = Time.time;
-        int hour = 0;
-        int minute = seconds / 60;
+        int hour = seconds / 3600;
+        int minute = seconds % 3600 / 60;
         int second = seconds % 60;
 
         DateTime dt = new DateTime(System.DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, hour, minute, second);
