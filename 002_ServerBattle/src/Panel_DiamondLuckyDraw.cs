@@ -265,7 +265,10 @@ public class Panel_DiamondLuckyDraw : IPanel
         mSprites["Single"].spriteName = "btn_new_red";
         freeText.SetActive(false);
         payText.SetActive(true);
-        mLabels["Single"].text = mManager.DiamondAdvancedCost.ToString();
+        if (mManager.DiamondAdvancedSingle.ContainsKey(mManager.DiamondAdvSingleTime))
+            mLabels["Single"].text = mManager.DiamondAdvancedSingle[mManager.DiamondAdvSingleTime].ToString();
+        else
+            mLabels["Single"].text = mManager.DiamondAdvancedCost.ToString();
         mLabels["Ten"].text = mManager.DiamondTenAdvancedCost.ToString();
     }
 
