@@ -95,10 +95,9 @@ public class Panel_Discount : IPanel
         mLabels["TitleP13Value"].text = data.GetString("TotalValue"); 
         mLabels["OriginCostValue"].text = data.GetString("OriginPrice");
 
-        // grid1 gets a new money item on every call and is never cleared, so calling ShowPage1
-        // repeatedly adds more items.
+        // grid1 holds a single money item, created on the first call and reused on later calls.
         Transform grid = pageRoot.Find("1/grid1");
-        ListItem_ItemNew itemMoney = UI.CreateListItem<ListItem_ItemNew>(grid, Vector3.zero);
+        ListItem_ItemNew itemMoney = grid.childCount > 0 ? grid.GetChild(0).GetComponent<ListItem_ItemNew>() : UI.CreateListItem<ListItem_ItemNew>(grid, Vector3.zero);
         itemMoney.inPackage = false;
         itemMoney.Init(4, 0, false);
         grid.GetComponent<UIGrid>().Reposition();
