@@ -433,6 +433,7 @@ public class Panel_DungeonMap : IPanel
             cnt = PLAYER.GetPassedMapCnt(2);
         }
         
+        cnt = cnt == 4 ? cnt - 1 : cnt;
         // With one page or none, both arrows are hidden and only the clamp runs.
         if (cnt <= 1)
         {
