@@ -454,6 +454,10 @@ public class Panel_DungeonResCard : IPanel
 		}
 		mSprites ["Confirm"].gameObject.SetActive (true);
 		EnableCardCollider(true);
+		foreach (ListItem_DungeonLettery item in cardGOList) {
+			if (item.isTurned)
+				item.collider.enabled = false;
+		}
 	}
 	
 	protected override void OnOpen ()
