@@ -46,8 +46,11 @@ public class Panel_DungeonTeam : IPanel {
         string desc = string.Format(TEXT.MESSAGE("TeamEntryCondition"), dungeonInfo.LevelReq, dungeonInfo.LeastPCCnt);
         mLabels["Desc"].text = desc;
 
-        // Reward items are added on every open and are never cleared, so repeated opens append
-        // duplicates.
+        // Reward items from an earlier open are removed before the current rewards are added.
+        while (rewardGrid.transform.childCount > 0)
+        {
+            DestroyImmediate(rewardGrid.transform.GetChild(0).gameObject);
+        }
         foreach (string reward in dungeonInfo.Reward)
         {
             ListItem_ItemNew item = UI.CreateListItem<ListItem_ItemNew>(rewardGrid.transform, Vector3.zero);
