@@ -96,7 +96,7 @@ public class Panel_EnterWorldMap : IPanel
         mLabels["NSYZ"].text = Verification.GetLimitLevel(130) + TEXT.LABEL("4365") + TEXT.LABEL("NSYZ");
         mLabels["JZFB"].text = Verification.GetLimitLevel(128) + TEXT.LABEL("4365") + TEXT.LABEL("JZFB");
         mLabels["ZYFB"].text = Verification.GetLimitLevel(114) + TEXT.LABEL("4365") + TEXT.LABEL("5004");
-        mLabels["RYZZ"].text = Verification.GetLimitLevel(122) + TEXT.LABEL("4365") + TEXT.LABEL("RYZZ");
+        mLabels["RYZZ"].text = Verification.GetLimitLevel(114) + TEXT.LABEL("4365") + TEXT.LABEL("RYZZ");
         mLabels["JZJH"].text = Verification.GetLimitLevel(127) + TEXT.LABEL("4365") + TEXT.LABEL("JZJH");
     }
 
