@@ -79,7 +79,7 @@ public class Panel_EquipCombine : IPanel
         UpdateDataInfo();
         // Type 2 with ItemType 4 is handled as a badge and uses the badge layout instead of the
         // material tree.
-        if (mItemData.GetInt("Type") == 2 && mItemData.GetInt("ItemType") == 4)
+        if (mItemData == null || (mItemData.GetInt("Type") == 2 && mItemData.GetInt("ItemType") == 4))
         {
             mNormalCombine.gameObject.SetActive(false);
             mBadgeCombine.gameObject.SetActive(true);
@@ -117,9 +117,9 @@ public class Panel_EquipCombine : IPanel
     //////////////////////////////////////////////////////////////////////////
     public void OnClickCombine( GameObject go )
     {
-        // Argument order differs from OnClickSimpleCombine: here the count comes first and the ID
+        // Same argument order as OnClickSimpleCombine: the ID comes first and the count
         // second.
-        NET.GAME_REQ.Request_ItemCombine(1, ItemID);
+        NET.GAME_REQ.Request_ItemCombine(ItemID, 1);
     }
     public void OnClickSimpleCombine(GameObject go)
     {
@@ -218,11 +218,15 @@ public class Panel_EquipCombine : IPanel
     {
         mItemCombin = DataListManager.inst.GetData("CardCombin",ItemID);
         mItemData = DataListManager.inst.GetData("Card",ItemID);
-        // If the recipe is missing, mSubMatCnt keeps its previous value; UpdateMode reports the
+        // If the recipe is missing, mSubMatCnt is cleared so no layout is chosen; UpdateMode reports the
         // missing entry.
         if (mItemCombin != null)
         {
             mSubMatCnt = mItemCombin.GetInt("item_cnt");
+        }
+        else
+        {
+            mSubMatCnt = 0;
         }
     }
     private void UpdateName()
