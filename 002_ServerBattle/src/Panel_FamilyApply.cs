@@ -214,6 +214,7 @@ public class Panel_FamilyApply:IPanel
         {
             SwitchSearchMode(true);
             UpdateGrid(infos, mSearchGrid);
+            StartCoroutine(DoGridRepos(mSearchGrid));
         }
     }
 
