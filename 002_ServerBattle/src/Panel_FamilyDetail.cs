@@ -111,7 +111,7 @@ public class Panel_FamilyDetail : IPanel
             mLabels["Contribution"].text = string.Format(TEXT.LABEL("FamilyContribution"), mManager.CurInfo.HistoryContribution, mManager.CurInfo.NextLevelContribution);
             // mOwnerMem is set only by UpdateGrid when the player's row is in the list, so it
             // stays null until then.
-            mOwnerMem.Init(mManager.CurMemInfo);
+            if (mOwnerMem != null) mOwnerMem.Init(mManager.CurMemInfo);
         }
     }
     private void UpdateUnlockContribution(int before, int after)
@@ -127,7 +127,7 @@ public class Panel_FamilyDetail : IPanel
             mManager.CurMemInfo.HistoryContribution += delta;
             mManager.CurInfo.HistoryContribution += delta;
             mLabels["Contribution"].text = string.Format(TEXT.LABEL("FamilyContribution"), mManager.CurInfo.HistoryContribution, mManager.CurInfo.NextLevelContribution);
-            mOwnerMem.Init(mManager.CurMemInfo);
+            if (mOwnerMem != null) mOwnerMem.Init(mManager.CurMemInfo);
         }
     }
     public void Init(FamilyInfo info)
