@@ -41,6 +41,7 @@ public class Panel_FamilyVictory:IPanel
 		label1.text = exp.ToString ();
 		label2.text = gold.ToString ();
 
+		ClearGrid (mGrid.transform);
 		InitReward (list1, mGrid.transform);
 	}
 
