@@ -20,6 +20,7 @@ public class Panel_GuideMask : IPanel
     float mMinAlpha = 0.004f;
 
     int mMode = 1;
+    Coroutine mDarkRoutine;
 
     public Panel_GuideMask() { }
 
@@ -54,6 +55,11 @@ public class Panel_GuideMask : IPanel
 
     public void SetMode(int mode,bool isGuide = false)
     {
+        if (mDarkRoutine != null)
+            StopCoroutine(mDarkRoutine);
+        mDarkRoutine = null;
+        if (tween != null)
+            tween.enabled = false;
         if (isGuide)
         {
             skip.alpha = 1f;
@@ -76,14 +82,14 @@ public class Panel_GuideMask : IPanel
         {
             sprite.alpha = mMinAlpha;
             SetVisible(true);
-            StartCoroutine(setDarkDelay(4.5f, 0.5f));
+            mDarkRoutine = StartCoroutine(setDarkDelay(4.5f, 0.5f));
         }
         else if (mode == 4)
         {
             sprite.alpha = mMinAlpha;
             SetVisible(true);
 
-            StartCoroutine(setDarkDelay(0.1f, 0.3f));
+            mDarkRoutine = StartCoroutine(setDarkDelay(0.1f, 0.3f));
         }
         else if (mode == 5)
         {
