@@ -406,7 +406,7 @@ public class Panel_Hunter : IPanel
     /// </summary>
     void OpenDes(string title, string content)
     {
-        gameObject.SetActive(true);
+        desGO.gameObject.SetActive(true);
 
         mLabels["DesTitle"].text = title;
         mLabels["DesText"].text = content;
