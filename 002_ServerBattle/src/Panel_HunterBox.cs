@@ -55,6 +55,7 @@ public class Panel_HunterBox : IPanel
         UIEventListener.Get(mSprites["Refresh"].gameObject).onClick = OnClickRefresh;
         UIEventListener.Get(mSprites["Buy"].gameObject).onClick = OnClickCardBuy;
         UIEventListener.Get(mSprites["Help"].gameObject).onClick = OnHelpClick;
+        UIEventListener.Get(desGO.gameObject).onClick = OnDesMaskClick;
 
         mLabels["Buy"].text = TEXT.LABEL("buy");
         mLabels["Refresh"].text = TEXT.LABEL("Refresh");
