@@ -137,9 +137,8 @@ public class Panel_Interaction_Info : Panel_Interaction_NPC_Base
 					grid = mRight.Find("RewardGrid");
 
                 List<PLAYER.RewardInfo> rewardList = null;
-                // curMainQuest is read without a null check, so this branch expects a main quest
-                // to exist.
-                if (mNPCData.Name == QuestManager.curMainQuest.data.GetString("complete_trigger"))
+                // curMainQuest may be null here when a branch, camp or treasure quest matched.
+                if (QuestManager.curMainQuest != null && mNPCData.Name == QuestManager.curMainQuest.data.GetString("complete_trigger"))
                 {
                     rewardList = QuestManager.curMainQuest.RewardList;
                 }
@@ -249,17 +248,12 @@ public class Panel_Interaction_Info : Panel_Interaction_NPC_Base
 	/// <summary>
 	/// Counts only item, fashion and pet rewards, which are the kinds that need a free bag slot.
 	/// </summary>
-	int GetQuestRewardCnt(Data qData)
+	int GetQuestRewardCnt(Quest quest)
 	{
 		int num = 0;
-		
-		List <string> listReward = new List<string>();
-		
-		PLAYER.GetRewardList(listReward, qData, "Reward");
 
-		foreach (string str in listReward)
+		foreach (PLAYER.RewardInfo info in quest.RewardList)
 		{
-			PLAYER.RewardInfo info = PLAYER.ParseReward(str);
 			if (info.Type == PLAYER.RewardInfo.RewardType.ITEM || info.Type == PLAYER.RewardInfo.RewardType.FASHION || info.Type == PLAYER.RewardInfo.RewardType.PET)
 				num++;
 		}
@@ -391,7 +385,7 @@ public class Panel_Interaction_Info : Panel_Interaction_NPC_Base
 
 		if (curBrunchQuest != null)
 		{
-			if (PLAYER.CheckPackageVolume(GetQuestRewardCnt(curBrunchQuest.data)))
+			if (PLAYER.CheckPackageVolume(GetQuestRewardCnt(curBrunchQuest)))
 			{
 				bQuestComplete();
 				OnCloseBtnClick();
@@ -408,7 +402,7 @@ public class Panel_Interaction_Info : Panel_Interaction_NPC_Base
 			Quest quest = QuestManager.GetCompleteTreasureQuestByNPCName(mNPCData.Name);
 			if (quest != null)
 			{
-				if (PLAYER.CheckPackageVolume(GetQuestRewardCnt(quest.data)))
+				if (PLAYER.CheckPackageVolume(GetQuestRewardCnt(quest)))
 				{
 					NET.GAME_REQ.QuestComplete(quest.ID);
 					OnCloseBtnClick();
@@ -419,11 +413,9 @@ public class Panel_Interaction_Info : Panel_Interaction_NPC_Base
 				}
 			}
 		}
-		// The bag check counts the rewards of the current dialogue line's data, not of the quest's
-		// own data.
 		if (QuestManager.curMainQuest != null)
 		{
-			if (PLAYER.CheckPackageVolume(GetQuestRewardCnt(mData)))
+			if (PLAYER.CheckPackageVolume(GetQuestRewardCnt(QuestManager.curMainQuest)))
 			{
 				mQuestComplete();
 				OnCloseBtnClick();
