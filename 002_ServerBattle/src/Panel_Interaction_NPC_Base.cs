@@ -99,7 +99,7 @@ public class Panel_Interaction_NPC_Base: IPanel
 	
 	/// <summary>
 	/// Replays the saved layers in the same order as InitSubLayout. If the children changed in
-	/// between, the index goes past the list or assigns the wrong layers.
+	/// between, children past the saved list keep their layer or the wrong layers are assigned.
 	/// </summary>
 	private void SetSubLayout(Transform parent, List<int> layout) 
 	{
@@ -110,6 +110,8 @@ public class Panel_Interaction_NPC_Base: IPanel
 		
 		foreach(Transform sub in parent) 
 		{
+			if (index >= layout.Count)
+				break;
 			sub.gameObject.layer = layout[index++];
 		}
 	}
