@@ -44,6 +44,7 @@ public class Panel_Interaction_WarpList : IPanel
 
 	protected override void OnOpen()
 	{
+		label_gold.text = PLAYER.Currrencise[CurrenciesType.GOLD].ToString();
 		for (int i = 0; i < gridObj.transform.childCount; i++ )
 			gridObj.transform.GetChild(i).GetComponentInChildren<UISprite>().spriteName = "img_warp_bg1";
 		
