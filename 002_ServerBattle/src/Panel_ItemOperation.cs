@@ -1384,7 +1384,7 @@ public class Panel_ItemOperation : IPanel
                 
                 // The fourth recipe reports normal and special counts. The other recipes report
                 // successes and failures.
-                if (curType != curCard.CombineType4)
+                if (curCard == null || curType != curCard.CombineType4)
                 {
                     string num = string.Format(TEXT.LABEL("CombineSucceedCount"), msg.NormalNum);
                     string num2 = string.Format(TEXT.LABEL("CombineFailCount"), msg.FailNum);
@@ -1398,7 +1398,7 @@ public class Panel_ItemOperation : IPanel
                 }
                 panel.SetVisible(true, false, false);
 
-                if (isChange == true)
+                if (isChange == true && curCard != null)
                 {
                     OnFirstClick(mSprites["First"].gameObject);
                 }
@@ -1854,7 +1854,7 @@ public class Panel_ItemOperation : IPanel
             {
                 // The remembered index is only used if that row still exists; otherwise the first
                 // row is selected.
-                if (lastIndex != -1 && lastIndex < grid.childCount)
+                if (lastIndex != -1 && lastIndex < mItemList.Count)
                 {
                     grid.GetChild(lastIndex).GetComponent<UIToggle>().@value = true;
                     curIdx = lastIndex;
