@@ -79,6 +79,7 @@ public class Panel_LevelAfter : IPanel
 						mSprites["Add" + i].gameObject.SetActive(true);
 						mLabels["AfterAbility" + i].gameObject.SetActive(true);
 						mLabels["AfterAbility" + i].text = nextCard.Property[j].Value.ToString();
+						mLabels["AfterV" + i].gameObject.SetActive(true);
 						mLabels["AfterV" + i].text = mMonsterCard.Property[j].Value.ToString();
 
 						if (nextCard.Property[j].IsEnable)
