@@ -239,8 +239,8 @@ public class Panel_MessageBoxInfo1 : IPanel
             }
 
             Vector3 iconPos = new Vector3(iconOffsetX, iconOffsetY, 0);
-            // Another occurrence of the same icon name makes Add throw.
-            icoPosList.Add(iconName, iconPos);
+            // The token index follows the four-character icon name so repeated icons get distinct keys.
+            icoPosList.Add(iconName + i, iconPos);
         }
 
         // The text after the last token is appended unchanged.
@@ -305,9 +305,9 @@ public class Panel_MessageBoxInfo1 : IPanel
             GameObject GO = (GameObject)Instantiate(icoPrefab.gameObject);
 
             UISprite newIcon = GO.GetComponent<UISprite>();
-            newIcon.spriteName = kvp.Key;
+            newIcon.spriteName = kvp.Key.Substring(0, 4);
 
-            UISpriteData data = newIcon.atlas.GetSprite(kvp.Key);
+            UISpriteData data = newIcon.atlas.GetSprite(kvp.Key.Substring(0, 4));
 
             GO.transform.parent = transform;
             GO.transform.localScale = Vector3.one;
