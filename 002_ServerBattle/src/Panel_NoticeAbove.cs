@@ -55,7 +55,8 @@ public class Panel_NoticeAbove : IPanel
             // The icon's x offset is the printed width of all the text before the marker, measured
             // before any replacement.
             Vector2 widthSize = NGUIText.CalculatePrintedSize(str);
-            // Every piece after a '%' must be at least three characters long, or Substring throws.
+            // A piece shorter than three characters after a '%' is kept as plain text.
+            if (arr[i + 1].Length < 3) { str += "%"; continue; }
             string iconName = arr[i+1].Substring(0, 3);
             if (iconName == "M00")
             {
