@@ -71,10 +71,10 @@ public class Panel_Option : IPanel
 
     public void OnToggle_MackPc()
     {
-        // Only the mini-map is told about a change here; CFG.isEnableMaskPC itself is not written
-        // in this handler.
+        // A change is stored in CFG.isEnableMaskPC and the mini-map is told about it.
         if(CFG.isEnableMaskPC != m_toggle_mask_pc.value)
         {
+            CFG.isEnableMaskPC = m_toggle_mask_pc.value;
             if(UI.IsPanelVisible<Panel_MiniMap>()) UI.GetPanel<Panel_MiniMap>().OnMask();
         }
     }
