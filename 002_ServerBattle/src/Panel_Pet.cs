@@ -804,8 +804,10 @@ public class Panel_Pet : IPanel {
                 cDic.Remove(1);
             }
 
-            var cr = StartCoroutine(DoTimer(crystalTS, mLabels["FreeCnt2"], "ShowCrystalBuy"));
-            cDic.Add(1, cr);
+            if (crystalTS.Ticks > 0) {
+                var cr = StartCoroutine(DoTimer(crystalTS, mLabels["FreeCnt2"], "ShowCrystalBuy"));
+                cDic.Add(1, cr);
+            }
         }
 
         if (!PLAYER.firstCrystalTen) {
