@@ -104,6 +104,7 @@ public class Panel_PetAbilityBook : MonoBehaviour {
         int starCnt = parentPanel.GetStarCnt(myBook.Stars);
 
         if(starCnt > 1) {
+            mSprites["Star"].alpha = 1;
             for(int startIter = 1; startIter < starCnt; startIter ++) {
                 GameObject subGo = (GameObject)Object.Instantiate(mSprites["Star"].gameObject);
                 subGo.transform.parent = mSprites["Star"].transform.parent;
