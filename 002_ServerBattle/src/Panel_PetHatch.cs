@@ -27,6 +27,7 @@ public class Panel_PetHatch : MonoBehaviour {
         gameObject.SetActive(true);
         this.curPet = curPet;
         this.petHhItem = petHhItem;
+        isHuanHuaOK = false;
         // The tree node is used on close to restore its last toggle if no evolve happened.
         this.petTreeNode = NGUITools.FindInParents<ListItem_PetTreeNode>(petHhItem.gameObject);
         mLabels["Hatch"].text = TEXT.LABEL("PetHatch");
@@ -103,8 +104,8 @@ public class Panel_PetHatch : MonoBehaviour {
 
         petInfoRoot.transform.Find("Label_FitValue").GetComponent<UILabel>();
         UILabel fitValue = petInfoRoot.transform.Find("Label_ExtraDamageValue").GetComponent<UILabel>();
-        // Looks data up by ID here, while Open uses Type_id for the model.
-        DataProperty.Data dd = DataProperty.DataListManager.inst.GetData("Pet", curPet.ID);
+        // Looks data up by Type_id here, as Open does for the model.
+        DataProperty.Data dd = DataProperty.DataListManager.inst.GetData("Pet", curPet.Type_id);
         fitValue.text = TEXT.LABEL("PetExtraDamage") + "+" + dd.GetInt("SPDRatio")+"%";
 
         Transform starRoot = petInfoRoot.transform.Find("StarRoot");
