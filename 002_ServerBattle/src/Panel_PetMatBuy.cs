@@ -73,6 +73,7 @@ public class Panel_PetMatBuy : MonoBehaviour
         // Limit is what is still missing, so it is zero or negative if the player already holds
         // enough; Mathf.Clamp then returns its lower bound 1.
         buyLimit = needCount - myGoods.HaveNum;
+        buyCnt = Mathf.Clamp(buyCnt, 1, buyLimit);
 
         gameObject.SetActive(true);
 
