@@ -60,7 +60,7 @@ public class Panel_PetPreviewNew : IPanel
             mLabels["Score"].text = string.Empty;
             mLabels["Name"].text = petInfo.Name_CN;
             // Colour components are given as 0-255 and divided by 255 to fit Color's 0-1 range.
-            mLabels["Name"].color = new Color(255, 239, 220) / 255f;
+            mLabels["Name"].color = new Color(255, 239, 220, 255) / 255f;
             mSprites["SkillIcon"].spriteName = string.Empty;
             mSprites["SkillIcon"].GetComponent<BoxCollider>().enabled = false;
         }
@@ -279,9 +279,11 @@ public class Panel_PetPreviewNew : IPanel
         Actor actor = petObj.GetComponent<Actor>();
         Animator animator = petObj.transform.GetComponentInChildren<Animator>();
         animator.CrossFade(anim, 0.1f);
-        // The length is read right after CrossFade starts, so it may still belong to the state
-        // that was playing before.
-        return animator.GetCurrentAnimatorStateInfo(0).length;
+        // Updating by zero time applies the cross-fade, so the length is read from the target
+        // state rather than the one that was playing before.
+        animator.Update(0f);
+        AnimatorStateInfo info = animator.IsInTransition(0) ? animator.GetNextAnimatorStateInfo(0) : animator.GetCurrentAnimatorStateInfo(0);
+        return info.length;
     }
 
     private void OnClickClose(GameObject go)
