@@ -94,6 +94,7 @@ public class Panel_PetXiLian10Times : MonoBehaviour
 		{
 			// The template star already stands for the first star, so only starLv - 1 copies are
 			// made. For example, starLv 3 gives the template plus 2 clones.
+			mSprites["Star"].alpha = 1;
 			for (int i = 1; i < starLv; i++)
 			{
 				var s = ((GameObject)GameObject.Instantiate(mSprites["Star"].gameObject));
