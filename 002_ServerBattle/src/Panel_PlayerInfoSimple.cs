@@ -554,14 +554,11 @@ public class Panel_PlayerInfoSimple : IPanel
             if (PLAYER.CurrentActor != null && PLAYER.CurrentActor.TargetActor != null && !PLAYER.CurrentActor.TargetActor.IsMyActor)
             {
                 Actor_Info target_info = PLAYER.CurrentActor.TargetInfo;
-                // This returns from the whole method, so the exp, quest, team and function
-                // refreshes below wait for a later Invalidate and the target flag stays set.
+                // Boss targets are left to the boss bar; the target HUD is not refreshed for them.
                 if (target_info.isBoss || boss_hud.gameObject.activeSelf)
                 {
-                    return;
                 }
-
-                if (target_info != null && PLAYER.CurrentActor.TargetActor != null && !PLAYER.CurrentActor.TargetActor.isTriggerWarp && !PLAYER.CurrentActor.TargetActor.IsDead)
+                else if (target_info != null && PLAYER.CurrentActor.TargetActor != null && !PLAYER.CurrentActor.TargetActor.isTriggerWarp && !PLAYER.CurrentActor.TargetActor.IsDead)
                 {
                     // A target whose uid is a PlayerPrefs key gets a message instead of a HUD.
                     if (PlayerPrefs.HasKey(target_info.uid.ToString()))
