@@ -94,9 +94,13 @@ public class Panel_Popup : IPanel
         mLabels["TitleP13Value"].text = chargeData1.GetString("TotalValue");
         mLabels["OriginCostValue"].text = chargeData1.GetString("OriginPrice");
 
-        // grid1 gets a new gift item on every call and is never cleared, so repeated Init calls
-        // add more items.
+        // grid1 is cleared and gets a new gift item on every call, so repeated Init calls show one
+        // item.
         Transform trans = pageRoot.Find("1/grid1");
+        while (trans.childCount > 0)
+        {
+            UnityEngine.Object.DestroyImmediate(trans.GetChild(0).gameObject);
+        }
         ListItem_ItemNew itemGift = UI.CreateListItem<ListItem_ItemNew>(trans, Vector3.zero,null,null);
         itemGift.inPackage = false;
         itemGift.Init(4, 0, false);
