@@ -157,9 +157,12 @@ public class Panel_QuestDetail : IPanel
             questItem.OnInit(item.Value, new EventDelegate(OnItemChange));
         }
 
-        // The first row is selected by default. This throws if no quest passed the filters.
-        curItem = grid1.GetChild(0).GetComponent<ListItem_QuestNew>();
-        curItem.Select(true);
+        // The first row is selected by default when any quest passed the filters.
+        if (grid1.childCount > 0)
+        {
+            curItem = grid1.GetChild(0).GetComponent<ListItem_QuestNew>();
+            curItem.Select(true);
+        }
 
         grid1.GetComponent<UIGrid>().Reposition();
     }
