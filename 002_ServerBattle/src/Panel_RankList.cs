@@ -86,7 +86,7 @@ public class Panel_RankList : IPanel
     private void OnClickClose(GameObject go)
     {
         SOUND.PlaySound(SOUND_PATH.BtnClick1);
-        UIToggle toggle = UIToggle.current;
+        UIToggle toggle = Array.Find(togAry, t => t.value);
         // The toggle is allowed to be none for a moment so it can be turned off, then the rule is
         // restored.
         if (toggle)
