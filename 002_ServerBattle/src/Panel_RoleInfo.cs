@@ -225,10 +225,12 @@ public class Panel_RoleInfo : IPanel
             {
                 change = this.mTabSkill;
             }
+            else if (Sepcified == Mode.Title)
+            {
+                change = base.transform.FindChild("tabGroup/Tab3").GetComponent<UIToggle>();
+            }
             Sepcified = Mode.None;
-            // A change requested for Title, or any mode other than PropInfo or SkillPreview,
-            // leaves the toggle null, and the coroutine then throws. The short wait lets the
-            // toggles finish their own startup before one is switched.
+            // The short wait lets the toggles finish their own startup before one is switched.
             StartCoroutine(DelayChangeTab(change));
         }
         else
