@@ -89,8 +89,7 @@ public class Panel_ServerList : IPanel
         this.InitGroup();
         ServerGroup group;
         // With recent servers, the first group that has servers is chosen, otherwise the
-        // recommended server's group. Either can be null, which makes GroupChanged throw, as does
-        // a null recommendation.
+        // recommended server's group. Either can be null, in which case no group is selected.
         if (ServerManager.Instance.RecentList.Count > 0)
         {
             group = this.GetFirGroup();
@@ -99,9 +98,15 @@ public class Panel_ServerList : IPanel
         {
             group = this.GetRecommandGroup();
         }
-        GroupChanged(group.Name);
+        if (group != null)
+        {
+            GroupChanged(group.Name);
+        }
         ServerItem recommand = ServerManager.Instance.GetRecommand();
-        SetRecommand(recommand.Name, true);
+        if (recommand != null)
+        {
+            SetRecommand(recommand.Name, true);
+        }
     }
 
     private ServerGroup GetRecommandGroup()
