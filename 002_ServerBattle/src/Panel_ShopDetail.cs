@@ -76,6 +76,7 @@ public class Panel_ShopDetail : MonoBehaviour
         UI.UpdateItemIconSprite(mSprites["Coin"], "CoinAtlas", myGoods.CurrentCurrenciesType.ToString());
         mLabels["Cost"].text = myGoods.Price.ToString();
         mLabels["BuyCnt"].text = "1";
+        curBuyCnt = 1;
         mLabels["Cost"].color = myGoods.fullmoney == false ? COLOR.PaleRedColor : COLOR.BeigeConstColor;
 
         // The Limit label is filled only when the item has a family level limit, the player is in
