@@ -69,9 +69,9 @@ public class Panel_TeamDungeonItem : IPanel
 
     protected override void OnUpdate()
     {
-        // With fewer than four children there is nothing to page through, so both arrows are
+        // With fewer than four shown items there is nothing to page through, so both arrows are
         // hidden.
-        if(mGrid.transform.childCount < 4)
+        if(mItemCnt < 4)
         {
             (mSprites["Left"] as UISprite).gameObject.SetActive(false);
             (mSprites["Right"] as UISprite).gameObject.SetActive(false);
@@ -173,9 +173,8 @@ public class Panel_TeamDungeonItem : IPanel
         }
 
         mGrid.Reposition();
-        // mItemCnt counts all grid children, including ones just deactivated, since childCount
-        // counts inactive objects too.
-        mItemCnt = mGrid.transform.childCount;
+        // mItemCnt counts only the active dungeon items, not surplus children deactivated above.
+        mItemCnt = PLAYER.DungeonList[mode].List.Count;
         UpdateRestTime(mode);
     }
 
