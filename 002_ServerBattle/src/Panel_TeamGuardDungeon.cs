@@ -61,8 +61,8 @@ public class Panel_TeamGuardDungeon : IPanel {
     }
 
     protected override void OnUpdate() {
-        // With fewer than 4 children there is nothing to scroll to, so both arrows stay hidden.
-        if (mGrid.transform.childCount < 4) {
+        // With fewer than 4 shown items there is nothing to scroll to, so both arrows stay hidden.
+        if (mItemCnt < 4) {
             mSprites["Left"].gameObject.SetActive(false);
             mSprites["Right"].gameObject.SetActive(false);
             return;
@@ -83,8 +83,8 @@ public class Panel_TeamGuardDungeon : IPanel {
             }
 
             if (index >= mItemCnt - 2) {
-                // mItemCnt counts inactive children too, so the clamp uses the full child count,
-                // not the number of dungeons shown.
+                // mItemCnt counts only the active children, so the clamp uses the number of
+                // dungeons shown.
                 mCenter.CenterOn(mGrid.transform.GetChild(mItemCnt - 2));
                 mSprites["Right"].gameObject.SetActive(false);
             }
@@ -126,7 +126,7 @@ public class Panel_TeamGuardDungeon : IPanel {
         }
 
         mGrid.Reposition();
-        mItemCnt = mGrid.transform.childCount;
+        mItemCnt = PLAYER.DungeonList[mode].List.Count;
 
         UpdateRestTime(mode);
     }
