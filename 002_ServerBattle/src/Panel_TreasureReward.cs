@@ -22,7 +22,7 @@ public class Panel_TreasureReward : IPanel
 
     /// <summary>
     /// Needs OnAwake to have run, since it uses mLabels and grid. When eventID is 0, eventType
-    /// keeps whatever value an earlier call set.
+    /// is reset to 0.
     /// </summary>
     public void Init(List<PLAYER.RewardInfo> rewardList,int eventID = 0)
     {
@@ -32,6 +32,10 @@ public class Panel_TreasureReward : IPanel
             data = DataProperty.DataListManager.inst.GetData("RandomEvent", eventID);
 
             eventType = data.GetInt("Type");
+        }
+        else
+        {
+            eventType = 0;
         }
 
 
@@ -71,7 +75,13 @@ public class Panel_TreasureReward : IPanel
         }
 
 
-        // Items are appended to the grid here. Nothing in this method clears it first.
+        // Items are appended to the grid here, after earlier items are cleared.
+        for (int i = grid.childCount - 1; i >= 0; i--)
+        {
+            Transform child = grid.GetChild(i);
+            child.parent = null;
+            Destroy(child.gameObject);
+        }
         foreach (PLAYER.RewardInfo info in rewardList)
         {
 
