@@ -346,7 +346,7 @@ public class Panel_WonderLandPray : IPanel {
 	
 	public void ReflushMonsterSlot ()
 	{	
-		WonderLandMap map = PLAYER.WLMap [PLAYER.GetPrayMapID()];
+		WonderLandMap map = PLAYER.WLMap [PLAYER.GetPrayMapID()-1];
 		for (int i = 0; i < map.DungeonList.Count; i++)
 		{			
 			WLDungeonInfo info = PLAYER.TotalWLInfo [map.DungeonList [i]];
