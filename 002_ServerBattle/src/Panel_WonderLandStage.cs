@@ -733,8 +733,7 @@ public class Panel_WonderLandStage : IPanel
     void onRewardClick(GameObject go)
     {
         // Reuses the last-digit naming rule for the reward item sprites; the 1-based digit indexes
-        // RewardItem, which only receives ITEM rewards, so an item sprite after a PET slot points
-        // past the list.
+        // RewardItem, which holds one entry per shown ITEM or PET slot, in slot order.
         curBoxIdx = ZALVEROUtil.ToInt(go.name.Substring(go.name.Length - 1, 1));
       
         Panel_DungeonItemInfo DungeonItemPanel = UI.GetPanel<Panel_DungeonItemInfo>();
@@ -805,6 +804,7 @@ public class Panel_WonderLandStage : IPanel
                         mSprites["Border" + RewardItemIndex].spriteName = "border1";
                     else
                         mSprites["Border" + RewardItemIndex].spriteName = "border2";
+                    RewardItem.Add(ZALVEROUtil.ToInt(rawreward[0]));
                     RewardItemIndex++;
                 }
             }
@@ -850,6 +850,7 @@ public class Panel_WonderLandStage : IPanel
                         mSprites["Border" + RewardItemIndex].spriteName = "border1";
                     else
                         mSprites["Border" + RewardItemIndex].spriteName = "border2";
+                    RewardItem.Add(ZALVEROUtil.ToInt(rawreward[0]));
                     RewardItemIndex++;
                 }
             }
