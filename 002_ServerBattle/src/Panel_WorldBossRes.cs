@@ -39,6 +39,9 @@ public class Panel_WorldBossRes : IPanel
         {
             mLabels["RankValue"].enabled = true;
             mLabels["RankValue"].text = resMsg.teamBossReward.rank.ToString();
+            mSprites["Rank1"].enabled = false;
+            mSprites["Rank2"].enabled = false;
+            mSprites["Rank3"].enabled = false;
         }
         
         // 奖励倍数
@@ -104,7 +107,7 @@ public class Panel_WorldBossRes : IPanel
                 mLabels[Coin.QueryCoinName(item.RewardId) + "Value1"].text = item.Number.ToString();
             else if (item.RewardId == 2)
             {
-                PLAYER.Currrencise[CurrenciesType.Coupon]-=item.Number;
+                PLAYER.Currrencise[CurrenciesType.Coupon]+=item.Number;
               }
             else
             {
