@@ -358,11 +358,14 @@ public class Panel_WorldMap : IPanel
         icon.material = Singleton<ResManager>.inst.ResLoad("UI/Texture/Hud_Icon/pc/" + PLAYER.CurrentActorInfo.hudIcon, typeof(Material)) as Material;
         int curMapIdx = GetCurMapIdx();//获取当前地图的索引
 
-        // GetCurMapIdx returns -1 when the current zone is in no unlocked region, and the index
-        // would then be -2, so the current zone must belong to a listed region.
-        icon.transform.parent = checkMarkAry[curMapIdx - 1].GetComponentInChildren<UISprite>().transform; //头像挂到当前地图标记下
-        icon.transform.localPosition = new Vector3(0, 50, 0);
-        checkMarkAry[curMapIdx - 1].enabled = true; //高亮当前地图标记
+        // GetCurMapIdx returns -1 when the current zone is in no unlocked region, and then no
+        // mark is highlighted.
+        if (curMapIdx > 0)
+        {
+            icon.transform.parent = checkMarkAry[curMapIdx - 1].GetComponentInChildren<UISprite>().transform; //头像挂到当前地图标记下
+            icon.transform.localPosition = new Vector3(0, 50, 0);
+            checkMarkAry[curMapIdx - 1].enabled = true; //高亮当前地图标记
+        }
 
         int CampMapIndex=8;//军营地牢第一层的地图
         //将已开放的地图显示出来
