@@ -1398,8 +1398,8 @@ public partial class PetInfoNew : PetBoxReward, IGoods
     }
 
     /// <summary>
-    /// Refreshes this instance from a server pet message. It reloads the table row from "Pet" only,
-    /// then recomputes every derived value through InitData.
+    /// Refreshes this instance from a server pet message. It reloads the table row from "Pet", or
+    /// from "PetMounts" for mounts, then recomputes every derived value through InitData.
     /// </summary>
     public void Update(PKS_ZC_PET msg)
     {
@@ -1419,6 +1419,7 @@ public partial class PetInfoNew : PetBoxReward, IGoods
         mDeadTime = msg.DeadTime;
 
         DataProperty.Data data_ = DataProperty.DataListManager.inst.GetData("Pet", id);
+        if (data_ == null) data_ = DataProperty.DataListManager.inst.GetData("PetMounts", id);
         // InitData recomputes the stats from level and stars, so both must be assigned above
         // before this call.
         InitData(data_);
