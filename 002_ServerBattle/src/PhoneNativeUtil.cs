@@ -83,9 +83,10 @@ public class PhoneNativeUtil
 	public static string GetPhoneGraduation()
 	{
         string osVersion = GetOSVersion();
-        if (string.CompareOrdinal(osVersion, "5.0") < 0)
+        int osMajor = GetOSMajorVersion(osVersion);
+        if (osMajor >= 0 ? osMajor < 5 : string.CompareOrdinal(osVersion, "5.0") < 0)
             return "Android_Low";
-        else if (string.CompareOrdinal(osVersion, "8.0") >= 0)
+        else if (osMajor >= 0 ? osMajor >= 8 : string.CompareOrdinal(osVersion, "8.0") >= 0)
             return "Android_High";
 
 
@@ -120,7 +121,20 @@ public class PhoneNativeUtil
 			if(cpuName.Contains(pdata.Name))
 				return pdata.GetString("value");
 		}
-        return "middle";
+        return "Android_Middle";
+    }
+
+    private static int GetOSMajorVersion(string osVersion)
+    {
+        if (string.IsNullOrEmpty(osVersion))
+            return -1;
+        int i = 0;
+        while (i < osVersion.Length && char.IsDigit(osVersion[i]))
+            i++;
+        int major;
+        if (i == 0 || !int.TryParse(osVersion.Substring(0, i), out major))
+            return -1;
+        return major;
     }
 
     public static int GetDeviceOrientation()
