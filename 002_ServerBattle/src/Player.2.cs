@@ -378,7 +378,7 @@ static public partial class PLAYER
 
                     if (dataList.Count > 0)
                     {
-                        int temp = checkCount--;
+                        int temp = --checkCount;
                         bool result = false;
 
                         foreach (int[] data in dataList)
