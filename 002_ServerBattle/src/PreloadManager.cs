@@ -83,7 +83,9 @@ public class PreloadManager
             PreloadInfo baseInfo = new PreloadInfo();
             mBaseList.Add(baseName, baseInfo);
 
-            foreach (XMLNode item in b.GetNodeList("item"))
+            XMLNodeList nodelist = b.GetNodeList("item");
+            if (nodelist == null) continue;
+            foreach (XMLNode item in nodelist)
             {
                 ResInfo res = GetResInfo(item);
                 if (!InSpawnPool(item))
