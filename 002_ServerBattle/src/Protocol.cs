@@ -110,9 +110,9 @@ public class Protocol
                 {
                     TryConnect(deltaTime);
 
-                    // disconnecttime sums deltaTime, so the box appears once that sum passes 60 *
-                    // 1000. is_connecting is cleared first so the box is raised only once.
-                    if (disconnecttime > 60 * 1000)
+                    // disconnecttime sums deltaTime, so the box appears once that sum passes 60
+                    // seconds. is_connecting is cleared first so the box is raised only once.
+                    if (disconnecttime > 60)
                     {
                         is_connecting = false;
                         UI.MessageBox("DISCONNECTED",
