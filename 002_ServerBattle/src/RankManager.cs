@@ -101,9 +101,13 @@ public class RankManager
 
     private void AddTop(RankTop top)
     {
-        // A second category with the same name replaces the stored one.
+        // A second category with the same name replaces the stored one and takes over its entries.
         if (mRankDic.ContainsKey(top.Name))
         {
+            foreach (var child in mRankDic[top.Name].Children)
+            {
+                top.Children[child.Key] = child.Value;
+            }
             mRankDic[top.Name] = top;
         }
         else
