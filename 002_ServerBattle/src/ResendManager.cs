@@ -26,8 +26,7 @@ public class ResendManager : ChatSingleton<ResendManager>
 
 	/// <summary>
 	/// Resends channel messages first, then private ones, in queue order. Reaching an entry that
-	/// has timed out returns at once, so the entries behind it and the whole private queue stay
-	/// queued.
+	/// has timed out drops it and goes on with the entries behind it.
 	/// </summary>
 	private void OnReconnectNotify(object data)
 	{
@@ -37,7 +36,7 @@ public class ResendManager : ChatSingleton<ResendManager>
 			channelQ.RemoveAt(0);
 			if(delayMsg.timeOut)
 			{
-				return;
+				continue;
 			}
 			delayMsg.timer.StopTimer();
 			MsgBase msg = delayMsg.msg;
@@ -58,7 +57,7 @@ public class ResendManager : ChatSingleton<ResendManager>
             p2pQ.RemoveAt(0);
             if (delayMsg.timeOut)
             {
-                return;
+                continue;
             }
             delayMsg.timer.StopTimer();
             MsgBase msg = delayMsg.msg;
