@@ -283,10 +283,9 @@ public class SDKUtil : Singleton<SDKUtil>
 	public void CheckServer(string serverId)
 	{
 		GameParam param = new GameParam(serverId);
-        // The param built above is never passed on; the SDK call receives null.
         if (mSDKUser.isFunctionSupported("gamedreamerCheckServer"))
 		{
-            mSDKUser.callFuncWithParam("gamedreamerCheckServer", null);
+            mSDKUser.callFuncWithParam("gamedreamerCheckServer", param);
 		}
 	}
 	#endregion
