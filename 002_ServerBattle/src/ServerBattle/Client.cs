@@ -47,7 +47,10 @@ namespace ServerBattle
 
         public void Read(uint id, object msg)
         {
-            msgServerQueue.Enqueue(new KeyValuePair<uint, object>(id, msg));
+            lock (msgServerQueue)
+            {
+                msgServerQueue.Enqueue(new KeyValuePair<uint, object>(id, msg));
+            }
         }
 
         public void Write<T>(T msg)
@@ -61,7 +64,10 @@ namespace ServerBattle
             ProtoBuf.Serializer.Serialize<T>(stream, msg);
             stream.Seek(0, SeekOrigin.Begin);
 
-            msgClientQueue.Enqueue(new KeyValuePair<uint, MemoryStream>(Id<T>.Value, stream));
+            lock (msgClientQueue)
+            {
+                msgClientQueue.Enqueue(new KeyValuePair<uint, MemoryStream>(Id<T>.Value, stream));
+            }
         }
 
         public void OnClientResponse(uint id, MemoryStream stream)
@@ -283,13 +289,12 @@ namespace ServerBattle
                 pc.Packet_Skill.type = PKS_ZC_CHARACTER_SKILL.RESULT_TYPE.NOTCOOLDOWN;
                 return;
             }
-            pc.SkillsManager.SetLastAnimTime(skill.AnimBreakTime);
-
             if (!pc.SkillsManager.CheckCoolTime(skill.Id))
             {
                 pc.Packet_Skill.type = PKS_ZC_CHARACTER_SKILL.RESULT_TYPE.NOTCOOLDOWN;
                 return;
             }
+            pc.SkillsManager.SetLastAnimTime(skill.AnimBreakTime);
             pc.SkillsManager.SetLastCastTime(skill.Id);
 
             pc.CastSkill(skill, msg.target_type, new Vec2(msg.angleX, msg.angleY), new Vec2(msg.posX, msg.posY), pc.Instance_id, msg.target_instance_id,0);
