@@ -1448,7 +1448,7 @@ public class FieldObject : IFieldObject
             {
                 foreach (ServerBuff buff in new List<ServerBuff>(cardBuffList.Values))
                 {
-                    buff.OnUpdate(deltaTime);
+                    buff.OnUpdate(m_buff_elasped_tick_time);
                 }
             }
             m_buff_elasped_tick_time = 0;
