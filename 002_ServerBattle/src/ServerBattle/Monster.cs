@@ -736,7 +736,10 @@ namespace ServerBattle
                             case TYPE.PET:
                             case TYPE.BABYMON:
                             case TYPE.SUMMON:
-                                tempChar = (PlayerChar)fieldObject.Owner;
+                                if (fieldObject != null)
+                                {
+                                    tempChar = (PlayerChar)fieldObject.Owner;
+                                }
                                 break;
                         }
                         if (tempChar != null)
