@@ -178,6 +178,9 @@ namespace ServerBattle
                 startCreate = false;
             }
 
+            // Only trap regens and kill-gated periodic regens ever send a boss warning.
+            isWarningEnd = !(regenType == 1 || (regenType == 0 && needKills.Count > 0));
+
             EnableUpdate = false;
 
             CreateRegenArea();
