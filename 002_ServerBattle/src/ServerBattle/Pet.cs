@@ -905,7 +905,7 @@ namespace ServerBattle
                 HitDelayTime = 0f;
                 // Type 0 adds the attacker's action hitDelay, 1 adds skill hold time (plus
                 // PreAnimTime for charge skills), 2 uses the base delay.
-                if (type == 0)
+                if (type == 0 && attacker != null)
                 {
                     string atkActionType = attacker.GetDataString("type");
                     Data data = DataListManager.inst.GetData("Action", atkActionType);
@@ -916,7 +916,7 @@ namespace ServerBattle
                 {
                     HitDelayTime = GetHitDelayTime();
                 }
-                else if (type == 1)
+                else if (type == 1 && attacker != null)
                 {
                     var data = (Skill)attacker.GetSkillInfo(attacker.Packet_Skill.skill_id);
                     HitDelayTime = GetHitDelayTime() + data.HoldTime;
@@ -937,7 +937,7 @@ namespace ServerBattle
                 }
             }
 
-            CalcHit(attacker.type, attacker_id, final_damage);
+            CalcHit(attacker != null ? attacker.type : TYPE.NONE, attacker_id, final_damage);
         }
 
         /// <summary>
