@@ -35,6 +35,7 @@ namespace ServerBattle
         {
             BindUpgradeCostData();
             BindRaiseStarData();
+            BindPetConfig();
         }
 
         /// <summary>
