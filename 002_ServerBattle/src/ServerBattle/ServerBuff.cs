@@ -442,14 +442,15 @@ namespace ServerBattle
         }
 
         /// <summary>
-        /// Each read appends another item to the same reused Buffs list, so repeated reads send
-        /// duplicates; needs a bound owner.
+        /// Each read refills the reused Buffs list with this buff's single item; needs a bound
+        /// owner.
         /// </summary>
         public PKS_ZC_BUFFS Msg
         {
             get
             {
                 this.msg.OwnerId = this.m_owner.Instance_id;
+                this.msg.Buffs.Clear();
                 this.msg.Buffs.Add(this.Packet);
                 return this.msg;
             }
