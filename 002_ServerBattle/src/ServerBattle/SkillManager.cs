@@ -65,7 +65,7 @@ namespace ServerBattle
             {
                 if (count < skillIds.Count)
                 {
-                    Skill tmpSkill = SkillLibrary.GetSkill(skillIds[count]);
+                    Skill tmpSkill = new Skill(SkillLibrary.GetSkill(skillIds[count]).SkillData);
                     tmpSkill.SetSkillLevel(pair.Value.Level);
                     tmpSkill.SetLastCastTime(pair.Value.LastCastTime);
                     skillList.Add(skillIds[count], tmpSkill);
@@ -94,7 +94,7 @@ namespace ServerBattle
             {
                 if (pair.Key == skillId)
                 {
-                    Skill tmpSkill = SkillLibrary.GetSkill(changeSkillId);
+                    Skill tmpSkill = new Skill(SkillLibrary.GetSkill(changeSkillId).SkillData);
                     tmpSkill.SetSkillLevel(pair.Value.Level);
                     tmpSkill.SetLastCastTime(pair.Value.LastCastTime);
                     skillList.Add(changeSkillId, tmpSkill);
