@@ -82,7 +82,7 @@ namespace ServerBattle
             {
                 if (lastRefresh.Hour < r)
                 {
-                    if (DateTime.Now.Hour > r)
+                    if (DateTime.Now.Hour >= r)
                     {
                         return true;
                     }
