@@ -206,12 +206,12 @@ namespace Share
             int maxValue = int.Parse(listValueStr[listValueStr.Length - 1]);
             int minValue = int.Parse(listValueStr[0]);
             int groupListIndex = -1;
-            // The range index is the i for which list[i] < value <= list[i+1]. For example, with
-            // "10:20:30", 15 gives 0 and 25 gives 1. A later matching range overwrites an earlier
-            // one.
+            // The range index is the i for which list[i] < value <= list[i+1], or 0 for the minimum.
+            // For example, with "10:20:30", 10 and 15 give 0 and 25 gives 1. A later matching range
+            // overwrites an earlier one.
             for (int i = 0; i < listValueStr.Length - 1; ++i)
             {
-                if (value > int.Parse(listValueStr[i]) && value <= int.Parse(listValueStr[i + 1]))
+                if ((value > int.Parse(listValueStr[i]) || (i == 0 && value == minValue)) && value <= int.Parse(listValueStr[i + 1]))
                 {
                     groupListIndex = i;
                 }
@@ -2197,7 +2197,7 @@ namespace Share
             // covers.
             int num = decompAll ? CurrentCount : 1;
             int wantNum = num;
-            int affordNum = PLAYER.Currrencise[CurrenciesType.GOLD] / DecomCost;
+            int affordNum = DecomCost > 0 ? PLAYER.Currrencise[CurrenciesType.GOLD] / DecomCost : wantNum;
             int decomposeNum = wantNum < affordNum ? wantNum : affordNum;
             if (decomposeNum > 0)
             {
