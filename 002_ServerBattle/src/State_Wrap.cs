@@ -113,7 +113,7 @@ public class State_Wrap : IFsm
 
                 if (!isExecuted)
                 {
-                    this.actor.Info.WrapInfo = Share.Actor_Info.QuestWrapStatus.None;
+                    this.actor.Info.WrapInfo = Share.Actor_Info.QuestWrapStatus.Start;
 
                     PLAYER.NeedWrap = true;
                 }
@@ -121,7 +121,7 @@ public class State_Wrap : IFsm
                 if (isExecuted)
                 {
                     this.actor.PlayWrapAnim("chuansong2", 0.0f);
-                    this.actor.Info.WrapInfo = Share.Actor_Info.QuestWrapStatus.None;
+                    this.actor.Info.WrapInfo = Share.Actor_Info.QuestWrapStatus.Process;
                     EnableMask(false);
                 }
             }
