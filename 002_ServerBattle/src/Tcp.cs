@@ -114,9 +114,11 @@ internal class Tcp
 
              
 
-                // The endpoint is always parsed from serverIp: the address as given, or the
-                // substitute that getIPType returns.
-                serverAddress = IPAddress.Parse(serverIp);
+                // The endpoint is parsed from serverIp when it holds an address: the address as
+                // given, or the substitute that getIPType returns. Otherwise the DNS result is used.
+                IPAddress parsedAddress;
+                if (IPAddress.TryParse(serverIp, out parsedAddress))
+                    serverAddress = parsedAddress;
                 serverEndPoint = new IPEndPoint(serverAddress, port);
                 
              
