@@ -264,6 +264,10 @@ public static class UI
 		{
 			GameObject.Destroy(go);
 		}
+
+		m_panelList.Remove(typeof(Panel_Chat));
+		m_panelList.Remove(typeof(Panel_ChatAbove));
+		m_panelList.Remove(typeof(Panel_ChatPerson));
 	}
 	
 	public static Transform GetRoot()
@@ -721,6 +725,9 @@ public static class UI
 	                while (pos < eol && Char.IsWhiteSpace(text[pos]))
 	                    pos++;
 	            } while (eol > pos);
+
+	            if (next > eol)
+	                builder.Append(UI._newline);
 	        }
 	        else builder.Append(UI._newline); // Empty line
 	    }
@@ -1182,7 +1189,7 @@ public static class UI
 	
 	private static void InitFadePanel()
 	{
-		m_panel_fade = BindPanel<Panel_Fade>();
+		m_panel_fade = GetPanel<Panel_Fade>();
 		m_panel_fade.transform.localPosition = Vector3.zero;
 	}
 //#############################################################################################################################################//	
@@ -1511,7 +1518,7 @@ public static class UI
 
         Panel_PlayerInfoSimple player = GetPanelExist<Panel_PlayerInfoSimple>();
         if (player != null && player.IsVisible())
-        player.ShowMessage_Delay(delaytime,message, 0.4f,soundpath,ico);
+        player.ShowMessage_Delay(delaytime,str, 0.4f,soundpath,ico);
     }
 
 	public static void MessageLine<T>(string message, bool useFadeIn = false) where T:IPanel
