@@ -70,13 +70,13 @@ public class ViewCameraTween : MonoBehaviour {
 		
 		int left = 0, right = 0;
 		// Even counts shift every point by half an item width. For itemCnt 6 and itemWidth 200 the
-		// x values are -300,-100,100,300,500. For itemCnt 5 they are -200,0,200,400, with no shift
-		// unless an earlier even layout left itemHalfWidth set.
+		// x values are -300,-100,100,300,500. For itemCnt 5 they are -200,0,200,400, with no shift.
 		if (itemCnt % 2 == 0) {
 			itemHalfWidth = Mathf.FloorToInt (itemWidth * 0.5f);
 			left = itemCnt / 2 - 2;
 			right = left + 2;
 		} else {
+			itemHalfWidth = 0;
 			left = itemCnt / 2 - 1;
 			right = left + 1;
 		}
@@ -133,8 +133,13 @@ public class ViewCameraTween : MonoBehaviour {
 
     IEnumerator TweenSmoothFinish(float delaytime)
     {
-        // Waits for the tween's duration so the position read is its end point.
+        // Waits until the tween has finished so the position read is its end point.
         yield return new WaitForSeconds(delaytime);
+        TweenPosition tp = GetComponent<TweenPosition>();
+        while (tp != null && tp.enabled)
+        {
+            yield return null;
+        }
         lastPoint = this.transform.localPosition;
         curIdx = GetIndex(lastPoint);
         curIdx = Mathf.Clamp(curIdx, 0, pointList.Count - 1);
