@@ -263,7 +263,7 @@ public class WeddingManager
                             // begin is still the start of the matched stage here, so begin plus
                             // addRemainSeconds is when the current sub-step ends.
                             TimeSpan leftTime = begin.AddSeconds(addRemainSeconds) - now;
-                            output[2] = string.Format(TEXT.LABEL("WeddingRemainingTimeCounter"), leftTime.Seconds);
+                            output[2] = string.Format(TEXT.LABEL("WeddingRemainingTimeCounter"), (int)leftTime.TotalSeconds);
                             return output;
                         }
                         begin = begin.AddSeconds(addTotalSeconds);
