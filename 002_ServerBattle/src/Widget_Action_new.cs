@@ -217,9 +217,12 @@ public class Widget_Action_new : MonoBehaviour
                     result.showTweenPosition = new TweenParms().Prop("localPosition", item.cachedTransform.localPosition);
                     // This shift matches the 130-unit gap between ShowPosition and HidePosition in
                     // InitSlotPosition.
-                    item.cachedTransform.localPosition += new Vector3(0, 130, 0);
+                    if (item.name != "Sprite_Inventory" && item.name != "Sprite_Welfare" && item.name != "Sprite_HonorBattle")
+                    {
+                        item.cachedTransform.localPosition += new Vector3(0, 130, 0);
+                    }
                     // The show target is captured before this line moves the sprite 130 units up,
-                    // so every menu sprite starts in its hidden position and the show tween brings
+                    // so every sliding menu sprite starts in its hidden position and the show tween brings
                     // it back to where it was placed in the scene.
                     result.hideTweenPosition = new TweenParms().Prop("localPosition", item.cachedTransform.localPosition);
                     // The handler is added with += because each sprite passes through here once,
@@ -322,7 +325,7 @@ public class Widget_Action_new : MonoBehaviour
             // Slots start 450 units inside the left edge, at the height of Sprite_Char. Example: a
             // full-screen width of 1280 gives a start x of -830, so slot i sits at -830 + 90*i and
             // hides 130 units higher.
-            mStartPos = new Vector3(-1 * UIAdapterUtil.GetFullScreenSize().x + 450, transform.Find("Sprite_Char").position.y, 0);
+            mStartPos = new Vector3(-1 * UIAdapterUtil.GetFullScreenSize().x + 450, transform.Find("Sprite_Char").localPosition.y, 0);
             Debug.Log("startPos:" + mStartPos);
             for (int i = 0; i < MaxItemCnt; i++)
             {
