@@ -263,12 +263,12 @@ public class Widget_Function : MonoBehaviour
     /// </summary>
     private bool CheckMenuItems()
     {
-        // The active state of the menu matters here. RedDotInvalidate runs from OnToggleClick
-        // before menuGO.SetActive, and GetComponentsInChildren without includeInactive skips
-        // inactive objects, so only dots under active entries count.
-        foreach (UISprite item in menuGO.GetComponentsInChildren<UISprite>())
+        // Inactive objects are included so the check also works while the menu is collapsed;
+        // only dots whose own object and entry are active count.
+        foreach (UISprite item in menuGO.GetComponentsInChildren<UISprite>(true))
         {
-            if (item != null && item.gameObject.name == "event" && item.enabled == true)
+            if (item != null && item.gameObject.name == "event" && item.enabled == true &&
+                item.gameObject.activeSelf && item.transform.parent.gameObject.activeSelf)
                 return true;
         }
         return false;
