@@ -34,7 +34,7 @@ public class Widget_PartyTimer : MonoBehaviour
         {
             StartCoroutine(RefreshFamilyPartyEXP());
             // The party ends partySeconds after today's start time; if that is already past, only
-            // the experience loop starts and the label keeps its old text.
+            // the experience loop starts, ending at once, and the label keeps its old text.
             DateTime endTime = Singleton<GameManager>.inst.familyPartyDic[(int)nowTime.DayOfWeek].AddSeconds(Singleton<GameManager>.inst.partySeconds);
             TimeSpan ts = endTime - nowTime;
             if (ts.TotalSeconds > 0)
@@ -58,6 +58,11 @@ public class Widget_PartyTimer : MonoBehaviour
     {
         // 1. 举行聚会时, 判断第一次结算时间;
         DateTime curTime = Singleton<RefreshTimer>.inst.GetSyncTime();
+        DateTime endTime = curTime.Date.Add(Singleton<GameManager>.inst.familyPartyDic[(int)curTime.DayOfWeek].TimeOfDay).AddSeconds(Singleton<GameManager>.inst.partySeconds);
+        if (curTime >= endTime)
+        {
+            yield break;
+        }
         // Waits until the synced clock's seconds reach the next multiple of the period, e.g.
         // period 10 at second 37 gives 10 - 7 = 3 seconds; only seconds are used, so a period
         // above 60 is not aligned to minutes.
@@ -77,8 +82,8 @@ public class Widget_PartyTimer : MonoBehaviour
         }
         // 2. 时间判断完成后, 不管是否刚开始, 每隔期望时间, 进行经验结算, 一直循环直到聚会结束;
         lastTime = Time.time;
-        // Checks the flag only; the loop also ends when OnDisable stops the coroutine.
-        while (gameObject.activeSelf)
+        // Checks the flag and the party end time; the loop also ends when OnDisable stops the coroutine.
+        while (gameObject.activeSelf && Singleton<RefreshTimer>.inst.GetSyncTime() < endTime)
         {
             // Uses Time.time, so ticks follow game time and the elapsed check must strictly exceed
             // the period, crediting slightly after each full period.
