@@ -463,6 +463,7 @@ public static partial class PLAYER
     public static void InitPetList(PKS_ZC_PET_LIST msg)//初始化宠物列表
     {
         m_pet_list.Clear();
+        EquipPetList.Clear();
         pet_piece_list.Clear();
         // Starts at int.MaxValue so any unequipped pet lowers it; with none, it stays at the
         // maximum.
