@@ -116,10 +116,9 @@ public class Panel_PetSelect : IPanel
             }
             else
             {
-                // The border is left as it was, so a border from an earlier equipped pet can stay
-                // visible here.
                 icon.enabled = false;
                 icon.collider.enabled = false;
+                border.enabled = false;
                 label.enabled = false;
             }
         }
