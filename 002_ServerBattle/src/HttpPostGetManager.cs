@@ -130,15 +130,16 @@ public class HttpPostGetManager : CustomSingleton<HttpPostGetManager> {
 		WWW getData = new WWW(url);
 		yield return getData;
 		if (getData.isDone && getData.error == null){
+			Texture2D tex = getData.texture;
 			if(!mTextureDic.ContainsKey(name)){
 				PhotoInfo info = new PhotoInfo();
-				info.texture = getData.texture;
+				info.texture = tex;
 				info.time = DateTime.Now;
 				if(mTextureDic.Count < mMaxDicCount){
 					mTextureDic.Add(name, info);
 				}
 			}
-			if (callback != null) callback(getData.texture);
+			if (callback != null) callback(tex);
 		}else{
 			UnityEngine.Debug.LogError(getData.error);
 		}
