@@ -118,6 +118,28 @@ public class TownTests
         });
     }
 
+    // The skip tapped while the guide still waits for its found control to hold still (not yet
+    // moved under the mask) ends the guide and leaves the control where it was.
+    [Fact]
+    public void AGuideSkippedBeforeItsControlMovesUnderTheMaskEnds()
+    {
+        Job(() =>
+        {
+            Assert.True(GameHost.FramesUntil(() => !UI.IsPanelVisible<Panel_Loading>()));
+            GameHost.Frames(2);
+            GuideManager guide = Singleton<GuideManager>.inst;
+            GameHost.Reply(new PKS_ZC_GUIDE_INFO { GuideId = 100 });
+            Assert.True(GameHost.FramesUntil(() => guide.CurGuideInfo.CurStep.OperationItem.Count > 0));
+            GuideStepInfo step = guide.CurGuideInfo.CurStep;
+            Assert.False(step.OpItemSet);
+            Transform item = step.OperationItem[0].transform;
+            Transform parent = item.parent;
+            Tap(UI.GetPanel<Panel_GuideMask>(), "Sprite_Skip");
+            Assert.Equal(20, guide.CurGuideID);
+            Assert.Same(parent, item.parent);
+        });
+    }
+
     [Fact]
     public void AnInfoMessageBoxClosesOnItsFrame()
     {
