@@ -955,7 +955,8 @@ public static partial class PLAYER
 
     public static void UpdatePassedWonderLandInfo(int id, int starNum, string starCondition = null)
     {
-        mTotalWLInfo[id].StarNum = starNum;
+        if (mTotalWLInfo[id].StarNum < starNum)
+            mTotalWLInfo[id].StarNum = starNum;
 
         // Any dungeon with ID above 500 is marked unlocked even with zero stars. Otherwise a stage
         // with no stars goes back to Lock, so this call can re-lock a dungeon.
