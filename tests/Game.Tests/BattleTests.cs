@@ -631,4 +631,32 @@ public class BattleTests
         }
         finally { Leave(); }
     }
+
+    // The stage won with three stars and then again with one keeps its three, as the server does,
+    // so its entry panel still lights the third star that the sweep needs.
+    [Fact]
+    public void AStageWonAgainWithFewerStarsKeepsItsBestOnItsEntryPanel()
+    {
+        foreach (int stars in new[] { 3, 1 })
+        {
+            Enter();
+            try
+            {
+                GameHost.Reply(new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = stars, StarState = stars.ToString() });
+                GameHost.Frames(30);
+            }
+            finally
+            {
+                UnityEngine.Time.timeScale = 1f;
+                Leave();
+            }
+        }
+        Panel_DungeonEntry entry = UI.GetPanel<Panel_DungeonEntry>();
+        entry.ID = 10001;
+        entry.Invalidate();
+        entry.SetVisible(true, false, false);
+        GameHost.Frames(2);
+        Assert.Equal("star", entry.GetComponentsInChildren<UISprite>(true).Single(x => x.name == "Sprite_Star3").spriteName);
+        entry.SetVisible(false);
+    }
 }
