@@ -433,6 +433,18 @@ public class ShopTests : IDisposable
         Assert.Equal("Camp Building", timed[0].transform.Find("Label_Name").GetComponent<UILabel>().text);
     }
 
+    // The holiday tab lists each activity of a holiday (Activity Tab 3) under its heading, by its
+    // own row.
+    [Fact]
+    public void TheHolidayTabListsItsActivityUnderItsHoliday()
+    {
+        Run(() => Click(Menu, "Activity"));
+        Panel_ActivityEntry panel = UI.GetPanel<Panel_ActivityEntry>();
+        Run(() => panel.transform.Find("TabGroup/3").GetComponent<UIToggle>().value = true);
+        ListItem_ActivityEntry feast = Assert.Single(panel.GetComponentsInChildren<ListItem_ActivityEntry>());
+        Assert.Equal("Winter Feast", feast.transform.Find("Label_Name").GetComponent<UILabel>().text);
+    }
+
     [Fact]
     public void TheStrongerPetConditionOpensItsPageWhoseGoFeedsTheWeakestPet()
     {
