@@ -318,6 +318,39 @@ public class BattleTests
         }
     }
 
+    // The reward cards at a dungeon's end: the card turned takes no touch again (its collider is
+    // off, so a touch misses it and its turn is not paid twice), the cards left still take one.
+    [Fact]
+    public void ATurnedRewardCardTakesNoSecondTouch()
+    {
+        Enter();
+        try
+        {
+            PLAYER.SendDungeonEnd();
+            GameHost.Frames(30);
+            GameHost.Reply(new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = 3, StarState = "3" });
+            GameHost.Frames(30);
+            PKS_ZC_DUNGEON_LOTTERY_LIST cards = new PKS_ZC_DUNGEON_LOTTERY_LIST();
+            cards.itemList.AddRange(new[] { 3001, 3003, 2001, 1001 });
+            GameHost.Reply(cards);
+            Assert.True(GameHost.FramesUntil(() => UI.IsPanelVisible<Panel_DungeonResCard>()));
+            Panel_DungeonResCard panel = UI.GetPanel<Panel_DungeonResCard>();
+            UnityEngine.Collider card1 = panel.transform.Find("Card1").GetComponent<UnityEngine.Collider>();
+            UnityEngine.Collider card2 = panel.transform.Find("Card2").GetComponent<UnityEngine.Collider>();
+            Assert.True(GameHost.FramesUntil(() => card2.enabled, 10));
+            card2.gameObject.SendMessage("OnClick");
+            GameHost.Reply(new PKS_ZC_DUNGEON_LOTTERY_REWARD { itemId = 3003, step = 1 });
+            GameHost.Frames(10);
+            Assert.False(card2.enabled);
+            Assert.True(card1.enabled);
+        }
+        finally
+        {
+            UnityEngine.Time.timeScale = 1f;
+            Leave();
+        }
+    }
+
     // FlameKnockbackSkill throws a wolf (CanKnockFly) back from the player, though the hit also
     // turns it on the player, and the client's actor flies back with it; a slime (not knockable)
     // is hit where it stands.
