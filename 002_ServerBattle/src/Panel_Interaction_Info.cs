@@ -159,7 +159,7 @@ public class Panel_Interaction_Info : Panel_Interaction_NPC_Base
                 UIEventListener.Get(mSprites["Mask"].gameObject).onClick = OnGetRewardClick;
             }
 
-            else
+            else if (QuestManager.curMainQuest != null)
             { // 가이드 던전설정
                 string trigger = QuestManager.curMainQuest.data.GetString("complete_trigger");
                 var guide = QuestManager.curMainQuest.data.GetString("Guide");
