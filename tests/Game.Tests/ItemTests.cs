@@ -189,6 +189,31 @@ public class ItemTests : IDisposable
         operation.SetVisible(false);
     }
 
+    // The jewel combine's all, from a ruby's detail: every ruby held is used up, so no jewel is
+    // left to list, and the result's summary shows.
+    [Fact]
+    public void CombiningAllTheRubiesLeavesNoJewelAndShowsItsSummary()
+    {
+        InTown();
+        Gold(1000);
+        Items(Stack(2001, 2));
+        UI.SetVisiblePanel<Panel_PackageNew>(true);
+        GameHost.Frames(1);
+        Panel_ItemOperation operation = UI.GetPanel<Panel_ItemOperation>();
+        Logged(() =>
+        {
+            Click(BagCell(902001));
+            Press(UI.GetPanel<Panel_ItemDetail>(), "Combine");
+            Assert.True(operation.IsVisible());
+            Press(operation, "RandomCombineAll");
+            Items(Stack(2001, 0), Stack(2002, 1));
+            GameHost.Reply(new PKS_ZC_ITEM_RANDOM_COMBIN { result = PKS_ZC_ITEM_RANDOM_COMBIN.RESULT.SUCCESS, NormalNum = 1 });
+        });
+        Assert.True(UI.IsPanelVisible<Panel_RandomCombineTips>());
+        UI.SetVisiblePanel<Panel_RandomCombineTips>(false);
+        operation.SetVisible(false);
+    }
+
     [Fact]
     public void TheBagsDecomposeTurnsAnArmourIntoOre()
     {
