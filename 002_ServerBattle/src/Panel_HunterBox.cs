@@ -185,7 +185,7 @@ public class Panel_HunterBox : IPanel
 
     void OpenDes(string title, string content)
     {
-        gameObject.SetActive(true);
+        desGO.gameObject.SetActive(true);
 
         mLabels["DesTitle"].text = title;
         mLabels["DesText"].text = content;
