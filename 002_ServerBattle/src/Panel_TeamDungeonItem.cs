@@ -52,7 +52,7 @@ public class Panel_TeamDungeonItem : IPanel
     IEnumerator DelayCenterOn()
     {
         yield return new WaitForEndOfFrame();
-        if (mGrid.transform.childCount > 1)
+        if (mItemCnt > 1)
         {
             // Centres on child 1, not 0, so the first real dungeon appears in the middle with a
             // neighbour on each side.
