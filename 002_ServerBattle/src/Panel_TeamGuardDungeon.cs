@@ -49,7 +49,7 @@ public class Panel_TeamGuardDungeon : IPanel {
     private IEnumerator DelayCenterOn() {
         yield return new WaitForEndOfFrame();
 
-        if(mGrid.transform.childCount > 1)
+        if(mItemCnt > 1)
             mCenter.CenterOn(mGrid.transform.GetChild(1));
       
 
