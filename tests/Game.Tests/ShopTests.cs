@@ -142,6 +142,42 @@ public class ShopTests : IDisposable
         Assert.False(shop.IsVisible());
     }
 
+    // A lot refused as over the goods' limit hides the detail; the next goods' detail counts up
+    // from the 1 it shows.
+    [Fact]
+    public void TheNextGoodsDetailCountsUpFromOneAfterALotIsRefusedAsFull()
+    {
+        PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-12-14 00:00:00", refreshCost = 20 };
+        open.goods.Add(1);
+        open.goods.Add(2);
+        Run(() =>
+        {
+            Click(Menu, "Shop");
+            GameHost.Frames(1);
+            GameHost.Reply(open);
+        });
+        ListItem_Shop[] goods = UI.GetPanel<Panel_ShopSystem>().GetComponentsInChildren<ListItem_Shop>();
+        Panel_ShopDetail detail = UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true);
+        UILabel count = detail.transform.Find("Label_BuyCnt").GetComponent<UILabel>();
+        SetGold(1000);
+        Run(() =>
+        {
+            Click(goods[0], "Bg");
+            Click(detail, "Btn+");
+            Click(detail, "Btn+");
+            Click(detail, "Buy");
+            GameHost.Reply(new PKS_CC_CARD_BUY { result = PKS_CC_CARD_BUY.RESULT.FAILED_BUY_FULL, shopid = 1, card_type_id = 1, num = 3 });
+        });
+        Assert.False(detail.gameObject.activeSelf);
+        Run(() =>
+        {
+            Click(goods[1], "Bg");
+            Click(detail, "Btn+");
+        });
+        Assert.Equal("2", count.text);
+        Run(() => Click(detail, "Mask"));
+    }
+
     [Fact]
     public void ARechargeReplyRaisesTheVipLevelAndTheLevelsGiftIsClaimed()
     {
