@@ -18,10 +18,10 @@ public class ListItem_WonderLandPrayReward : MonoBehaviour
     {
         mLabels["Title"].text = TEXT.LABEL("PrayRewardTitle");
         int mapID = PLAYER.GetPrayMapID();
-        if (mapID <= 0 || mapID >= PLAYER.WLMap.Length)
+        if (mapID <= 0 || mapID > PLAYER.WLMap.Length)
             return;
 
-        Dictionary<int, PrayReward> rewards = PLAYER.WLMap[mapID].PrayRewardInfo;
+        Dictionary<int, PrayReward> rewards = PLAYER.WLMap[mapID - 1].PrayRewardInfo;
         for (int degree = 1; degree <= 3; degree++)
         {
             PrayReward reward;
