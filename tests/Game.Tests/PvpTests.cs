@@ -313,6 +313,31 @@ public class PvpTests : IDisposable
         Assert.Equal(1, PLAYER.GetPrayMapID());
         Assert.False(log.Contains("Exception"), log);
     }
+
+    // A prayer made earlier (MonsterState "10"): the pray panel opens on the passed stage 1, one
+    // slot for each of its two dungeons, the first's monster taken and the second's still free.
+    [Fact]
+    public void APrayerMadeEarlierShowsASlotForEachDungeonOfThePassedStage()
+    {
+        InTown();
+        string log = GameHost.Logged(() =>
+        {
+            PKS_ZC_WONDERLAND_STATE state = new PKS_ZC_WONDERLAND_STATE { ChallengeCount = 3, RewardCount = 1, RedemptionNumber = 0, MonsterState = "10" };
+            PKS_ZC_WONDERLAND_STAGE stage = new PKS_ZC_WONDERLAND_STAGE { Stage = 1, TotalStarCount = 6, BoxReward = "100" };
+            stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 11, StarCount = 3, StarState = "0111" });
+            stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 12, StarCount = 3, StarState = "0111" });
+            state.Stages.Add(stage);
+            GameHost.Reply(state);
+            Panel_WonderLandPray pray = UI.SetVisiblePanel<Panel_WonderLandPray>(true);
+            GameHost.Frames(3);
+            var sprites = UI.GetUIElement<UISprite>(pray.transform);
+            Assert.True(sprites["BlueEdge1"].enabled);
+            Assert.Equal(Color.gray, sprites["Slot2"].color);
+            Assert.True(sprites["RedEdge2"].enabled);
+            pray.SetVisible(false);
+        });
+        Assert.False(log.Contains("Exception"), log);
+    }
 }
 
 // The wonderland and a team dungeon against the stand-in over loopback.
