@@ -406,6 +406,26 @@ public class ItemTests : IDisposable
         detail.SetVisible(false);
     }
 
+    // The zone lists the pets again at a later world entry: the fighting pet, called back after
+    // it, leaves the fight list.
+    [Fact]
+    public void APetListedAgainAndCalledBackLeavesTheFight()
+    {
+        InTown();
+        PKS_ZC_PET kitty = new PKS_ZC_PET { Uid = 85002, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = 0, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+        Logged(() =>
+        {
+            GameHost.Reply(PetList(kitty));
+            GameHost.Reply(PetList(kitty));
+            kitty.EquipIndex = -1;
+            PKS_ZC_UPDATE_PET_LIST update = new PKS_ZC_UPDATE_PET_LIST();
+            update.Pets.Add(kitty);
+            GameHost.Reply(update);
+        });
+        Assert.False(PLAYER.m_pet_list.Find(p => p.Uid == 85002).IsEquip);
+        Assert.Empty(PLAYER.EquipPetList);
+    }
+
     [Fact]
     public void AHeldMountIsRidden()
     {
