@@ -154,8 +154,8 @@ namespace ServerBattle
         }
 
         /// <summary>
-        /// Skill data is bound before the tables and camp data after; ServerEntry.inst calls this
-        /// on first access.
+        /// Skill data is bound before the tables, camp and pet data after; ServerEntry.inst calls
+        /// this on first access.
         /// </summary>
         public void Init()
         {
@@ -166,6 +166,7 @@ namespace ServerBattle
             this.InitEquipRaiseStar();
             this.InitJewelInfos();
             CampLibrary.BindDatas();
+            PetLibrary.BindDatas();
         }
 
         private void ItemAddBaseNature(JewelInfoModel jewelInfo, int key, int addNum)
