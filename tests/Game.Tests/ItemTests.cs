@@ -550,6 +550,30 @@ public class ItemTests : IDisposable
     }
 
     [Fact]
+    public void AWornItemWithNoBaptizeTierYetShowsItsFirstTierEmptyInTheWorkshop()
+    {
+        InTown();
+        Panel_EquipOperation workshop = UI.GetPanel<Panel_EquipOperation>();
+        ListItem_EquipBaptize baptize = null;
+        PKS_ZC_ITEM sword = Item(87101, 1001);
+        sword.equip_index = 0;
+        sword.Strengthen = new PKS_ZC_ITEM_STRENGTHEN { StrengthenLevel = 0, StarLevel = 1 };
+        Logged(() =>
+        {
+            Panel_EquipDetail detail = Wear(87101, 1001, 0);
+            Items(sword);
+            GameHost.Frames(2);
+            Click(BagCell(87101, false));
+            Press(detail, "Reinforce");
+            Press(workshop, "Tab4");
+            baptize = workshop.GetComponentInChildren<ListItem_EquipBaptize>();
+        });
+        // No tier unlocked: the first tier's stats show empty (EquipBaptizeLimit's first entries).
+        Assert.Equal(TEXT.LABEL("BaptizeEmpty"), Label(baptize, "Attribute0"));
+        workshop.SetVisible(false);
+    }
+
+    [Fact]
     public void AMouldsDetailForgesItsSword()
     {
         InTown();
