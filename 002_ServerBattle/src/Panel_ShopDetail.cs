@@ -189,7 +189,7 @@ public class Panel_ShopDetail : MonoBehaviour
                 string ratio = ratios[i];
                 string[] perCntRatio = ratio.Split(':');
                 int spanCnt = int.Parse(perCntRatio[0]);
-                float toScale = float.Parse(perCntRatio[1]);
+                float toScale = float.Parse(perCntRatio[1], System.Globalization.CultureInfo.InvariantCulture);
                 if (curCnt < spanCnt)
                 {
                     needCost = (int)(basePrice * toScale);
