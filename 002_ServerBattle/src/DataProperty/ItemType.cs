@@ -2,8 +2,8 @@ namespace DataProperty
 {
     /// <summary>
     /// Which table DataListManager.QueryName reads a reward's name from. The callers spell the
-    /// same three kinds three ways (NET.4.cs: Card/Pet/Item, NET.6.cs: item/pet/pet00,
-    /// GAME_RES.3.cs: CARD/PET/GOLD).
+    /// same three kinds three ways (NET.Items.cs: Card/Pet/Item, NET.Social.cs: item/pet/pet00,
+    /// GAME_RES.WeddingWelfareAndWorld.cs: CARD/PET/GOLD).
     /// </summary>
     public enum ItemType
     {
