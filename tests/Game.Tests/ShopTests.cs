@@ -83,8 +83,8 @@ public class ShopTests : IDisposable
         PLAYER.CurrentActorInfo.currencies[CurrenciesType.Diamond] = diamonds;
     }
 
-    [Fact]
-    public void TheShopOpensWithItsGoodsSellsOneRefusesMoreThanTheGoldPaysAndRefreshesForDiamonds()
+    // Opens the General Store from the menu, with goods 1 and 2 on sale.
+    static Panel_ShopSystem OpenStore()
     {
         PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-12-14 00:00:00", refreshCost = 20 };
         open.goods.Add(1);
@@ -95,7 +95,13 @@ public class ShopTests : IDisposable
             GameHost.Frames(1);
             GameHost.Reply(open);
         });
-        Panel_ShopSystem shop = UI.GetPanel<Panel_ShopSystem>();
+        return UI.GetPanel<Panel_ShopSystem>();
+    }
+
+    [Fact]
+    public void TheShopOpensWithItsGoodsSellsOneRefusesMoreThanTheGoldPaysAndRefreshesForDiamonds()
+    {
+        Panel_ShopSystem shop = OpenStore();
         // The two goods, then empty cells up to the grid's six.
         ListItem_Shop[] goods = shop.GetComponentsInChildren<ListItem_Shop>();
         Assert.Equal(6, goods.Length);
@@ -147,16 +153,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void TheNextGoodsDetailCountsUpFromOneAfterALotIsRefusedAsFull()
     {
-        PKS_ZC_OPEN_SHOP open = new PKS_ZC_OPEN_SHOP { shop_type = 1, nextRefreshTime = "2026-12-14 00:00:00", refreshCost = 20 };
-        open.goods.Add(1);
-        open.goods.Add(2);
-        Run(() =>
-        {
-            Click(Menu, "Shop");
-            GameHost.Frames(1);
-            GameHost.Reply(open);
-        });
-        ListItem_Shop[] goods = UI.GetPanel<Panel_ShopSystem>().GetComponentsInChildren<ListItem_Shop>();
+        ListItem_Shop[] goods = OpenStore().GetComponentsInChildren<ListItem_Shop>();
         Panel_ShopDetail detail = UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true);
         UILabel count = detail.transform.Find("Label_BuyCnt").GetComponent<UILabel>();
         SetGold(1000);
