@@ -269,10 +269,11 @@ public class PvpTests : IDisposable
         Assert.False(log.Contains("Exception"), log);
     }
 
-    // Stage 1 (dungeons 11 and 12) passed: stage 2 is the one in progress.
-    static void WonderlandState()
+    // Stage 1 (dungeons 11 and 12) passed: stage 2 is the one in progress. monsterState holds a
+    // digit for each of stage 1's dungeons, 1 where its monster has been prayed for.
+    static void WonderlandState(int rewardCount = 2, string monsterState = "00")
     {
-        PKS_ZC_WONDERLAND_STATE state = new PKS_ZC_WONDERLAND_STATE { ChallengeCount = 3, RewardCount = 2, RedemptionNumber = 0, MonsterState = "00" };
+        PKS_ZC_WONDERLAND_STATE state = new PKS_ZC_WONDERLAND_STATE { ChallengeCount = 3, RewardCount = rewardCount, RedemptionNumber = 0, MonsterState = monsterState };
         PKS_ZC_WONDERLAND_STAGE stage = new PKS_ZC_WONDERLAND_STAGE { Stage = 1, TotalStarCount = 6, BoxReward = "100" };
         stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 11, StarCount = 3, StarState = "0111" });
         stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 12, StarCount = 3, StarState = "0111" });
@@ -322,12 +323,7 @@ public class PvpTests : IDisposable
         InTown();
         string log = GameHost.Logged(() =>
         {
-            PKS_ZC_WONDERLAND_STATE state = new PKS_ZC_WONDERLAND_STATE { ChallengeCount = 3, RewardCount = 1, RedemptionNumber = 0, MonsterState = "10" };
-            PKS_ZC_WONDERLAND_STAGE stage = new PKS_ZC_WONDERLAND_STAGE { Stage = 1, TotalStarCount = 6, BoxReward = "100" };
-            stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 11, StarCount = 3, StarState = "0111" });
-            stage.Infos.Add(new PKS_ZC_WONDERLAND_INFO { WonderlandId = 12, StarCount = 3, StarState = "0111" });
-            state.Stages.Add(stage);
-            GameHost.Reply(state);
+            WonderlandState(1, "10");
             Panel_WonderLandPray pray = UI.SetVisiblePanel<Panel_WonderLandPray>(true);
             GameHost.Frames(3);
             var sprites = UI.GetUIElement<UISprite>(pray.transform);
