@@ -60,23 +60,8 @@ public partial class DungeonInfo : IAccess
 	{
 		get
 		{
-			Data LimitData;
-			// Each type reads the same Limit row that CanEnter checks; other types read row 6.
-			int limitRow = 6;
-			switch(DungeonType)
-			{
-				case 1: limitRow = 59; break;
-				case 6: limitRow = 69; break;
-				case 7: limitRow = 70; break;
-				case 8: limitRow = 71; break;
-				case 9: limitRow = 92; break;
-				case 10: limitRow = 93; break;
-				case 11: limitRow = 94; break;
-				case 23: limitRow = 130; break;
-				case 14: limitRow = 95; break;
-				case 15: limitRow = 96; break;
-			}
-			LimitData = DataListManager.inst.GetData("Limit", limitRow);
+			// Each type reads the Limit row that CanEnter checks; types without one read row 6.
+			Data LimitData = DataListManager.inst.GetData("Limit", LimitRow != 0 ? LimitRow : 6);
 
 			int level = LimitData.GetInt("level");
 			// While the actor is below the table's level, that level is shown instead of LevelReq.
@@ -87,49 +72,35 @@ public partial class DungeonInfo : IAccess
 		}
 	}
 	
+	// The Limit row that gates entry to this dungeon's type; 0 for a type with none.
+	int LimitRow
+	{
+		get
+		{
+			switch(DungeonType)
+			{
+				case 1: return 59;
+				case 2: return 6;
+				case 6: return 69;
+				case 7: return 70;
+				case 8: return 71;
+				case 9: return 92;
+				case 10: return 93;
+				case 11: return 94;
+				case 23: return 130;
+				case 14: return 95;
+				case 15: return 96;
+				default: return 0;
+			}
+		}
+	}
+
 	public bool CanEnter
 	{
 		get
         {
-			bool verifyActor = false;
-
-			// Types without a case leave verifyActor false, so CanEnter is always false for them.
-			switch(DungeonType)
-            {
-				case 1:
-					verifyActor = Util.Verification.Verify(59, PLAYER.CurrentActor);
-					break;
-				case 2:
-					verifyActor = Util.Verification.Verify(6, PLAYER.CurrentActor);
-					break;
-				case 6:
-					verifyActor = Util.Verification.Verify(69, PLAYER.CurrentActor);
-					break;
-				case 7:
-					verifyActor = Util.Verification.Verify(70, PLAYER.CurrentActor);
-					break;
-				case 8:
-					verifyActor = Util.Verification.Verify(71, PLAYER.CurrentActor);
-					break;
-				case 9:
-					verifyActor = Util.Verification.Verify(92, PLAYER.CurrentActor);
-					break;
-				case 10:
-					verifyActor = Util.Verification.Verify(93, PLAYER.CurrentActor);
-					break;
-				case 11:
-					verifyActor = Util.Verification.Verify(94, PLAYER.CurrentActor);
-					break;
-				case 23:
-					verifyActor = Util.Verification.Verify(130, PLAYER.CurrentActor);
-					break;
-				case 14:
-					verifyActor = Util.Verification.Verify(95, PLAYER.CurrentActor);
-					break;
-				case 15:
-					verifyActor = Util.Verification.Verify(96, PLAYER.CurrentActor);
-					break;
-            }
+			// Types without a Limit row leave verifyActor false, so CanEnter is always false for them.
+			bool verifyActor = LimitRow != 0 && Util.Verification.Verify(LimitRow, PLAYER.CurrentActor);
 			
 			// Despite the name, this compares LevelReq with the actor level; LeastPCCnt is not
 			// read here.
