@@ -177,14 +177,13 @@ public class ResManager : Singleton<ResManager>
                 bigXML.Add("XML/Server/ZoneMonster", true);
                 bigXML.Add("XML/Server/Zone", true);
                 isLoadBigXMLFinish = false;
-                // The argument is ignored because both thread entry points take no parameter.
-                mThread.Start(0.1f);
+                mThread.Start();
                 // On two cores or fewer this thread never starts. WaitParseXMLDone then runs
                 // LoadBigXML2 as a coroutine instead, and isLoadBigXMLFinish stays false until
                 // that runs.
                 if (PhoneNativeUtil.GetiOSCPUCoreCount() > 2)
                 {
-                    mThreadParseBigXML.Start(0.1f);
+                    mThreadParseBigXML.Start();
                 }
                 if (CFG.IsIOSCheck() == false)
                     StartCoroutine(DownloadXML());
