@@ -643,8 +643,10 @@ public class ResManager : Singleton<ResManager>
         {
             path = "Resource/" + path;
             AssetBundle bundleDepands = this.LoadBundle(path);
-            // LoadBundle returns null when the file is absent, so this call throws in that case.
-            bundleDepands.LoadAll();
+            if (bundleDepands != null)
+            {
+                bundleDepands.LoadAll();
+            }
         }
         else
         {
