@@ -286,10 +286,8 @@ public static partial class NET
             if (PLAYER.CurrentActor != null)
             {
                 PLAYER.CurrentActor.gameObject.SetActive(true);
+                Singleton<ZooGameCamera>.inst.Init(PLAYER.CurrentActor.transform, ZooGameCamera.CameraMode.Default);
             }
-            // The camera is given CurrentActor's transform even when the null check above skipped
-            // activation, so this line needs a current actor to exist.
-            Singleton<ZooGameCamera>.inst.Init(PLAYER.CurrentActor.transform, ZooGameCamera.CameraMode.Default);
             Singleton<JJCManager>.inst.Reset();
             UI.GetPanel<Panel_PlayerInfoSimple>().SetResourceEnable(true);
             UI.RecoverAll(true);

@@ -106,6 +106,19 @@ public class PvpTests : IDisposable
         Assert.False(log.Contains("Exception"), log);
     }
 
+    [Fact]
+    public void TheArenaOpensWhenItsReplyComesWhileThePlayerHasNoActor()
+    {
+        InTown();
+        GameObject.DestroyImmediate(PLAYER.CurrentActor.gameObject);
+        PKS_ZC_JJC_ENTER enter = new PKS_ZC_JJC_ENTER { rank = 10, highestRank = 8, yesterdayRank = 12 };
+        for (int i = 1; i <= 3; i++)
+            enter.topList.Add(Challenger(100 + i, i));
+        GameHost.Reply(enter);
+        GameHost.Frames(5);
+        Assert.True(UI.GetPanel<Panel_Arena>().IsVisible());
+    }
+
     static bool Toasted(string text)
     {
         return UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true).Any(t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == text);
