@@ -352,7 +352,7 @@ public static partial class PLAYER
     public static Share.SkillInfo[] GetInventoryComboSkillsArray()
     {
         Share.SkillInfo[] tmp = null;
-        Dictionary<int, Share.SkillInfo> tmpDic = null;
+        Dictionary<int, Share.SkillInfo> tmpDic = new Dictionary<int, Share.SkillInfo>();
         int n = 0;
         tmp = new Share.SkillInfo[tmpDic.Count];
         foreach (Share.SkillInfo info in tmpDic.Values)

@@ -119,6 +119,15 @@ public class PvpTests : IDisposable
         Assert.True(UI.GetPanel<Panel_Arena>().IsVisible());
     }
 
+    [Fact]
+    public void TheSkillPanelsComboListShowsNoneWhileNoComboSkillIsHeld()
+    {
+        InTown();
+        SkillInventoryRightPanel combos = UI.GetPanel<Panel_SkillOP>().transform.Find("ComboSkill").GetComponent<SkillInventoryRightPanel>();
+        combos.OnInvalidate();
+        Assert.DoesNotContain(combos.GetComponentsInChildren<ListItem_SkillInventoryItem>(true), item => item.gameObject.activeSelf);
+    }
+
     static bool Toasted(string text)
     {
         return UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true).Any(t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == text);
