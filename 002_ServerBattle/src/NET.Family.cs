@@ -219,12 +219,11 @@ public static partial class NET
 		public static bool OnFamilyUnlockContribution(MemoryStream stream)
 		{
 			var msg = m_protocol.OnMessageParse<PKS_ZC_UNFREEZE_FAMILY_CONTRIBUTION>(stream);
-			// Any other result, including failure codes, shows the success message.
 			if (msg.result == 25)// Error::FAMILY_JOB_NOT_ENOUGH_DIAMOND : 钻石不足
 			{
                 UI.FloatingBox(TEXT.LABEL("DiamondNotEnough"), 100, default(Color), 400,"UI","Sound/system/button_click_2");
             }
-			else
+			else if (msg.result == 1)
 			{
 				UI.FloatingBox(TEXT.MESSAGE("FamilyUnlockSuccess"),100,default(Color),400,"UI","Sound/system/button_click_2");
 			}

@@ -399,6 +399,20 @@ public class SocialTests
     }
 
     [Fact]
+    public void AnUnlockOfTheFrozenContributionIsToldAsDoneOnlyWhenTheServerDidIt()
+    {
+        InTown(() =>
+        {
+            Func<int> unlocked = () => Array.FindAll(UI.GetRoot().GetComponentsInChildren<Panel_DungeonToast>(true), t => t.transform.Find("Label_Description").GetComponent<UILabel>().text == TEXT.MESSAGE("FamilyUnlockSuccess")).Length;
+            int before = unlocked();
+            GameHost.Reply(new PKS_ZC_UNFREEZE_FAMILY_CONTRIBUTION { result = 2 });
+            Assert.Equal(before, unlocked());
+            GameHost.Reply(new PKS_ZC_UNFREEZE_FAMILY_CONTRIBUTION { result = 1 });
+            Assert.Equal(before + 1, unlocked());
+        });
+    }
+
+    [Fact]
     public void ACampChosenOnTheCampSelectionIsJoinedWhenTheServerAgrees()
     {
         InTown(() =>
