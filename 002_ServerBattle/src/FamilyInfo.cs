@@ -212,13 +212,11 @@ public class PracticeInfo
             TenGoldEnough = false;
         }
         Share.CardInfo card = PLAYER.GetCardByID(MatId);
-        // With no material card held, CurMatNum is given the family contribution balance instead
-        // of a card count.
         if (card == null)
         {
             OneMatEnough = false;
             TenMatEnough = false;
-            CurMatNum = PLAYER.Currrencise[CurrenciesType.FamilyContribution];
+            CurMatNum = 0;
         }
         else
         {
