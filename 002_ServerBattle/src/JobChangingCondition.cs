@@ -66,8 +66,8 @@ public class JobChangingCondition
                 detail = string.Format(TEXT.MESSAGE ("Condition" + type), sp2, sp1);
                 break;
             case 5:
-                // Starts at -999 so that having no pets fails any normal sp1. The check compares
-                // against sp1 while the text shows sp2.
+                // Starts at -999 so that having no pets fails any normal sp2. The check compares
+                // against sp2, the quality the text shows.
                 int quality = -999;
                 var pets = PLAYER.m_petInfo_list;
                 foreach (var item in pets)
@@ -77,7 +77,7 @@ public class JobChangingCondition
                         quality = item.Quality;
                     }
                 }
-                isPass = quality >= sp1;
+                isPass = quality >= sp2;
                 detail = string.Format(TEXT.MESSAGE ("Condition" + type), sp2);
                 break;
             case 6:

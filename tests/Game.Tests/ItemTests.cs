@@ -303,6 +303,19 @@ public class ItemTests : IDisposable
         panel.SetVisible(false);
     }
 
+    [Fact]
+    public void AJobsMountQualityConditionIsMetByTheQualityItShows()
+    {
+        InTown();
+        // The Pony, the one mount held, is of quality 2.
+        PKS_ZC_PET_LIST list = PetList();
+        list.Mounts.Add(new PKS_ZC_MOUNT_PET { Uid = 86001, TypeId = 50000001, Level = 1, EquipIndex = -1 });
+        GameHost.Reply(list);
+        // A Job row's Condition piece "type:sp1:sp2", split as the job's condition list splits it.
+        Assert.False(new JobChangingCondition("5:0:3".Split(':')).isPass);
+        Assert.True(new JobChangingCondition("5:0:2".Split(':')).isPass);
+    }
+
     // An item worn through the bag: its cell opens the detail, whose button equips it.
     static Panel_EquipDetail Wear(ulong uid, int typeId, int slot)
     {
