@@ -1028,7 +1028,8 @@ public class RefreshTimer : Singleton<RefreshTimer> {
         if (cur_1 == null || cur_1 == string.Empty)
             return;
         if (CheckRefresh(cur_1, now, mChallengeShopSyncTime)) {
-            PlayerPrefs.DeleteKey("ShopRefreshCount" + PLAYER.CurrentActorInfo.uid + (int)Shop.UnrealStore);
+            // Shop 9 is the arena store, the one the arena's shop button opens.
+            PlayerPrefs.DeleteKey("ShopRefreshCount" + PLAYER.CurrentActorInfo.uid + 9);
             PLAYER.itemsShop.refreshcount = 0;
             mChallengeShopSyncTime = GetSyncTime();
         }

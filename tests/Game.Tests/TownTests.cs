@@ -176,6 +176,30 @@ public class TownTests
     }
 
     [Fact]
+    public void TheArenaStoresDailyRefreshClearsItsPaidRefreshCount()
+    {
+        RefreshTimer timer = Singleton<RefreshTimer>.inst;
+        DateTime last = timer.LastSyncTime;
+        Job(() =>
+        {
+            // The character's currencies, as the zone sends them on entering.
+            PKS_ZC_Currencies money = new PKS_ZC_Currencies();
+            money.list.Add(new PKS_ZC_Coin { type = (int)CurrenciesType.GOLD, value = 100 });
+            GameHost.Reply(money);
+            // The paid refreshes made in the arena store (shop 9), as the shop keeps them.
+            string arena = "ShopRefreshCount" + PLAYER.CurrentActorInfo.uid + 9;
+            PlayerPrefs.SetInt(arena, 2);
+            // Synced two days ago: the store's daily refresh time has passed since.
+            timer.LastSyncTime = timer.GetSyncTime().AddDays(-2);
+            timer.SetRefreshTime();
+            timer.RefreshRestTime(RefreshTimer.RefreshType.REFRESH_CHALLENGESHOP);
+            Assert.False(PlayerPrefs.HasKey(arena));
+            timer.LastSyncTime = last;
+            timer.SetRefreshTime();
+        });
+    }
+
+    [Fact]
     public void TheFinishedQuestIsHandedToTheElderAndTheNextComes()
     {
         Job(() =>
