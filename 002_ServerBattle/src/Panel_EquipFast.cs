@@ -180,10 +180,8 @@ public class Panel_EquipFast : IPanel{
             }
             yield return new WaitForEndOfFrame();
         }
-        // OnEquipClick may itself close and advance, so the close that follows can skip a further
-        // entry.
+        // OnEquipClick advances itself, at once or on the server's answer to the equip.
         OnEquipClick(null);
-        OnCloseClick(null);
     }
 
     void OnCloseClick( GameObject go){

@@ -195,4 +195,37 @@ public class ScreenTests
         });
         NoException(log);
     }
+
+    // Entering the world with a sword and an armour in the bag offers both, one at a time: the
+    // sword's countdown (its Time, 5 s) asks to wear it, and the server's answer moves on to the
+    // armour.
+    [Fact]
+    public void TheFastEquipMovesOnOnceWhenTheCountdownEquips()
+    {
+        string log = GameHost.Logged(() =>
+        {
+            EnterTown();
+            try
+            {
+                PKS_ZC_ENTER_WORLD world = new PKS_ZC_ENTER_WORLD { MountStrengthen = new PKS_ZC_PET_MOUNTS_STRENGTHEN() };
+                world.items_list.Add(new PKS_ZC_ITEM { uid = 88001, type_id = 1001, pileNum = 1, equip_index = -1 });
+                world.items_list.Add(new PKS_ZC_ITEM { uid = 88002, type_id = 1002, pileNum = 1, equip_index = -1 });
+                GameHost.Reply(world);
+                Panel_EquipFast fast = UI.GetPanel<Panel_EquipFast>();
+                Assert.True(fast.IsVisible());
+                UILabel name = fast.transform.Find("Label_EquipName").GetComponent<UILabel>();
+                Assert.Equal("Iron S..", name.text);
+                GameHost.Frames(30 * 7);
+                GameHost.Reply(new PKS_ZC_CARD_EQUIP { result = PKS_ZC_CARD_EQUIP.RESULT.SUCCESS, card_uid = 88001, card_type_id = 1001, character_uid = PLAYER.current_character_Id, equip_index = 0 });
+                Assert.True(fast.IsVisible());
+                Assert.Equal("Leathe..", name.text);
+                fast.transform.Find("Sprite_Close").SendMessage("OnClick");
+            }
+            finally
+            {
+                LeaveTown();
+            }
+        });
+        NoException(log);
+    }
 }
