@@ -581,7 +581,10 @@ public class Panel_ChristmasActivity : IPanel
     /// </summary>
     private void UpdatePage6()
     {
+        UIToggle previous = UIToggle.current;
+        UIToggle.current = tabGroup.Find("Tab6").GetComponent<UIToggle>();
         ShowPage6();
+        UIToggle.current = previous;
     }
 
     /// <summary>

@@ -228,4 +228,38 @@ public class ScreenTests
         });
         NoException(log);
     }
+
+    // The holiday screen's limited-time pet tab, open when the holiday rewards' reply comes, is
+    // filled again: the pet that came meanwhile is shown as had, with its detail button.
+    [Fact]
+    public void TheHolidayPetTabIsFilledAgainWhenTheHolidayRewardsChange()
+    {
+        string log = GameHost.Logged(() =>
+        {
+            EnterTown();
+            try
+            {
+                Panel_ChristmasActivity holiday = UI.GetPanel<Panel_ChristmasActivity>();
+                holiday.SetVisible(true);
+                GameHost.Frames(1);
+                Tab(holiday, "TabGroup/Tab6").value = true;
+                GameHost.Frames(1);
+                GameObject detail = holiday.transform.Find("Sprite_GreenBtn").gameObject;
+                Assert.False(detail.activeSelf);
+                PKS_ZC_PET_LIST list = new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00" };
+                list.Pets.Add(new PKS_ZC_PET { Uid = 5101, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1 });
+                GameHost.Reply(list);
+                GameHost.Reply(new PKS_ZC_CHRISTMAS_SEVEN_DAILY());
+                GameHost.Frames(1);
+                Assert.True(detail.activeSelf);
+                Assert.False(holiday.transform.Find("Sprite_RedBtn").gameObject.activeSelf);
+                holiday.SetVisible(false);
+            }
+            finally
+            {
+                LeaveTown();
+            }
+        });
+        NoException(log);
+    }
 }
