@@ -252,7 +252,7 @@ public class Panel_TreasureReward : IPanel
             string str = string.Format(TEXT.MESSAGE("PackageItemUse"), item.levelLimit);
             UI.FloatingBox(str, this.GetComponent<UIPanel>().depth + 2, Color.white, 400, "UI_Overstroy");
         }
-        else
+        else if (msg.Result != Message.Server.Game.Protocol.ZC.PKS_ZC_ITEM_USE.RESULT.SUCCESS)
         {
             UI.FloatingBox("Use Failed ");
         }

@@ -262,4 +262,35 @@ public class ScreenTests
         });
         NoException(log);
     }
+
+    // A random event's reward screen goes on to the next treasure map on Continue; the server's
+    // answer that the map was used shows no failure.
+    [Fact]
+    public void AUsedTreasureMapShowsNoFailure()
+    {
+        string log = GameHost.Logged(() =>
+        {
+            EnterTown();
+            try
+            {
+                PKS_ZC_ITEM_UPDATE update = new PKS_ZC_ITEM_UPDATE();
+                update.items_list.Add(new PKS_ZC_ITEM { uid = 88101, type_id = 3003, pileNum = 1, equip_index = -1 });
+                GameHost.Reply(update);
+                // The table holds no treasure map (a Type 3 item of ItemType 6): the book stands for one.
+                PLAYER.GetCardByUID(88101).ItemType = 6;
+                GameHost.Reply(new PKS_ZC_TREASURE_EVENT_REWRD { Type = 1 });
+                Panel_TreasureReward reward = UI.GetPanel<Panel_TreasureReward>();
+                Assert.True(reward.IsVisible());
+                Click(reward.transform.Find("Sprite_Continue").gameObject);
+                GameHost.Reply(new PKS_ZC_ITEM_USE { Result = PKS_ZC_ITEM_USE.RESULT.SUCCESS, TypeId = 3003, InstanceId = PLAYER.current_character_Id });
+                Assert.True(ShopTests.ToastShows(TEXT.MESSAGE("GoTreasure")));
+                Assert.False(ShopTests.ToastShows("Use Failed "));
+            }
+            finally
+            {
+                LeaveTown();
+            }
+        });
+        NoException(log);
+    }
 }
