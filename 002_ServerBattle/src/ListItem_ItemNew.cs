@@ -67,10 +67,9 @@ public class ListItem_ItemNew : MonoBehaviour
         Panel_ItemUnlock panel = UI.GetPanel<Panel_ItemUnlock>();
         panel.SetVisible(true);
 
-        // Shifts the camera screen point so that the centre of a 16:9 frame of manualHeight
-        // becomes the origin. The sign of x and y then tells which half of the screen the slot
-        // sits in.
-        Vector2 scrPos = uicamera.WorldToScreenPoint(this.transform.position) - new Vector3(uiroot.manualHeight * 16f / 9f * 0.5f, uiroot.manualHeight * 0.5f, 0f);
+        // Shifts the camera screen point so that the centre of the screen becomes the origin. The
+        // sign of x and y then tells which half of the screen the slot sits in.
+        Vector2 scrPos = uicamera.WorldToScreenPoint(this.transform.position) - new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
         
         // The popup opens toward the screen centre: a slot on the left half gets xDir = 1 (to the
         // right).
@@ -703,7 +702,7 @@ public class ListItem_ItemNew : MonoBehaviour
             }
             else
             {
-                Vector2 scrPos = uicamera.WorldToScreenPoint(this.transform.position) - new Vector3(uiroot.manualHeight * 16f / 9f * 0.5f, uiroot.manualHeight * 0.5f, 0f);
+                Vector2 scrPos = uicamera.WorldToScreenPoint(this.transform.position) - new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
 
                 int xDir = scrPos.x < 0 ? 1 : -1;
                 if (this.inPackage)

@@ -298,6 +298,41 @@ public class ShopTests : IDisposable
         Assert.Equal(2, PLAYER.reward7DaysList[1].State);
     }
 
+    // On a 1920x1080 screen (the width of the high display quality), a gold reward a little below
+    // the screen's centre opens its tip upward, toward the centre.
+    [Fact]
+    public void ARewardsTipOpensTowardTheCentreOfAFullHdScreen()
+    {
+        Run(() => GameHost.Reply(new PKS_ZC_WELFARE
+        {
+            ChristmasSeven = new PKS_ZC_CHRISTMAS_SEVEN_DAILY(),
+            FirstSeven = new PKS_ZC_FIRST_SEVEN_DAILY { MaxDay = 1 },
+            GoddessPool = new PKS_ZC_GODDESS_POOL(),
+            Level = new PKS_ZC_LEVEL_REWARD(),
+            Online = new PKS_ZC_ONLINE_REWARD { Day = 1, GetTime = "2026-12-13 08:00:00" },
+            RedPacketWall = new PKS_ZC_REDPACKET_WALL(),
+            Signing = new PKS_ZC_SIGNING_DAILY { Month = 12 },
+        }));
+        Run(() => Click(Menu, "welfare"));
+        int width = Screen.width, height = Screen.height;
+        Screen.SetResolution(1920, 1080, true);
+        try
+        {
+            ListItem_ItemNew gold = UI.GetPanel<Panel_Welfare>().GetComponentsInChildren<ListItem_ItemNew>()[2];
+            Camera camera = GameObject.Find("UI Root/Camera").GetComponent<Camera>();
+            Assert.InRange(camera.WorldToScreenPoint(gold.transform.position).y, 360f, 540f);
+            Run(() => gold.GetComponent<UIToggle>().value = true);
+            Panel_ResourceDetail tip = UI.GetPanel<Panel_ResourceDetail>();
+            Assert.True(tip.IsVisible());
+            Assert.Equal(UIWidget.Pivot.BottomRight, UI.GetUIElement<UISprite>(tip.transform)["Bg"].pivot);
+            Run(() => Click(tip, "Mask"));
+        }
+        finally
+        {
+            Screen.SetResolution(width, height, true);
+        }
+    }
+
     [Fact]
     public void TheOnlineGiftIsClaimedFromTheHudOnceItsWaitIsOverAndTheNextWaitRuns()
     {
