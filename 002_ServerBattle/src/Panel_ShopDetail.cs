@@ -283,7 +283,7 @@ public class Panel_ShopDetail : MonoBehaviour
             mLabels["BuyCnt"].text = curBuyCnt.ToString();
             if (Panel_ShopSystem.curShop.ID == 15)
             {
-                mLabels["Cost2"].text = string.Empty + (curBuyCnt * myGoods.Price2);
+                mLabels["Cost2"].text = string.Empty + (curBuyCnt * (myGoods.Limit <= 0 ? myGoods.Price2 : GetNeedCost(myGoods.LimitCnt, myGoods.Limit, myGoods.Ratio, myGoods.Price2)));
             }
             else
             {
@@ -314,7 +314,7 @@ public class Panel_ShopDetail : MonoBehaviour
         mLabels["BuyCnt"].text = curBuyCnt.ToString();
         if (Panel_ShopSystem.curShop.ID == 15)
         {
-            mLabels["Cost2"].text = string.Empty + (curBuyCnt * myGoods.Price2);
+            mLabels["Cost2"].text = string.Empty + (curBuyCnt * (myGoods.Limit <= 0 ? myGoods.Price2 : GetNeedCost(myGoods.LimitCnt, myGoods.Limit, myGoods.Ratio, myGoods.Price2)));
         }
         else
         {
@@ -330,7 +330,7 @@ public class Panel_ShopDetail : MonoBehaviour
         mLabels["BuyCnt"].text = curBuyCnt.ToString();
         if (Panel_ShopSystem.curShop.ID == 15)
         {
-            mLabels["Cost2"].text = string.Empty + (curBuyCnt * myGoods.Price2);
+            mLabels["Cost2"].text = string.Empty + (curBuyCnt * (myGoods.Limit <= 0 ? myGoods.Price2 : GetNeedCost(myGoods.LimitCnt, myGoods.Limit, myGoods.Ratio, myGoods.Price2)));
         }
         else
         {

@@ -175,6 +175,43 @@ public class ShopTests : IDisposable
         Run(() => Click(detail, "Mask"));
     }
 
+    // A gift shop goods priced by its Ratio tiers (at the tier of one and a half times its Price2):
+    // its detail's cost, counted up and back down to one, is still that tier's price.
+    [Fact]
+    public void AGiftShopGoodsDetailKeepsItsTierPriceAsItsCountChanges()
+    {
+        TextAsset table = (TextAsset)Resources.Load("XML/ShopGoods");
+        DataProperty.DataListManager.inst.Parse("XML/ShopGoods", table.text.Replace("</ShopGoods>",
+            "<row id=\"99\" ItemsID=\"2001\" Price=\"20\" Price1=\"20\" Price2=\"10\" Currency=\"4\" Num=\"1\" Max=\"5\" Limit=\"5\" VIPLevel=\"0\" TruggerType=\"0\" Ratio=\"3:1|10:1.5\" FamilyLevel=\"\"/></ShopGoods>"));
+        try
+        {
+            Panel_ShopSystem shop = OpenStore();
+            PKS_ZC_OPEN_SHOP gifts = new PKS_ZC_OPEN_SHOP { shop_type = 15, nextRefreshTime = "2026-12-14 00:00:00" };
+            gifts.goods.Add(99);
+            Run(() =>
+            {
+                shop.transform.Find("TabGroup/Toggle_ShopID15").GetComponent<UIToggle>().value = true;
+                GameHost.Reply(gifts);
+            });
+            SetDiamonds(100);
+            Panel_ShopDetail detail = UI.GetPanel<Panel_ShopChildren>().GetComponentInChildren<Panel_ShopDetail>(true);
+            UILabel cost = UI.GetUIElement<UILabel>(detail.transform)["Cost2"];
+            Run(() => Click(shop.GetComponentInChildren<ListItem_Shop15>(), "Bg"));
+            Assert.Equal("15", cost.text);
+            Run(() =>
+            {
+                Click(detail, "Btn+");
+                Click(detail, "Btn-");
+            });
+            Assert.Equal("15", cost.text);
+            Run(() => Click(detail, "Mask"));
+        }
+        finally
+        {
+            DataProperty.DataListManager.inst.Parse("XML/ShopGoods", table.text);
+        }
+    }
+
     [Fact]
     public void ARechargeReplyRaisesTheVipLevelAndTheLevelsGiftIsClaimed()
     {
