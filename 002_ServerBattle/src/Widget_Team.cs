@@ -39,10 +39,6 @@ public class Widget_Team : MonoBehaviour
         gameObject.SetActive(true);
         OnInvalidate();
         Show();
-        // The inset offsets are cleared after Show has already used them, so this Show tweens to x
-        // = 0 whatever Awake measured.
-        iphoneXsideLeft = 0;
-        iphoneXsideRight = 0;
     }
 
     void OnIPhoneXMask(object type)
