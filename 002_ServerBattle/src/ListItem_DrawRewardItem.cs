@@ -87,9 +87,8 @@ public class ListItem_DrawRewardItem : MonoBehaviour
 
 	private void UpdateTip(GameObject obj)
 	{
-		// Offset of the item from screen centre, taking screen width as manualHeight * 16/9; e.g.
-		// manualHeight 720 puts the centre at 640, 360.
-		Vector2 vector = this.uicamera.WorldToScreenPoint(base.transform.position) - new Vector3((float)this.uiroot.manualHeight * 16f / 9f * 0.5f, (float)this.uiroot.manualHeight * 0.5f, 0f);
+		// Offset of the item from screen centre.
+		Vector2 vector = this.uicamera.WorldToScreenPoint(base.transform.position) - new Vector3((float)Screen.width * 0.5f, (float)Screen.height * 0.5f, 0f);
 		// The tip opens toward the screen centre: left of centre opens right, above centre opens
 		// down.
 		int num = (vector.x >= 0f) ? -1 : 1;

@@ -36,7 +36,7 @@ public class ListItem_PetMaterial : ListItem_ItemNew
     public void OnClickIcon(GameObject go)
     {
         //Get Corner offset Vector
-        Vector2 screenVector = uicamera.WorldToScreenPoint(transform.position) - new Vector3(uiroot.manualHeight * 16f / 9f * 0.5f, uiroot.manualHeight * 0.5f);
+        Vector2 screenVector = uicamera.WorldToScreenPoint(transform.position) - new Vector3(Screen.width * 0.5f, Screen.height * 0.5f);
         // The popup is anchored at the slot corner that faces the screen centre, so it opens
         // inward. Example: a slot on the left half gets +x, toward the right.
         int xCorner = screenVector.x < 0 ? 1 : -1;
