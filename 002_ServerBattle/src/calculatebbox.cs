@@ -20,12 +20,12 @@ public class calculatebbox : MonoBehaviour {
 		MeshFilter[] meshFilters = go.GetComponentsInChildren<MeshFilter>();//获得MeshFilter组件
         Vector2 vMin ;
         Vector2 vMax ;
-		// The ground-plane Y slot is held in vMin.y and vMax.y; their seeds are opposite to the X
-		// seeds because the Z comparisons below are reversed too.
+		// The ground-plane Y slot is held in vMin.y and vMax.y; it takes the meshes' Z and is
+		// seeded as the X slot is.
 		vMin.x = 10000f;//给定一个初始值
 		vMax.x = -10000f;//给定一个初始值
-		vMin.y = -10000f;//给定一个初始值
-		vMax.y = 10000f;//给定一个初始值
+		vMin.y = 10000f;//给定一个初始值
+		vMax.y = -10000f;//给定一个初始值
 		
 		for(int i=0;i<meshFilters.Length;++i)
 		{
@@ -41,15 +41,15 @@ public class calculatebbox : MonoBehaviour {
 			Vector3 vTemp2 =meshFilters[i].transform.position + meshFilters[i].transform.TransformDirection(Max);
  
 			if(vMin.x >vTemp.x) vMin.x = vTemp.x;
-			if(vMin.y < vTemp.z) vMin.y = vTemp.z;
+			if(vMin.y > vTemp.z) vMin.y = vTemp.z;
 			if(vMax.x <vTemp2.x ) vMax.x = vTemp2.x ;
-			if(vMax.y > vTemp2.z) vMax.y = vTemp2.z;
+			if(vMax.y < vTemp2.z) vMax.y = vTemp2.z;
 		}
 		// Only drawn in the Scene view; marks the two corners on the ground plane at y = 0.
 		Debug.DrawRay(new Vector3(vMin.x,0,vMin.y),Vector3.forward,Color.red);
 		Debug.DrawRay(new Vector3(vMax.x,0,vMax.y),Vector3.forward,Color.red);
        // Returned as (minX, Z from vMin, maxX, Z from vMax); with no meshes the seeds come back
-       // unchanged, e.g. (10000, -10000, -10000, 10000).
+       // unchanged, e.g. (10000, 10000, -10000, -10000).
        return new Vector4(vMin.x,vMin.y,vMax.x,vMax.y);
 	}
 	void Update()

@@ -649,6 +649,26 @@ public class BattleTests
         Assert.Equal(23f, path[path.Length - 1].x);
     }
 
+    // The box that calculatebbox writes out for an object whose two meshes stand apart along Z
+    // takes in both of them.
+    [Fact]
+    public void TheBoundingBoxOfMeshesApartTakesInThemAll()
+    {
+        GameHost.Start();
+        UnityEngine.GameObject root = new UnityEngine.GameObject("Props");
+        foreach (float z in new[] { 0f, 10f })
+        {
+            UnityEngine.GameObject part = new UnityEngine.GameObject("Part");
+            part.transform.parent = root.transform;
+            part.transform.position = new UnityEngine.Vector3(0, 0, z);
+            part.AddComponent<UnityEngine.MeshFilter>().sharedMesh = new UnityEngine.Mesh { vertices = new[] { new UnityEngine.Vector3(-1, 0, -1), new UnityEngine.Vector3(1, 0, 1) } };
+        }
+        calculatebbox box = root.AddComponent<calculatebbox>();
+        GameHost.Frames(1);
+        Assert.Equal("Left=\"-1\" Right=\"1\" Top=\"-1\" Bottom=\"11\"", box.sp);
+        UnityEngine.Object.Destroy(root);
+    }
+
     [Fact]
     public void AStunOnAMonsterLastsItsDurationAndThenExpires()
     {
