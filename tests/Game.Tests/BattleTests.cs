@@ -563,6 +563,28 @@ public class BattleTests
         finally { Leave(); }
     }
 
+    // A pet on a fight slot that the local battle removes (as it does an expired one) leaves the
+    // client's pet list too, so the client does not go on showing it.
+    [Fact]
+    public void APetRemovedByTheLocalBattleLeavesTheClientsPetList()
+    {
+        GameHost.Start();
+        PKS_ZC_PET lynx = new PKS_ZC_PET { Uid = 87002, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+        GameHost.Reply(new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00", Pets = { lynx } });
+        lynx.EquipIndex = 1;
+        GameHost.Reply(new PKS_ZC_UPDATE_PET_LIST { Pets = { lynx } });
+        PlayerChar pc = Enter();
+        try
+        {
+            Assert.Contains(PLAYER.m_pet_list, p => p.Uid == 87002);
+            pc.RemovePets(new List<Pet> { pc.GetPetByUid(87002) });
+            GameHost.Frames(2);
+            Assert.Null(pc.GetPetByUid(87002));
+            Assert.DoesNotContain(PLAYER.m_pet_list, p => p.Uid == 87002);
+        }
+        finally { Leave(); }
+    }
+
     // Leaving by the HUD's leave button, confirmed, during the auto-hunt stops the hunt, so the
     // town's HUD does not go on searching for enemies.
     [Fact]

@@ -1386,6 +1386,7 @@ namespace ServerBattle
                 removesMsg.PetUids.Add(pet.PetUid);
 
             }
+            client.Write(removesMsg);
         }
 
         public List<PKS_ZC_PET_INFO> PetList
