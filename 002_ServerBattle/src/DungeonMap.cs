@@ -116,15 +116,15 @@ public class DungeonMap
 	}
 
 	/// <summary>
-	/// Returns the stage count as the total, not a star count; other modes give 0.
+	/// Returns the stars that the mode's stages can win, three a stage; other modes give 0.
 	/// </summary>
 	public int GetTotalStar(int mode)
 	{
 		int star = 0;
 		if (mode == 1)
-			star = NormalCnt;
+			star = NormalCnt * DEF_DUNGEON.StarNum;
 		else if (mode == 2)
-			star = EliteCnt;
+			star = EliteCnt * DEF_DUNGEON.StarNum;
 		return star;
 	}
 

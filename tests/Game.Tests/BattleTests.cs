@@ -734,4 +734,31 @@ public class BattleTests
         Assert.Equal("star", entry.GetComponentsInChildren<UISprite>(true).Single(x => x.name == "Sprite_Star3").spriteName);
         entry.SetVisible(false);
     }
+
+    // The area's one stage won with three stars: the stage list (from the battle menu's single
+    // entry) counts them against the three stars a stage can win, in its title and on the area.
+    [Fact]
+    public void TheStageListCountsTheStarsWonAgainstTheStarsTheAreaCanWin()
+    {
+        Enter();
+        try
+        {
+            GameHost.Reply(new PKS_ZC_DUNGEON_REWARD { Result = PKS_ZC_DUNGEON_REWARD.RESULT.SUCCESS, StarCount = 3, StarState = "3" });
+            GameHost.Frames(30);
+        }
+        finally
+        {
+            UnityEngine.Time.timeScale = 1f;
+            Leave();
+        }
+        UI.SetVisiblePanel<Panel_Battle>(true);
+        UnityEngine.GameObject single = UI.GetPanel<Panel_Battle>().transform.Find("ListItem_DungeonEntry_Single/Texture").gameObject;
+        UIEventListener.Get(single).onClick(single);
+        GameHost.Frames(2);
+        Panel_DungeonStage stages = UI.GetPanel<Panel_DungeonStage>();
+        Assert.Equal("3/3", stages.transform.Find("Reward/Label_RewardStar").GetComponent<UILabel>().text);
+        Assert.Equal("3/3", UI.GetUIElement<UILabel>(stages.GetComponentInChildren<ListItem_DungeonStages>().transform)["Star"].text);
+        stages.SetVisible(false);
+        UI.SetVisiblePanel<Panel_Battle>(false);
+    }
 }
