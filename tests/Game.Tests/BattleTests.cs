@@ -671,6 +671,19 @@ public class BattleTests
         Assert.Equal(23f, path[path.Length - 1].x);
     }
 
+    // A cell first reached the long way and then by a shorter one is searched at its shorter
+    // length: the way found is the shortest (a straight step 1, a diagonal one 1.414).
+    [Fact]
+    public void TheWayFoundAroundWallsIsTheShortest()
+    {
+        string[] rows = { "1111111111111111111111", "1111111101111111111110", "1111011111111111111111", "1111011111111111111111", "1111111111111111111111", "1111111101111111110111" };
+        bool[][] matrix = Enumerable.Range(0, 22).Select(x => rows.Select(row => row[x] == '1').ToArray()).ToArray();
+        EpPathFinding.cs.StaticGrid grid = new EpPathFinding.cs.StaticGrid(22, 6, matrix);
+        List<EpPathFinding.cs.GridPos> path = EpPathFinding.cs.AStarFinder.FindPath(new EpPathFinding.cs.AStarParam(grid, new EpPathFinding.cs.GridPos(3, 2), new EpPathFinding.cs.GridPos(17, 4), 1.0f, EpPathFinding.cs.DiagonalMovement.OnlyWhenNoObstacles));
+        double length = path.Skip(1).Select((p, i) => p.x != path[i].x && p.y != path[i].y ? Math.Sqrt(2) : 1).Sum();
+        Assert.Equal(16, length, 3);
+    }
+
     // The box that calculatebbox writes out for an object whose two meshes stand apart along Z
     // takes in both of them.
     [Fact]

@@ -76,9 +76,13 @@ namespace EpPathFinding.cs
                         {
                             lock (syncObj)
                             {
-                                openList.Add(neighbor);
+                                openList.Add(ref neighbor.openListHandle, neighbor);
                             }
                             neighbor.isOpened = true;
+                        }
+                        else
+                        {
+                            openList.Replace(neighbor.openListHandle, neighbor);
                         }
                     }
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using C5;
 
 namespace EpPathFinding.cs
 {
@@ -19,6 +20,7 @@ namespace EpPathFinding.cs
         public bool isOpened;
         public bool isClosed;
         public Node parent;
+        public IPriorityQueueHandle<Node> openListHandle;
 
         public Node(int iX, int iY, bool? iWalkable = null)
         {
@@ -37,6 +39,7 @@ namespace EpPathFinding.cs
             isOpened = false;
             isClosed = false;
             parent = null;
+            openListHandle = null;
         }
 
         public int CompareTo(Node iObj)
