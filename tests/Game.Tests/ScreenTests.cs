@@ -239,6 +239,8 @@ public class ScreenTests
             EnterTown();
             try
             {
+                PKS_ZC_PET_LIST list = new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00" };
+                GameHost.Reply(list);
                 Panel_ChristmasActivity holiday = UI.GetPanel<Panel_ChristmasActivity>();
                 holiday.SetVisible(true);
                 GameHost.Frames(1);
@@ -246,7 +248,6 @@ public class ScreenTests
                 GameHost.Frames(1);
                 GameObject detail = holiday.transform.Find("Sprite_GreenBtn").gameObject;
                 Assert.False(detail.activeSelf);
-                PKS_ZC_PET_LIST list = new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00" };
                 list.Pets.Add(new PKS_ZC_PET { Uid = 5101, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1 });
                 GameHost.Reply(list);
                 GameHost.Reply(new PKS_ZC_CHRISTMAS_SEVEN_DAILY());
