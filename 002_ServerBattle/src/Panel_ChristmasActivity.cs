@@ -167,11 +167,11 @@ public class Panel_ChristmasActivity : IPanel
         }
         else if (togAry[3].gameObject.activeSelf && togAry[3].value)
         {
-            UpdatePage6();
+            UpdatePage4();
         }
         else if (togAry[4].gameObject.activeSelf && togAry[4].value)
         {
-            UpdatePage4();
+            UpdatePage6();
         }
         TargetPage = -1;
     }
