@@ -531,16 +531,22 @@ public class BattleTests
         finally { Leave(); }
     }
 
+    // A pet held (the zone's pet list) and sent to fight: the zone's answer puts it on fight slot 1.
+    private static void SendPetToFight(ulong uid)
+    {
+        PKS_ZC_PET pet = new PKS_ZC_PET { Uid = uid, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
+        GameHost.Reply(new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00", Pets = { pet } });
+        pet.EquipIndex = 1;
+        GameHost.Reply(new PKS_ZC_UPDATE_PET_LIST { Pets = { pet } });
+    }
+
     // The pet sent to fight (the zone's answer puts it on fight slot 1) comes into the dungeon with
     // the player, on the local battle and on the client, and bites the monsters beside them.
     [Fact]
     public void ThePetSentToFightJoinsTheDungeonAndHitsAMonster()
     {
         GameHost.Start();
-        PKS_ZC_PET kitty = new PKS_ZC_PET { Uid = 87001, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
-        GameHost.Reply(new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00", Pets = { kitty } });
-        kitty.EquipIndex = 1;
-        GameHost.Reply(new PKS_ZC_UPDATE_PET_LIST { Pets = { kitty } });
+        SendPetToFight(87001);
         PlayerChar pc = Enter();
         try
         {
@@ -569,10 +575,7 @@ public class BattleTests
     public void APetRemovedByTheLocalBattleLeavesTheClientsPetList()
     {
         GameHost.Start();
-        PKS_ZC_PET lynx = new PKS_ZC_PET { Uid = 87002, TypeId = 40000001, Type = 1, Level = 1, PileNum = 1, EquipIndex = -1, Strengthen = new PKS_ZC_PET.StrengthenInfo() };
-        GameHost.Reply(new PKS_ZC_PET_LIST { PcCreateTime = "2026-01-01 10:00:00", LegendPetState = "0|2026-01-01 10:00:00", FruitTime = "2026-01-01 10:00:00", CrystalTime = "2026-01-01 10:00:00", Pets = { lynx } });
-        lynx.EquipIndex = 1;
-        GameHost.Reply(new PKS_ZC_UPDATE_PET_LIST { Pets = { lynx } });
+        SendPetToFight(87002);
         PlayerChar pc = Enter();
         try
         {
