@@ -458,13 +458,13 @@ public class Panel_DungeonStage : IPanel {
         if (mCurTab == 1)
         {
             cur = 1;
-            total = mCurStage.Info.NormalCnt * DEF_DUNGEON.StarNum;
+            total = mCurStage.Info.GetTotalStar(cur);
             mSprites["Bg"].spriteName = "bg";
         }
         else if(mCurTab == 2)
         {
             cur = 2;
-            total = mCurStage.Info.EliteCnt * DEF_DUNGEON.StarNum;
+            total = mCurStage.Info.GetTotalStar(cur);
             mSprites["Bg"].spriteName = "bg";
         }
         mStar.text = mCurStage.Info.GetPassedStar(cur) + "/" + total;

@@ -167,6 +167,15 @@ public class Panel_ShopDetail : MonoBehaviour
     }
 
     /// <summary>
+    /// Price2 of one unit as the detail shows it on open: the tier price when the goods have a
+    /// buy limit, else the flat price.
+    /// </summary>
+    private int GetUnitCost2()
+    {
+        return myGoods.Limit <= 0 ? myGoods.Price2 : GetNeedCost(myGoods.LimitCnt, myGoods.Limit, myGoods.Ratio, myGoods.Price2);
+    }
+
+    /// <summary>
     /// Price of the next unit in a tiered sale. ratioStr is "count:scale" pairs joined by '|', and
     /// the first tier whose count is above the number already bought applies. Example: "3:1|5:1.5"
     /// with maxBuyCnt 5, restBuyCnt 1 and basePrice 100 gives 4 bought, so the price is 150. With
@@ -283,7 +292,7 @@ public class Panel_ShopDetail : MonoBehaviour
             mLabels["BuyCnt"].text = curBuyCnt.ToString();
             if (Panel_ShopSystem.curShop.ID == 15)
             {
-                mLabels["Cost2"].text = string.Empty + (curBuyCnt * (myGoods.Limit <= 0 ? myGoods.Price2 : GetNeedCost(myGoods.LimitCnt, myGoods.Limit, myGoods.Ratio, myGoods.Price2)));
+                mLabels["Cost2"].text = string.Empty + (curBuyCnt * GetUnitCost2());
             }
             else
             {
@@ -314,7 +323,7 @@ public class Panel_ShopDetail : MonoBehaviour
         mLabels["BuyCnt"].text = curBuyCnt.ToString();
         if (Panel_ShopSystem.curShop.ID == 15)
         {
-            mLabels["Cost2"].text = string.Empty + (curBuyCnt * (myGoods.Limit <= 0 ? myGoods.Price2 : GetNeedCost(myGoods.LimitCnt, myGoods.Limit, myGoods.Ratio, myGoods.Price2)));
+            mLabels["Cost2"].text = string.Empty + (curBuyCnt * GetUnitCost2());
         }
         else
         {
@@ -330,7 +339,7 @@ public class Panel_ShopDetail : MonoBehaviour
         mLabels["BuyCnt"].text = curBuyCnt.ToString();
         if (Panel_ShopSystem.curShop.ID == 15)
         {
-            mLabels["Cost2"].text = string.Empty + (curBuyCnt * (myGoods.Limit <= 0 ? myGoods.Price2 : GetNeedCost(myGoods.LimitCnt, myGoods.Limit, myGoods.Ratio, myGoods.Price2)));
+            mLabels["Cost2"].text = string.Empty + (curBuyCnt * GetUnitCost2());
         }
         else
         {
